@@ -1,0 +1,56 @@
+using System;
+using System.Configuration;
+using System.Diagnostics;
+using System.Windows.Forms;
+using QuabeLor.Business.Config.Operadores;
+using QuabeLor.Forms.SIGE3;
+using QuabeLor.Sige3.Business;
+
+namespace QuabeLor.Applications
+{
+    /// <summary>
+    /// Starts a program: database, splash, login, the program's own start-up, then its main form.
+    /// </summary>
+    public abstract class Sige3App : Sige3AppBase
+    {
+        public static void Run(Sige3App app)
+        {
+            Instance = app;
+            IMioAppForms forms = (IMioAppForms)app;
+            Application.EnableVisualStyles();
+            try
+            {
+                Connect(ConfigurationManager.ConnectionStrings["SIGE3"].ConnectionString, ConfigurationManager.AppSettings["Posto"] ?? Environment.MachineName);
+            }
+            catch (Exception ex)
+            {
+                Log(ex.ToString(), EventLogEntryType.Error);
+                MessageBox.Show(ex.Message, "SIGE3");
+                return;
+            }
+            Form splash = forms.GetFormSplash();
+            splash.Show();
+            Application.DoEvents();
+            Form login = forms.GetFormLogin();
+            DialogResult dr = login.ShowDialog();
+            if (dr != DialogResult.OK)
+            {
+                splash.Close();
+                return;
+            }
+            frmLogin fl = login as frmLogin;
+            if (fl != null)
+            {
+                Info.Operator = new Operador(fl.Utilizador);
+                Database.EntidadeActual = fl.Entidade;
+            }
+            Log("Login: " + Info.Operator.Nome);
+            forms.DuringSplash();
+            splash.Close();
+            app.RunStartAfter();
+            if (app.IsStopped)
+                return;
+            Application.Run(forms.GetFormMain());
+        }
+    }
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Windows.Forms;
+using QuabeLor.Applications;
+using QuabeLor.Business.Config.Operadores;
+using QuabeLor.Business.Config.RedeSIGE.Postos;
+using QuabeLor.Data.Sige3;
+
+namespace QuabeLor.Sige3.Business
+{
+    /// <summary>What the running program knows of where it runs and who works it.</summary>
+    public class Sige3Info
+    {
+        public Posto Computer { get; set; }
+        public Operador Operator { get; set; }
+    }
+
+    /// <summary>The running SIGE program: its database, terminal, operator and start-up steps.</summary>
+    public abstract partial class Sige3AppBase : MioApplicationBase
+    {
+        public static Sige3Database Database { get; set; }
+        public static Sige3AppBase Instance { get; protected set; }
+        public static Sige3Info Info { get; } = new Sige3Info();
+
+        /// <summary>The database's clock, so every terminal dates alike.</summary>
+        public static DateTime Now
+        {
+            get { return Database.GetNow(); }
+        }
+
+        /// <summary>Numeric id of the program.</summary>
+        public abstract int Aplicacao { get; }
+
+        protected bool Stopped { get; private set; }
+
+        /// <summary>
+        /// Connects to the database, applying the schema to an empty one, loads the parameters and
+        /// finds this terminal by its name.
+        /// </summary>
+        public static void Connect(string connectionString, string posto)
+        {
+            Database = new Sige3Database(connectionString);
+            Database.ApplySchemaIfEmpty();
+            Parametros.Load(Database);
+            Info.Computer = Posto.GetByNome(Database, posto);
+            if (Info.Computer == null)
+                throw new InvalidOperationException("O posto '" + posto + "' não está registado.");
+        }
+
+        public virtual void AfterUpdate(string nome)
+        {
+        }
+
+        /// <summary>When true, the hardware is started only as a job needs it.</summary>
+        public virtual bool StartOnlyWhenNeeded()
+        {
+            return false;
+        }
+
+        /// <summary>Runs after login and before the main form.</summary>
+        protected virtual void StartAfter()
+        {
+        }
+
+        internal void RunStartAfter()
+        {
+            StartAfter();
+        }
+
+        public bool IsStopped
+        {
+            get { return Stopped; }
+        }
+
+        public void Stop()
+        {
+            Stopped = true;
+            Log("Aplicação terminada");
+            Application.Exit();
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Configuration;
+using System.IO;
+using Npgsql;
+using QuabeLor.Sige3.Business;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>
+    /// A database of the tests' own (the App.config database with the suffix _test), made anew
+    /// with the schema and the example data, and the program connected to it as terminal POS01.
+    /// </summary>
+    public class BaseDados
+    {
+        public static readonly string ConnectionString;
+
+        static BaseDados()
+        {
+            NpgsqlConnectionStringBuilder cs = new NpgsqlConnectionStringBuilder(ConfigurationManager.OpenExeConfiguration(typeof(BaseDados).Assembly.Location).ConnectionStrings.ConnectionStrings["SIGE3"].ConnectionString);
+            string nome = cs.Database + "_test";
+            cs.Database = "postgres";
+            using (NpgsqlConnection c = new NpgsqlConnection(cs.ConnectionString))
+            {
+                c.Open();
+                new NpgsqlCommand("drop database if exists " + nome + " with (force)", c).ExecuteNonQuery();
+                new NpgsqlCommand("create database " + nome, c).ExecuteNonQuery();
+            }
+            NpgsqlConnection.ClearAllPools();
+            cs.Database = nome;
+            ConnectionString = cs.ConnectionString;
+            Sige3AppBase.Database = new QuabeLor.Data.Sige3.Sige3Database(ConnectionString);
+            Sige3AppBase.Database.ApplySchemaIfEmpty();
+            string dir = Path.Combine(Path.GetDirectoryName(typeof(BaseDados).Assembly.Location), "..", "..", "..", "..", "lib", "Exemplo");
+            string[] files = Directory.GetFiles(dir, "*.sql");
+            Array.Sort(files, StringComparer.Ordinal);
+            foreach (string f in files)
+                Sige3AppBase.Database.Execute(File.ReadAllText(f));
+            Sige3AppBase.Connect(ConnectionString, "POS01");
+        }
+
+        /// <summary>Makes sure the connection above is made before a test runs.</summary>
+        public static void Ligar()
+        {
+        }
+    }
+}
