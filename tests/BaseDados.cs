@@ -10,7 +10,7 @@ using Xunit;
 namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>
-    /// A database of the tests' own (the App.config database with the suffix _test), made anew
+    /// A database of the tests' own (the App.config database with the suffix _test, or SIGE3_TEST_DB), made anew
     /// with the schema and the example data, and the program connected to it as terminal POS01.
     /// </summary>
     public class BaseDados
@@ -20,7 +20,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         static BaseDados()
         {
             NpgsqlConnectionStringBuilder cs = new NpgsqlConnectionStringBuilder(ConfigurationManager.OpenExeConfiguration(typeof(BaseDados).Assembly.Location).ConnectionStrings.ConnectionStrings["SIGE3"].ConnectionString);
-            string nome = cs.Database + "_test";
+            string nome = Environment.GetEnvironmentVariable("SIGE3_TEST_DB") ?? cs.Database + "_test";
             cs.Database = "postgres";
             using (NpgsqlConnection c = new NpgsqlConnection(cs.ConnectionString))
             {
