@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using QuabeLor.Applications;
 using QuabeLor.Business.Config.Operadores;
 using QuabeLor.Business.Config.RedeSIGE.Postos;
+using QuabeLor.Business.Entidades;
 using QuabeLor.Data.Sige3;
 
 namespace QuabeLor.Sige3.Business
@@ -27,6 +29,44 @@ namespace QuabeLor.Sige3.Business
             get { return Database.GetNow(); }
         }
 
+        /// <summary>The active entities of the database; the operator works in one at a time.</summary>
+        public static List<Entidade> Entidades { get; private set; } = new List<Entidade>();
+
+        /// <summary>Set when the terminal works without the central services.</summary>
+        public static bool FuncionaOffline { get; set; }
+
+        /// <summary>The kiosk runs the self-service (Unicard) screens.</summary>
+        public bool IsUnicard
+        {
+            get { return Parametros.Get("Unicard", false); }
+        }
+
+        public string SistemaNome
+        {
+            get { return Parametros.Get("SistemaNome", "SIGE3"); }
+        }
+
+        public bool MultiEntidade()
+        {
+            return Entidades.Count > 1;
+        }
+
+        /// <summary>Makes the entity the one the program works in.</summary>
+        public static bool MudarEntidade(Entidade entidade)
+        {
+            if (entidade == null)
+                return false;
+            Database.EntidadeActual = entidade;
+            return true;
+        }
+
+        /// <summary>With no entity chosen, works in the first one.</summary>
+        public static void MudarEntidadeSeNecessarioPrincipal()
+        {
+            if (Database.EntidadeActual == null && Entidades.Count > 0)
+                MudarEntidade(Entidades[0]);
+        }
+
         /// <summary>Numeric id of the program.</summary>
         public abstract int Aplicacao { get; }
 
@@ -41,6 +81,7 @@ namespace QuabeLor.Sige3.Business
             Database = new Sige3Database(connectionString);
             Database.ApplySchemaIfEmpty();
             Parametros.Load(Database);
+            Entidades = Entidade.GetActivas(Database);
             Info.Computer = Posto.GetByNome(Database, posto);
             if (Info.Computer == null)
                 throw new InvalidOperationException("O posto '" + posto + "' não está registado.");
@@ -74,6 +115,7 @@ namespace QuabeLor.Sige3.Business
         public void Stop()
         {
             Stopped = true;
+            ForceClosing = true;
             Log("Aplicação terminada");
             Application.Exit();
         }
