@@ -9,7 +9,7 @@ using QuabeLor.Forms.FormBases;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Main2.Cabecalho;
-using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
+using QuabeLor.SIGE3.POS.App.Main2.Desktop;
 using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.Strings;
 using System;
@@ -17,7 +17,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using QuabeLor.Multilanguage;
 
-namespace QuabeLor.SIGE3.POS.App.Main2.Desktop
+namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
     /// <summary>
     /// Base screen made of a desktop area on top and a bottom bar with buttons aligned to the

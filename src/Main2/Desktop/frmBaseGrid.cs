@@ -3,7 +3,7 @@ using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Main2.Cabecalho;
 using System;
 
-namespace QuabeLor.SIGE3.POS.App.Main2.Desktop
+namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
     /// <summary>
     /// Grid screen: subclasses supply the columns, the data and the column widths; the grid fills
