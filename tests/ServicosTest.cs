@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+using QuabeLor.Business;
 using QuabeLor.Hardware.Servicos;
 using QuabeLor.SIGE3.POS.App.APICarregamento;
 using QuabeLor.Sige3.Business;
@@ -9,12 +11,57 @@ namespace QuabeLor.SIGE3.POS.Tests
     public class ServicosTest
     {
         private static ServicoCarregamentoSoap soap;
+        private static ServicoPagamentosMBWay mbway;
 
         public ServicosTest()
         {
             BaseDados.Ligar();
             if (soap == null)
                 soap = new ServicoCarregamentoSoap(new Service1().Url, BaseDados.ConnectionString);
+            if (mbway == null)
+                mbway = new ServicoPagamentosMBWay(new System.Uri(MioApplication.Params.UrlSIGEWeb).Port, BaseDados.ConnectionString);
+        }
+
+        private static Result<T> Pedir<T>(string url)
+        {
+            using (System.IO.StreamReader r = new System.IO.StreamReader(System.Net.WebRequest.Create(url).GetResponse().GetResponseStream()))
+                return JsonConvert.DeserializeObject<Result<T>>(r.ReadToEnd());
+        }
+
+        [Fact]
+        public void PedidoMBWayFicaPorPagarAteAoTempoLimiteEEAnulado()
+        {
+            string api = MioApplication.SIGE.POS.Params.UrlCarregamentoAPI;
+            Result<long> r = Pedir<long>(api + "/PedidoCarregamento/AskRecharge?valor=1234&processo=1001&tipoutilizador=1&Identificador=POS01&telemovel=912000001&tipo=1&chanel=05");
+            Assert.True(r.Ok);
+            for (int i = 0; i < 3; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                Assert.Equal("001", Sige3AppBase.Database.Scalar("select estado from documentos_api where id = @p0", r.Value));
+            }
+            Assert.True(Pedir<long>(api + "/PedidoCarregamento/AnularTransacao?tid=" + r.Value + "&chanel=05").Ok);
+            Assert.Equal("200", Sige3AppBase.Database.Scalar("select estado from documentos_api where id = @p0", r.Value));
+            Assert.False(Pedir<long>(api + "/PedidoCarregamento/AnularTransacao?tid=" + r.Value).Ok);
+            Assert.EndsWith("113", Pedir<long>(api + "/PedidoCarregamento/AskRecharge?valor=100&processo=1&tipoutilizador=1&Identificador=POS01&telemovel=123&tipo=1").Message);
+            Assert.EndsWith("122", Pedir<long>(api + "/PedidoCarregamento/AskRecharge?valor=60000&processo=1&tipoutilizador=1&Identificador=POS01&telemovel=912000001&tipo=1").Message);
+        }
+
+        [Fact]
+        public void PedidoSPGPagoPeloTesteFicaLigadoAoDocumento()
+        {
+            string web = MioApplication.Params.UrlSIGEWeb + "/Charging/";
+            Result<long> r = Pedir<long>(web + "SIGEV3CarregarSPG?utilizadorID=1&valor=5.50&numeroTelemovel=912000002&tipoDocumento=2");
+            Assert.True(r.Ok);
+            Assert.Equal("Pending", Pedir<DocumentoApi>(web + "SIGEV3EstadoSPG?id=" + r.Value).Value.Estado);
+            Assert.False(Pedir<long>(web + "SIGEV3DocumentoSPG?id=" + r.Value + "&documentoid=9").Ok);
+            Assert.False(Pedir<long>(web + "SIGEV3CancelarSPG?id=" + r.Value + "&amount=5.00").Ok);
+            mbway.MarcarPago(r.Value);
+            DocumentoApi d = Pedir<DocumentoApi>(web + "SIGEV3EstadoSPG?id=" + r.Value).Value;
+            Assert.Equal("Success", d.Estado);
+            Assert.Equal(550, d.Valor);
+            Assert.True(Pedir<long>(web + "SIGEV3DocumentoSPG?id=" + r.Value + "&documentoid=9").Ok);
+            Assert.Equal(9L, Sige3AppBase.Database.Scalar("select ref_documento from documentos_api where id = @p0", r.Value));
+            Assert.False(Pedir<long>(web + "SIGEV3CancelarSPG?id=" + r.Value + "&amount=5.50").Ok);
         }
 
         [Fact]
