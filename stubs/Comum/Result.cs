@@ -14,6 +14,14 @@ namespace QuabeLor
 
         public string Message { get; set; }
 
+        /// <summary>Dados devolvidos com o resultado (ex. o nº de processo na autenticação).</summary>
+        public object Dados { get; set; }
+
+        public bool NotOk
+        {
+            get { return !Ok; }
+        }
+
         public bool IsOk()
         {
             return Ok;
