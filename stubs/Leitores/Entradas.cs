@@ -30,6 +30,17 @@ namespace QuabeLor.Hardware
             }
         }
 
+        /// <summary>Inscreve um aparelho que recebe as entradas na thread da vigia (para quem espera bloqueado, como uma cobrança).</summary>
+        public static void InscreverDireto(string tipo, Action<string> aviso)
+        {
+            lock (inscritos)
+            {
+                inscritos.Add(Tuple.Create(tipo, aviso, (SynchronizationContext)null));
+                if (relogio == null)
+                    relogio = new Timer(_ => Ler(), null, 200, 200);
+            }
+        }
+
         public static void Desinscrever(string tipo, Action<string> aviso)
         {
             lock (inscritos)

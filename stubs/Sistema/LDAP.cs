@@ -14,7 +14,7 @@ namespace QuabeLor.WebServices
         /// <summary>Ok com Dados = nº de processo (long) quando o utilizador existe e a palavra-passe confere.</summary>
         public static Result IsAuthenticated(string utilizador, string password)
         {
-            string ficheiro = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, QuabeLor.Hardware.Definicoes.Texto("LDAPUtilizadores", "ldap-utilizadores.txt"));
+            string ficheiro = Path.Combine(QuabeLor.Hardware.Definicoes.PastaPrograma, QuabeLor.Hardware.Definicoes.Texto("LDAPUtilizadores", "ldap-utilizadores.txt"));
             if (!File.Exists(ficheiro))
                 return Result.Error("Diretório indisponível");
             if (string.IsNullOrEmpty(utilizador) || password == null)
