@@ -111,7 +111,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         public void MoedeiroLeSoQuandoAtivoEDaOTrocoQueTem()
         {
             SynchronizationContext.SetSynchronizationContext(null);
-            MoneyReaders m = new MoneyReaders();
+            LeitoresDinheiro m = new LeitoresDinheiro();
             List<object> lidos = new List<object>();
             decimal devolvido = 0;
             m.Connect((s, v, sn) => lidos.Add(v));

@@ -10,16 +10,13 @@ namespace QuabeLor.SIGE3.POS.Tests
     /// <summary>Os serviços web de fora, através dos seus substitutos em 127.0.0.1.</summary>
     public class ServicosTest
     {
-        private static ServicoCarregamentoSoap soap;
         private static ServicoPagamentosMBWay mbway;
 
         public ServicosTest()
         {
             BaseDados.Ligar();
-            if (soap == null)
-                soap = new ServicoCarregamentoSoap(new Service1().Url, BaseDados.ConnectionString);
-            if (mbway == null)
-                mbway = new ServicoPagamentosMBWay(new System.Uri(MioApplication.Params.UrlSIGEWeb).Port, BaseDados.ConnectionString);
+            Assert.Null(ServicosSubstitutos.Iniciar(BaseDados.ConnectionString));
+            mbway = ServicosSubstitutos.Pagamentos;
         }
 
         private static Result<T> Pedir<T>(string url)

@@ -4,29 +4,29 @@ namespace QuabeLor.Applications.Hard
     /// <summary>Os aparelhos do posto, criados quando usados pela primeira vez.</summary>
     public class HardwarePosto
     {
-        private CardReaders cardReaders;
-        private MoneyReaders.MoneyReaders moneyReaders;
-        private CashDrawers.CashDrawers cashDrawers;
-        private Displays.Displays displays;
+        private LeitoresCartoes cardReaders;
+        private MoneyReaders.LeitoresDinheiro moneyReaders;
+        private CashDrawers.Gavetas cashDrawers;
+        private Displays.Visor displays;
 
-        public CardReaders CardReaders
+        public LeitoresCartoes CardReaders
         {
-            get { return cardReaders ?? (cardReaders = new CardReaders()); }
+            get { return cardReaders ?? (cardReaders = new LeitoresCartoes()); }
         }
 
-        public MoneyReaders.MoneyReaders MoneyReaders
+        public MoneyReaders.LeitoresDinheiro MoneyReaders
         {
-            get { return moneyReaders ?? (moneyReaders = new MoneyReaders.MoneyReaders()); }
+            get { return moneyReaders ?? (moneyReaders = new MoneyReaders.LeitoresDinheiro()); }
         }
 
-        public CashDrawers.CashDrawers CashDrawers
+        public CashDrawers.Gavetas CashDrawers
         {
-            get { return cashDrawers ?? (cashDrawers = new CashDrawers.CashDrawers()); }
+            get { return cashDrawers ?? (cashDrawers = new CashDrawers.Gavetas()); }
         }
 
-        public Displays.Displays Displays
+        public Displays.Visor Displays
         {
-            get { return displays ?? (displays = new Displays.Displays()); }
+            get { return displays ?? (displays = new Displays.Visor()); }
         }
     }
 }

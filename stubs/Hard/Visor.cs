@@ -5,7 +5,7 @@ using System.IO;
 namespace QuabeLor.Applications.Hard.Displays
 {
     /// <summary>O visor do cliente.</summary>
-    public class Displays
+    public class Visor
     {
         public const int Largura = 20;
 

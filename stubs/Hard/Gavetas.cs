@@ -5,7 +5,7 @@ namespace QuabeLor.Applications.Hard.CashDrawers
     public delegate void EventConnect(object sender);
 
     /// <summary>As gavetas de dinheiro.</summary>
-    public class CashDrawers
+    public class Gavetas
     {
         private EventConnect ligados;
 

@@ -20,7 +20,7 @@ namespace QuabeLor.Applications.Hard.MoneyReaders
     public delegate void EventStatusReaded(object sender, object status);
 
     /// <summary>Moedeiro, noteiro e dispensador de troco.</summary>
-    public class MoneyReaders
+    public class LeitoresDinheiro
     {
         private static readonly decimal[] Moedas = { 2M, 1M, 0.5M, 0.2M, 0.1M, 0.05M };
         private readonly Periferico moedeiro = new Periferico(true, HardwareTipos.LeitorMoedas, 0, AccessTypes.Open, "Moedeiro");
@@ -33,7 +33,7 @@ namespace QuabeLor.Applications.Hard.MoneyReaders
         private EventStatusReaded estado;
         private byte sequencia;
 
-        public MoneyReaders()
+        public LeitoresDinheiro()
         {
             int n = (int)Definicoes.Decimal("TubosQuantidade", 20M);
             foreach (decimal m in Moedas)

@@ -10,12 +10,12 @@ namespace QuabeLor.Applications.Hard
     public delegate void EventCardReaded(Periferico leitor, Card cartao);
 
     /// <summary>Os leitores de cartões do posto.</summary>
-    public class CardReaders
+    public class LeitoresCartoes
     {
         private readonly Periferico leitor = new Periferico(true, HardwareTipos.CardReader, 0, AccessTypes.Open, "Leitor de cartões");
         private EventCardReaded avisos;
 
-        public CardReaders()
+        public LeitoresCartoes()
         {
             Entradas.Inscrever("cartao", s => CardReaded(leitor, new Card(s, LeituraInformacaoTipos.Lida)));
         }
