@@ -48,14 +48,18 @@ namespace QuabeLor.SIGE3.POS.Tests
         public void TerminalRecusaSemPortaAcimaDoLimiteOuFechado()
         {
             TPA tpa = new TPA(false);
-            string msg;
+            string msg, avaria = null;
+            tpa.Error += t => avaria = t;
             Assert.False(tpa.Open().Ok);
             Assert.False(Vender(tpa, 5M, out msg));
+            Assert.Equal("TPA não está aberto", avaria);
+            avaria = null;
             tpa.ComPort = "COM2";
             Assert.True(tpa.Open().Ok);
             Assert.False(Vender(tpa, tpa.Limite + 1, out msg));
             Assert.Equal("HostDeclined", msg);
             Assert.False(Vender(tpa, 0M, out msg));
+            Assert.Null(avaria);
         }
 
         [Fact]

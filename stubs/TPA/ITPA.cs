@@ -20,6 +20,7 @@ namespace QuabeLor.Hardware
 
         HardwareTipos Tipo { get; }
 
+        /// <summary>Avaria do terminal (não aberto, período fechado); uma venda recusada só vem em FimVenda.</summary>
         event Sub<String> Error;
 
         /// <summary>Texto do talão do comerciante, a guardar.</summary>

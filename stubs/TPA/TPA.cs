@@ -80,11 +80,13 @@ namespace QuabeLor.Hardware
         {
             lock (bloqueio)
             {
-                if (!aberto)
-                    msg = "TPA não está aberto";
-                else if (!PeriodIsOpen)
-                    msg = "Período do TPA fechado";
-                else if (valor <= 0)
+                if (!aberto || !PeriodIsOpen)
+                {
+                    msg = aberto ? "Período do TPA fechado" : "TPA não está aberto";
+                    Avisar(Error, msg);
+                    return false;
+                }
+                if (valor <= 0)
                     msg = "Valor inválido";
                 else if (valor > Limite)
                     msg = "HostDeclined";
@@ -100,7 +102,6 @@ namespace QuabeLor.Hardware
                     return true;
                 }
             }
-            Avisar(Error, msg);
             return false;
         }
 
