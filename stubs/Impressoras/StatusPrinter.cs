@@ -50,7 +50,7 @@ namespace QuabeLor.Print.Status
             string nome = string.Format("{0:yyyyMMdd-HHmmss-fff}-{1}-{2}.txt", DateTime.Now, Interlocked.Increment(ref contador),
                 Limpar(string.IsNullOrEmpty(impressora) ? "talao" : impressora));
             string caminho = Path.Combine(Pasta, nome);
-            File.WriteAllText(caminho, texto, Encoding.UTF8);
+            File.WriteAllText(caminho, texto, new UTF8Encoding(false));
             return caminho;
         }
 
