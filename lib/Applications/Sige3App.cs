@@ -18,9 +18,11 @@ namespace QuabeLor.Applications
             Instance = app;
             IMioAppForms forms = (IMioAppForms)app;
             Application.EnableVisualStyles();
+            string cs = ConfigurationManager.ConnectionStrings["SIGE3"].ConnectionString;
             try
             {
-                Connect(ConfigurationManager.ConnectionStrings["SIGE3"].ConnectionString, ConfigurationManager.AppSettings["Posto"] ?? Environment.MachineName);
+                Connect(cs, ConfigurationManager.AppSettings["Posto"] ?? Environment.MachineName);
+                IniciarServicosSubstitutos(cs);
             }
             catch (Exception ex)
             {
