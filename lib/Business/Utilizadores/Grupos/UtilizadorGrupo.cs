@@ -1,0 +1,117 @@
+using System.Collections.Generic;
+using System.Data;
+using QuabeLor.Business.Armazems;
+using QuabeLor.Data.Sige3;
+
+namespace QuabeLor.Business.Utilizadores.Grupos
+{
+    /// <summary>A group of users; permissions and warehouses are given per group.</summary>
+    public class UtilizadorGrupo : BusinessBase
+    {
+        public UtilizadorGrupo(Sige3Database db) : base(db) { }
+
+        public int ID { get; set; }
+        public string Nome { get; set; }
+        /// <summary>Members of a blocked group are not served at the point of sale.</summary>
+        public bool BloqueiaPOS { get; set; }
+
+        public override string ToString()
+        {
+            return Nome;
+        }
+    }
+
+    /// <summary>A list of groups.</summary>
+    public class UtilizadorGrupoList : List<UtilizadorGrupo>
+    {
+        private readonly Sige3Database _db;
+
+        public UtilizadorGrupoList(Sige3Database db)
+        {
+            _db = db;
+        }
+
+        private static UtilizadorGrupoList Ler(Sige3Database db, DataTable t)
+        {
+            UtilizadorGrupoList l = new UtilizadorGrupoList(db);
+            foreach (DataRow r in t.Rows)
+                l.Add(new UtilizadorGrupo(db) { ID = (int)r["id"], Nome = (string)r["nome"], BloqueiaPOS = (bool)r["bloqueia_pos"] });
+            return l;
+        }
+
+        public static UtilizadorGrupoList SelectAll(Sige3Database db)
+        {
+            return Ler(db, db.Query("select * from grupos order by nome"));
+        }
+
+        public static UtilizadorGrupoList SelectByUtilizador(Sige3Database db, int utilizador)
+        {
+            return Ler(db, db.Query("select g.* from grupos g join utilizador_grupos ug on ug.grupo_id = g.id where ug.utilizador_id = @p0 order by g.nome", utilizador));
+        }
+
+        public int IndexOfID(int id)
+        {
+            return FindIndex(g => g.ID == id);
+        }
+
+        /// <summary>The warehouses given to any of these groups.</summary>
+        public ArmazemList GetArmazens()
+        {
+            return ArmazemList.Select(_db, "select distinct a.* from armazens a join grupo_armazens ga on ga.armazem_id = a.id where ga.grupo_id = any(@p0) order by a.nome", ConvertAll(g => g.ID).ToArray());
+        }
+    }
+
+    /// <summary>A school class, within a group.</summary>
+    public class Turma : BusinessBase
+    {
+        public Turma(Sige3Database db) : base(db) { }
+
+        public int ID { get; set; }
+        public string Nome { get; set; }
+        public string AnoNome { get; set; }
+
+        /// <summary>Year and name, e.g. "7º 7A".</summary>
+        public string NomeAno
+        {
+            get { return string.IsNullOrEmpty(AnoNome) ? Nome : AnoNome + "º " + Nome; }
+        }
+
+        internal static Turma Ler(Sige3Database db, DataRow r)
+        {
+            return r == null ? null : new Turma(db) { ID = (int)r["id"], Nome = (string)r["nome"], AnoNome = r["ano"] as string ?? "" };
+        }
+
+        public static Turma GetByID(Sige3Database db, int id)
+        {
+            return Ler(db, db.QueryRow("select * from turmas where id = @p0", id));
+        }
+
+        public override string ToString()
+        {
+            return Nome;
+        }
+    }
+
+    /// <summary>A list of school classes.</summary>
+    public class TurmaList : List<Turma>
+    {
+        private readonly Sige3Database _db;
+
+        public TurmaList(Sige3Database db)
+        {
+            _db = db;
+        }
+
+        public void SelectByGrupo(UtilizadorGrupo grupo)
+        {
+            Clear();
+            foreach (DataRow r in _db.Query("select * from turmas where grupo_id = @p0 order by nome", grupo.ID).Rows)
+                Add(Turma.Ler(_db, r));
+        }
+
+        public void SortByAno()
+        {
+            Sort((a, b) => a.AnoNome == b.AnoNome ? string.Compare(a.Nome, b.Nome) : string.Compare(a.AnoNome, b.AnoNome));
+        }
+    }
+}

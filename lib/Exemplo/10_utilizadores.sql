@@ -1,0 +1,28 @@
+-- Example customers (cards: 1001 good, 1002 blocked, 1003 expired; Carla suspended), their
+-- accounts and balances, and the groups: the operator (admin) is in Operadores.
+insert into grupos (nome, administrador) values ('Operadores', false), ('Alunos', false);
+insert into grupo_permissoes (grupo_id, accao) values
+    (1, 'ComprasVendasCarregamentos.CarregarContas'),
+    (1, 'ComprasVendasCarregamentos.Documentos.RetornarSaldo'),
+    (1, 'ComprasVendasCarregamentos.Documentos.VerSaldo'),
+    (1, 'ComprasVendasCarregamentos.Caixa.FecharCaixa'),
+    (1, 'ComprasVendasCarregamentos.POS.KIOSKSaldo'),
+    (1, 'ComprasVendasCarregamentos.POS.KIOSKAlterarPIN'),
+    (1, 'Utilizadores.PIN');
+insert into utilizador_grupos (utilizador_id, grupo_id) values (1, 1);
+insert into turmas (nome, ano, grupo_id) values ('7A', '7', 2);
+insert into series (tipo_documento, codigo, entidade_id) values ('CR', 'CR2026', 1), ('RS', 'RS2026', 1), ('CE', 'CE2026', 1);
+-- PINs 1234 (salt c2FsMQ==).
+insert into utilizadores (nome, nome_completo, processo, tipo, nif, entidade_id, turma_id, pin, pin_salt, suspensao) values
+    ('Ana', 'Ana Silva', 101, 1, '123456789', 1, 1, '6277979686c37af9341fa2759bebc09b1bdb39959e8c7fdd849a1370de5d1976', 'c2FsMQ==', 0),
+    ('Bruno', 'Bruno Costa', 102, 1, null, 1, 1, null, null, 0),
+    ('Carla', 'Carla Dias', 103, 1, null, 1, 1, null, null, 1);
+insert into utilizador_grupos (utilizador_id, grupo_id) values (2, 2), (3, 2), (4, 2);
+insert into cartoes (numero, serial, utilizador_id, bloqueado, estado, validade) values
+    ('1001', 'A1001', 2, false, 1, '2030-12-31'),
+    ('1002', 'A1002', 3, true, 2, '2030-12-31'),
+    ('1003', 'A1003', 3, false, 1, '2020-01-31'),
+    ('1004', 'A1004', 4, false, 1, null);
+insert into contas (utilizador_id, entidade_id, tipo, saldo) values (2, 1, 'Normal', 25.50), (3, 1, 'Normal', 3.00), (4, 1, 'Normal', 0);
+insert into terceiros (nome, nif, morada, localidade, codigo_postal) values ('Cliente Final', '999999990', 'Rua A, 2', 'Lisboa', '1000-001');
+insert into sectores_equitrac (nome, entidade_id) values ('Reprografia', 1);

@@ -1,0 +1,113 @@
+-- Users area: customers and their groups, cards, accounts, permissions and self-service data.
+-- contas.saldo holds the customer's money (a top-up raises it); the program's Saldo is its
+-- accounting view, the negative of it (UtilizadorConta.Saldo).
+
+create table grupos (
+    id serial primary key,
+    nome text not null,
+    administrador boolean not null default false
+);
+
+create table grupo_permissoes (
+    grupo_id int not null references grupos(id),
+    accao text not null,
+    primary key (grupo_id, accao)
+);
+
+create table classes (
+    id serial primary key,
+    nome text not null
+);
+
+create table turmas (
+    id serial primary key,
+    nome text not null,
+    ano text
+);
+
+alter table utilizadores
+    add column processo bigint,
+    add column tipo int not null default 0,
+    add column nome_completo text,
+    add column nif text,
+    add column morada text,
+    add column localidade text,
+    add column codigo_postal text,
+    add column telemovel text,
+    add column pin text,
+    add column pin_salt text,
+    add column estado int not null default 1,
+    add column suspensao int not null default 0,
+    add column pode_pos boolean not null default true,
+    add column classe_id int references classes(id),
+    add column turma_id int references turmas(id),
+    add column escalao text,
+    add column limite_diario numeric(12,2) not null default 0,
+    add column requer_autorizacao boolean not null default false,
+    add column requer_autorizacao_compra boolean not null default false,
+    add column pode_autorizar_compra boolean not null default false,
+    add column registo_nif int not null default 0,
+    add column foto bytea;
+
+create table utilizador_grupos (
+    utilizador_id int not null references utilizadores(id),
+    grupo_id int not null references grupos(id),
+    primary key (utilizador_id, grupo_id)
+);
+
+alter table cartoes
+    add column serial text,
+    add column tipo int not null default 0,
+    add column estado int not null default 1;
+
+create table cartoes_temp (
+    id serial primary key,
+    serial text not null,
+    utilizador_id int references utilizadores(id),
+    data timestamp not null default localtimestamp
+);
+
+alter table contas
+    add column credito numeric(12,2) not null default 0;
+
+-- Top-ups paid but not yet credited (offline kiosk): ProcessarCarregamentos credits them.
+create table carregamentos_pendentes (
+    id serial primary key,
+    conta_id int not null references contas(id),
+    valor numeric(12,2) not null,
+    data timestamp not null default localtimestamp,
+    documento_id int references documentos(id)
+);
+
+create table acessos (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    data timestamp not null default localtimestamp,
+    entrada boolean not null,
+    posto_id int references postos(id),
+    descricao text
+);
+
+create table terceiros (
+    id serial primary key,
+    nome text not null,
+    nif text unique,
+    morada text,
+    localidade text,
+    codigo_postal text
+);
+
+create table sectores_equitrac (
+    id serial primary key,
+    nome text not null,
+    entidade_id int references entidades(id)
+);
+
+alter table grupos add column bloqueia_pos boolean not null default false;
+alter table turmas add column grupo_id int references grupos(id);
+
+create table grupo_armazens (
+    grupo_id int not null references grupos(id),
+    armazem_id int not null references armazens(id),
+    primary key (grupo_id, armazem_id)
+);

@@ -1,0 +1,160 @@
+using System;
+using QuabeLor.Applications;
+using QuabeLor.Business;
+using QuabeLor.Business.Cartoes;
+using QuabeLor.Business.Config.Operadores;
+using QuabeLor.Business.Documentos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Business.Utilizadores.Contas;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Hardware;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Types.Enums;
+using QuabeLor.Types.Enums2;
+using QuabeLor.Utils;
+using SecurityNS;
+using Xunit;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    public class UtilizadoresTest
+    {
+        private static Sige3Database Db
+        {
+            get { return Sige3AppBase.Database; }
+        }
+
+        public UtilizadoresTest()
+        {
+            BaseDados.Ligar();
+        }
+
+        private static ConnectCardResponse Ler(string serial)
+        {
+            return new ConnectCardResponse(Db, new Card(serial), null, false);
+        }
+
+        private static UtilizadorConta Conta(string nome)
+        {
+            return Utilizador.GetByID(Db, Convert.ToInt32(Db.Scalar("select id from utilizadores where nome = @p0", nome))).Conta;
+        }
+
+        [Fact]
+        public void CartaoIdentificaOTitularEBloqueadoExpiradoOuSuspensoSaoRecusados()
+        {
+            ConnectCardResponse bom = Ler("A1001");
+            Assert.True(bom.Cartao.IsActivo);
+            Assert.Equal("Ana", bom.Utilizador.Nome);
+            Assert.Equal(1, bom.Utilizador.CartoesActivos.Count);
+            Assert.False(bom.Utilizador.IsSuspenso(UtilizadorSuspensaoTipos.Total));
+
+            ConnectCardResponse bloqueado = Ler("A1002");
+            Assert.False(bloqueado.Cartao.IsActivo);
+            Assert.Equal(CartaoEstados.Bloqueado, bloqueado.Cartao.Estado);
+
+            ConnectCardResponse expirado = Ler("A1003");
+            Assert.True(expirado.Cartao.IsActivo);
+            Assert.True(expirado.Cartao.ValidadeActiva && expirado.Cartao.DataValidade < Sige3AppBase.Now);
+            Assert.False(bom.Cartao.DataValidade < Sige3AppBase.Now);
+
+            ConnectCardResponse suspenso = Ler("A1004");
+            Assert.True(suspenso.Utilizador.IsSuspenso(UtilizadorSuspensaoTipos.Total));
+            Assert.True(suspenso.Utilizador.IsSuspenso(UtilizadorSuspensaoTipos.Acesso));
+            Assert.False(suspenso.Utilizador.Acessos.IsIn());
+
+            ConnectCardResponse desconhecido = Ler("ZZZ");
+            Assert.Null(desconhecido.Utilizador);
+            Assert.Equal(ConnectCardResponseTipo.Other, desconhecido.Tipo);
+        }
+
+        [Fact]
+        public void CarregamentoSobeOSaldoEEscreveOSeuDocumento()
+        {
+            UtilizadorConta conta = Conta("Ana");
+            decimal antes = conta.SaldoInv;
+            ActionResult<Documento> r = conta.Carregamento(true, 10m, null);
+            Assert.True(r.IsOk, r.Message);
+            Assert.Equal(antes + 10m, conta.SaldoInv);
+            Assert.Equal(-(antes + 10m), Conta("Ana").Saldo);
+            Assert.Equal("CR", Db.Scalar("select s.tipo_documento from documentos d join series s on s.id = d.serie_id where d.id = @p0", r.Value.DocumentoID));
+            Assert.Equal(10m, Db.Scalar("select total from documentos where id = @p0", r.Value.DocumentoID));
+            Assert.Equal(10m, Db.Scalar("select valor from movimentos_conta where documento_id = @p0", r.Value.DocumentoID));
+            Assert.Equal(10m, Db.Scalar("select valor from documento_pagamentos where documento_id = @p0", r.Value.DocumentoID));
+            Assert.Equal(0, Db.PropertiesProvider.GetSerriesComErro());
+            Assert.False(conta.Carregamento(true, 0m, null).IsOk);
+        }
+
+        [Fact]
+        public void RetornarSaldoEsvaziaAContaEDepoisNaoHaSaldo()
+        {
+            UtilizadorConta conta = Conta("Bruno");
+            Assert.True(conta.SaldoInv > 0);
+            RetornarSaldoResult r = conta.RetornarSaldo(true, null);
+            Assert.Equal(RetornarSaldoResult.Results.Ok, r.Result);
+            Assert.Equal(0m, Conta("Bruno").SaldoInv);
+            Assert.Equal("RS", Db.Scalar("select s.tipo_documento from documentos d join series s on s.id = d.serie_id where d.id = @p0", r.Documento.DocumentoID));
+            Assert.Equal(RetornarSaldoResult.Results.SemSaldo, conta.RetornarSaldo(true, null).Result);
+        }
+
+        [Fact]
+        public void CarregamentosPendentesSaoCreditadosUmaVez()
+        {
+            UtilizadorConta conta = Conta("Carla");
+            decimal antes = conta.SaldoInv;
+            Db.Execute("insert into carregamentos_pendentes (conta_id, valor) values (@p0, 5)", conta.ID);
+            Assert.True(Sige3AppBase.ProcessarCarregamentos().IsOk);
+            Assert.True(Sige3AppBase.ProcessarCarregamentos().IsOk);
+            Assert.Equal(antes + 5m, Conta("Carla").SaldoInv);
+            Assert.Equal(0L, Db.Scalar("select count(*) from carregamentos_pendentes where documento_id is null"));
+        }
+
+        [Fact]
+        public void PinAlteradoSoValeONovoEGuardaSeComSal()
+        {
+            Utilizador ana = Ler("A1001").Utilizador;
+            Assert.Equal(ana.Pin, Validacao.CalculateSha256("1234", ana.Salt));
+            ana.Pin = Validacao.CalculateSha256("4321", ana.Salt);
+            Assert.True(ana.Update());
+            Utilizador lida = Utilizador.GetByID(Db, ana.ID);
+            Assert.NotEqual(lida.Pin, Validacao.CalculateSha256("1234", lida.Salt));
+            Assert.Equal(lida.Pin, Validacao.CalculateSha256("4321", lida.Salt));
+        }
+
+        [Fact]
+        public void PermissaoEmFaltaRecusaAAccao()
+        {
+            Operador antes = Sige3AppBase.Info.Operator;
+            try
+            {
+                Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+                Assert.True(Securities.CheckSecurity(ActionType.Utilizador, Securities.ComprasVendasCarregamentos.Documentos.RetornarSaldo.ActionName).Ok);
+                Assert.True(Securities.Utilizadores.PIN.Disponivel);
+                Assert.False(Securities.CheckSecurity(ActionType.Utilizador, Securities.ComprasVendasCarregamentos.Documentos.AnularVD.ActionName).Ok);
+                Securities.AlterarOperador(new Operador(Ler("A1001").Utilizador));
+                Assert.False(Securities.CheckSecurity(Securities.ComprasVendasCarregamentos.Documentos.RetornarSaldo).Ok);
+                Securities.VoltarAOperadorPorDefeito();
+                Assert.True(Securities.CheckSecurity(Securities.ComprasVendasCarregamentos.Documentos.RetornarSaldo).Ok);
+                Sige3AppBase.Info.Operator = null;
+                Assert.False(Securities.CheckSecurity(Securities.ComprasVendasCarregamentos.Documentos.RetornarSaldo).Ok);
+            }
+            finally
+            {
+                Sige3AppBase.Info.Operator = antes;
+                Securities.VoltarAOperadorPorDefeito();
+            }
+        }
+
+        [Fact]
+        public void NovoCartaoRecebeONumeroSeguinteENumeroRepetidoERecusado()
+        {
+            Utilizador bruno = Ler("A1002").Utilizador;
+            Cartao c = new Cartao(Db) { CardNumber = Cartao.GetNextCardNumber(), ValidadeActiva = false };
+            Assert.Equal(1005L, c.CardNumber);
+            Assert.True(c.Atribuir(bruno, null));
+            Assert.Equal(c.ID, Utilizador.GetByID(Db, bruno.ID).Cartao.ID);
+            Cartao repetido = new Cartao(Db) { CardNumber = 1001 };
+            Assert.False(repetido.Atribuir(bruno, null));
+            Assert.NotNull(repetido.ErrorMsg());
+        }
+    }
+}
