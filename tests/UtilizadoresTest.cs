@@ -3,7 +3,11 @@ using QuabeLor.Applications;
 using QuabeLor.Business;
 using QuabeLor.Business.Cartoes;
 using QuabeLor.Business.Config.Operadores;
+using QuabeLor.Business.ControloAcessos;
 using QuabeLor.Business.Documentos;
+using QuabeLor.Business.Mensagens2;
+using QuabeLor.Business.Planos;
+using QuabeLor.Business.Terceiros;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Data.Sige3;
@@ -155,6 +159,64 @@ namespace QuabeLor.SIGE3.POS.Tests
             Cartao repetido = new Cartao(Db) { CardNumber = 1001 };
             Assert.False(repetido.Atribuir(bruno, null));
             Assert.NotNull(repetido.ErrorMsg());
+        }
+    
+        [Fact]
+        public void PesquisaManualEncontraPorNomeProcessoETurma()
+        {
+            Assert.Equal(new[] { "Ana" }, UtilizadorList.SelectByNomes("%silva%").ConvertAll(u => u.Nome).ToArray());
+            Assert.Equal("Bruno", UtilizadorList.GetListaByProcesso(102)[0].Nome);
+            Utilizador ana = Utilizador.GetByProcessoTipo(101, 0);
+            UtilizadorList turma = UtilizadorList.SelectByTurmaComCartao(Db, ana.Turma);
+            Assert.Contains(turma, u => u.Nome == "Carla");
+            Assert.Equal("7º 7A", ana.Turma.NomeAno);
+            Assert.Equal("Alunos", ana.GrupoNome);
+            Assert.Equal("Cliente Final", Terceiro.GetByNIF("999999990").Nome);
+            Assert.Equal("Ana", Utilizador.GetByNIF("123456789").Nome);
+        }
+
+        [Fact]
+        public void AssiduidadeRegistaEntradaESaida()
+        {
+            Utilizador carla = Ler("A1004").Utilizador;
+            AcessoPonto ponto = MioApplication.SIGE.POS.Params.RegistaAssiduidadePonto;
+            UtilizadorAcesso.RegisterAcesso(carla, AccessTypes.AssiduidadeIn, Sige3AppBase.Now, Sige3AppBase.Now, ponto.refAcessoLocal, false, new AccessResults(AccessResults.Results.AccessWithCard), "Registo de assiduidade", "", 0, ponto, true);
+            Assert.True(carla.Acessos.IsIn());
+            UtilizadorAcesso.RegisterAcesso(carla, AccessTypes.AssiduidadeOut, Sige3AppBase.Now, Sige3AppBase.Now, ponto.refAcessoLocal, false, new AccessResults(AccessResults.Results.AccessWithCard), "Registo de assiduidade", "", 0, ponto, true);
+            Assert.False(carla.Acessos.IsIn());
+            UtilizadorAcessoBusList l = new UtilizadorAcessoBusList(Db);
+            l.SelectByUtilizadorDatas(carla.ID, Sige3AppBase.Now.AddDays(-1), Sige3AppBase.Now);
+            Assert.Equal(new[] { 9, 1 }, l.ConvertAll(a => a.InOut).ToArray());
+            Assert.Equal("Entrada principal", l[0].NomeLocal);
+        }
+
+        [Fact]
+        public void MensagemLidaEApagadaSaiDaCaixa()
+        {
+            Utilizador ana = Ler("A1001").Utilizador;
+            MensagemDestinoList l = new MensagemDestinoList(Db);
+            l.SelectByDestinatario(ana);
+            MensagemDestino m = Assert.Single(l.AsGeneric);
+            Assert.Equal("Secretaria", m.NomeDe);
+            Assert.NotEqual("", m.Estado);
+            m.SetLida(Sige3AppBase.Now);
+            l.SelectByDestinatario(ana);
+            Assert.Equal("", l[0].Estado);
+            l[0].Delete();
+            l.SelectByDestinatario(ana);
+            Assert.Empty(l);
+        }
+
+        [Fact]
+        public void ExtractoSomaAteAoSaldoEPontosIgnoramOsExpirados()
+        {
+            UtilizadorConta conta = Conta("Ana");
+            conta.Carregamento(false, 2m, null);
+            PlanoCCList extracto = PlanoCCList.SelectByUtilizador(Db, conta);
+            extracto.CalcularSaldos();
+            Assert.Equal(conta.SaldoInv, extracto[extracto.Count - 1].SaldoUser);
+            Assert.StartsWith("CR2026/", extracto[extracto.Count - 1].Descricao);
+            Assert.Equal(20, Ler("A1001").Utilizador.SaldoPontos);
         }
     }
 }

@@ -26,3 +26,11 @@ insert into cartoes (numero, serial, utilizador_id, bloqueado, estado, validade)
 insert into contas (utilizador_id, entidade_id, tipo, saldo) values (2, 1, 'Normal', 25.50), (3, 1, 'Normal', 3.00), (4, 1, 'Normal', 0);
 insert into terceiros (nome, nif, morada, localidade, codigo_postal) values ('Cliente Final', '999999990', 'Rua A, 2', 'Lisboa', '1000-001');
 insert into sectores_equitrac (nome, entidade_id) values ('Reprografia', 1);
+insert into mensagens (remetente, assunto, texto) values ('Secretaria', 'Visita de estudo', 'A visita de estudo é na sexta-feira.');
+insert into mensagem_destinos (mensagem_id, utilizador_id) values (1, 2);
+insert into horarios (turma_id, dia_semana, hora_inicio, hora_fim, disciplina, sala) values
+    (1, 1, '08:30', '10:00', 'Matemática', 'S1'), (1, 1, '10:15', '11:45', 'Português', 'S2');
+insert into pontos_movimentos (utilizador_id, nome, ganhos, descontados, validade) values
+    (2, 'Compra no bar', 30, 0, '2030-12-31'), (2, 'Desconto', 0, 10, null), (2, 'Campanha antiga', 50, 0, '2020-01-01');
+insert into acesso_pontos (nome, local) values ('Quiosque', 'Entrada principal');
+insert into movimentos_conta (conta_id, valor, descricao) select id, saldo, 'Saldo inicial' from contas where saldo <> 0;

@@ -111,3 +111,53 @@ create table grupo_armazens (
     armazem_id int not null references armazens(id),
     primary key (grupo_id, armazem_id)
 );
+
+alter table terceiros add column tipo int not null default 0;
+
+create table mensagens (
+    id serial primary key,
+    remetente text not null,
+    assunto text not null,
+    texto text not null,
+    tipo text not null default 'Informação',
+    data_envio timestamp not null default localtimestamp
+);
+
+create table mensagem_destinos (
+    id serial primary key,
+    mensagem_id int not null references mensagens(id),
+    utilizador_id int not null references utilizadores(id),
+    lida timestamp,
+    apagada boolean not null default false
+);
+
+-- Timetable blocks: a class's (turma_id) or a teacher's (professor_id).
+create table horarios (
+    id serial primary key,
+    turma_id int references turmas(id),
+    professor_id int references utilizadores(id),
+    dia_semana int not null,
+    hora_inicio time not null,
+    hora_fim time not null,
+    disciplina text not null,
+    sala text
+);
+
+create table pontos_movimentos (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    data timestamp not null default localtimestamp,
+    documento_id int references documentos(id),
+    nome text not null,
+    ganhos int not null default 0,
+    descontados int not null default 0,
+    validade date
+);
+
+alter table acessos add column local text, add column ponto text, add column validacao int not null default 0;
+
+create table acesso_pontos (
+    id serial primary key,
+    nome text not null,
+    local text not null
+);

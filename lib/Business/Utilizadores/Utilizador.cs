@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -8,6 +9,7 @@ using QuabeLor.Business.ControloAcessos;
 using QuabeLor.Business.Entidades;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Business.Utilizadores.Grupos;
+using QuabeLor.Business.Utilizadores.Horarios;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Utils;
@@ -187,6 +189,18 @@ namespace QuabeLor.Business.Utilizadores
                     l.Add(Entidade.GetByID(Database, (int)r[0]));
                 return l;
             }
+        }
+
+        /// <summary>The timetable of the user's class.</summary>
+        public HorarioList Horario
+        {
+            get { return HorarioList.Select(Database, "select * from horarios where turma_id = @p0 order by dia_semana, hora_inicio", refTurma); }
+        }
+
+        /// <summary>Points earned less points used, leaving out earnings past their validity.</summary>
+        public int SaldoPontos
+        {
+            get { return Convert.ToInt32(Database.Scalar("select coalesce(sum(case when validade is null or validade >= current_date then ganhos else 0 end - descontados), 0) from pontos_movimentos where utilizador_id = @p0", ID)); }
         }
 
         public tblCustomUtilizador Custom
