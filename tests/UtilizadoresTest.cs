@@ -5,6 +5,7 @@ using QuabeLor.Business.Cartoes;
 using QuabeLor.Business.Config.Operadores;
 using QuabeLor.Business.ControloAcessos;
 using QuabeLor.Business.Documentos;
+using QuabeLor.Business.Entidades;
 using QuabeLor.Business.Mensagens2;
 using QuabeLor.Business.Planos;
 using QuabeLor.Business.Terceiros;
@@ -217,6 +218,40 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(conta.SaldoInv, extracto[extracto.Count - 1].SaldoUser);
             Assert.StartsWith("CR2026/", extracto[extracto.Count - 1].Descricao);
             Assert.Equal(20, Ler("A1001").Utilizador.SaldoPontos);
+        }
+    
+        [Fact]
+        public void MudarEntidadeMostraAsContasDessaEntidade()
+        {
+            Entidade antes = Db.EntidadeActual;
+            int outra = Db.Insert("insert into entidades (nome) values ('Outra escola') returning id");
+            Utilizador ana = Ler("A1001").Utilizador;
+            int conta = Db.Insert("insert into contas (utilizador_id, entidade_id, saldo) values (@p0, @p1, 7) returning id", ana.ID, outra);
+            try
+            {
+                Assert.True(Sige3AppBase.MudarEntidade(Entidade.GetByID(Db, outra)));
+                Assert.Equal(conta, ana.Conta.ID);
+                Assert.Equal(2, ana.Entidades.Count);
+                Assert.Equal(2, EntidadeList.GetAll().Count);
+            }
+            finally
+            {
+                Db.EntidadeActual = antes;
+                Db.Execute("update entidades set activa = false where id = @p0", outra);
+                Db.Execute("update contas set activa = false where id = @p0", conta);
+            }
+        }
+
+        [Fact]
+        public void MensagemObrigatoriaSoApareceAteSerLida()
+        {
+            Utilizador bruno = Ler("A1002").Utilizador;
+            MensagemDestinoList l = new MensagemDestinoList(Db);
+            l.SelectObrigatoriasPorLer(bruno);
+            Assert.Equal("Regulamento", Assert.Single(l).Assunto);
+            l[0].SetLida(Sige3AppBase.Now);
+            l.SelectObrigatoriasPorLer(bruno);
+            Assert.Empty(l);
         }
     }
 }

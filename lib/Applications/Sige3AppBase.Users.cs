@@ -1,16 +1,38 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using QuabeLor.Business;
 using QuabeLor.Business.Documentos;
+using QuabeLor.Business.Entidades;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Types.Enums;
 using SecurityNS;
 
 namespace QuabeLor.Sige3.Business
 {
-    /// <summary>The users area's part of the program: permissions and pending top-ups.</summary>
+    /// <summary>The users area's part of the program: entities, permissions and pending top-ups.</summary>
     public abstract partial class Sige3AppBase
     {
+        /// <summary>The active entities.</summary>
+        public static List<Entidade> Entidades
+        {
+            get { return Entidade.GetActivas(Database); }
+        }
+
+        public bool MultiEntidade()
+        {
+            return Entidades.Count > 1;
+        }
+
+        /// <summary>Makes the entity the current one: accounts, series and documents follow it.</summary>
+        public static bool MudarEntidade(Entidade entidade)
+        {
+            if (entidade == null) return false;
+            Database.EntidadeActual = entidade;
+            Log("Entidade actual: " + entidade.Nome);
+            return true;
+        }
+
         public SecurityResult CheckSecurity(ActionType tipo, string actionName)
         {
             return Securities.CheckSecurity(tipo, actionName);

@@ -34,3 +34,5 @@ insert into pontos_movimentos (utilizador_id, nome, ganhos, descontados, validad
     (2, 'Compra no bar', 30, 0, '2030-12-31'), (2, 'Desconto', 0, 10, null), (2, 'Campanha antiga', 50, 0, '2020-01-01');
 insert into acesso_pontos (nome, local) values ('Quiosque', 'Entrada principal');
 insert into movimentos_conta (conta_id, valor, descricao) select id, saldo, 'Saldo inicial' from contas where saldo <> 0;
+insert into mensagens (remetente, assunto, texto, obrigatoria) values ('Direcção', 'Regulamento', 'Leia o regulamento do bar.', true);
+insert into mensagem_destinos (mensagem_id, utilizador_id) values (2, 3);

@@ -161,3 +161,15 @@ create table acesso_pontos (
     nome text not null,
     local text not null
 );
+
+alter table mensagens add column obrigatoria boolean not null default false;
+alter table entidades add column logo bytea;
+
+create table alertas (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    assunto text not null,
+    texto text not null,
+    data timestamp not null default localtimestamp,
+    lida boolean not null default false
+);

@@ -26,6 +26,7 @@ namespace QuabeLor.Business.Mensagens2
         public string Assunto { get; set; }
         public DateTime Recebido { get; set; }
         public DateTime? Lida { get; set; }
+        public bool Obrigatoria { get; set; }
 
         /// <summary>A mark for unread messages, blank once read.</summary>
         public string Estado
@@ -66,11 +67,22 @@ namespace QuabeLor.Business.Mensagens2
         /// <summary>The user's messages not deleted, newest first.</summary>
         public void SelectByDestinatario(Utilizador ut)
         {
+            Select("select d.id, d.lida, m.* from mensagem_destinos d join mensagens m on m.id = d.mensagem_id where d.utilizador_id = @p0 and not d.apagada order by m.data_envio desc, d.id desc", ut.ID);
+        }
+
+        /// <summary>The mandatory messages the user has not read yet: shown before serving them.</summary>
+        public void SelectObrigatoriasPorLer(Utilizador ut)
+        {
+            Select("select d.id, d.lida, m.* from mensagem_destinos d join mensagens m on m.id = d.mensagem_id where d.utilizador_id = @p0 and not d.apagada and m.obrigatoria and d.lida is null order by m.data_envio, d.id", ut.ID);
+        }
+
+        private void Select(string sql, int utilizador)
+        {
             Clear();
-            foreach (DataRow r in _db.Query("select d.id, d.lida, m.* from mensagem_destinos d join mensagens m on m.id = d.mensagem_id where d.utilizador_id = @p0 and not d.apagada order by m.data_envio desc, d.id desc", ut.ID).Rows)
+            foreach (DataRow r in _db.Query(sql, utilizador).Rows)
             {
                 Mensagem m = new Mensagem { ID = (int)r["id1"], DataEnvio = (DateTime)r["data_envio"], refMensagemTipoAsStr = (string)r["tipo"], Text = (string)r["texto"] };
-                Add(new MensagemDestino(_db) { ID = (int)r["id"], Origem = m, NomeDe = (string)r["remetente"], Assunto = (string)r["assunto"], Recebido = m.DataEnvio, Lida = r["lida"] as DateTime? });
+                Add(new MensagemDestino(_db) { ID = (int)r["id"], Origem = m, NomeDe = (string)r["remetente"], Assunto = (string)r["assunto"], Recebido = m.DataEnvio, Lida = r["lida"] as DateTime?, Obrigatoria = (bool)r["obrigatoria"] });
             }
         }
     }
