@@ -8,6 +8,7 @@ using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Entidades;
 using QuabeLor.Business.Mensagens2;
 using QuabeLor.Business.Planos;
+using QuabeLor.Business.Requisicoes;
 using QuabeLor.Business.Terceiros;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
@@ -174,6 +175,9 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal("Alunos", ana.GrupoNome);
             Assert.Equal("Cliente Final", Terceiro.GetByNIF("999999990").Nome);
             Assert.Equal("Ana", Utilizador.GetByNIF("123456789").Nome);
+            UtilizadorClasseList classes = new UtilizadorClasseList(Db);
+            classes.SelectByPosto(Sige3AppBase.Info.Computer.ID);
+            Assert.Equal(new[] { "Aluno", "Professor" }, classes.ConvertAll(c => c.Nome).ToArray());
         }
 
         [Fact]
@@ -209,7 +213,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
-        public void ExtractoSomaAteAoSaldoEPontosIgnoramOsExpirados()
+        public void ExtractoSomaAteAoSaldoPontosIgnoramOsExpiradosEPedidosLevantadosSaem()
         {
             UtilizadorConta conta = Conta("Ana");
             conta.Carregamento(false, 2m, null);
@@ -218,6 +222,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(conta.SaldoInv, extracto[extracto.Count - 1].SaldoUser);
             Assert.StartsWith("CR2026/", extracto[extracto.Count - 1].Descricao);
             Assert.Equal(20, Ler("A1001").Utilizador.SaldoPontos);
+            Assert.Equal("Certificado de matrícula", Assert.Single(RequisicaoUtilizadorList.SelectByUtilizadorNaoLevantadas(Ler("A1001").Utilizador)).Nome);
         }
     
         [Fact]

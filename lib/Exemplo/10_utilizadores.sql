@@ -36,3 +36,7 @@ insert into acesso_pontos (nome, local) values ('Quiosque', 'Entrada principal')
 insert into movimentos_conta (conta_id, valor, descricao) select id, saldo, 'Saldo inicial' from contas where saldo <> 0;
 insert into mensagens (remetente, assunto, texto, obrigatoria) values ('Direcção', 'Regulamento', 'Leia o regulamento do bar.', true);
 insert into mensagem_destinos (mensagem_id, utilizador_id) values (2, 3);
+insert into classes (nome) values ('Aluno'), ('Professor');
+insert into classe_postos (classe_id, posto_id) values (1, 1), (2, 1);
+insert into requisicoes_utilizadores (utilizador_id, nome, estado, data_prevista_entrega, levantada) values
+    (2, 'Certificado de matrícula', 'Pronto', '2026-12-20', false), (2, 'Declaração', 'Entregue', '2026-01-10', true);

@@ -173,3 +173,22 @@ create table alertas (
     data timestamp not null default localtimestamp,
     lida boolean not null default false
 );
+
+-- Price classes offered at a terminal or a cost centre (the centre's id, of the products area).
+create table classe_postos (
+    classe_id int not null references classes(id),
+    posto_id int references postos(id),
+    centro_custo_id int
+);
+
+-- Documents (certificates, cards) a user asked for, until collected.
+create table requisicoes_utilizadores (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    nome text not null,
+    estado text not null default 'Pedido',
+    data timestamp not null default localtimestamp,
+    data_prevista_entrega date,
+    levantada boolean not null default false,
+    documento_id int references documentos(id)
+);
