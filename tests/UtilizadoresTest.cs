@@ -161,6 +161,10 @@ namespace QuabeLor.SIGE3.POS.Tests
             Cartao repetido = new Cartao(Db) { CardNumber = 1001 };
             Assert.False(repetido.Atribuir(bruno, null));
             Assert.NotNull(repetido.ErrorMsg());
+            c.Estado = CartaoEstados.Cartao_nao_activo;
+            Assert.True(c.Update());
+            Assert.Equal(CartaoEstados.Cartao_nao_activo, Cartao.GetBySerial(Db, "1005").Estado);
+            Assert.DoesNotContain(bruno.CartoesActivos, x => x.ID == c.ID);
         }
     
         [Fact]

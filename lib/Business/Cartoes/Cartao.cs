@@ -48,7 +48,9 @@ namespace QuabeLor.Business.Cartoes
             c.CardNumber = long.TryParse((string)r["numero"], out long n) ? n : 0;
             c.Serial = r["serial"] as string;
             c.refUtilizador = r["utilizador_id"] as int? ?? 0;
-            c.Estado = (bool)r["bloqueado"] ? CartaoEstados.Bloqueado : (bool)r["activo"] ? (CartaoEstados)(int)r["estado"] : CartaoEstados.Desativado;
+            CartaoEstados estado = (CartaoEstados)(int)r["estado"];
+            // A row switched off only by its activo flag counts as disabled.
+            c.Estado = (bool)r["bloqueado"] ? CartaoEstados.Bloqueado : !(bool)r["activo"] && estado == CartaoEstados.Activo ? CartaoEstados.Desativado : estado;
             c.Tipo = CartaoTipoList.GetByTipo((int)r["tipo"]);
             c.ValidadeActiva = r["validade"] != DBNull.Value;
             c.DataValidade = c.ValidadeActiva ? (DateTime)r["validade"] : DateTime.MaxValue;

@@ -23,7 +23,7 @@ namespace QuabeLor.Business.Utilizadores
 
         public Utilizador(Sige3Database db) : base(db) { }
 
-        private static Utilizador Ler(Sige3Database db, DataRow r)
+        internal static Utilizador Ler(Sige3Database db, DataRow r)
         {
             if (r == null) return null;
             Utilizador u = new Utilizador(db);
@@ -103,7 +103,11 @@ namespace QuabeLor.Business.Utilizadores
 
         public string CardNumberAsStr
         {
-            get { return Cartao == null ? "" : Cartao.CardNumber.ToString(); }
+            get
+            {
+                Cartao c = Cartao;
+                return c == null ? "" : c.CardNumber.ToString();
+            }
         }
 
         public UtilizadorAcessos Acessos

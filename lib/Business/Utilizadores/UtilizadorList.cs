@@ -13,11 +13,7 @@ namespace QuabeLor.Business.Utilizadores
         {
             UtilizadorList l = new UtilizadorList();
             foreach (DataRow r in db.Query("select u.* from utilizadores u where u.activo and u.estado = 1 and " + where + " order by u.nome", args).Rows)
-            {
-                Utilizador u = new Utilizador(db);
-                u.Fill(r);
-                l.Add(u);
-            }
+                l.Add(Utilizador.Ler(db, r));
             return l;
         }
 

@@ -44,7 +44,7 @@ namespace QuabeLor.Business.Utilizadores
             get { return Processo.ToString(); }
         }
 
-        protected internal virtual void Fill(DataRow r)
+        protected virtual void Fill(DataRow r)
         {
             ID = (int)r["id"];
             Nome = (string)r["nome"];
