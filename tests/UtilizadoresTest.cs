@@ -177,6 +177,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Contains(turma, u => u.Nome == "Carla");
             Assert.Equal("7º 7A", ana.Turma.NomeAno);
             Assert.Equal("Alunos", ana.GrupoNome);
+            Assert.Empty(ana.Grupos.GetArmazens());
+            Assert.Equal("Bar", Assert.Single(Utilizador.GetByID(Db, 1).Grupos.GetArmazens()).Nome);
             Assert.Equal("Cliente Final", Terceiro.GetByNIF("999999990").Nome);
             Assert.Equal("Ana", Utilizador.GetByNIF("123456789").Nome);
             UtilizadorClasseList classes = new UtilizadorClasseList(Db);

@@ -40,3 +40,4 @@ insert into classes (nome) values ('Aluno'), ('Professor');
 insert into classe_postos (classe_id, posto_id) values (1, 1), (2, 1);
 insert into requisicoes_utilizadores (utilizador_id, nome, estado, data_prevista_entrega, levantada) values
     (2, 'Certificado de matrícula', 'Pronto', '2026-12-20', false), (2, 'Declaração', 'Entregue', '2026-01-10', true);
+insert into grupo_armazens (grupo_id, armazem_id) values (1, 1);

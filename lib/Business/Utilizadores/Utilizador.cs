@@ -8,6 +8,7 @@ using QuabeLor.Business.Config.Operadores;
 using QuabeLor.Business.ControloAcessos;
 using QuabeLor.Business.Entidades;
 using QuabeLor.Business.Utilizadores.Contas;
+using QuabeLor.Business.Turmas;
 using QuabeLor.Business.Utilizadores.Grupos;
 using QuabeLor.Business.Utilizadores.Horarios;
 using QuabeLor.Data.Sige3;

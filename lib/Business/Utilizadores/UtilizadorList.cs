@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using QuabeLor.Business.Turmas;
 using QuabeLor.Business.Utilizadores.Grupos;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Sige3.Business;
