@@ -12,20 +12,6 @@ namespace QuabeLor.Business.Terceiros
         Fornecedor = 1
     }
 
-    /// <summary>The stored row of a third party (table terceiros): a customer who is not a user.</summary>
-    public class tblTerceiro : BusinessBase
-    {
-        public tblTerceiro(Sige3Database db) : base(db) { }
-
-        public int ID { get; set; }
-        public string Nome { get; set; }
-        public string NIF { get; set; }
-        public string Morada { get; set; }
-        public string Localidade { get; set; }
-        public string CodigoPostal { get; set; }
-        public TerceiroTipos Tipo { get; set; }
-    }
-
     /// <summary>A third party (customer or supplier) named on documents.</summary>
     public class Terceiro : tblTerceiro
     {

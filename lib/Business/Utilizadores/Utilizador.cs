@@ -213,10 +213,4 @@ namespace QuabeLor.Business.Utilizadores
             get { return new tblCustomUtilizador { TelemovelMBWay = Telemovel ?? "" }; }
         }
     }
-
-    /// <summary>Extra contact data of a user.</summary>
-    public class tblCustomUtilizador
-    {
-        public string TelemovelMBWay { get; set; }
-    }
 }

@@ -8,14 +8,6 @@ using QuabeLor.Sige3.Business;
 
 namespace QuabeLor.Business.Utilizadores.Contas
 {
-    /// <summary>What the code needs of any account.</summary>
-    public interface ItblUtilizadorConta
-    {
-        int ID { get; }
-        ContaTipos Tipo { get; }
-        decimal Saldo { get; }
-    }
-
     /// <summary>The outcome of returning an account's balance.</summary>
     public class RetornarSaldoResult
     {

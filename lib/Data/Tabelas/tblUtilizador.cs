@@ -1,8 +1,9 @@
 using System;
 using System.Data;
-using QuabeLor.Data.Sige3;
+using QuabeLor.Business;
+using QuabeLor.Business.Utilizadores;
 
-namespace QuabeLor.Business.Utilizadores
+namespace QuabeLor.Data.Sige3
 {
     /// <summary>The stored row of a user (table utilizadores) and its saving.</summary>
     public class tblUtilizador : BusinessBase
@@ -83,5 +84,11 @@ namespace QuabeLor.Business.Utilizadores
             return Database.Execute("update utilizadores set nome = @p1, nome_completo = @p2, nif = @p3, morada = @p4, localidade = @p5, codigo_postal = @p6, pin = @p7, pin_salt = @p8, estado = @p9, registo_nif = @p10, telemovel = @p11 where id = @p0",
                 ID, Nome, NomeCompleto, NContribuinte, Morada, Localidade, cp, Pin, Salt, (int)Estado, (int)RegistoNIF, Telemovel) == 1;
         }
+    }
+
+    /// <summary>Extra contact data of a user.</summary>
+    public class tblCustomUtilizador
+    {
+        public string TelemovelMBWay { get; set; }
     }
 }
