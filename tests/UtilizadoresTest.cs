@@ -157,7 +157,11 @@ namespace QuabeLor.SIGE3.POS.Tests
             Cartao c = new Cartao(Db) { CardNumber = Cartao.GetNextCardNumber(), ValidadeActiva = false };
             Assert.Equal(1005L, c.CardNumber);
             Assert.True(c.Atribuir(bruno, null));
-            Assert.Equal(c.ID, Utilizador.GetByID(Db, bruno.ID).Cartao.ID);
+            Utilizador lido = Utilizador.GetByID(Db, bruno.ID);
+            Assert.Equal(c.ID, lido.Cartao.ID);
+            lido.Cartao.Serial = "B1005";
+            Assert.True(lido.Cartao.Update());
+            Assert.Equal("Bruno", Ler("B1005").Utilizador.Nome);
             Cartao repetido = new Cartao(Db) { CardNumber = 1001 };
             Assert.False(repetido.Atribuir(bruno, null));
             Assert.NotNull(repetido.ErrorMsg());

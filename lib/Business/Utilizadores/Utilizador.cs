@@ -21,6 +21,7 @@ namespace QuabeLor.Business.Utilizadores
     public partial class Utilizador : tblUtilizador
     {
         private static readonly Dictionary<int, byte[]> _fotos = new Dictionary<int, byte[]>();
+        private Cartao _cartao;
 
         public Utilizador(Sige3Database db) : base(db) { }
 
@@ -92,23 +93,26 @@ namespace QuabeLor.Business.Utilizadores
             get { return CartaoList.SelectActivosByUtilizador(Database, ID); }
         }
 
-        /// <summary>The user's newest active card, or null.</summary>
+        /// <summary>
+        /// The user's newest active card, or null; read once, so changes made to it can be saved
+        /// with its Update.
+        /// </summary>
         public Cartao Cartao
         {
             get
             {
-                CartaoList l = CartoesActivos;
-                return l.Count > 0 ? l[0] : null;
+                if (_cartao == null)
+                {
+                    CartaoList l = CartoesActivos;
+                    _cartao = l.Count > 0 ? l[0] : null;
+                }
+                return _cartao;
             }
         }
 
         public string CardNumberAsStr
         {
-            get
-            {
-                Cartao c = Cartao;
-                return c == null ? "" : c.CardNumber.ToString();
-            }
+            get { return Cartao == null ? "" : Cartao.CardNumber.ToString(); }
         }
 
         public UtilizadorAcessos Acessos
