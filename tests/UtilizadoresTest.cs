@@ -68,6 +68,17 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.True(suspenso.Utilizador.IsSuspenso(UtilizadorSuspensaoTipos.Acesso));
             Assert.False(suspenso.Utilizador.Acessos.IsIn());
 
+            Assert.True(bom.Utilizador.PodeUserPOS);
+            Db.Execute("update grupos set bloqueia_pos = true where nome = 'Alunos'");
+            try
+            {
+                Assert.False(bom.Utilizador.PodeUserPOS);
+            }
+            finally
+            {
+                Db.Execute("update grupos set bloqueia_pos = false where nome = 'Alunos'");
+            }
+
             ConnectCardResponse desconhecido = Ler("ZZZ");
             Assert.Null(desconhecido.Utilizador);
             Assert.Equal(ConnectCardResponseTipo.Other, desconhecido.Tipo);

@@ -126,6 +126,12 @@ namespace QuabeLor.Business.Utilizadores
             return Suspensao != UtilizadorSuspensaoTipos.Nenhuma && (Suspensao == tipo || Suspensao == UtilizadorSuspensaoTipos.Total);
         }
 
+        /// <summary>Served at the point of sale: their flag allows it and none of their groups blocks it.</summary>
+        public bool PodeUserPOS
+        {
+            get { return PodePOS && !Grupos.Exists(g => g.BloqueiaPOS); }
+        }
+
         public bool IsOperador()
         {
             return IsOperadorRow;

@@ -28,7 +28,8 @@ namespace QuabeLor.Data.Sige3
         public string Salt { get; set; }
         public UtilizadorEstados Estado { get; set; }
         public UtilizadorSuspensaoTipos Suspensao { get; set; }
-        public bool PodeUserPOS { get; set; }
+        /// <summary>The user's own flag for the point of sale (see Utilizador.PodeUserPOS).</summary>
+        protected bool PodePOS { get; set; }
         public int refEntidade { get; set; }
         public int refUtilizadorClasse { get; set; }
         public int refTurma { get; set; }
@@ -64,7 +65,7 @@ namespace QuabeLor.Data.Sige3
             Salt = r["pin_salt"] as string;
             Estado = r["activo"] is false ? UtilizadorEstados.Inactivo : (UtilizadorEstados)(int)r["estado"];
             Suspensao = (UtilizadorSuspensaoTipos)(int)r["suspensao"];
-            PodeUserPOS = (bool)r["pode_pos"];
+            PodePOS = (bool)r["pode_pos"];
             refEntidade = r["entidade_id"] as int? ?? 0;
             refUtilizadorClasse = r["classe_id"] as int? ?? 0;
             refTurma = r["turma_id"] as int? ?? 0;
