@@ -9,6 +9,7 @@ using QuabeLor.Business.Entidades;
 using QuabeLor.Business.Mensagens2;
 using QuabeLor.Business.Planos;
 using QuabeLor.Business.Requisicoes;
+using QuabeLor.Business.SectorEquitracs;
 using QuabeLor.Business.Terceiros;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
@@ -278,6 +279,20 @@ namespace QuabeLor.SIGE3.POS.Tests
             l[0].SetLida(Sige3AppBase.Now);
             l.SelectObrigatoriasPorLer(bruno);
             Assert.Empty(l);
+        }
+    
+        [Fact]
+        public void EquitracSoTransfereOQueHaNaContaEContaComoConsumo()
+        {
+            UtilizadorConta conta = Conta("Ana");
+            decimal antes = conta.SaldoInv;
+            SectorEquitrac sector = SectorEquitracList.GetAll()[0];
+            Assert.False(conta.CarregaContaEquitrac(antes + 1, Sige3AppBase.Now, sector).IsOk);
+            Assert.True(conta.CarregaContaEquitrac(5m, Sige3AppBase.Now, sector).IsOk);
+            Assert.Equal(antes - 5m, Conta("Ana").SaldoInv);
+            Assert.Equal(5m, conta.GetConsumoDoDia());
+            conta.Credito = 10m;
+            Assert.Equal(antes + 5m, conta.GetSaldoComCreditoInv());
         }
     }
 }
