@@ -127,15 +127,19 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
-        public void PinAlteradoSoValeONovoEGuardaSeComSal()
+        public void PinENifAlteradosGuardamSe()
         {
             Utilizador ana = Ler("A1001").Utilizador;
             Assert.Equal(ana.Pin, Validacao.CalculateSha256("1234", ana.Salt));
             ana.Pin = Validacao.CalculateSha256("4321", ana.Salt);
+            ana.NContribuinte = "234567890";
+            ana.RegistoNIF = EstadoNIF.FoiAlterado;
             Assert.True(ana.Update());
             Utilizador lida = Utilizador.GetByID(Db, ana.ID);
             Assert.NotEqual(lida.Pin, Validacao.CalculateSha256("1234", lida.Salt));
             Assert.Equal(lida.Pin, Validacao.CalculateSha256("4321", lida.Salt));
+            Assert.Equal(EstadoNIF.FoiAlterado, lida.RegistoNIF);
+            Assert.Equal("Ana", Utilizador.GetByNIF("234567890").Nome);
         }
 
         [Fact]
@@ -196,7 +200,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Empty(ana.Grupos.GetArmazens());
             Assert.Equal("Bar", Assert.Single(Utilizador.GetByID(Db, 1).Grupos.GetArmazens()).Nome);
             Assert.Equal("Cliente Final", Terceiro.GetByNIF("999999990").Nome);
-            Assert.Equal("Ana", Utilizador.GetByNIF("123456789").Nome);
+            Assert.Equal("Bruno", Utilizador.GetByNIF("111111111").Nome);
             UtilizadorClasseList classes = new UtilizadorClasseList(Db);
             classes.SelectByPosto(Sige3AppBase.Info.Computer.ID);
             Assert.Equal(new[] { "Aluno", "Professor" }, classes.ConvertAll(c => c.Nome).ToArray());

@@ -15,7 +15,7 @@ insert into series (tipo_documento, codigo, entidade_id) values ('CR', 'CR2026',
 -- PINs 1234 (salt c2FsMQ==).
 insert into utilizadores (nome, nome_completo, processo, tipo, nif, entidade_id, turma_id, pin, pin_salt, suspensao) values
     ('Ana', 'Ana Silva', 101, 1, '123456789', 1, 1, '6277979686c37af9341fa2759bebc09b1bdb39959e8c7fdd849a1370de5d1976', 'c2FsMQ==', 0),
-    ('Bruno', 'Bruno Costa', 102, 1, null, 1, 1, null, null, 0),
+    ('Bruno', 'Bruno Costa', 102, 1, '111111111', 1, 1, null, null, 0),
     ('Carla', 'Carla Dias', 103, 1, null, 1, 1, null, null, 1);
 insert into utilizador_grupos (utilizador_id, grupo_id) values (2, 2), (3, 2), (4, 2);
 insert into cartoes (numero, serial, utilizador_id, bloqueado, estado, validade) values
