@@ -38,6 +38,7 @@ namespace QuabeLor.Business.Utilizadores.Contas
         public UtilizadorConta(Sige3Database db) : base(db) { }
 
         public int ID { get; set; }
+        public int ContaUtilizadorID { get { return ID; } }
         public int refUtilizador { get; set; }
         public int refEntidade { get; set; }
         public ContaTipos Tipo { get; set; }
