@@ -38,7 +38,7 @@ namespace QuabeLor.SIGE3.POS.Tests
 
         private static ConnectCardResponse Ler(string serial)
         {
-            return new ConnectCardResponse(Db, new Card(serial), null, false);
+            return new ConnectCardResponse(Db, new Card(serial, LeituraInformacaoTipos.Lida), null, false);
         }
 
         private static UtilizadorConta Conta(string nome)

@@ -29,9 +29,6 @@ namespace QuabeLor.Sige3.Business
             get { return Database.GetNow(); }
         }
 
-        /// <summary>The active entities of the database; the operator works in one at a time.</summary>
-        public static List<Entidade> Entidades { get; private set; } = new List<Entidade>();
-
         /// <summary>Set when the terminal works without the central services.</summary>
         public static bool FuncionaOffline { get; set; }
 
@@ -44,27 +41,6 @@ namespace QuabeLor.Sige3.Business
         public string SistemaNome
         {
             get { return Parametros.Get("SistemaNome", "SIGE3"); }
-        }
-
-        public bool MultiEntidade()
-        {
-            return Entidades.Count > 1;
-        }
-
-        /// <summary>Makes the entity the one the program works in.</summary>
-        public static bool MudarEntidade(Entidade entidade)
-        {
-            if (entidade == null)
-                return false;
-            Database.EntidadeActual = entidade;
-            return true;
-        }
-
-        /// <summary>With no entity chosen, works in the first one.</summary>
-        public static void MudarEntidadeSeNecessarioPrincipal()
-        {
-            if (Database.EntidadeActual == null && Entidades.Count > 0)
-                MudarEntidade(Entidades[0]);
         }
 
         /// <summary>Numeric id of the program.</summary>
@@ -81,7 +57,6 @@ namespace QuabeLor.Sige3.Business
             Database = new Sige3Database(connectionString);
             Database.ApplySchemaIfEmpty();
             Parametros.Load(Database);
-            Entidades = Entidade.GetActivas(Database);
             Info.Computer = Posto.GetByNome(Database, posto);
             if (Info.Computer == null)
                 throw new InvalidOperationException("O posto '" + posto + "' não está registado.");

@@ -21,6 +21,12 @@ namespace QuabeLor.Hardware
 
         public LeituraInformacaoTipos Tipo { get; private set; }
 
+        /// <summary>Set when the code read carries a user id instead of a card serial.</summary>
+        public bool UserID { get; set; }
+
+        /// <summary>Set when the card was presented with its PIN already checked.</summary>
+        public bool HasSenha { get; set; }
+
         public bool HasSerial
         {
             get { return !string.IsNullOrEmpty(Serial); }
