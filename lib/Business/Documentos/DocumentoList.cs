@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using QuabeLor.Business.Config.RedeSIGE.Postos;
+using QuabeLor.Business.Planos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Business.Utilizadores.Contas;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Sige3.Business;
+
+namespace QuabeLor.Business.Documentos
+{
+    /// <summary>A list of documents and the selections the POS asks for.</summary>
+    public class DocumentoList : List<Documento>
+    {
+        private const string Vendas = "coalesce((select t.sinal from tipos_documento t where t.id = d.tipo_documento_id), 1) > 0 and not d.anulado";
+
+        public DocumentoList(Sige3Database db)
+        {
+            Database = db;
+        }
+
+        public Sige3Database Database { get; private set; }
+
+        internal static DocumentoList Select(Sige3Database db, string where, params object[] args)
+        {
+            DocumentoList l = new DocumentoList(db);
+            foreach (DataRow r in db.Query("select d.* from documentos d where " + where + " order by d.data, d.id", args).Rows)
+                l.Add(Documento.Fill(db, r));
+            return l;
+        }
+
+        private static DocumentoList NaoExtornadas(DocumentoList l)
+        {
+            l.RemoveAll(d => d.ValorAEstornar <= 0);
+            return l;
+        }
+
+        /// <summary>Cash sales (no account) of the terminal in the last days that still have something to refund.</summary>
+        public static DocumentoList SelectVDByPostoNaoExtornadas(Sige3Database db, Posto posto, int dias)
+        {
+            return NaoExtornadas(Select(db, Vendas + " and d.conta_id is null and d.posto_id = @p0 and d.data >= @p1", posto.ID, Sige3AppBase.Now.Date.AddDays(-dias)));
+        }
+
+        /// <summary>Cash sales (no account) of the terminal on that day that still have something to refund; posto 0 = every terminal.</summary>
+        public static DocumentoList SelectVDByPostoNaoExtornadas(Sige3Database db, Posto posto, DateTime dia)
+        {
+            return NaoExtornadas(Select(db, Vendas + " and d.conta_id is null and (@p0 = 0 or d.posto_id = @p0) and d.data >= @p1 and d.data < @p2", posto.ID, dia.Date, dia.Date.AddDays(1)));
+        }
+
+        /// <summary>Cash sales of every terminal in the last days that still have something to refund.</summary>
+        public static DocumentoList SelectVDByNaoExtornadas(Sige3Database db, int dias)
+        {
+            return NaoExtornadas(Select(db, Vendas + " and d.conta_id is null and d.data >= @p0", Sige3AppBase.Now.Date.AddDays(-dias)));
+        }
+
+        /// <summary>The customer's sales from the account on that day that still have something to refund.</summary>
+        public static DocumentoList SelectByUtilizadorNaoExtornadosConta(Sige3Database db, Utilizador utilizador, UtilizadorConta conta, DateTime dia)
+        {
+            return SelectByUtilizadorNaoExtornadosContaPosto(db, utilizador, conta, dia, null);
+        }
+
+        public static DocumentoList SelectByUtilizadorNaoExtornadosContaPosto(Sige3Database db, Utilizador utilizador, UtilizadorConta conta, DateTime dia, Posto posto)
+        {
+            return NaoExtornadas(Select(db, Vendas + " and d.utilizador_id = @p0 and (@p1 = 0 or d.conta_id = @p1) and (@p2 = 0 or d.posto_id = @p2) and d.data >= @p3 and d.data < @p4",
+                utilizador.ID, conta == null ? 0 : conta.ID, posto == null ? 0 : posto.ID, dia.Date, dia.Date.AddDays(1)));
+        }
+
+        /// <summary>The last documents of the terminal, newest first.</summary>
+        public static DocumentoList SelectByPostoTop(Sige3Database db, Posto posto, int top)
+        {
+            DocumentoList l = new DocumentoList(db);
+            foreach (DataRow r in db.Query("select * from documentos where posto_id = @p0 order by data desc, id desc limit @p1", posto.ID, top).Rows)
+                l.Add(Documento.Fill(db, r));
+            return l;
+        }
+
+        /// <summary>Documents that moved the till since its last closing, up to the date.</summary>
+        public static DocumentoList SelectSemFechoCaixaData(Sige3Database db, Plano caixa, DateTime ate)
+        {
+            return Select(db, "exists (select 1 from movimentos_plano m where m.documento_id = d.id and m.plano_id = @p0 and m.data > @p1) and d.data <= @p2",
+                caixa.ID, caixa.DataUltimoFecho, ate);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Provisório: pertence à área products.
+namespace QuabeLor.Business.Produtos.PlanoProfiles
+{
+    /// <summary>A price profile, named on the sales listing.</summary>
+    public partial class PlanoProfile
+    {
+        public int ID { get; set; }
+        public string Nome { get; set; }
+    }
+}

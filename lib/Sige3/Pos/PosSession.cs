@@ -1,0 +1,295 @@
+using System;
+using System.Collections.Generic;
+using QuabeLor.Business;
+using QuabeLor.Business.Bonificacoes;
+using QuabeLor.Business.Documentos;
+using QuabeLor.Business.Documentos.Tipos;
+using QuabeLor.Business.Hardware.Money;
+using QuabeLor.Business.Pos;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Business.Utilizadores.Contas;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Types.Enums;
+
+namespace QuabeLor.Sige3.Pos
+{
+    /// <summary>The totals of an open sale.</summary>
+    public class PosSessionTotal
+    {
+        public decimal Total { get; set; }
+        public decimal TotalComIVa { get { return Total; } }
+        public decimal Valor { get { return Total; } }
+    }
+
+    /// <summary>
+    /// An open sale at the POS: the customer's account (or none), the lines, the points spent and
+    /// the payment; Close writes it as a document (or its refund) and pays it.
+    /// </summary>
+    public partial class PosSession
+    {
+        /// <summary>Kinds of session; one value may be known by several names (aliases).</summary>
+        public enum Modes
+        {
+            None,
+            Consumo,
+            Interactivo = Consumo,
+            Simple = Consumo,
+            UtilizadorWithPin = Consumo,
+            Sell = Consumo,
+            Recarregamento,
+            Recarga = Recarregamento,
+            Recargas = Recarregamento,
+            Transferencia,
+            Venda,
+            ConstrucaoVendaSuspensa,
+            Senha,
+            RefeicaoPorSenha = Senha,
+            EntregaIncremental,
+            Sessao,
+            Toraca,
+            Offline,
+            Orcamento,
+            Requisicao,
+            OpenPlace,
+            Anonimo,
+            Carregamento,
+            Devolucao,
+            Gestor,
+            IntoPos,
+            Kiosk,
+            KioskBar,
+            Restaurante,
+            Simplified,
+            Terminal
+        }
+
+        /// <summary>How a session ends: a sale written, a return written, or nothing (aliases).</summary>
+        public enum CloseSessionMode
+        {
+            Normal,
+            Ok = Normal,
+            OkVD = Normal,
+            OkCarregamentoVD = Normal,
+            WithLineOrdered,
+            Devolucao,
+            Cancelar,
+            Voltar = Cancelar,
+            Swaped = Cancelar
+        }
+
+        /// <summary>How the customer pays a direct sale.</summary>
+        public enum EnumTipoPagamento
+        {
+            CANCEL,
+            CASH,
+            DOCUMENT,
+            MBWay,
+            MBWayPP,
+            MBWayPagamento
+        }
+
+        private readonly List<BonificacaoDesconto> _bonificados = new List<BonificacaoDesconto>();
+
+        public PosSession(Modes mode)
+        {
+            Mode = mode;
+            Lines = new List<PosSessionProdutc>();
+        }
+
+        public PosSession(Modes mode, UtilizadorConta conta) : this(mode)
+        {
+            Conta = conta;
+        }
+
+        public Modes Mode { get; private set; }
+        public UtilizadorConta Conta { get; private set; }
+        public List<PosSessionProdutc> Lines { get; private set; }
+        public DocumentoPagamento DocumentoPagamento { get; set; }
+        public MoneySession MoneySession { get; set; }
+        public EnumTipoPagamento TipoPagamento { get; set; }
+        public string Obs { get; set; }
+
+        public Utilizador Utilizador
+        {
+            get { return Conta == null ? null : Conta.Utilizador; }
+        }
+
+        /// <summary>Makes another account of the customer pay the sale.</summary>
+        public void setSessionConta(UtilizadorConta conta)
+        {
+            Conta = conta;
+        }
+
+        public PosSessionProdutc AddProduct(Produto produto, object parentProduct)
+        {
+            PosSessionProdutc l = Lines.Find(x => x.Produto.ID == produto.ID && x.ParentProduct == parentProduct);
+            if (l != null)
+                l.IncQuant();
+            else
+            {
+                l = new PosSessionProdutc(produto, parentProduct);
+                Lines.Add(l);
+            }
+            return l;
+        }
+
+        /// <summary>Takes one unit of the product off the sale (the last line holding it).</summary>
+        public void RemoveProduct(Produto produto)
+        {
+            PosSessionProdutc l = Lines.FindLast(x => x.Produto.ID == produto.ID);
+            if (l != null && !l.DecQuant()) Lines.Remove(l);
+        }
+
+        /// <summary>What the customer pays: the lines less the discounts bought with points.</summary>
+        public decimal GetTotal()
+        {
+            decimal t = 0;
+            foreach (PosSessionProdutc l in Lines) t += l.Total;
+            return Math.Max(0, t - GetValorDesconto());
+        }
+
+        public PosSessionTotal Total
+        {
+            get { return new PosSessionTotal { Total = GetTotal() }; }
+        }
+
+        public string TotalAsStr { get { return GetTotal().ToString("N2"); } }
+        public string Total1AsStr { get { return TotalAsStr; } }
+        public string Total2AsStr { get { return 0m.ToString("N2"); } }
+
+        /// <summary>True when part of the sale is paid from a second account (never: lines are not split).</summary>
+        public bool NeedTotal2()
+        {
+            return false;
+        }
+
+        /// <summary>Can the account pay this sale? An account of kind Eventual is never checked.</summary>
+        public AnaliseSaldoResult AnaliseSaldo(UtilizadorConta conta)
+        {
+            if (conta == null || conta.Tipo == ContaTipos.Eventual) return AnaliseSaldoResult.Ok();
+            decimal total = GetTotal();
+            if (total == 0 || MioApplication.SIGE.POS.Params.VendeComSaldoNegativo || conta.Saldo >= total)
+                return AnaliseSaldoResult.Ok();
+            return AnaliseSaldoResult.Insuficiente();
+        }
+
+        public bool TemSaldoSuficiente()
+        {
+            return AnaliseSaldo(Conta).IsOk();
+        }
+
+        /// <summary>Can the customer's Normal account pay the sale?</summary>
+        public bool ContaNormalSaldoOK()
+        {
+            if (Conta == null) return true;
+            object id = Conta.Database.Scalar("select id from contas where utilizador_id = @p0 and tipo = 'Normal' and activa order by id limit 1", Conta.refUtilizador);
+            return id is int && AnaliseSaldo(UtilizadorConta.GetByID(Conta.Database, (int)id)).IsOk();
+        }
+
+        /// <summary>Can the account chosen for the session pay the sale?</summary>
+        public bool ContaSubSaldoOK()
+        {
+            return TemSaldoSuficiente();
+        }
+
+        /// <summary>Applies discounts bought with points, while the customer's points reach.</summary>
+        public void AddBonificado(BonificacaoDescontoList lista)
+        {
+            int saldo = Utilizador == null ? 0 : BonificacaoDescontoList.GetSaldoPontos(Conta.Database, Utilizador.ID);
+            foreach (BonificacaoDesconto b in lista)
+                if (GetPontosDesconto() + b.Pontos <= saldo && GetValorDesconto() + b.Desconto <= GetTotal() + GetValorDesconto())
+                    _bonificados.Add(b);
+        }
+
+        /// <summary>Takes off the last discount applied, or all of them.</summary>
+        public void ClearBonificado(bool todos)
+        {
+            if (todos) _bonificados.Clear();
+            else if (_bonificados.Count > 0) _bonificados.RemoveAt(_bonificados.Count - 1);
+        }
+
+        public int GetPontosDesconto()
+        {
+            int p = 0;
+            foreach (BonificacaoDesconto b in _bonificados) p += b.Pontos;
+            return p;
+        }
+
+        public decimal GetValorDesconto()
+        {
+            decimal v = 0;
+            foreach (BonificacaoDesconto b in _bonificados) v += b.Desconto;
+            return v;
+        }
+
+        /// <summary>The points spent in this sale on the discount given.</summary>
+        public int GetPontosBonificado(int bonificacaoId)
+        {
+            int p = 0;
+            foreach (BonificacaoDesconto b in _bonificados) if (b.ID == bonificacaoId) p += b.Pontos;
+            return p;
+        }
+
+        /// <summary>
+        /// Ends the session. A cancel writes nothing; a sale is written in the POS series and paid
+        /// from the account or by the payment chosen (cash when none); a return writes a refund in
+        /// the refund series. The pending top-up of a kiosk (terminarCarregamento) is left to its
+        /// own form.
+        /// </summary>
+        public PosSessionResult Close(CloseSessionMode mode, bool terminarCarregamento)
+        {
+            if (mode == CloseSessionMode.Cancelar || Lines.Count == 0)
+                return new PosSessionResult(PosSessionResult.Results.Ok);
+            bool devolucao = mode == CloseSessionMode.Devolucao || Mode == Modes.Devolucao;
+            DateTime agora = Sige3AppBase.Now;
+            TipoDocumentoSerie serie = MioApplication.SIGE.Params.Serie.GetSerie(agora, devolucao ? TipoConfiguracaoSerie.POSExtorno : TipoConfiguracaoSerie.POSAutoFT);
+            if (serie == null)
+                return new PosSessionResult(PosSessionResult.Results.SerieDocumentoNaoConfigurada);
+            if (!devolucao)
+            {
+                AnaliseSaldoResult a = AnaliseSaldo(DocumentoPagamento == null ? Conta : null);
+                if (!a.IsOk())
+                    return new PosSessionResult(PosSessionResult.Results.Insuficiente) { AnaliseSaldoResult = a };
+            }
+            Documento doc = new Documento(Sige3AppBase.Database);
+            doc.FillUtilizador(serie, agora, DocumentoPagamento == null ? Conta : null);
+            if (Conta != null) doc.refUtilizador = Conta.refUtilizador;
+            doc.Obs = Obs;
+            foreach (PosSessionProdutc l in Lines)
+                doc.Linhas.AddNormal(l.Produto, l.Quant, l.PrecoUnitario);
+            foreach (BonificacaoDesconto b in _bonificados)
+                doc.Linhas.AddValor(b.Designacao, -b.Desconto);
+            decimal total = doc.Totais.TotalComIva;
+            DocumentoPagamento pag = DocumentoPagamento;
+            if (pag == null && Conta == null)
+                pag = new DocumentoPagamento(doc.Database) { Modo = ModoPagamento.GetByTipo(doc.Database, ModoPagamentoTipos.Numerario), ValorEntregue = total };
+            if (pag != null)
+            {
+                if (pag.ValorEntregue == 0) pag.ValorEntregue = total;
+                if (pag.ValorEntregue < total)
+                    return new PosSessionResult(PosSessionResult.Results.Insuficiente) { AnaliseSaldoResult = AnaliseSaldoResult.Insuficiente() };
+                pag.Troco = pag.ValorEntregue - total;
+                doc.Pagamentos.Add(pag);
+            }
+            Sige3AppBase.Database.StartTransaction();
+            InsertAndIntegrateResult r = doc.InsertAndIntegrate(true, devolucao ? null : (Func<UtilizadorConta, AnaliseSaldoResult>)AnaliseSaldo);
+            if (!r.IsOk())
+            {
+                Sige3AppBase.Database.Rollback();
+                if (r.AnaliseSaldo != null)
+                    return new PosSessionResult(PosSessionResult.Results.Insuficiente) { AnaliseSaldoResult = r.AnaliseSaldo, ErrorMsg = r.ErrorMsg };
+                return new PosSessionResult(PosSessionResult.Results.ErroGerarDocumento) { IntegracaoResult = r, ErrorMsg = r.ErrorMsg };
+            }
+            foreach (BonificacaoDesconto b in _bonificados)
+                doc.Database.Execute("insert into movimentos_pontos (utilizador_id, data, pontos, bonificacao_id, documento_id) values (@p0, @p1, @p2, @p3, @p4)",
+                    doc.refUtilizador, agora, -b.Pontos, b.ID, doc.ID);
+            if (MoneySession != null)
+                doc.Database.Execute("update money_sessions set documento_id = @p0 where id = @p1", doc.ID, MoneySession.ID);
+            Sige3AppBase.Database.Commit();
+            PosSessionResult res = new PosSessionResult(PosSessionResult.Results.Ok) { IntegracaoResult = r };
+            if (devolucao) res.DocExtorno = doc; else res.Doc = doc;
+            return res;
+        }
+    }
+}

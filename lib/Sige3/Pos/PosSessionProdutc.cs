@@ -1,0 +1,73 @@
+using System;
+using QuabeLor.Business.Produtos;
+
+namespace QuabeLor.Sige3.Pos
+{
+    /// <summary>A line of an open POS sale: a product, its quantity and its unit price (with VAT).</summary>
+    public class PosSessionProdutc
+    {
+        public PosSessionProdutc(Produto produto, object parentProduct)
+        {
+            Produto = produto;
+            ParentProduct = parentProduct;
+            PrecoUnitario = produto.Preco;
+            Quant = 1;
+        }
+
+        public Produto Produto { get; private set; }
+        /// <summary>The product or menu this line was added with (null for a product on its own).</summary>
+        public object ParentProduct { get; private set; }
+        public double Quant { get; private set; }
+        public decimal PrecoUnitario { get; set; }
+
+        public string Descricao
+        {
+            get { return Produto.Descricao; }
+        }
+
+        public decimal Total
+        {
+            get { return Math.Round((decimal)Quant * PrecoUnitario, 2); }
+        }
+
+        public string TotalAsStr
+        {
+            get { return Total.ToString("N2"); }
+        }
+
+        /// <summary>The part paid from the first account: the whole line.</summary>
+        public string Total1AsStr
+        {
+            get { return TotalAsStr; }
+        }
+
+        /// <summary>The part paid from a second account: nothing, as lines are not split.</summary>
+        public string Total2AsStr
+        {
+            get { return 0m.ToString("N2"); }
+        }
+
+        public void SetQuant(double quant)
+        {
+            Quant = quant;
+        }
+
+        /// <summary>Takes one unit off; false when the line has one or none left.</summary>
+        public bool DecQuant()
+        {
+            if (Quant <= 1) return false;
+            Quant -= 1;
+            return true;
+        }
+
+        internal void IncQuant()
+        {
+            Quant += 1;
+        }
+
+        public PosSessionProdutc Clone()
+        {
+            return (PosSessionProdutc)MemberwiseClone();
+        }
+    }
+}

@@ -1,0 +1,245 @@
+using System;
+using QuabeLor.Business;
+using QuabeLor.Business.Config.Operadores;
+using QuabeLor.Business.Documentos;
+using QuabeLor.Business.Documentos.FechosCaixa;
+using QuabeLor.Business.Documentos.ListagensZ;
+using QuabeLor.Business.Planos;
+using QuabeLor.Business.Pos;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Business.Utilizadores.Contas;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Pos;
+using QuabeLor.Types.Enums;
+using Xunit;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>Sales, refunds, the till and the listings, through the sale engine and the database.</summary>
+    public class VendasTest
+    {
+        private static Sige3Database Db { get { return Sige3AppBase.Database; } }
+
+        public VendasTest()
+        {
+            BaseDados.Ligar();
+            Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+        }
+
+        internal static UtilizadorConta NovaConta(decimal saldo)
+        {
+            int u = Db.Insert("insert into utilizadores (nome, entidade_id) values ('Cliente', 1) returning id");
+            return UtilizadorConta.GetByID(Db, Db.Insert("insert into contas (utilizador_id, entidade_id, saldo) values (@p0, 1, @p1) returning id", u, saldo));
+        }
+
+        internal static Produto NovoProduto(string nome, decimal preco)
+        {
+            return Produto.GetByID(Db, Db.Insert("insert into produtos (nome, preco, iva) values (@p0, @p1, 23) returning id", nome, preco));
+        }
+
+        private static Documento Vender(UtilizadorConta conta, params Produto[] produtos)
+        {
+            PosSession s = new PosSession(PosSession.Modes.Consumo, conta);
+            foreach (Produto p in produtos) s.AddProduct(p, null);
+            PosSessionResult r = s.Close(PosSession.CloseSessionMode.Ok, true);
+            Assert.Equal(PosSessionResult.Results.Ok, r.Result);
+            return r.Doc;
+        }
+
+        [Fact]
+        public void VendaPelaContaGravaDocumentoEBaixaSaldo()
+        {
+            UtilizadorConta conta = NovaConta(10);
+            Produto sumo = NovoProduto("Sumo", 2.50m);
+            PosSession s = new PosSession(PosSession.Modes.Consumo, conta);
+            s.AddProduct(sumo, null);
+            s.AddProduct(sumo, null);
+            Assert.Single(s.Lines);
+            Assert.Equal(5.00m, s.GetTotal());
+            Assert.True(s.TemSaldoSuficiente());
+
+            PosSessionResult r = s.Close(PosSession.CloseSessionMode.Ok, true);
+
+            Assert.Equal(PosSessionResult.Results.Ok, r.Result);
+            Documento doc = Documento.GetByID(Db, r.Doc.ID);
+            Assert.Single(doc.Linhas);
+            Assert.Equal(2, doc.Linhas[0].Quant);
+            Assert.Equal(5.00m, doc.Totais.TotalComIva);
+            Assert.Equal(conta.ID, doc.refConta);
+            Assert.Equal(5.00m, conta.Saldo);
+            Assert.Equal(-5.00m, Convert.ToDecimal(Db.Scalar("select sum(valor) from movimentos_conta where documento_id = @p0", doc.ID)));
+            Assert.Equal(0, Db.PropertiesProvider.GetSerriesComErro());
+        }
+
+        [Fact]
+        public void VendaRecusadaComSaldoCurtoNaoGravaNada()
+        {
+            UtilizadorConta conta = NovaConta(1);
+            PosSession s = new PosSession(PosSession.Modes.Consumo, conta);
+            s.AddProduct(NovoProduto("Tosta", 2.50m), null);
+            Assert.False(s.TemSaldoSuficiente());
+            object antes = Db.Scalar("select count(*) from documentos");
+
+            PosSessionResult r = s.Close(PosSession.CloseSessionMode.Ok, true);
+
+            Assert.Equal(PosSessionResult.Results.Insuficiente, r.Result);
+            Assert.Equal(AnaliseSaldoResult.Results.Insuficiente, r.AnaliseSaldoResult.Result);
+            Assert.Equal(antes, Db.Scalar("select count(*) from documentos"));
+            Assert.Equal(1m, conta.Saldo);
+        }
+
+        [Fact]
+        public void CancelarOuSessaoVaziaNaoGravaDocumento()
+        {
+            PosSession s = new PosSession(PosSession.Modes.Consumo, NovaConta(10));
+            Assert.Null(s.Close(PosSession.CloseSessionMode.Ok, true).Doc);
+            s.AddProduct(NovoProduto("Agua", 1m), null);
+            PosSessionResult r = s.Close(PosSession.CloseSessionMode.Voltar, true);
+            Assert.Equal(PosSessionResult.Results.Ok, r.Result);
+            Assert.Null(r.Doc);
+        }
+
+        [Fact]
+        public void EstornoTotalRepoeSaldoESoSeFazUmaVez()
+        {
+            UtilizadorConta conta = NovaConta(10);
+            Documento venda = Vender(conta, NovoProduto("Bolo", 3m), NovoProduto("Cafe", 1m));
+            Assert.Equal(6m, conta.Saldo);
+
+            Documento estorno;
+            ExtornoResult r = Documento.GetByID(Db, venda.ID).Extornar(true, out estorno, true);
+
+            Assert.True(r.IsOk(), r.ErrorMsg);
+            Assert.Equal(venda.ID, estorno.refDocumentoOrigem);
+            Assert.Equal(2, estorno.Linhas.Count);
+            Assert.Equal(10m, conta.Saldo);
+            Assert.Equal(0m, Documento.GetByID(Db, venda.ID).ValorAEstornar);
+            Assert.Equal(0, Db.PropertiesProvider.GetSerriesComErro());
+            Assert.False(Documento.GetByID(Db, venda.ID).Extornar(true, out estorno, true).IsOk());
+            Assert.Null(estorno);
+        }
+
+        [Fact]
+        public void EstornoParcialSoRepoeAsSuasLinhas()
+        {
+            UtilizadorConta conta = NovaConta(20);
+            Produto sandes = NovoProduto("Sandes", 2.50m);
+            Documento venda = Vender(conta, sandes, sandes, NovoProduto("Agua", 1m));
+            Assert.Equal(14m, conta.Saldo);
+
+            Documento doc = Documento.GetByID(Db, venda.ID);
+            DocumentoLinha umaSandes = doc.Linhas.Find(l => l.refProduto == sandes.ID).Clone();
+            umaSandes.Quant = 1;
+            doc.Linhas.Clear();
+            doc.Linhas.Add(umaSandes);
+            Documento estorno;
+            Assert.True(doc.Extornar(true, out estorno, false).IsOk());
+
+            Assert.Equal(16.50m, conta.Saldo);
+            Assert.Single(estorno.Linhas);
+            Assert.Equal(3.50m, Documento.GetByID(Db, venda.ID).ValorAEstornar);
+
+            // Only one sandwich is left to refund: two are refused and nothing moves.
+            umaSandes.Quant = 2;
+            Assert.False(doc.Extornar(true, out estorno, false).IsOk());
+            Assert.Equal(16.50m, conta.Saldo);
+        }
+
+        [Fact]
+        public void VendaEmDinheiroEntraNaCaixaEEstornoSai()
+        {
+            Plano caixa = MioApplication.SIGE.Params.Caixa;
+            decimal antes = caixa.Saldo;
+            PosSession s = new PosSession(PosSession.Modes.Venda);
+            s.AddProduct(NovoProduto("Menu", 4m), null);
+            s.DocumentoPagamento = new DocumentoPagamento(Db) { Modo = ModoPagamento.GetByTipo(Db, ModoPagamentoTipos.Dinheiro), ValorEntregue = 10 };
+
+            PosSessionResult r = s.Close(PosSession.CloseSessionMode.OkVD, true);
+
+            Assert.Equal(PosSessionResult.Results.Ok, r.Result);
+            Assert.Equal(6m, r.Doc.Pagamentos[0].Troco);
+            Assert.Equal(antes + 4m, caixa.Saldo);
+            Assert.Contains(DocumentoList.SelectVDByPostoNaoExtornadas(Db, Sige3AppBase.Info.Computer, 0), d => d.ID == r.Doc.ID);
+            Documento estorno;
+            Assert.True(r.Doc.Extornar(true, out estorno, true).IsOk());
+            Assert.Equal(antes, caixa.Saldo);
+            Assert.DoesNotContain(DocumentoList.SelectVDByPostoNaoExtornadas(Db, Sige3AppBase.Info.Computer, 0), d => d.ID == r.Doc.ID);
+        }
+
+        [Fact]
+        public void AberturaLevantamentoEFechoDaoOSaldoContado()
+        {
+            Plano caixa = MioApplication.SIGE.Params.Caixa;
+            Operador op = Sige3AppBase.Info.Operator;
+            if (caixa.IsInCaixaAberta())
+                Assert.True(FechoCaixa.Executa(true, caixa, 0, caixa.Saldo, Sige3AppBase.Now, op, null, false, "", null).Ok);
+
+            // Opening leaves a float of 20 in the till.
+            decimal saldo = caixa.Saldo;
+            Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, @p1, 'Fundo')", caixa.ID, 20 - saldo);
+            FechoCaixaResult abertura = FechoCaixa.ExecutaAbertura(true, caixa, Sige3AppBase.Now, op, 0);
+            Assert.True(abertura.Ok);
+            Assert.True(caixa.IsInCaixaAberta());
+            Assert.Equal(FechoCaixaResult.Results.CaixaAberta, FechoCaixa.ExecutaAbertura(true, caixa, Sige3AppBase.Now, op, 0).Result);
+
+            PosSession s = new PosSession(PosSession.Modes.Venda);
+            s.AddProduct(NovoProduto("Prato", 7.50m), null);
+            Assert.Equal(PosSessionResult.Results.Ok, s.Close(PosSession.CloseSessionMode.OkVD, true).Result);
+            Assert.Equal(27.50m, caixa.Saldo);
+
+            // A withdrawal takes what came in above the float.
+            FechoCaixaResult levantamento = FechoCaixa.ExecutaLevantamento(caixa, Sige3AppBase.Now, op);
+            Assert.True(levantamento.Ok);
+            Assert.Equal(7.50m, levantamento.FechoCaixa.Valor);
+            Assert.Equal(20m, caixa.Saldo);
+
+            // Closing: counted 1 note of 20; 5 stay in the till; a stale balance is refused.
+            FechoCaixaNumerarioList contagem = new FechoCaixaNumerarioList(Db);
+            FechoCaixaNumerario nota = new FechoCaixaNumerario(Db);
+            nota.InsertMoney("20", "1", FechoCaixaNumerarioTipos.Moeda);
+            contagem.Add(nota);
+            Assert.Equal(FechoCaixaResult.Results.SaldoAlterado, FechoCaixa.Executa(true, caixa, 5, 19, Sige3AppBase.Now, op, contagem, false, "", null).Result);
+            FechoCaixaResult fecho = FechoCaixa.Executa(true, caixa, 5, caixa.Saldo, Sige3AppBase.Now, op, contagem, false, "SB1", Sige3AppBase.Info.Computer);
+
+            Assert.True(fecho.Ok, fecho.ToString());
+            Assert.Equal(20m, fecho.FechoCaixa.Contado);
+            Assert.Equal(15m, fecho.FechoCaixa.Valor);
+            Assert.Equal(5m, caixa.Saldo);
+            Assert.False(caixa.IsInCaixaAberta());
+            Assert.Equal(5m, caixa.SaldoCaixaFechado);
+            FechoCaixa lido = FechoCaixaList.GetByPlanoFechos(caixa).FindLast(f => f.ID == fecho.FechoCaixa.ID);
+            Assert.Equal(20m, lido.Numerario.GetValor());
+            Assert.Equal(FechoCaixaResult.Results.CaixaFechada, FechoCaixa.ExecutaLevantamento(caixa, Sige3AppBase.Now, op).Result);
+        }
+
+        [Fact]
+        public void ListagemZEListagemDeVendasSomamOsDocumentosDoDia()
+        {
+            ListagemZ.Create(true);
+            Assert.Equal(ListagemZResult.Results.SemDocumentos, ListagemZ.Create(true).Result);
+            UtilizadorConta conta = NovaConta(50);
+            Produto pao = NovoProduto("Pao Z", 0.50m);
+            Documento venda = Vender(conta, pao, pao, NovoProduto("Leite Z", 1.20m));
+            Documento estorno;
+            Documento v = Documento.GetByID(Db, venda.ID);
+            v.Linhas.RemoveAll(l => l.refProduto == pao.ID);
+            Assert.True(v.Extornar(true, out estorno, false).IsOk());
+
+            ListagemZResult z = ListagemZ.Create(true);
+
+            Assert.True(z.Ok, z.ToString());
+            Assert.Equal(1.00m, z.ListagemZ.Total);
+            Assert.Equal(2, z.ListagemZ.Documentos.Count);
+            Assert.Contains(ListagemZList.SelectByPosto(Db, Sige3AppBase.Info.Computer), l => l.ID == z.ListagemZ.ID);
+
+            ListagemVendasResult lv = ListagemVendasList.NovaListagem(null, Sige3AppBase.Now, Sige3AppBase.Now.AddDays(-1));
+            Assert.True(lv.Ok);
+            ListagemVendasLinha paes = lv.ListagemVendas[0].Find(l => l.Descricao == "Pao Z");
+            Assert.Equal(2, paes.Quant);
+            Assert.Equal(0.81m, paes.TotalSemIva);
+            Assert.Equal(0.98m, lv.ListagemVendas[1].Find(l => l.Descricao == "Leite Z").TotalSemIva);
+        }
+    }
+}
