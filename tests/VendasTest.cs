@@ -1,5 +1,6 @@
 using System;
 using QuabeLor.Business;
+using QuabeLor.Business.Bonificacoes;
 using QuabeLor.Business.Config.Operadores;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Documentos.FechosCaixa;
@@ -13,6 +14,9 @@ using QuabeLor.Data.Sige3;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.Types.Enums;
+using QuabeLor.SIGE3.Reports.FechoCaixa2;
+using QuabeLor.SIGE3.Reports.Financeiros.Documentos;
+using QuabeLor.SIGE3.Reports.ListagemZ;
 using Xunit;
 
 namespace QuabeLor.SIGE3.POS.Tests
@@ -26,6 +30,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         {
             BaseDados.Ligar();
             Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+            QuabeLor.Print.ImpressoraTexto.Pasta = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sige3_impressoes_testes");
         }
 
         internal static UtilizadorConta NovaConta(decimal saldo)
@@ -240,6 +245,48 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(2, paes.Quant);
             Assert.Equal(0.81m, paes.TotalSemIva);
             Assert.Equal(0.98m, lv.ListagemVendas[1].Find(l => l.Descricao == "Leite Z").TotalSemIva);
+        }
+
+        [Fact]
+        public void PontosCompramDescontoAteAoSaldoDePontos()
+        {
+            UtilizadorConta conta = NovaConta(10);
+            Db.Execute("insert into movimentos_pontos (utilizador_id, pontos) values (@p0, 150)", conta.refUtilizador);
+            BonificacaoDescontoList bons = BonificacaoDescontoList.SelectDisponiveis(Db, 150);
+            PosSession s = new PosSession(PosSession.Modes.Consumo, conta);
+            s.AddProduct(NovoProduto("Pizza", 4m), null);
+
+            s.AddBonificado(bons);
+            s.AddBonificado(bons);
+
+            Assert.Equal(100, s.GetPontosDesconto());
+            Assert.Equal(100, s.GetPontosBonificado(bons[0].ID));
+            Assert.Equal(3m, s.GetTotal());
+            PosSessionResult r = s.Close(PosSession.CloseSessionMode.Ok, true);
+            Assert.Equal(PosSessionResult.Results.Ok, r.Result);
+            Assert.Equal(3m, r.Doc.Totais.TotalComIva);
+            Assert.Equal(7m, conta.Saldo);
+            Assert.Equal(50, BonificacaoDescontoList.GetSaldoPontos(Db, conta.refUtilizador));
+            s.ClearBonificado(true);
+            Assert.Equal(0m, s.GetValorDesconto());
+        }
+
+        [Fact]
+        public void ImpressoesSaoEscritasComoTextoNaPasta()
+        {
+            UtilizadorConta conta = NovaConta(10);
+            Documento venda = Vender(conta, NovoProduto("Croissant", 1.30m), NovoProduto("Galao", 0.90m));
+            string talao = System.IO.File.ReadAllText(PrintTicket2.Print(Documento.GetByID(Db, venda.ID)));
+            Assert.StartsWith(System.IO.Path.GetFullPath(QuabeLor.Print.ImpressoraTexto.Pasta), System.IO.Path.GetFullPath(PrintTicket2.Print(venda)));
+            Assert.Contains("Escola Exemplo", talao);
+            Assert.Contains(venda.Descricao, talao);
+            Assert.Contains("Croissant", talao);
+            Assert.Contains("2,20", talao.Replace('.', ','));
+            Assert.Contains("7,80", talao.Replace('.', ','));
+
+            ListagemZResult z = ListagemZ.Create(true);
+            Assert.True(z.Ok);
+            Assert.Contains("Galao", System.IO.File.ReadAllText(ListagemZTicket.Print(z.ListagemZ)));
         }
     }
 }

@@ -27,6 +27,15 @@ namespace QuabeLor.Business
                     }
                 }
 
+                /// <summary>How documents and tickets are printed.</summary>
+                public static class Documento
+                {
+                    /// <summary>The ticket's width in the units its layout uses.</summary>
+                    public static int TicketWidth { get { return Parametros.Get("TicketWidth", 73); } }
+                    /// <summary>Characters per line of the ticket printer.</summary>
+                    public static int ColunasTicket { get { return Parametros.Get("ColunasTicket", 48); } }
+                }
+
                 /// <summary>The document series configured for each job.</summary>
                 public static class Serie
                 {

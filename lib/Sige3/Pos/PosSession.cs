@@ -273,20 +273,29 @@ namespace QuabeLor.Sige3.Pos
                 doc.Pagamentos.Add(pag);
             }
             Sige3AppBase.Database.StartTransaction();
-            InsertAndIntegrateResult r = doc.InsertAndIntegrate(true, devolucao ? null : (Func<UtilizadorConta, AnaliseSaldoResult>)AnaliseSaldo);
-            if (!r.IsOk())
+            InsertAndIntegrateResult r;
+            try
+            {
+                r = doc.InsertAndIntegrate(true, devolucao ? null : (Func<UtilizadorConta, AnaliseSaldoResult>)AnaliseSaldo);
+                if (!r.IsOk())
+                {
+                    Sige3AppBase.Database.Rollback();
+                    if (r.AnaliseSaldo != null)
+                        return new PosSessionResult(PosSessionResult.Results.Insuficiente) { AnaliseSaldoResult = r.AnaliseSaldo, ErrorMsg = r.ErrorMsg };
+                    return new PosSessionResult(PosSessionResult.Results.ErroGerarDocumento) { IntegracaoResult = r, ErrorMsg = r.ErrorMsg };
+                }
+                foreach (BonificacaoDesconto b in _bonificados)
+                    doc.Database.Execute("insert into movimentos_pontos (utilizador_id, data, pontos, bonificacao_id, documento_id) values (@p0, @p1, @p2, @p3, @p4)",
+                        doc.refUtilizador, agora, -b.Pontos, b.ID, doc.ID);
+                if (MoneySession != null)
+                    doc.Database.Execute("update money_sessions set documento_id = @p0 where id = @p1", doc.ID, MoneySession.ID);
+                Sige3AppBase.Database.Commit();
+            }
+            catch (Exception ex)
             {
                 Sige3AppBase.Database.Rollback();
-                if (r.AnaliseSaldo != null)
-                    return new PosSessionResult(PosSessionResult.Results.Insuficiente) { AnaliseSaldoResult = r.AnaliseSaldo, ErrorMsg = r.ErrorMsg };
-                return new PosSessionResult(PosSessionResult.Results.ErroGerarDocumento) { IntegracaoResult = r, ErrorMsg = r.ErrorMsg };
+                return new PosSessionResult(PosSessionResult.Results.ErroGerarDocumento) { ErrorMsg = ex.Message };
             }
-            foreach (BonificacaoDesconto b in _bonificados)
-                doc.Database.Execute("insert into movimentos_pontos (utilizador_id, data, pontos, bonificacao_id, documento_id) values (@p0, @p1, @p2, @p3, @p4)",
-                    doc.refUtilizador, agora, -b.Pontos, b.ID, doc.ID);
-            if (MoneySession != null)
-                doc.Database.Execute("update money_sessions set documento_id = @p0 where id = @p1", doc.ID, MoneySession.ID);
-            Sige3AppBase.Database.Commit();
             PosSessionResult res = new PosSessionResult(PosSessionResult.Results.Ok) { IntegracaoResult = r };
             if (devolucao) res.DocExtorno = doc; else res.Doc = doc;
             return res;
