@@ -1,5 +1,4 @@
 using System;
-using QuabeLor.Validation;
 
 namespace QuabeLor.SIGE3.POS.App
 {

@@ -170,6 +170,11 @@ namespace QuabeLor.SIGE3.POS.Tests
             Documento estorno;
             Assert.True(r.Doc.Extornar(true, out estorno, true).IsOk());
             Assert.Equal(antes, caixa.Saldo);
+            DocumentoList extracto = DocumentoList.SelectSemFechoCaixaData(Db, caixa, Sige3AppBase.Now);
+            extracto.CalcularSaldosCaixa();
+            Assert.Equal(4m, extracto.Find(d => d.ID == r.Doc.ID).ValorCaixa);
+            Assert.Equal(-4m, extracto.Find(d => d.ID == estorno.ID).ValorCaixa);
+            Assert.Equal(extracto.Find(d => d.ID == r.Doc.ID).SaldoCaixa - 4m, extracto.Find(d => d.ID == estorno.ID).SaldoCaixa);
             Assert.DoesNotContain(DocumentoList.SelectVDByPostoNaoExtornadas(Db, Sige3AppBase.Info.Computer, 0), d => d.ID == r.Doc.ID);
         }
 
@@ -269,6 +274,30 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(50, BonificacaoDescontoList.GetSaldoPontos(Db, conta.refUtilizador));
             s.ClearBonificado(true);
             Assert.Equal(0m, s.GetValorDesconto());
+        }
+
+        [Fact]
+        public void PedidoMBWayFicaPendenteAteOServicoOPagar()
+        {
+            DocumentoAPI pedido = new DocumentoAPI(Db) { TransactionID = "T-" + Guid.NewGuid(), Telemovel = "910000000", Valor = 500, Estado = "001", Tipo = TiposDocumentoMBWay.PEDIDO_PAGAMENTO };
+            pedido.InsertRow();
+            DocumentoAPI lido = new DocumentoAPI(Db);
+            Assert.True(lido.Select(pedido.ID));
+            Assert.Equal("001", lido.Estado);
+            Assert.Equal(TiposDocumentoMBWay.Pagamento, lido.Tipo);
+
+            // The payment service's answer: paid, tied to the sale's document.
+            Documento venda = Vender(NovaConta(10), NovoProduto("Lanche", 5m));
+            pedido.Estado = "000";
+            pedido.DataEstado = Sige3AppBase.Now;
+            pedido.refDocumento = venda.ID;
+            pedido.Update();
+
+            lido.Select(pedido.ID);
+            Assert.Equal("000", lido.Estado);
+            Assert.Equal(venda.ID, lido.refDocumento);
+            Assert.Equal(pedido.ID, DocumentoAPI.DocumentoMovimento(pedido.TransactionID).ID);
+            Assert.Null(DocumentoAPI.DocumentoMovimento("nenhuma"));
         }
 
         [Fact]

@@ -64,9 +64,38 @@ namespace QuabeLor.Business.Documentos
             get { return TipoDocumento == null ? 1 : TipoDocumento.Sinal; }
         }
 
+        private string _descricao;
+        private decimal? _total;
+
+        /// <summary>When false, Descricao is the text set rather than type, series and number.</summary>
+        public bool DescricaoAutomatica { get; set; } = true;
+
         public string Descricao
         {
-            get { return (TipoDocumento == null ? "" : TipoDocumento.Codigo + " ") + (Serie == null ? "" : Serie.Codigo) + "/" + Numero; }
+            get
+            {
+                if (!DescricaoAutomatica && _descricao != null) return _descricao;
+                return (TipoDocumento == null ? "" : TipoDocumento.Codigo + " ") + (Serie == null ? "" : Serie.Codigo) + "/" + Numero;
+            }
+            set { _descricao = value; }
+        }
+
+        /// <summary>The till's balance after this document (see DocumentoList.CalcularSaldosCaixa).</summary>
+        public decimal SaldoCaixa { get; set; }
+
+        public string SaldoCaixaAsStr
+        {
+            get { return SaldoCaixa.ToString("N2"); }
+        }
+
+        /// <summary>The cash this document moved in the till (negative when it paid out).</summary>
+        public decimal ValorCaixa
+        {
+            get
+            {
+                if (ID == 0) return Total;
+                return Convert.ToDecimal(Database.Scalar("select coalesce(sum(valor), 0) from movimentos_plano where documento_id = @p0", ID));
+            }
         }
 
         public string DataAsStr
@@ -79,9 +108,11 @@ namespace QuabeLor.Business.Documentos
             get { return new Totais(Linhas); }
         }
 
+        /// <summary>The total with VAT; a row that is not a document (a balance line) sets its own.</summary>
         public decimal Total
         {
-            get { return Totais.TotalComIva; }
+            get { return _total ?? Totais.TotalComIva; }
+            set { _total = value; }
         }
 
         public decimal TotalComIva

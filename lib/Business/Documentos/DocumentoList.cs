@@ -75,6 +75,17 @@ namespace QuabeLor.Business.Documentos
             return l;
         }
 
+        /// <summary>Sets each document's till balance: the previous one plus the cash it moved.</summary>
+        public void CalcularSaldosCaixa()
+        {
+            decimal saldo = 0;
+            foreach (Documento d in this)
+            {
+                saldo += d.ValorCaixa;
+                d.SaldoCaixa = saldo;
+            }
+        }
+
         /// <summary>Documents that moved the till since its last closing, up to the date.</summary>
         public static DocumentoList SelectSemFechoCaixaData(Sige3Database db, Plano caixa, DateTime ate)
         {

@@ -1,0 +1,114 @@
+using System;
+using System.Data;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Enums;
+using QuabeLor.Sige3.Business;
+
+namespace QuabeLor.Business.Documentos
+{
+    /// <summary>What an MB WAY request is for; one value may be known by several names (aliases).</summary>
+    public enum TiposDocumentoMBWay
+    {
+        Carregamento = 0,
+        PEDIDO_CARREGAMENTO = Carregamento,
+        Pagamento = 1,
+        PEDIDO_PAGAMENTO = Pagamento,
+        CarregamentoCartao = 2,
+        CARREGAMENTO_E_PAGAMENTO_EFECTIVO = CarregamentoCartao,
+        PagamentoPessoaPessoa = 3,
+        CARTAO1 = 4,
+        MULTIBANCO = 5,
+        CARTAO2 = 6
+    }
+
+    /// <summary>
+    /// An MB WAY request and its state (table mbway_documentos). The MB WAY forms poll it with
+    /// Select until the payment service (or a test) sets its Estado.
+    /// </summary>
+    public class DocumentoAPI : BusinessBase
+    {
+        public DocumentoAPI(Sige3Database db) : base(db)
+        {
+            Estado = "";
+        }
+
+        public long ID { get; set; }
+        public DateTime Data { get; set; }
+        public string TransactionID { get; set; }
+        public string Telemovel { get; set; }
+        public string Identificador { get; set; }
+        public long refUtilizador { get; set; }
+        public long refTerceiro { get; set; }
+        public string Entidade { get; set; }
+        public string Referencia { get; set; }
+        public string Estado { get; set; }
+        public DateTime DataEstado { get; set; }
+        public TipoPaymentProvider Provider { get; set; }
+        public long refDocumento { get; set; }
+        /// <summary>The amount in cents.</summary>
+        public int Valor { get; set; }
+        public TiposDocumentoMBWay Tipo { get; set; }
+
+        private static object Ref(long v)
+        {
+            return v == 0 ? null : (object)(int)v;
+        }
+
+        private static object Dt(DateTime d)
+        {
+            return d == DateTime.MinValue ? null : (object)d;
+        }
+
+        /// <summary>Reads the request again (its state may have changed); false when it is gone.</summary>
+        public bool Select(long id)
+        {
+            DataRow r = Database.QueryRow("select * from mbway_documentos where id = @p0", id);
+            if (r == null) return false;
+            ID = (long)r["id"];
+            Data = r["data"] is DateTime ? (DateTime)r["data"] : DateTime.MinValue;
+            TransactionID = r["transaction_id"] as string;
+            Telemovel = r["telemovel"] as string;
+            Identificador = r["identificador"] as string;
+            refUtilizador = r["utilizador_id"] is int ? (int)r["utilizador_id"] : 0;
+            refTerceiro = r["terceiro_id"] is int ? (int)r["terceiro_id"] : 0;
+            Entidade = r["entidade"] as string;
+            Referencia = r["referencia"] as string;
+            Estado = (string)r["estado"];
+            DataEstado = r["data_estado"] is DateTime ? (DateTime)r["data_estado"] : DateTime.MinValue;
+            Provider = (TipoPaymentProvider)(int)r["provider"];
+            refDocumento = r["documento_id"] is int ? (int)r["documento_id"] : 0;
+            Valor = r["valor"] is int ? (int)r["valor"] : 0;
+            Tipo = (TiposDocumentoMBWay)(int)r["tipo"];
+            return true;
+        }
+
+        public void InsertRow()
+        {
+            ID = Convert.ToInt64(Database.Scalar(
+                "insert into mbway_documentos (data, transaction_id, telemovel, identificador, utilizador_id, terceiro_id, entidade, referencia, estado, data_estado, provider, documento_id, valor, tipo) " +
+                "values (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13) returning id",
+                Dt(Data), TransactionID, Telemovel, Identificador, Ref(refUtilizador), Ref(refTerceiro), Entidade, Referencia, Estado ?? "",
+                Dt(DataEstado), (int)Provider, Ref(refDocumento), Valor, (int)Tipo));
+        }
+
+        /// <summary>Saves the state and the document the request ended in.</summary>
+        public void Update()
+        {
+            Database.Execute("update mbway_documentos set estado = @p0, data_estado = @p1, documento_id = @p2, transaction_id = @p3 where id = @p4",
+                Estado ?? "", Dt(DataEstado), Ref(refDocumento), TransactionID, ID);
+        }
+
+        public static DocumentoAPI GetByID(long id)
+        {
+            DocumentoAPI d = new DocumentoAPI(Sige3AppBase.Database);
+            return d.Select(id) ? d : null;
+        }
+
+        /// <summary>The request recorded for this transaction id, or null.</summary>
+        public static DocumentoAPI DocumentoMovimento(string transactionId)
+        {
+            object id = Sige3AppBase.Database.Scalar("select id from mbway_documentos where transaction_id = @p0 order by id limit 1", transactionId);
+            return id == null ? null : GetByID(Convert.ToInt64(id));
+        }
+    }
+}
