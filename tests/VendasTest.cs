@@ -277,6 +277,25 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void ValeEPagoEmDinheiroPelaCaixaUmaSoVez()
+        {
+            Plano caixa = MioApplication.SIGE.Params.Caixa;
+            Documento vale = new Documento(Db);
+            vale.FillTerceiro(MioApplication.SIGE.Params.Serie.GetSerie(Sige3AppBase.Now, TipoConfiguracaoSerie.POSAutoFT), Sige3AppBase.Now, new QuabeLor.Business.Terceiros.Terceiro { Nome = "Encarregado", NIF = "123456789" });
+            vale.Linhas.AddValor("Vale de devolução", 5m).Tipo = DocumentoLinhaTipos.Vale;
+            Assert.True(vale.InsertAndIntegrate().IsOk());
+            Assert.Contains(DocumentoList.SelectValesNaoExtornados(Db), d => d.ID == vale.ID);
+            decimal antes = caixa.Saldo;
+
+            Documento pago;
+            Assert.True(Documento.GetByID(Db, vale.ID).Extornar(true, out pago, true).IsOk());
+
+            Assert.Equal(antes - 5m, caixa.Saldo);
+            Assert.Equal("Encarregado", pago.TerceiroNome);
+            Assert.DoesNotContain(DocumentoList.SelectValesNaoExtornados(Db), d => d.ID == vale.ID);
+        }
+
+        [Fact]
         public void PedidoMBWayFicaPendenteAteOServicoOPagar()
         {
             DocumentoAPI pedido = new DocumentoAPI(Db) { TransactionID = "T-" + Guid.NewGuid(), Telemovel = "910000000", Valor = 500, Estado = "001", Tipo = TiposDocumentoMBWay.PEDIDO_PAGAMENTO };

@@ -44,6 +44,15 @@ namespace QuabeLor.Business.Documentos
         public string NIF { get; set; }
         public string Morada { get; set; }
         public string TransactionID { get; set; }
+        /// <summary>The notes the next refund of this document will carry.</summary>
+        public string ObservacoesExtornoTemp { get; set; }
+
+        /// <summary>True when the document was paid at once (cash, card...) rather than from an account.</summary>
+        public bool IsFacturaRecibo
+        {
+            get { return Pagamentos.Exists(p => p.refConta == 0); }
+        }
+
         /// <summary>Set on a refund printed as a correction of the sale.</summary>
         public bool Correcao { get; set; }
         public DocumentoLinhaList Linhas { get; private set; }
@@ -292,6 +301,12 @@ namespace QuabeLor.Business.Documentos
         /// </summary>
         public ExtornoResult Extornar(bool transStart, out Documento docExtorno, bool total, DocumentoPagamentoList pagamentos = null)
         {
+            return Extornar(transStart, out docExtorno, Sige3AppBase.Now, total, pagamentos);
+        }
+
+        /// <summary>Writes the refund dated data; with correcao it is printed as a correction of the sale.</summary>
+        public ExtornoResult Extornar(bool transStart, out Documento docExtorno, DateTime data, bool total, DocumentoPagamentoList pagamentos = null, bool correcao = false)
+        {
             docExtorno = null;
             if (ID == 0) return ExtornoResult.Erro("Documento não gravado");
             if (Sinal < 0) return ExtornoResult.Erro("Um estorno não se estorna");
@@ -302,17 +317,19 @@ namespace QuabeLor.Business.Documentos
             porEstornar.AddRange(vendidas);
             porEstornar.FilterEstornados(LinhasExtornadas);
             DocumentoLinhaList linhas = total ? porEstornar : Linhas;
-            TipoDocumentoSerie serie = TipoDocumentoSerie.GetSerie(Database, Sige3AppBase.Now, TipoConfiguracaoSerie.POSExtorno, null);
+            TipoDocumentoSerie serie = TipoDocumentoSerie.GetSerie(Database, data, TipoConfiguracaoSerie.POSExtorno, null);
             if (serie == null) return ExtornoResult.Erro("Série de estornos não configurada");
             Documento e = new Documento(Database);
-            e.Fill(serie, Sige3AppBase.Now);
+            e.Fill(serie, data);
+            e.Obs = ObservacoesExtornoTemp;
+            e.Correcao = correcao;
             e.refUtilizador = refUtilizador;
             e.refDocumentoOrigem = ID;
             e.TerceiroNome = TerceiroNome;
             e.NIF = NIF;
             foreach (DocumentoLinha l in linhas)
             {
-                if (l.Tipo == DocumentoLinha.Tipos.Texto || l.Quant <= 0) continue;
+                if (l.Tipo == DocumentoLinhaTipos.Texto || l.Quant <= 0) continue;
                 DocumentoLinha resto = porEstornar.Find(x => x.ID == l.ID);
                 if (resto == null || resto.Quant < l.Quant)
                     return ExtornoResult.Erro("Quantidade a estornar superior à que falta estornar: " + l.Descricao);
@@ -334,6 +351,8 @@ namespace QuabeLor.Business.Documentos
                 e.refConta = refConta;
             else if (pagos.Count > 0)
                 e.Pagamentos.Add(new DocumentoPagamento(Database) { refModoPagamento = pagos[0].refModoPagamento, refPlano = pagos[0].refPlano, refConta = pagos[0].refConta, ValorEntregue = valor, DataPagamento = e.Data });
+            else
+                e.Pagamentos.Add(new DocumentoPagamento(Database) { Modo = ModoPagamento.GetByTipo(Database, ModoPagamentoTipos.Numerario), ValorEntregue = valor, DataPagamento = e.Data });
             InsertAndIntegrateResult r = e.InsertAndIntegrate(transStart);
             if (!r.IsOk()) return ExtornoResult.Erro(r.GetErrorMessage());
             ClearEstornos();

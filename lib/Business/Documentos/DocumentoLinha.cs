@@ -7,20 +7,23 @@ using QuabeLor.Data.Sige3;
 
 namespace QuabeLor.Business.Documentos
 {
+    /// <summary>Kinds of document line; Print is the text line's other name.</summary>
+    public enum DocumentoLinhaTipos
+    {
+        Normal = 0,
+        Valor = 1,
+        Texto = 2,
+        Print = Texto,
+        /// <summary>A voucher the customer can have paid out (see DocumentoList.SelectValesNaoExtornados).</summary>
+        Vale = 3
+    }
+
     /// <summary>
     /// A line of a document (table documento_linhas): a product sold, a plain value or a text.
     /// Prices include VAT; a refund line points at the line it reverses (refLinhaOrigem).
     /// </summary>
     public class DocumentoLinha : BusinessBase
     {
-        /// <summary>Kinds of line.</summary>
-        public enum Tipos
-        {
-            Normal = 0,
-            Valor = 1,
-            Texto = 2
-        }
-
         private Produto _produto;
 
         public DocumentoLinha(Sige3Database db) : base(db) { }
@@ -28,7 +31,7 @@ namespace QuabeLor.Business.Documentos
         public int ID { get; set; }
         public int refDocumento { get; set; }
         public int Ordem { get; set; }
-        public Tipos Tipo { get; set; }
+        public DocumentoLinhaTipos Tipo { get; set; }
         public int refProduto { get; set; }
         public int refLinhaOrigem { get; set; }
         public string Descricao { get; set; }
@@ -54,12 +57,24 @@ namespace QuabeLor.Business.Documentos
 
         public decimal TotalComIva
         {
-            get { return Tipo == Tipos.Texto ? 0 : Math.Round((decimal)Quant * PrecoUnitario, 2); }
+            get { return Tipo == DocumentoLinhaTipos.Texto ? 0 : Math.Round((decimal)Quant * PrecoUnitario, 2); }
         }
 
         public decimal TotalSemIva
         {
             get { return Math.Round(TotalComIva / (1 + TaxaIva / 100), 2); }
+        }
+
+        /// <summary>The part paid from the customer's (first) account: the whole line.</summary>
+        public string Total1ComIvaAsStr
+        {
+            get { return TotalComIvaAsStr; }
+        }
+
+        /// <summary>The part paid from a second account: nothing, as lines are not split.</summary>
+        public string Total2ComIvaAsStr
+        {
+            get { return 0m.ToString("N2"); }
         }
 
         public string QuantAsStr
@@ -95,7 +110,7 @@ namespace QuabeLor.Business.Documentos
                 ID = (int)r["id"],
                 refDocumento = (int)r["documento_id"],
                 Ordem = (int)r["ordem"],
-                Tipo = (Tipos)(int)r["tipo"],
+                Tipo = (DocumentoLinhaTipos)(int)r["tipo"],
                 refProduto = r["produto_id"] is int ? (int)r["produto_id"] : 0,
                 refLinhaOrigem = r["linha_origem_id"] is int ? (int)r["linha_origem_id"] : 0,
                 Descricao = r["descricao"] as string,
@@ -119,7 +134,7 @@ namespace QuabeLor.Business.Documentos
         /// <summary>Adds a product line at the price given (with VAT).</summary>
         public DocumentoLinha AddNormal(Produto produto, double quant, decimal preco)
         {
-            DocumentoLinha l = new DocumentoLinha(Database) { Tipo = DocumentoLinha.Tipos.Normal, Produto = produto, Descricao = produto.Descricao, Quant = quant, PrecoUnitario = preco, TaxaIva = produto.Iva };
+            DocumentoLinha l = new DocumentoLinha(Database) { Tipo = DocumentoLinhaTipos.Normal, Produto = produto, Descricao = produto.Descricao, Quant = quant, PrecoUnitario = preco, TaxaIva = produto.Iva };
             Add(l);
             return l;
         }
@@ -127,7 +142,7 @@ namespace QuabeLor.Business.Documentos
         /// <summary>Adds a line of a plain value (no product, no VAT).</summary>
         public DocumentoLinha AddValor(string descricao, decimal valor)
         {
-            DocumentoLinha l = new DocumentoLinha(Database) { Tipo = DocumentoLinha.Tipos.Valor, Descricao = descricao, Quant = 1, PrecoUnitario = valor };
+            DocumentoLinha l = new DocumentoLinha(Database) { Tipo = DocumentoLinhaTipos.Valor, Descricao = descricao, Quant = 1, PrecoUnitario = valor };
             Add(l);
             return l;
         }
@@ -135,7 +150,7 @@ namespace QuabeLor.Business.Documentos
         /// <summary>Adds a line of text only.</summary>
         public DocumentoLinha AddTexto(string texto)
         {
-            DocumentoLinha l = new DocumentoLinha(Database) { Tipo = DocumentoLinha.Tipos.Texto, Descricao = texto, Quant = 0 };
+            DocumentoLinha l = new DocumentoLinha(Database) { Tipo = DocumentoLinhaTipos.Texto, Descricao = texto, Quant = 0 };
             Add(l);
             return l;
         }
@@ -174,7 +189,7 @@ namespace QuabeLor.Business.Documentos
                 this[i] = this[i].Clone();
                 this[i].Quant -= e.Quant;
             }
-            RemoveAll(l => l.Tipo != DocumentoLinha.Tipos.Texto && l.Quant <= 0);
+            RemoveAll(l => l.Tipo != DocumentoLinhaTipos.Texto && l.Quant <= 0);
         }
     }
 }

@@ -66,6 +66,19 @@ namespace QuabeLor.Business.Documentos
                 utilizador.ID, conta == null ? 0 : conta.ID, posto == null ? 0 : posto.ID, dia.Date, dia.Date.AddDays(1)));
         }
 
+        /// <summary>Replaces the list with the documents of that kind (TiposDocumento) and number.</summary>
+        public void SelectRowByTipoNumero(int tipo, int numero)
+        {
+            Clear();
+            AddRange(Select(Database, "d.numero = @p0 and d.tipo_documento_id in (select t.id from tipos_documento t where t.tipo = @p1)", numero, tipo));
+        }
+
+        /// <summary>Documents holding a voucher line that has not been paid out (refunded) yet.</summary>
+        public static DocumentoList SelectValesNaoExtornados(Sige3Database db)
+        {
+            return NaoExtornadas(Select(db, Vendas + " and exists (select 1 from documento_linhas l where l.documento_id = d.id and l.tipo = @p0)", (int)DocumentoLinhaTipos.Vale));
+        }
+
         /// <summary>The last documents of the terminal, newest first.</summary>
         public static DocumentoList SelectByPostoTop(Sige3Database db, Posto posto, int top)
         {

@@ -115,6 +115,12 @@ namespace QuabeLor.Sige3.Pos
             get { return Conta == null ? null : Conta.Utilizador; }
         }
 
+        /// <summary>The date documents of this session are written with: the database's clock.</summary>
+        public DateTime GetPOSDate()
+        {
+            return Sige3AppBase.Now;
+        }
+
         /// <summary>Makes another account of the customer pay the sale.</summary>
         public void setSessionConta(UtilizadorConta conta)
         {

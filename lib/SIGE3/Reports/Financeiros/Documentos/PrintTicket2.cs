@@ -28,7 +28,7 @@ namespace QuabeLor.SIGE3.Reports.Financeiros.Documentos
             SortedDictionary<decimal, decimal[]> ivas = new SortedDictionary<decimal, decimal[]>();
             foreach (DocumentoLinha l in doc.Linhas)
             {
-                if (l.Tipo == DocumentoLinha.Tipos.Texto)
+                if (l.Tipo == DocumentoLinhaTipos.Texto)
                 {
                     p.TextL(4, w - 4, 3, l.Descricao);
                     continue;
