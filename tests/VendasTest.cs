@@ -153,6 +153,28 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void CorrecaoEstornaAVendaEGravaANovaNumaSoOperacao()
+        {
+            UtilizadorConta conta = NovaConta(20);
+            Produto sandes = NovoProduto("Sandes mista", 2.50m);
+            Documento venda = Vender(conta, sandes, sandes);
+            PosSession s = new PosSession(PosSession.Modes.Consumo, conta);
+            s.AddLinesDoc(Documento.GetByID(Db, venda.ID), false);
+            s.ObsEstorno = "Só levou uma";
+            s.RemoveProduct(sandes);
+
+            PosSessionResult r = s.Close(PosSession.CloseSessionMode.Ok, true);
+
+            Assert.Equal(PosSessionResult.Results.Ok, r.Result);
+            Assert.Equal(venda.ID, r.DocExtorno.refDocumentoOrigem);
+            Assert.True(r.DocExtorno.Correcao);
+            Assert.Equal("Só levou uma", Documento.GetByID(Db, r.DocExtorno.ID).Obs);
+            Assert.Equal(2.50m, r.Doc.Totais.TotalComIva);
+            Assert.Equal(17.50m, conta.Saldo);
+            Assert.Equal(0m, Documento.GetByID(Db, venda.ID).ValorAEstornar);
+        }
+
+        [Fact]
         public void VendaEmDinheiroEntraNaCaixaEEstornoSai()
         {
             Plano caixa = MioApplication.SIGE.Params.Caixa;

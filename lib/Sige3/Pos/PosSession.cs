@@ -90,6 +90,7 @@ namespace QuabeLor.Sige3.Pos
         }
 
         private readonly List<BonificacaoDesconto> _bonificados = new List<BonificacaoDesconto>();
+        private Documento _docCorrigir;
 
         public PosSession(Modes mode)
         {
@@ -109,6 +110,25 @@ namespace QuabeLor.Sige3.Pos
         public MoneySession MoneySession { get; set; }
         public EnumTipoPagamento TipoPagamento { get; set; }
         public string Obs { get; set; }
+        /// <summary>The notes of the refund written when a corrected sale closes.</summary>
+        public string ObsEstorno { get; set; }
+        /// <summary>The activity code (CAE) of the product pages the sale is made from.</summary>
+        public string CAE { get; set; }
+        /// <summary>The card terminal's or MB WAY transaction that pays the sale.</summary>
+        public string TrsactionID { get; set; }
+        /// <summary>Money already handed over (kiosk top-up) that pays the sale first.</summary>
+        public decimal TotalCarregamentoPendente { get; set; }
+        /// <summary>Set when the sale's money goes through the card terminal's account.</summary>
+        public bool IsTPA { get; set; }
+        public bool ForceNewStart { get; set; }
+        public bool ForceChangeEntidade { get; set; }
+        /// <summary>An expense ticket: closed with notes and no payment step.</summary>
+        public bool TalaoDespesa { get; set; }
+        public bool DocumentoInterno { get; set; }
+        public bool ForcaFactura { get; set; }
+        public bool RequerAutorizacao { get; set; }
+        /// <summary>Who authorised the purchase of a customer who needs authorisation.</summary>
+        public Utilizador UtilizadorAutoriza { get; set; }
 
         public Utilizador Utilizador
         {
@@ -138,6 +158,38 @@ namespace QuabeLor.Sige3.Pos
                 Lines.Add(l);
             }
             return l;
+        }
+
+        public bool ProdutoExists(Produto produto)
+        {
+            return Lines.Exists(l => l.Produto.ID == produto.ID);
+        }
+
+        /// <summary>Forgets the sale being corrected.</summary>
+        public void ClearExtorno()
+        {
+            _docCorrigir = null;
+            ObsEstorno = null;
+        }
+
+        /// <summary>
+        /// Loads the lines of a sale to correct it: closing the session then refunds that sale and
+        /// writes the new one. Without semUtilizador the sale's account pays the new one.
+        /// </summary>
+        public void AddLinesDoc(Documento doc, bool semUtilizador)
+        {
+            _docCorrigir = doc;
+            if (!semUtilizador && Conta == null && doc.refConta != 0) Conta = doc.Conta;
+            DocumentoLinhaList resto = new DocumentoLinhaList(doc.Database);
+            resto.AddRange(doc.Linhas);
+            resto.FilterEstornados(doc.LinhasExtornadas);
+            foreach (DocumentoLinha l in resto)
+            {
+                if (l.Tipo != DocumentoLinhaTipos.Normal || l.Produto == null) continue;
+                PosSessionProdutc n = new PosSessionProdutc(l.Produto, null) { PrecoUnitario = l.PrecoUnitario };
+                n.SetQuant(l.Quant);
+                Lines.Add(n);
+            }
         }
 
         /// <summary>Takes one unit of the product off the sale (the last line holding it).</summary>
@@ -252,11 +304,16 @@ namespace QuabeLor.Sige3.Pos
             TipoDocumentoSerie serie = MioApplication.SIGE.Params.Serie.GetSerie(agora, devolucao ? TipoConfiguracaoSerie.POSExtorno : TipoConfiguracaoSerie.POSAutoFT);
             if (serie == null)
                 return new PosSessionResult(PosSessionResult.Results.SerieDocumentoNaoConfigurada);
-            if (!devolucao)
+            if (!devolucao && _docCorrigir == null)
             {
                 AnaliseSaldoResult a = AnaliseSaldo(DocumentoPagamento == null ? Conta : null);
                 if (!a.IsOk())
                     return new PosSessionResult(PosSessionResult.Results.Insuficiente) { AnaliseSaldoResult = a };
+            }
+            if (DocumentoPagamento == null && Conta == null && TotalCarregamentoPendente >= GetTotal() && GetTotal() > 0)
+            {
+                DocumentoPagamento = new DocumentoPagamento(Sige3AppBase.Database) { Modo = ModoPagamento.GetByTipo(Sige3AppBase.Database, ModoPagamentoTipos.Numerario), ValorEntregue = GetTotal() };
+                TotalCarregamentoPendente -= GetTotal();
             }
             Documento doc = new Documento(Sige3AppBase.Database);
             doc.FillUtilizador(serie, agora, DocumentoPagamento == null ? Conta : null);
@@ -280,8 +337,19 @@ namespace QuabeLor.Sige3.Pos
             }
             Sige3AppBase.Database.StartTransaction();
             InsertAndIntegrateResult r;
+            Documento estorno = null;
             try
             {
+                if (_docCorrigir != null)
+                {
+                    _docCorrigir.ObservacoesExtornoTemp = ObsEstorno;
+                    ExtornoResult er = _docCorrigir.Extornar(true, out estorno, agora, true, null, true);
+                    if (!er.IsOk())
+                    {
+                        Sige3AppBase.Database.Rollback();
+                        return new PosSessionResult(PosSessionResult.Results.ErroGerarDocumento) { ErrorMsg = er.ErrorMsg };
+                    }
+                }
                 r = doc.InsertAndIntegrate(true, devolucao ? null : (Func<UtilizadorConta, AnaliseSaldoResult>)AnaliseSaldo);
                 if (!r.IsOk())
                 {
@@ -303,7 +371,12 @@ namespace QuabeLor.Sige3.Pos
                 return new PosSessionResult(PosSessionResult.Results.ErroGerarDocumento) { ErrorMsg = ex.Message };
             }
             PosSessionResult res = new PosSessionResult(PosSessionResult.Results.Ok) { IntegracaoResult = r };
-            if (devolucao) res.DocExtorno = doc; else res.Doc = doc;
+            if (devolucao) res.DocExtorno = doc;
+            else
+            {
+                res.Doc = doc;
+                res.DocExtorno = estorno;
+            }
             return res;
         }
     }
