@@ -232,6 +232,9 @@ namespace QuabeLor.SIGE3.POS.Tests
             FechoCaixaNumerario nota = new FechoCaixaNumerario(Db);
             nota.InsertMoney("20", "1", FechoCaixaNumerarioTipos.Moeda);
             contagem.Add(nota);
+            FechoCaixaNumerario talaoMB = new FechoCaixaNumerario(Db);
+            talaoMB.InsertMoney("12,40", "1", FechoCaixaNumerarioTipos.Multibanco);
+            contagem.Add(talaoMB);
             Assert.Equal(FechoCaixaResult.Results.SaldoAlterado, FechoCaixa.Executa(true, caixa, 5, 19, Sige3AppBase.Now, op, contagem, false, "", null).Result);
             FechoCaixaResult fecho = FechoCaixa.Executa(true, caixa, 5, caixa.Saldo, Sige3AppBase.Now, op, contagem, false, "SB1", Sige3AppBase.Info.Computer);
 
@@ -243,6 +246,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(5m, caixa.SaldoCaixaFechado);
             FechoCaixa lido = FechoCaixaList.GetByPlanoFechos(caixa).FindLast(f => f.ID == fecho.FechoCaixa.ID);
             Assert.Equal(20m, lido.Numerario.GetValor());
+            Assert.Equal(12.40m, lido.Numerario.GetValor(FechoCaixaNumerarioTipos.Multibanco));
             Assert.Equal(FechoCaixaResult.Results.CaixaFechada, FechoCaixa.ExecutaLevantamento(caixa, Sige3AppBase.Now, op).Result);
         }
 

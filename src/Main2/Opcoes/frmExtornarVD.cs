@@ -153,11 +153,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
                     cashDroResult = frmCashDro.Run(CashDroOperationType.GiveMoney, doc.ValorAEstornar, false);
 
                     // On success, the amount the machine actually handed out is recorded as the
-                    // amount delivered. On failure the form is closed, and execution still
-                    // continues to Extornar below.
+                    // amount delivered. On failure the form is closed and nothing is refunded.
                     if (cashDroResult.Ok)
                     { if (DocPa != null) DocPa.ValorEntregue = cashDroResult.Value.Total; }
-                    else { frmMensagem.Run(Strings.CalteviaResources.Erro, cashDroResult.Message); this.Close(); }
+                    else { frmMensagem.Run(Strings.CalteviaResources.Erro, cashDroResult.Message); this.Close(); return; }
                 }
                 // The chosen payment is passed as a list, or null when no method was picked.
                 var eResult = doc.Extornar(true, out docAEmitir, true, DocPa == null ? null : DocPa.AsList());

@@ -277,8 +277,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
                 dl.AddRange(dl2);
                 dl2.SelectRowByTipoNumero((int)TiposDocumento.FacturaSimplificada, ni);
                 dl2.RemoveAll(p => !p.IsFacturaRecibo);
-                // The select replaces dl2 before the simplified invoice results are added to dl,
-                // so only the card simplified results of these two selects are added.
+                dl.AddRange(dl2);
                 dl2.SelectRowByTipoNumero((int)TiposDocumento.FacturaCartaoSimplificada, ni);
                 dl2.RemoveAll(p => !p.IsFacturaRecibo);
                 dl.AddRange(dl2);
@@ -528,7 +527,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
         /// </summary>
         private void botExtornarVD()
         {
-            if (grid.SelectedRows.Count < 0)
+            if (grid.SelectedRows.Count == 0)
                 return;
 
             if (frmMensagem.Run(MsgRes.Confirmacao, MsgRes.QuerEstornarEstaVendaDinheiro, frmMensagem.Tipos.YesNo) == DialogResult.Yes)
@@ -770,7 +769,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 
         private void botView()
         {
-            if (grid.SelectedRows.Count < 0)
+            if (grid.SelectedRows.Count == 0)
                 return;
 
             frmDocumentView.Run(grid.SelectedRows[0].DataBoundItem as Documento);

@@ -296,11 +296,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 				if (!string.IsNullOrEmpty(this.ListaValores[i].Text))
 				{
 					fechoCaixaNumerario = new FechoCaixaNumerario(Sige3AppBase.Database);
-					// Amount fields store the typed text as the value with quantity "1". MB is
-					// recorded as Numerario.
+					// Amount fields store the typed text as the value with quantity "1".
 					if ((string)this.ListaValores[i].Tag == MioResources.MB)
 					{
-						fechoCaixaNumerario.InsertMoney(this.ListaValores[i].Text, "1", FechoCaixaNumerarioTipos.Numerario);
+						fechoCaixaNumerario.InsertMoney(this.ListaValores[i].Text, "1", FechoCaixaNumerarioTipos.Multibanco);
 					}
 					else if ((string)this.ListaValores[i].Tag == MioResources.Cheques)
 					{

@@ -12,7 +12,8 @@ namespace QuabeLor.Business.Documentos.FechosCaixa
         Moeda = 0,
         Numerario = 1,
         Cheque = 2,
-        Senha = 3
+        Senha = 3,
+        Multibanco = 4
     }
 
     /// <summary>One counted amount of a till record: a face value times a quantity (table fechos_caixa_numerario).</summary>
@@ -61,11 +62,20 @@ namespace QuabeLor.Business.Documentos.FechosCaixa
 
         public Sige3Database Database { get; private set; }
 
-        /// <summary>The total counted.</summary>
+        /// <summary>The cash counted (coins, notes and cash amounts), what the till should hold.</summary>
         public decimal GetValor()
         {
             decimal t = 0;
-            foreach (FechoCaixaNumerario n in this) t += n.Valor;
+            foreach (FechoCaixaNumerario n in this)
+                if (n.Tipo == FechoCaixaNumerarioTipos.Moeda || n.Tipo == FechoCaixaNumerarioTipos.Numerario) t += n.Valor;
+            return t;
+        }
+
+        /// <summary>What was counted of one kind (card slips, cheques, vouchers...).</summary>
+        public decimal GetValor(FechoCaixaNumerarioTipos tipo)
+        {
+            decimal t = 0;
+            foreach (FechoCaixaNumerario n in this) if (n.Tipo == tipo) t += n.Valor;
             return t;
         }
 

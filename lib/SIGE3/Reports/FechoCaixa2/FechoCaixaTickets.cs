@@ -34,7 +34,7 @@ namespace QuabeLor.SIGE3.Reports.FechoCaixa2
             p.TextL(0, p.Largura, 3, "Contagem");
             foreach (FechoCaixaNumerario n in numerario)
                 p.TextValor("  " + n.Quantidade.ToString("0.###") + " x " + n.ValorFacial.ToString("N2") + " (" + n.Tipo + ")", n.Valor.ToString("N2"));
-            p.TextValor("Total contado", TicketBase.Valor(numerario.GetValor()));
+            p.TextValor("Numerário contado", TicketBase.Valor(numerario.GetValor()));
             p.TextValor("Diferença", TicketBase.Valor(numerario.GetValor() - fc.SaldoAnterior));
         }
     }

@@ -260,13 +260,14 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa
             grid.Columns[1].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             grid.Columns[2].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             grid.Columns[3].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-            if (!MioApplication.SIGE.POS.Params.FechoCaixaIdentificar)
             {
                 grid.AddCol(MioResources.Saldo, Gridx2.Align.Right);
                 // Column 0 is the hidden Obj column. With user details shown, Data, Descricao,
                 // Processo, NIF and Valor take indexes 1-5, so Saldo is 6. Without them, Data,
                 // Descricao and Valor take 1-3, so Saldo is 4.
                 grid.Columns[MioApplication.SIGE.POS.Params.MostraDetalhesUtilizador ? 6 : 4].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+                // LoadGrid always fills the balance; a blind close (FechoCaixaIdentificar) hides it.
+                grid.Columns[MioApplication.SIGE.POS.Params.MostraDetalhesUtilizador ? 6 : 4].Visible = !MioApplication.SIGE.POS.Params.FechoCaixaIdentificar;
             }
         }
 
@@ -415,6 +416,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa
             grid.AddCol(MioResources.Obj, false);
             grid.AddCol(MioResources.Data_e_hora, "Data", Gridx2.Align.Center);
             grid.AddCol(MioResources.Operador, "OperadorNome", Gridx2.Align.Left);
+            // LoadGrid adds the record's kind as a fourth value.
+            grid.AddCol(MioResources.Tipo, Gridx2.Align.Left);
             grid.Columns[1].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
         }
 
