@@ -76,6 +76,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(5.00m, conta.Saldo);
             Assert.Equal(-5.00m, Convert.ToDecimal(Db.Scalar("select sum(valor) from movimentos_conta where documento_id = @p0", doc.ID)));
             Assert.Equal(0, Db.PropertiesProvider.GetSerriesComErro());
+            Assert.Equal(doc.ID, Documento.GetUltimodoDia(Sige3AppBase.Info.Computer.ID, Sige3AppBase.Now).ID);
+            Assert.True(Documento.GetPrimeirodoDia(Sige3AppBase.Info.Computer.ID, Sige3AppBase.Now).ID <= doc.ID);
         }
 
         [Fact]
@@ -214,6 +216,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             FechoCaixaResult abertura = FechoCaixa.ExecutaAbertura(true, caixa, Sige3AppBase.Now, op, 0);
             Assert.True(abertura.Ok);
             Assert.True(caixa.IsInCaixaAberta());
+            Assert.True(Plano.GetByID(Db, Convert.ToInt32(Db.Scalar("select id from planos where codigo = 'TPA01'"))).IsInCaixaAberta());
             Assert.Equal(FechoCaixaResult.Results.CaixaAberta, FechoCaixa.ExecutaAbertura(true, caixa, Sige3AppBase.Now, op, 0).Result);
 
             PosSession s = new PosSession(PosSession.Modes.Venda);

@@ -18,6 +18,8 @@ namespace QuabeLor.Business.Planos
         public string Codigo { get; set; }
         public string Nome { get; set; }
         public int refEntidade { get; set; }
+        /// <summary>Caixa (a till) or TPA (a card terminal's account).</summary>
+        public string Tipo { get; set; }
 
         /// <summary>The cash in the till now.</summary>
         public decimal Saldo
@@ -52,9 +54,17 @@ namespace QuabeLor.Business.Planos
             }
         }
 
-        /// <summary>True when the last opening or closing of the till was an opening.</summary>
+        /// <summary>
+        /// True when the last opening or closing of the till was an opening; a card terminal's
+        /// account is open while its entity's till is.
+        /// </summary>
         public bool IsInCaixaAberta()
         {
+            if (Tipo != "Caixa")
+            {
+                Plano caixa = GetCaixa(Database, refEntidade);
+                return caixa != null && caixa.IsInCaixaAberta();
+            }
             object t = Database.Scalar("select tipo from fechos_caixa where plano_id = @p0 and tipo in (0, 3) order by data desc, id desc limit 1", ID);
             return t is int && (int)t == 0;
         }
@@ -62,7 +72,7 @@ namespace QuabeLor.Business.Planos
         internal static Plano Fill(Sige3Database db, DataRow r)
         {
             if (r == null) return null;
-            return new Plano(db) { ID = (int)r["id"], Codigo = (string)r["codigo"], Nome = (string)r["nome"], refEntidade = r["entidade_id"] is int ? (int)r["entidade_id"] : 0 };
+            return new Plano(db) { ID = (int)r["id"], Codigo = (string)r["codigo"], Nome = (string)r["nome"], Tipo = (string)r["tipo"], refEntidade = r["entidade_id"] is int ? (int)r["entidade_id"] : 0 };
         }
 
         public static Plano GetByID(Sige3Database db, int id)

@@ -4,7 +4,7 @@ using QuabeLor.Business.Produtos;
 namespace QuabeLor.Sige3.Pos
 {
     /// <summary>A line of an open POS sale: a product, its quantity and its unit price (with VAT).</summary>
-    public class PosSessionProdutc
+    public partial class PosSessionProdutc
     {
         public PosSessionProdutc(Produto produto, object parentProduct)
         {
