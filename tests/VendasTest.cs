@@ -155,6 +155,27 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void EstornoMontadoPeloChamadorLigaSeAsLinhasEAoQueFaltaEstornar()
+        {
+            Produto caucao = NovoProduto("Caução tabuleiro", 3m);
+            Documento venda = Vender(NovaConta(10), caucao, caucao);
+            Documento original = Documento.GetByID(Db, venda.ID);
+            Documento estorno = new Documento(Db);
+            estorno.FillUtilizador(MioApplication.SIGE.Params.Serie.GetSerie(Sige3AppBase.Now, TipoConfiguracaoSerie.POSExtorno), Sige3AppBase.Now, original.Utilizador);
+            estorno.Linhas.AddNormal(caucao, 1, 3m);
+
+            Assert.True(estorno.InsertAndIntegrateExtorno(true, original, true).IsOk());
+
+            Assert.Equal(original.Linhas[0].ID, Documento.GetByID(Db, estorno.ID).Linhas[0].refLinhaOrigem);
+            Assert.Equal(3m, Documento.GetByID(Db, venda.ID).ValorAEstornar);
+            Documento demais = new Documento(Db);
+            demais.FillUtilizador(estorno.Serie, Sige3AppBase.Now, original.Utilizador);
+            demais.Linhas.AddNormal(caucao, 2, 3m);
+            Assert.False(demais.InsertAndIntegrateExtorno(true, Documento.GetByID(Db, venda.ID), true).IsOk());
+            Assert.Equal(0, demais.ID);
+        }
+
+        [Fact]
         public void CorrecaoEstornaAVendaEGravaANovaNumaSoOperacao()
         {
             UtilizadorConta conta = NovaConta(20);

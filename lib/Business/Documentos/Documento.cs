@@ -38,6 +38,14 @@ namespace QuabeLor.Business.Documentos
         public int refUtilizador { get; set; }
         public int refConta { get; set; }
         public int refDocumentoOrigem { get; set; }
+        /// <summary>The document this one reverses (the other name of refDocumentoOrigem).</summary>
+        public int refDocumentoExtorno
+        {
+            get { return refDocumentoOrigem; }
+            set { refDocumentoOrigem = value; }
+        }
+        /// <summary>Set on the documents of a deposit (caução).</summary>
+        public bool IsCaucao { get; set; }
         public bool Anulado { get; set; }
         public string Obs { get; set; }
         public string TerceiroNome { get; set; }
@@ -273,6 +281,24 @@ namespace QuabeLor.Business.Documentos
                 ID = 0;
                 return InsertAndIntegrateResult.Erro(ex.Message);
             }
+        }
+
+        /// <summary>
+        /// Writes this document (in a refund series) as the reversal of original: each line points
+        /// at the original's line of the same product. With validar, a reversal worth more than
+        /// what is left to refund of the original is refused.
+        /// </summary>
+        public InsertAndIntegrateResult InsertAndIntegrateExtorno(bool transStart, Documento original, bool validar)
+        {
+            if (validar && Totais.TotalComIva > original.ValorAEstornar)
+                return InsertAndIntegrateResult.Erro("Valor a estornar superior ao que falta estornar de " + original.Descricao);
+            refDocumentoOrigem = original.ID;
+            foreach (DocumentoLinha l in Linhas)
+            {
+                DocumentoLinha o = original.Linhas.Find(x => x.refProduto != 0 && x.refProduto == l.refProduto);
+                if (o != null) l.refLinhaOrigem = o.ID;
+            }
+            return InsertAndIntegrate(transStart);
         }
 
         private static object Ref(int id)
