@@ -98,6 +98,32 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void DevolucaoCreditaAContaESemSerieNadaSeGrava()
+        {
+            UtilizadorConta conta = NovaConta(0);
+            PosSession dev = new PosSession(PosSession.Modes.Devolucao, conta);
+            dev.AddProduct(NovoProduto("Iogurte", 0.80m), null);
+            PosSessionResult r = dev.Close(PosSession.CloseSessionMode.Devolucao, true);
+            Assert.Equal(PosSessionResult.Results.Ok, r.Result);
+            Assert.Null(r.Doc);
+            Assert.Equal(-1, r.DocExtorno.TipoDocumento.Sinal);
+            Assert.Equal(0.80m, conta.Saldo);
+
+            Db.Execute("update series set tipo_configuracao = null where codigo = 'FS2026'");
+            try
+            {
+                PosSession s = new PosSession(PosSession.Modes.Consumo, conta);
+                s.AddProduct(NovoProduto("Fruta", 0.50m), null);
+                Assert.Equal(PosSessionResult.Results.SerieDocumentoNaoConfigurada, s.Close(PosSession.CloseSessionMode.Ok, true).Result);
+                Assert.Equal(0.80m, conta.Saldo);
+            }
+            finally
+            {
+                Db.Execute("update series set tipo_configuracao = 1 where codigo = 'FS2026'");
+            }
+        }
+
+        [Fact]
         public void CancelarOuSessaoVaziaNaoGravaDocumento()
         {
             PosSession s = new PosSession(PosSession.Modes.Consumo, NovaConta(10));
