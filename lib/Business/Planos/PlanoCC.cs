@@ -41,7 +41,7 @@ namespace QuabeLor.Business.Planos
             PlanoCCList l = new PlanoCCList();
             foreach (DataRow r in db.Query("select m.data, m.valor, m.descricao, d.id as doc, d.numero, d.total, s.codigo from movimentos_conta m left join documentos d on d.id = m.documento_id left join series s on s.id = d.serie_id where m.conta_id = @p0 order by m.data, m.id", conta.ID).Rows)
             {
-                Documento d = r["doc"] == DBNull.Value ? null : new Documento { DocumentoID = (int)r["doc"], Numero = (int)r["numero"], Total = (decimal)r["total"] };
+                Documento d = r["doc"] == DBNull.Value ? null : Documento.GetByID(db, (int)r["doc"]);
                 string desc = r["descricao"] as string ?? "";
                 if (d != null) desc = (r["codigo"] + "/" + d.Numero + " " + desc).Trim();
                 l.Add(new PlanoCC { Data = (DateTime)r["data"], ValorUser = (decimal)r["valor"], Descricao = desc, Documento = d });

@@ -1,3 +1,4 @@
+using QuabeLor.Types.Enums;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -154,14 +155,17 @@ namespace QuabeLor.Business.Utilizadores.Contas
                 int doc = Database.Insert("insert into documentos (serie_id, numero, entidade_id, posto_id, operador_id, utilizador_id, total) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6) returning id",
                     serie, numero, entidade == 0 ? null : (object)entidade, posto, operador, refUtilizador, total);
                 if (pagamentos == null || pagamentos.Count == 0 || pagamentos[0] == null)
-                    pagamentos = new DocumentoPagamentoList { new DocumentoPagamento { ModoNome = "Numerario", Valor = total } };
+                    pagamentos = new DocumentoPagamento(Database) { Modo = ModoPagamento.GetByTipo(Database, ModoPagamentoTipos.Dinheiro), ValorEntregue = total }.AsList();
                 foreach (DocumentoPagamento p in pagamentos)
                     if (p != null)
-                        Database.Execute("insert into documento_pagamentos (documento_id, modo, valor, conta_id) values (@p0, @p1, @p2, @p3)", doc, p.ModoNome ?? "Numerario", p.Valor, ID);
+                    {
+                        p.refConta = ID;
+                        p.Insert(doc, 1);
+                    }
                 Database.Execute("insert into movimentos_conta (conta_id, valor, documento_id, descricao) values (@p0, @p1, @p2, @p3)", ID, movimento, doc, descricao);
                 SaldoInv = Convert.ToDecimal(Database.Scalar("update contas set saldo = saldo + @p1 where id = @p0 returning saldo", ID, movimento));
                 Database.CommitIfStartedByMe(true);
-                return ActionResult<Documento>.Ok(new Documento { DocumentoID = doc, Numero = numero, Total = total });
+                return ActionResult<Documento>.Ok(Documento.GetByID(Database, doc));
             }
             catch (Exception ex)
             {
