@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using QuabeLor.Business.Config.RedeSIGE.Postos;
+using QuabeLor.Business.Produtos.Desconto;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Business.Utilizadores.Contas;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Sige3.Business;
+
+namespace QuabeLor.Business.Produtos
+{
+    /// <summary>Kinds of product. Parking kinds carry their two names as aliases.</summary>
+    public enum ProdutoTipos
+    {
+        Normal,
+        Produto,
+        Passe,
+        Refeicao,
+        Menu,
+        Caucao,
+        IPARQUE__MENSALIDADE,
+        IPARQUE__POSPAGO,
+        ParquePrePago = IPARQUE__MENSALIDADE,
+        ParquePosPago = IPARQUE__POSPAGO,
+    }
+
+    /// <summary>A product that can be sold (row of produtos).</summary>
+    public class Produto : BusinessBase
+    {
+        public Produto(Sige3Database db) : base(db) { }
+
+        public int ID { get; set; }
+        public int ProdutoID { get { return ID; } }
+        public string Codigo { get; set; }
+        public string Descricao { get; set; }
+        public string EAN { get; set; }
+        public string EAN2 { get; set; }
+        /// <summary>Base price, VAT included.</summary>
+        public decimal PrecoBase { get; set; }
+        public decimal Iva { get; set; }
+        public ProdutoTipos Tipo { get; set; }
+        public bool PrecoVariavel { get; set; }
+        /// <summary>False when the product is blocked for sale.</summary>
+        public bool PodeVender { get; set; }
+        /// <summary>Active (available) product.</summary>
+        public bool Sub_Active { get; set; }
+        public bool ControlaStock { get; set; }
+        public decimal StockMinimo { get; set; }
+        public bool MesPosPago { get; set; }
+        public TimeSpan? HoraInicio { get; set; }
+        public TimeSpan? HoraFim { get; set; }
+        public Color Color { get; set; }
+        public Bitmap ImagemBmp { get { return null; } }
+        public ProdutoDescontoList _ProdutoDescontos { get; set; }
+
+        /// <summary>Stock in the warehouse of this terminal, read now.</summary>
+        public decimal Stock
+        {
+            get { return GetStock(Sige3AppBase.Info.Computer); }
+        }
+
+        /// <summary>Stock read when the product was loaded.</summary>
+        public decimal CachedStock { get; set; }
+
+        internal virtual void Fill(DataRow r)
+        {
+            ID = (int)r["id"];
+            Codigo = r["codigo"] as string;
+            Descricao = (string)r["nome"];
+            EAN = r["ean"] as string;
+            EAN2 = r["ean2"] as string;
+            PrecoBase = (decimal)r["preco"];
+            Iva = (decimal)r["iva"];
+            Tipo = (ProdutoTipos)Enum.Parse(typeof(ProdutoTipos), (string)r["tipo"]);
+            PrecoVariavel = (bool)r["preco_variavel"];
+            PodeVender = (bool)r["pode_vender"];
+            Sub_Active = (bool)r["activo"];
+            ControlaStock = (bool)r["controla_stock"];
+            StockMinimo = (decimal)r["stock_minimo"];
+            MesPosPago = (bool)r["mes_pos_pago"];
+            HoraInicio = r["hora_inicio"] as TimeSpan?;
+            HoraFim = r["hora_fim"] as TimeSpan?;
+            Color = Color.FromArgb((int)r["cor"]);
+            if (Color.A == 0) Color = Color.Green;
+            if (Sige3AppBase.Info.Computer != null)
+                CachedStock = GetStock(Sige3AppBase.Info.Computer);
+        }
+
+        public static tblProduto GetByID(Sige3Database db, int id)
+        {
+            DataRow r = db.QueryRow("select * from produtos where id = @p0", id);
+            if (r == null) return null;
+            tblProduto p = new tblProduto(db);
+            p.Fill(r);
+            return p;
+        }
+
+        public decimal GetStock(Posto posto)
+        {
+            return Stocks.StockArmazem.Get(Database, ID, posto.refArmazem);
+        }
+
+        /// <summary>Out of stock: a stock-controlled product with nothing left here.</summary>
+        public bool IsEsgotado()
+        {
+            return ControlaStock && Stock <= 0;
+        }
+
+        public ProdutoBusiness GetBusiness()
+        {
+            return new ProdutoBusiness(this);
+        }
+
+        public PrecoProduto GetPrecoProduto(UtilizadorConta conta, Utilizador utilizador, int refUtilizadorClasse)
+        {
+            return GetBusiness().GetPrecoProduto(conta, utilizador, refUtilizadorClasse);
+        }
+
+        public PrecoProduto GetPrecoProduto(int refUtilizadorClasse)
+        {
+            return GetBusiness().GetPrecoProduto(null, null, refUtilizadorClasse);
+        }
+
+        private static readonly Dictionary<int, Bitmap> _fotos = new Dictionary<int, Bitmap>();
+
+        /// <summary>Product photos are not kept in this database: the list is emptied.</summary>
+        public static void LoadFotoList(Sige3Database db)
+        {
+            _fotos.Clear();
+        }
+
+        public static void ForceRefreshImageList()
+        {
+            _fotos.Clear();
+        }
+    }
+
+    /// <summary>A product read from its table.</summary>
+    public class tblProduto : Produto
+    {
+        public tblProduto(Sige3Database db) : base(db) { }
+
+        /// <summary>A product made of other products (menus, kits).</summary>
+        public bool IsComposto { get; set; }
+
+        internal override void Fill(DataRow r)
+        {
+            base.Fill(r);
+            IsComposto = (bool)r["composto"];
+        }
+    }
+
+    /// <summary>A list of products.</summary>
+    public class ProdutoList : List<Produto>
+    {
+        public ProdutoList(Sige3Database db) { Database = db; }
+
+        public Sige3Database Database { get; private set; }
+
+        public List<object> AsGeneric { get { return ConvertAll(p => (object)p); } }
+
+        /// <summary>Active products of one kind, by name.</summary>
+        public void SelectByTipo(ProdutoTipos tipo)
+        {
+            Clear();
+            foreach (DataRow r in Database.Query("select * from produtos where tipo = @p0 and activo order by nome", tipo.ToString()).Rows)
+            {
+                tblProduto p = new tblProduto(Database);
+                p.Fill(r);
+                Add(p);
+            }
+        }
+    }
+
+    /// <summary>A price: Valor is what the customer pays (VAT included), Valor2 the price before the user's class price.</summary>
+    public class PrecoProduto
+    {
+        public PrecoProduto(decimal valor, decimal valor2)
+        {
+            Valor = valor;
+            Valor2 = valor2;
+        }
+
+        public decimal Valor { get; set; }
+        public decimal Valor2 { get; set; }
+        public decimal ValorComIva { get { return Valor; } }
+        public decimal Total { get { return Valor; } }
+    }
+}

@@ -1,0 +1,233 @@
+-- Area products: products and their prices, stock, pages, cost centres, meals, menus, senhas,
+-- incremental deliveries, bus passes, parking, orders and deposits.
+
+alter table produtos add column ean text;
+alter table produtos add column ean2 text;
+alter table produtos add column preco_variavel boolean not null default false;
+alter table produtos add column pode_vender boolean not null default true;
+alter table produtos add column controla_stock boolean not null default false;
+alter table produtos add column stock_minimo numeric(12,3) not null default 0;
+alter table produtos add column composto boolean not null default false;
+alter table produtos add column cor int not null default 0;
+alter table produtos add column hora_inicio time;
+alter table produtos add column hora_fim time;
+alter table produtos add column mes_pos_pago boolean not null default false;
+
+-- Price of a product for a class of users (0 = every class) while the date is within the range.
+create table produto_precos (
+    id serial primary key,
+    produto_id int not null references produtos(id),
+    utilizador_classe_id int not null default 0,
+    preco numeric(12,2) not null,
+    data_inicio date,
+    data_fim date
+);
+
+create table centros_custo (
+    id serial primary key,
+    codigo text not null,
+    nome text not null,
+    activo boolean not null default true
+);
+
+-- Every stock movement: entries, sales, transfers (one row per warehouse touched).
+create table stock_movimentos (
+    id serial primary key,
+    produto_id int not null references produtos(id),
+    armazem_id int not null references armazens(id),
+    quantidade numeric(12,3) not null,
+    tipo text not null,
+    data timestamp not null default localtimestamp,
+    operador_id int references utilizadores(id),
+    documento text
+);
+
+create table pos_paginas (
+    id serial primary key,
+    nome text not null,
+    ordem int not null default 0,
+    posto_id int references postos(id),
+    cae text
+);
+
+create table pos_pagina_produtos (
+    id serial primary key,
+    pagina_id int not null references pos_paginas(id),
+    produto_id int references produtos(id),
+    posicao int not null default 0,
+    preco_inicial numeric(12,2)
+);
+
+create table restaurante_salas (
+    id serial primary key,
+    nome text not null,
+    mesas int not null default 0
+);
+
+create table vendas_suspensas (
+    id serial primary key,
+    sala_id int references restaurante_salas(id),
+    mesa int not null,
+    data timestamp not null default localtimestamp,
+    total numeric(12,2) not null default 0,
+    fechada boolean not null default false
+);
+
+-- Meals
+create table refeitorios (
+    id serial primary key,
+    nome text not null,
+    posto_id int references postos(id)
+);
+
+create table periodos (
+    id serial primary key,
+    nome text not null,
+    hora_inicio time not null,
+    hora_fim time not null,
+    ordem int not null default 0
+);
+
+-- A booked meal: bought (documento_id), consumed, or cancelled (anulacao_documento_id).
+create table refeicoes (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    produto_id int not null references produtos(id),
+    refeitorio_id int references refeitorios(id),
+    periodo_id int not null references periodos(id),
+    data_refeicao date not null,
+    preco numeric(12,2) not null default 0,
+    documento_id int references documentos(id),
+    consumida timestamp,
+    anulada boolean not null default false,
+    anulacao_documento_id int references documentos(id)
+);
+
+-- Menus of the agenda: a menu product served on a date and period, with its components.
+create table menus_agenda (
+    id serial primary key,
+    data date not null,
+    periodo_id int not null references periodos(id),
+    produto_id int not null references produtos(id),
+    refeitorio_id int references refeitorios(id),
+    nome text
+);
+
+create table menus_agenda_componentes (
+    id serial primary key,
+    menu_agenda_id int not null references menus_agenda(id),
+    tipo int not null,
+    descricao text not null,
+    produto_id int references produtos(id)
+);
+
+create table senhas (
+    id serial primary key,
+    codigo text not null unique,
+    serie text,
+    numero int,
+    produto_id int references produtos(id),
+    utilizador_id int references utilizadores(id),
+    valor numeric(12,2) not null default 0,
+    estado text not null default 'Valida',
+    validade date,
+    utilizada timestamp
+);
+
+-- Incremental deliveries: what a document paid for and what was handed out so far.
+create table entregas_incrementais (
+    id serial primary key,
+    documento_id int references documentos(id),
+    utilizador_id int references utilizadores(id),
+    validade date
+);
+
+create table entregas_incrementais_detalhes (
+    id serial primary key,
+    entrega_id int not null references entregas_incrementais(id),
+    produto_id int not null references produtos(id),
+    quantidade numeric(12,3) not null,
+    entregue numeric(12,3) not null default 0,
+    preco numeric(12,2) not null default 0
+);
+
+create table entregas_incrementais_movimentos (
+    id serial primary key,
+    detalhe_id int not null references entregas_incrementais_detalhes(id),
+    quantidade numeric(12,3) not null,
+    data timestamp not null default localtimestamp
+);
+
+-- Bus
+create table bus_zonas (
+    id serial primary key,
+    nome text not null,
+    preco numeric(12,2) not null default 0
+);
+
+create table bus_passes (
+    id serial primary key,
+    produto_id int not null references produtos(id),
+    descricao text not null,
+    tipo text not null default 'Passe',
+    viagens int not null default 0
+);
+
+create table bus_periodos (
+    id serial primary key,
+    passe_id int not null references bus_passes(id),
+    nome text not null,
+    dias_validade int not null default 30,
+    preco numeric(12,2) not null
+);
+
+-- Passes and parking months sold to a user.
+create table bus_passes_vendidos (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    periodo_id int not null references bus_periodos(id),
+    zona_id int references bus_zonas(id),
+    data_inicio date not null,
+    data_fim date not null,
+    preco numeric(12,2) not null
+);
+
+create table parque_mensalidades (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    produto_id int not null references produtos(id),
+    mes date not null,
+    preco numeric(12,2) not null,
+    unique (utilizador_id, produto_id, mes)
+);
+
+-- Orders (placed, cancelled, delivered) and deposits.
+create table encomendas (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    produto_id int not null references produtos(id),
+    quantidade numeric(12,3) not null default 1,
+    preco numeric(12,2) not null,
+    pago numeric(12,2) not null default 0,
+    estado text not null default 'Encomendada',
+    data timestamp not null default localtimestamp,
+    data_entrega timestamp
+);
+
+create table caucoes (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    produto_id int not null references produtos(id),
+    valor_entregue numeric(12,2) not null,
+    devolvida boolean not null default false,
+    data timestamp not null default localtimestamp
+);
+
+-- Discounts (percent) on a product while the date is within the range.
+create table produto_descontos (
+    id serial primary key,
+    produto_id int not null references produtos(id),
+    percentagem numeric(5,2) not null,
+    data_inicio date,
+    data_fim date
+);

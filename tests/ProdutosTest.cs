@@ -1,0 +1,60 @@
+using System;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Stocks;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Pos;
+using Xunit;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>Products: price for the user's class and discounts; whether a product can be sold.</summary>
+    public class ProdutosTest
+    {
+        public ProdutosTest() { BaseDados.Ligar(); }
+
+        internal static tblProduto Por(string codigo)
+        {
+            return Produto.GetByID(Sige3AppBase.Database, Convert.ToInt32(Sige3AppBase.Database.Scalar("select id from produtos where codigo = @p0", codigo)));
+        }
+
+        [Fact]
+        public void PrecoPorClasseEDesconto()
+        {
+            Assert.Equal(1.80m, Por("SAND").GetPrecoProduto(null, null, 0).ValorComIva);
+            Assert.Equal(1.50m, Por("SAND").GetPrecoProduto(null, null, 1).Valor);
+            Assert.Equal(1.08m, Por("SUMO").GetBusiness().GetPrecoProduto(null, null, 0).Valor);
+        }
+
+        [Fact]
+        public void VendaComStockBloqueioEHorario()
+        {
+            tblProduto sand = Por("SAND");
+            PosSession s = new PosSession();
+            Assert.True(sand.GetBusiness().CanSell(null, null, 5, s).IsOk());
+            Assert.Equal(ProdutoVendaResult.Results.ProdutoSemStock, sand.GetBusiness().CanSell(null, null, 6, s).Result);
+            s.Lines.Add(new PosSessionProdutc { Produto = sand, Quant = 4, Preco = 1.8m });
+            Assert.Equal(ProdutoVendaResult.Results.ProdutoSemStock, sand.GetBusiness().CanSellCached(null, null, 2, s).Result);
+            Assert.Equal(ProdutoVendaResult.Results.ProdutoStockMinimo, sand.GetBusiness().IsStockMinimo(4, s).Result);
+
+            Sige3AppBase.Database.Execute("update produtos set pode_vender = false where id = @p0", sand.ID);
+            Assert.Equal(ProdutoVendaResult.Results.ProdutoBloqueado, sand.GetBusiness().CanSell(null, null, 1, null).Result);
+            Sige3AppBase.Database.Execute("update produtos set pode_vender = true, hora_inicio = localtime + interval '1 hour', hora_fim = localtime + interval '2 hours' where id = @p0", sand.ID);
+            Assert.Equal(ProdutoVendaResult.Results.ProdutoNaoVendaveis, sand.GetBusiness().CanSell(null, null, 1, null).Result);
+            Sige3AppBase.Database.Execute("update produtos set hora_inicio = null, hora_fim = null where id = @p0", sand.ID);
+        }
+
+        [Fact]
+        public void TransferenciaDeStock()
+        {
+            var db = Sige3AppBase.Database;
+            int sumo = Por("SUMO").ID;
+            int bar = Sige3AppBase.Info.Computer.refArmazem;
+            int cozinha = db.Insert("insert into armazens (nome, entidade_id) values ('Cozinha', 1) returning id");
+            StockArmazem.Transferir(db, sumo, bar, cozinha, 4);
+            Assert.Equal(6, StockArmazem.Get(db, sumo, bar));
+            Assert.Equal(4, StockArmazem.Get(db, sumo, cozinha));
+            Assert.Throws<InvalidOperationException>(() => StockArmazem.Transferir(db, sumo, bar, cozinha, 7));
+            Assert.Equal(6, StockArmazem.Get(db, sumo, bar));
+        }
+    }
+}
