@@ -8,9 +8,8 @@ using Xunit;
 namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>Products: price for the user's class and discounts; whether a product can be sold.</summary>
-    public class ProdutosTest
+    public class ProdutosTest : EmTransacao
     {
-        public ProdutosTest() { BaseDados.Ligar(); }
 
         internal static tblProduto Por(string codigo)
         {

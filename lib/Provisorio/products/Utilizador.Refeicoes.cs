@@ -1,0 +1,17 @@
+// Provisório: pertence à área users.
+using QuabeLor.Sige3.Utilizadores;
+
+namespace QuabeLor.Business.Utilizadores
+{
+    /// <summary>The user's meals (area products).</summary>
+    public partial class Utilizador
+    {
+        public IUtilizador_Refeicoes Refeicoes { get { return new UtilizadorRefeicoes(this); } }
+
+        /// <summary>The user's meals, as read with the card presented (the card does not change them).</summary>
+        public IUtilizador_Refeicoes GetRefeicoes(object cartao)
+        {
+            return Refeicoes;
+        }
+    }
+}

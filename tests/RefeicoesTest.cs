@@ -1,0 +1,80 @@
+using System;
+using QuabeLor.Business.Config.RedeSIGE.Refeitorios;
+using QuabeLor.Business.Produtos.Refeicoes;
+using QuabeLor.Business.Refeicoes;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Pos;
+using Xunit;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>Meals: book (document and account debit), consume once, cancel with refund.</summary>
+    public class RefeicoesTest : EmTransacao
+    {
+
+        /// <summary>A new customer with an account holding saldo.</summary>
+        internal static Utilizador NovoCliente(decimal saldo)
+        {
+            var db = Sige3AppBase.Database;
+            int id = db.Insert("insert into utilizadores (nome, entidade_id) values ('Aluno', 1) returning id");
+            db.Execute("insert into contas (utilizador_id, entidade_id, saldo) values (@p0, 1, @p1)", id, saldo);
+            return Utilizador.GetByID(db, id);
+        }
+
+        static decimal Saldo(Utilizador u)
+        {
+            return (decimal)Sige3AppBase.Database.Scalar("select saldo from contas where utilizador_id = @p0", u.ID);
+        }
+
+        [Fact]
+        public void MarcarConsumirEAnular()
+        {
+            Utilizador u = NovoCliente(10);
+            RefeitorioList refeitorios = RefeitorioList.GetRefeitorioByPosto(Sige3AppBase.Info.Computer);
+            Periodo almoco = ProdPeriodoList.GetAll()[0];
+            var almocoProd = ProdutosTest.Por("ALMOCO");
+            DateTime agora = Sige3AppBase.Now;
+
+            RefeicaoVendaResult venda = u.Refeicoes.Comprar(false, refeitorios, almoco, almocoProd, agora, true, false, null, 1, false);
+            Assert.True(venda.IsOk(), venda.GetErrorMsg());
+            Assert.Equal(7.50m, Saldo(u));
+            Assert.Equal(2.50m, (decimal)Sige3AppBase.Database.Scalar("select total from documentos where id = @p0", venda.Documento));
+            Assert.Equal(RefeicaoVendaResult.Results.JaMarcada, u.Refeicoes.Comprar(false, refeitorios, almoco, almocoProd, agora, true, false, null, 1, false).Result);
+
+            Refeicao r = u.GetRefeicoes(null).GetRefeicoesParaConsumo(refeitorios[0], almoco, agora)[0];
+            Assert.True(Pos.CanConsumir(u, refeitorios, almoco, almocoProd, r, agora).IsOk());
+            Assert.True(Pos.Consumir(u, refeitorios, almoco, almocoProd, null).IsOk());
+            Assert.Equal(RefeicaoConsumoResult.Results.JaConsumida, Pos.Consumir(u, refeitorios, almoco, almocoProd, r).Result);
+            Assert.Equal(RefeicaoAnulacaoResult.Results.JaConsumida, Pos_Refeicoes.Cancelar(true, r).Result);
+
+            DateTime amanha = agora.AddDays(1);
+            Assert.True(u.Refeicoes.Comprar(false, refeitorios, almoco, almocoProd, amanha, true, false, null, 1, false).IsOk());
+            Assert.Equal(5.00m, Saldo(u));
+            Refeicao r2 = u.Refeicoes.GetRefeicoesAnular()[0];
+            Assert.Equal(RefeicaoConsumoResult.Results.DataInvalida, Pos.CanConsumir(u, refeitorios, almoco, almocoProd, r2, agora).Result);
+            RefeicaoAnulacaoResult anul = Pos_Refeicoes.Cancelar(true, r2);
+            Assert.True(anul.IsOk(), anul.GetErrorMsg());
+            Assert.Equal(7.50m, Saldo(u));
+            Assert.Equal(RefeicaoAnulacaoResult.Results.JaAnulada, Pos_Refeicoes.Cancelar(true, r2).Result);
+            Assert.Equal(RefeicaoConsumoResult.Results.Anulada, Pos.CanConsumirOntem(u, refeitorios, almoco, almocoProd, r2, amanha).Result);
+            Assert.Empty(u.Refeicoes.GetRefeicoesAnular());
+        }
+
+        [Fact]
+        public void MarcacaoRecusadaSemSaldoOuRefeitorio()
+        {
+            Utilizador u = NovoCliente(1);
+            RefeitorioList refeitorios = RefeitorioList.GetRefeitorioByPosto(Sige3AppBase.Info.Computer);
+            Periodo almoco = ProdPeriodoList.GetAll()[0];
+            var prod = ProdutosTest.Por("ALMOCO");
+            Assert.Equal(RefeicaoVendaResult.Results.SaldoInsuficiente, u.Refeicoes.Comprar(false, refeitorios, almoco, prod, Sige3AppBase.Now, true, false, null, 1, false).Result);
+            Assert.Equal(RefeicaoVendaResult.Results.RefeitorioListNull, u.Refeicoes.Comprar(false, new RefeitorioList(), almoco, prod, Sige3AppBase.Now, true, false, null, 1, false).Result);
+            Assert.Equal(RefeicaoVendaResult.Results.AgendaIndisponivel, u.Refeicoes.Comprar(false, refeitorios, almoco, ProdutosTest.Por("CAFE"), Sige3AppBase.Now, true, false, null, 1, false).Result);
+            Assert.Equal(0, Convert.ToInt32(Sige3AppBase.Database.Scalar("select count(*) from refeicoes where utilizador_id = @p0", u.ID)));
+            Assert.Equal(RefeicaoConsumoResult.Results.SemMarcacao, Pos.Consumir(u, refeitorios, almoco, prod, null).Result);
+            PosRefeicoesList oferta = Pos_Refeicoes.GetRefeicoes(u, Sige3AppBase.Now, Sige3AppBase.Now);
+            Assert.Contains(oferta, p => p.refProduto == prod.ID && !p.IsMarcada());
+        }
+    }
+}
