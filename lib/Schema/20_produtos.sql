@@ -231,3 +231,14 @@ create table produto_descontos (
     data_inicio date,
     data_fim date
 );
+
+-- Custom vouchers: one code may hold several, each valid within its own dates.
+create table senhas_custom (
+    id serial primary key,
+    codigo text not null,
+    nome text not null,
+    estado text not null default 'Valida',
+    data_inicio timestamp,
+    data_fim timestamp,
+    utilizada timestamp
+);
