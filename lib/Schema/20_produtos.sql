@@ -11,7 +11,6 @@ alter table produtos add column composto boolean not null default false;
 alter table produtos add column cor int not null default 0;
 alter table produtos add column hora_inicio time;
 alter table produtos add column hora_fim time;
-alter table produtos add column mes_pos_pago boolean not null default false;
 
 -- Price of a product for a class of users (0 = every class) while the date is within the range.
 create table produto_precos (

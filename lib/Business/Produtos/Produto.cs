@@ -48,7 +48,11 @@ namespace QuabeLor.Business.Produtos
         public bool Sub_Active { get; set; }
         public bool ControlaStock { get; set; }
         public decimal StockMinimo { get; set; }
-        public bool MesPosPago { get; set; }
+        /// <summary>The month a post-paid parking product charges: the month before the current one.</summary>
+        public DateTime MesPosPago
+        {
+            get { DateTime hoje = Sige3AppBase.Now.Date; return new DateTime(hoje.Year, hoje.Month, 1).AddMonths(-1); }
+        }
         public TimeSpan? HoraInicio { get; set; }
         public TimeSpan? HoraFim { get; set; }
         public Color Color { get; set; }
@@ -79,7 +83,6 @@ namespace QuabeLor.Business.Produtos
             Sub_Active = (bool)r["activo"];
             ControlaStock = (bool)r["controla_stock"];
             StockMinimo = (decimal)r["stock_minimo"];
-            MesPosPago = (bool)r["mes_pos_pago"];
             HoraInicio = r["hora_inicio"] as TimeSpan?;
             HoraFim = r["hora_fim"] as TimeSpan?;
             Color = Color.FromArgb((int)r["cor"]);

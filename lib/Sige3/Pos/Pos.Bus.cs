@@ -1,0 +1,110 @@
+using System;
+using QuabeLor.Business.Autocarros;
+using QuabeLor.Business.Pos;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Sige3.Business;
+
+namespace QuabeLor.Sige3.Pos
+{
+    public static partial class Pos
+    {
+        /// <summary>Bus passes (by period) and tickets (by zone) sold into the open session.</summary>
+        public static class Bus
+        {
+            /// <summary>Every pass and ticket on sale.</summary>
+            public static BusPasseList PassesList { get { return BusPasseList.Load(null); } }
+
+            /// <summary>The passes on sale listed for a customer.</summary>
+            public static BusPasseList GetPassesListUtilizador(Utilizador ut, bool retiraDesconto100, bool activos)
+            {
+                return BusPasseList.Load(ut);
+            }
+
+            public static BusPeriodoPasseList GetPeriodosList(BusPasse passe)
+            {
+                return passe == null ? new BusPeriodoPasseList() : passe.Periodos;
+            }
+
+            public static BusZonaList GetZonasList(BusPasse passe)
+            {
+                return BusZonaList.Load();
+            }
+
+            /// <summary>A pass period sells to a customer without a valid pass of it, once per sale.</summary>
+            public static BusVendaResult CanSell(Utilizador ut, BusPeriodoPasse periodo, PosSession session)
+            {
+                if (ut == null) return new BusVendaResult(BusVendaResult.Results.UtilizadorNull);
+                if (!periodo.Passe.CanSell(ut)) return new BusVendaResult(BusVendaResult.Results.JaTemPasse);
+                if (session != null && session.Lines.Exists(l => l.Produto != null && l.Produto.ID == periodo.Passe.refProduto))
+                    return new BusVendaResult(BusVendaResult.Results.CarrinhoExiste);
+                return BusVendaResult.Ok();
+            }
+
+            /// <summary>Tickets sell to anyone while the product can be sold.</summary>
+            public static BusVendaResult CanSellBilhete(Utilizador ut, BusPasse passe)
+            {
+                return passe.Produto.PodeVender ? BusVendaResult.Ok() : new BusVendaResult(BusVendaResult.Results.PassesBloqueados);
+            }
+
+            /// <summary>Adds the pass to the sale and records it for the customer, valid from today for its days.</summary>
+            public static BusVendaResult Sell(PosSession session, Utilizador ut, BusPeriodoPasse periodo)
+            {
+                if (session == null) return new BusVendaResult(BusVendaResult.Results.SemSessao);
+                BusVendaResult r = CanSell(ut, periodo, session);
+                if (!r.IsOk()) return r;
+                DateTime hoje = Sige3AppBase.Now.Date;
+                Sige3AppBase.Database.Execute("insert into bus_passes_vendidos (utilizador_id, periodo_id, data_inicio, data_fim, preco) values (@p0, @p1, @p2, @p3, @p4)",
+                    ut.ID, periodo.ID, hoje, hoje.AddDays(periodo.diasValidade - 1), periodo.Preco);
+                session.Lines.Add(new PosSessionProdutc { Produto = periodo.Passe.Produto, Quant = 1, Preco = periodo.Preco, Descricao = periodo.ProdutoNome });
+                return r;
+            }
+
+            /// <summary>Adds a ticket for the zone to the sale: the product's price plus the zone's.</summary>
+            public static BusVendaResult Sell(PosSession session, Utilizador ut, BusPasse passe, BusZona zona)
+            {
+                if (session == null) return new BusVendaResult(BusVendaResult.Results.SemSessao);
+                if (zona == null) return new BusVendaResult(BusVendaResult.Results.ZonaNull);
+                BusVendaResult r = CanSellBilhete(ut, passe);
+                if (!r.IsOk()) return r;
+                passe.Utilizador = ut;
+                session.Lines.Add(new PosSessionProdutc { Produto = passe.Produto, Quant = 1, Preco = passe.GetBusiness().GetPrecoBus(1).Valor + zona.Preco, Descricao = passe.Descricao + " " + zona.Designacao });
+                return r;
+            }
+        }
+    }
+
+    /// <summary>Pre-paid parking: the monthly fee of the current month, once per customer.</summary>
+    public static class PosParquePre
+    {
+        public static ParqueVendaResult CanSell(Utilizador ut, Produto p)
+        {
+            if (p == null) return new ParqueVendaResult(ParqueVendaResult.Results.ProdutoNotFound);
+            if (p.Tipo != ProdutoTipos.IPARQUE__MENSALIDADE) return new ParqueVendaResult(ParqueVendaResult.Results.TipoInvalido);
+            if (ut == null) return new ParqueVendaResult(ParqueVendaResult.Results.UtilizadorNull);
+            if (Convert.ToInt32(Sige3AppBase.Database.Scalar("select count(*) from parque_mensalidades where utilizador_id = @p0 and produto_id = @p1 and mes = @p2", ut.ID, p.ID, Mes())) > 0)
+                return new ParqueVendaResult(ParqueVendaResult.Results.MesPago);
+            return new ParqueVendaResult(ParqueVendaResult.Results.Ok);
+        }
+
+        /// <summary>Adds the month's fee to the sale and records the month as paid by the customer.</summary>
+        public static ParqueVendaResult Sell(PosSession session, Utilizador ut, Produto p)
+        {
+            if (session != null && p != null && session.Lines.Exists(l => l.Produto != null && l.Produto.ID == p.ID))
+                return ParqueVendaResult.Carrinho();
+            ParqueVendaResult r = CanSell(ut, p);
+            if (!r.IsOk()) return r;
+            decimal preco = p.GetPrecoProduto(null, ut, 0).Valor;
+            Sige3AppBase.Database.Execute("insert into parque_mensalidades (utilizador_id, produto_id, mes, preco) values (@p0, @p1, @p2, @p3)", ut.ID, p.ID, Mes(), preco);
+            if (session != null)
+                session.Lines.Add(new PosSessionProdutc { Produto = p, Quant = 1, Preco = preco, Descricao = p.Descricao + " " + Mes().ToString("MM-yyyy") });
+            return r;
+        }
+
+        private static DateTime Mes()
+        {
+            DateTime hoje = Sige3AppBase.Now.Date;
+            return new DateTime(hoje.Year, hoje.Month, 1);
+        }
+    }
+}

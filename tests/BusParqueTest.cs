@@ -1,0 +1,49 @@
+using System;
+using QuabeLor.Business.Autocarros;
+using QuabeLor.Business.Pos;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Pos;
+using Xunit;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>A bus pass and a parking month: price, sale into the session, no second sale.</summary>
+    public class BusParqueTest : EmTransacao
+    {
+        [Fact]
+        public void PasseMensalVendidoUmaVez()
+        {
+            Utilizador u = RefeicoesTest.NovoCliente(30);
+            BusPasse passe = Pos.Bus.GetPassesListUtilizador(u, false, true).Find(p => p.Descricao == "Passe escolar");
+            BusPeriodoPasse mensal = Pos.Bus.GetPeriodosList(passe)[0];
+            Assert.Equal(20.00m, mensal.GetBusiness().GetPreco(1, u).Valor);
+            PosSession s = new PosSession { Utilizador = u };
+            Assert.True(Pos.Bus.Sell(s, u, mensal).IsOk());
+            Assert.Equal(20.00m, s.Lines[0].Total);
+            Assert.Equal(Sige3AppBase.Now.Date.AddDays(29), (DateTime)Sige3AppBase.Database.Scalar("select data_fim from bus_passes_vendidos where utilizador_id = @p0", u.ID));
+            Assert.Equal(BusVendaResult.Results.JaTemPasse, Pos.Bus.Sell(new PosSession(), u, mensal).Result);
+            BusPasseList lista = Pos.Bus.GetPassesListUtilizador(u, false, true);
+            lista.Filter(p => p.CanSell(u));
+            Assert.DoesNotContain(lista, p => p.ID == passe.ID);
+            Assert.Equal(BusVendaResult.Results.UtilizadorNull, Pos.Bus.CanSell(null, mensal, null).Result);
+        }
+
+        [Fact]
+        public void MensalidadeDoParque()
+        {
+            Utilizador u = RefeicoesTest.NovoCliente(30);
+            tblProduto mes = ProdutosTest.Por("PARQMES");
+            Assert.Equal(25.00m, mes.GetBusiness().GetPrecoProduto(null, null, 0).Valor);
+            Assert.True(PosParquePre.CanSell(u, mes).IsOk());
+            PosSession s = new PosSession { Utilizador = u };
+            Assert.True(PosParquePre.Sell(s, u, mes).IsOk());
+            Assert.Equal(25.00m, s.Lines[0].Total);
+            Assert.Equal(ParqueVendaResult.Results.Carrinho, PosParquePre.Sell(s, u, mes).Result);
+            Assert.Equal(ParqueVendaResult.Results.MesPago, PosParquePre.Sell(new PosSession(), u, mes).Result);
+            Assert.Equal(ParqueVendaResult.Results.TipoInvalido, PosParquePre.CanSell(u, ProdutosTest.Por("PARQPOS")).Result);
+            Assert.Equal(ParqueVendaResult.Results.UtilizadorNull, PosParquePre.CanSell(null, mes).Result);
+        }
+    }
+}
