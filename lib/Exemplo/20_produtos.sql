@@ -48,3 +48,6 @@ select id, 1, 50.00 from utilizadores where nome = 'Cliente Exemplo';
 
 insert into senhas (codigo, serie, numero, produto_id, valor, validade)
 select 'S0001', 'SR', 1, id, 2.50, current_date + 30 from produtos where codigo = 'ALMOCO';
+
+-- A cake to order, half paid when ordered.
+insert into produtos (codigo, nome, preco, iva, encomendavel, sinal_encomenda) values ('BOLO', 'Bolo de aniversário', 12.00, 13, true, 50);

@@ -241,3 +241,7 @@ create table senhas_custom (
     data_fim timestamp,
     utilizada timestamp
 );
+
+-- Products that can be ordered and the part of the price paid when ordering (percent).
+alter table produtos add column encomendavel boolean not null default false;
+alter table produtos add column sinal_encomenda numeric(5,2) not null default 100;

@@ -1,0 +1,71 @@
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Encomendas;
+using Xunit;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>Orders: placed paying the deposit, cancelled with refund, delivered charging the rest.</summary>
+    public class EncomendasTest : EmTransacao
+    {
+        static decimal Saldo(Utilizador u)
+        {
+            return (decimal)Sige3AppBase.Database.Scalar("select sum(saldo) from contas where utilizador_id = @p0", u.ID);
+        }
+
+        static PosEncomendasOrderSessionResult Encomendar(Utilizador u)
+        {
+            PosEncomendasOrderSession s = new PosEncomendasOrderSession(u, null);
+            int mudancas = 0;
+            s.Encomendas.OnSelectionChanged += () => mudancas++;
+            s.Encomendas.Find(e => e.Produto.Codigo == "BOLO").Selected = true;
+            Assert.Equal(1, mudancas);
+            Assert.Equal(12.00m, s.Encomendas.GetTotal(true).Valor);
+            return s.Order(false);
+        }
+
+        [Fact]
+        public void EncomendarAnularEntregar()
+        {
+            Utilizador u = RefeicoesTest.NovoCliente(20);
+            Assert.True(Encomendar(u).Ok);
+            Assert.Equal(14.00m, Saldo(u));
+
+            PosEncomendasDeliverSession cancelar = new PosEncomendasDeliverSession(u, null, true);
+            cancelar.Encomendas[0].Selected = true;
+            Assert.Equal(6.00m, cancelar.Encomendas.GetPago(true).Valor);
+            Assert.True(cancelar.CancelOrder(false).Ok);
+            Assert.Equal(20.00m, Saldo(u));
+            Assert.Empty(new PosEncomendasDeliverSession(u, null, false).Encomendas);
+
+            Assert.True(Encomendar(u).Ok);
+            PosEncomendasDeliverSession entregar = new PosEncomendasDeliverSession(u, null, false);
+            entregar.Encomendas[0].Selected = true;
+            Assert.Equal(6.00m, entregar.Encomendas.GetFaltaPagar(true).Valor);
+            Assert.True(entregar.TestSaldoToSell().IsOk());
+            PosEncomendasDeliverResult r = entregar.DeliverOrder(false);
+            Assert.True(r.Ok, r.GetErrorMsg());
+            Assert.Equal(8.00m, Saldo(u));
+            Assert.Equal("Entregue", Sige3AppBase.Database.Scalar("select estado from encomendas where utilizador_id = @p0 and estado <> 'Cancelada'", u.ID));
+        }
+
+        [Fact]
+        public void EntregaSemSaldoPedeTransferencia()
+        {
+            Utilizador u = RefeicoesTest.NovoCliente(6);
+            Assert.True(Encomendar(u).Ok);
+            Assert.False(Encomendar(u).Ok);
+            PosEncomendasDeliverSession entregar = new PosEncomendasDeliverSession(u, null, false);
+            entregar.Encomendas[0].Selected = true;
+            Assert.Equal(6.00m, entregar.TestSaldoToSell().Value1);
+            Assert.False(entregar.DeliverOrder(false).Ok);
+
+            Sige3AppBase.Database.Execute("insert into contas (utilizador_id, entidade_id, tipo, saldo) values (@p0, 1, 'Dinheiro', 10)", u.ID);
+            decimal pedido = 0;
+            entregar.OnNeedTranfer += v => { pedido = v; return true; };
+            Assert.True(entregar.DeliverOrder(false).Ok);
+            Assert.Equal(-6.00m, pedido);
+            Assert.Equal(4.00m, Saldo(u));
+        }
+    }
+}
