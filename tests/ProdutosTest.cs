@@ -1,5 +1,9 @@
 using System;
+using QuabeLor.Business.CentroCustos;
 using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Restaurantes;
+using QuabeLor.Business.SIGE3.POS.Paginas;
+using QuabeLor.Business.VendasSuspensas;
 using QuabeLor.Business.Stocks;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Sige3.Pos;
@@ -54,6 +58,29 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(4, StockArmazem.Get(db, sumo, cozinha));
             Assert.Throws<InvalidOperationException>(() => StockArmazem.Transferir(db, sumo, bar, cozinha, 7));
             Assert.Equal(6, StockArmazem.Get(db, sumo, bar));
+        }
+    
+        [Fact]
+        public void PaginaSalasECentrosDeCusto()
+        {
+            var db = Sige3AppBase.Database;
+            POSPagina bar = POSPaginaList.SelectByPosto(db, Sige3AppBase.Info.Computer).Find(p => p.Nome == "Bar");
+            Assert.Equal(new[] { "CAFE", "SAND", "SUMO" }, bar.Produtos.ConvertAll(p => p.Produto.Codigo));
+            Assert.Equal(5, bar.Produtos[1].Stock);
+            db.Execute("update produtos set activo = false where codigo = 'CAFE'");
+            bar.RefreshProdutos();
+            Assert.Equal(2, bar.Produtos.Count);
+
+            RestauranteSala sala = RestauranteSalaList.GetByPosto(db, Sige3AppBase.Info.Computer)[0];
+            Assert.Null(VendaSuspensaList.GetActivaByNumero(sala.ID, 3));
+            VendaSuspensa vs = new VendaSuspensa(db) { refRestauranteSala = sala.ID, NumeroMesa = 3, DataHora = Sige3AppBase.Now, Total = 7.5m };
+            vs.Gravar();
+            Assert.Equal(7.5m, VendaSuspensaList.GetActivaByNumero(sala.ID, 3).Total);
+            vs.Estado = VendaSuspensaEstados.Fechada;
+            vs.Gravar();
+            Assert.Empty(VendaSuspensaList.GetAllActiva());
+
+            Assert.Equal("Direcção", CentroCustoList.GetByPosto(Sige3AppBase.Info.Computer)[0].Descricao);
         }
     }
 }

@@ -245,3 +245,19 @@ create table senhas_custom (
 -- Products that can be ordered and the part of the price paid when ordering (percent).
 alter table produtos add column encomendavel boolean not null default false;
 alter table produtos add column sinal_encomenda numeric(5,2) not null default 100;
+
+alter table pos_paginas add column entidade_id int references entidades(id);
+alter table pos_paginas add column centro_custo_id int references centros_custo(id);
+alter table pos_paginas add column cor int not null default 0;
+alter table restaurante_salas add column sigla text;
+alter table restaurante_salas add column posto_id int references postos(id);
+alter table restaurante_salas add column cor int not null default 0;
+alter table vendas_suspensas add column nome text;
+alter table vendas_suspensas add column utilizador_id int references utilizadores(id);
+alter table vendas_suspensas add column estado text not null default 'Suspensa';
+-- Cost centres of a terminal (none listed: every active one).
+create table centros_custo_postos (
+    centro_custo_id int not null references centros_custo(id),
+    posto_id int not null references postos(id),
+    primary key (centro_custo_id, posto_id)
+);
