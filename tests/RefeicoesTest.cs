@@ -1,5 +1,6 @@
 using System;
 using QuabeLor.Business.Config.RedeSIGE.Refeitorios;
+using QuabeLor.Business.Menus;
 using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Business.Refeicoes;
 using QuabeLor.Business.Utilizadores;
@@ -75,6 +76,25 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(RefeicaoConsumoResult.Results.SemMarcacao, Pos.Consumir(u, refeitorios, almoco, prod, null).Result);
             PosRefeicoesList oferta = Pos_Refeicoes.GetRefeicoes(u, Sige3AppBase.Now, Sige3AppBase.Now);
             Assert.Contains(oferta, p => p.refProduto == prod.ID && !p.IsMarcada());
+        }
+    
+        [Fact]
+        public void MenuDoDiaComComponentes()
+        {
+            Periodo almoco = ProdPeriodoList.GetAll()[0];
+            MenuAgenda ma = MenuAgendaList.GetByDataPeriodo(Sige3AppBase.Now, almoco)[0];
+            Assert.Equal("Menu do dia", ma.MenuNome);
+            Assert.True(ma.Menu.PObrigatorio);
+            Assert.True(ma.Menu.Produto.GetBusiness().CanSell(null, null, 1, null).IsOk());
+            Assert.Equal("Frango assado", ma.GetDescricao(MenuComponenteTipos.Componentes));
+            Assert.Equal(MenuComponenteTipos.Sobremesa, MenuComponenteTipos.Deserto);
+            Assert.False(ma.Sopas.HasSelected());
+            ma.Sopas[0].Seleccionado = true;
+            Assert.True(ma.Sopas.HasSelected());
+            Assert.False(ma.Clone().Sopas.HasSelected());
+            Assert.True(ma.PodeVenderPreVenda(null, 0));
+            Assert.Empty(MenuAgendaList.GetByDataPeriodo(Sige3AppBase.Now.AddDays(1), almoco));
+            Assert.Equal(ma.ID, MenuAgenda.GetByRefeicaoAgenda(ma.ID).ID);
         }
     }
 }

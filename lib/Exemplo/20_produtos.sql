@@ -30,9 +30,10 @@ insert into restaurante_salas (nome, mesas) values ('Sala principal', 6);
 
 insert into refeitorios (nome, posto_id) values ('Refeitório', (select id from postos where nome = 'POS01'));
 insert into periodos (nome, hora_inicio, hora_fim, ordem) values ('Almoço', '00:00', '23:59:59', 1);
-insert into menus_agenda (data, periodo_id, produto_id, refeitorio_id, nome)
-values (current_date, (select id from periodos where nome = 'Almoço'), (select id from produtos where codigo = 'MENU'),
-        (select id from refeitorios where nome = 'Refeitório'), 'Menu do dia');
+insert into menus (nome, produto_id, prato_obrigatorio) values ('Menu do dia', (select id from produtos where codigo = 'MENU'), true);
+insert into menus_agenda (data, periodo_id, menu_id, refeitorio_id)
+values (current_date, (select id from periodos where nome = 'Almoço'), (select id from menus where nome = 'Menu do dia'),
+        (select id from refeitorios where nome = 'Refeitório'));
 insert into menus_agenda_componentes (menu_agenda_id, tipo, descricao)
 select m.id, t, d from menus_agenda m, (values (0, 'Sopa de legumes'), (1, 'Frango assado'), (3, 'Fruta')) v(t, d);
 

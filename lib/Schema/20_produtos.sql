@@ -102,14 +102,28 @@ create table refeicoes (
     anulacao_documento_id int references documentos(id)
 );
 
--- Menus of the agenda: a menu product served on a date and period, with its components.
+-- A menu (sold as its product) and which kinds of component must be chosen.
+create table menus (
+    id serial primary key,
+    nome text not null,
+    produto_id int not null references produtos(id),
+    prato_obrigatorio boolean not null default false,
+    bebida_obrigatoria boolean not null default false,
+    sopa_obrigatoria boolean not null default false,
+    outro_obrigatorio boolean not null default false,
+    sobremesa_obrigatoria boolean not null default false
+);
+
+-- Menus of the agenda: a menu served on a date and period (in one canteen, or all when null),
+-- with its components.
 create table menus_agenda (
     id serial primary key,
     data date not null,
     periodo_id int not null references periodos(id),
-    produto_id int not null references produtos(id),
+    menu_id int not null references menus(id),
     refeitorio_id int references refeitorios(id),
-    nome text
+    regra_id int,
+    pre_venda boolean not null default true
 );
 
 create table menus_agenda_componentes (
