@@ -1,4 +1,9 @@
+using System;
+using QuabeLor.Business.CAES;
+using QuabeLor.Business.PortalInformacao;
+using QuabeLor.Business.Takeaways;
 using QuabeLor.Business.Utilizadores;
+using QuabeLor.Sige3.Caucoes;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Sige3.Encomendas;
 using Xunit;
@@ -66,6 +71,55 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.True(entregar.DeliverOrder(false).Ok);
             Assert.Equal(-6.00m, pedido);
             Assert.Equal(4.00m, Saldo(u));
+        }
+    
+        [Fact]
+        public void CaucaoPagaEDevolvida()
+        {
+            Utilizador u = RefeicoesTest.NovoCliente(8);
+            CaucoesForSale caucoes = new CaucoesForSale(u, null);
+            CaucaoForSale escolhida = null;
+            caucoes.OnSelectionChanged += c => escolhida = c;
+            caucoes[0].Selected = true;
+            Assert.Same(caucoes[0], escolhida);
+            Assert.Equal(5.00m, caucoes.GetTotal(true).Valor);
+            Assert.True(caucoes.Order(false).Ok);
+            Assert.Equal(3.00m, Saldo(u));
+            caucoes[0].Selected = true;
+            Assert.False(caucoes.Order(false).Ok);
+
+            Caucao c0 = CaucaoList.GetByUser(u)[0];
+            Assert.Equal(5.00m, c0.ValorEntregue);
+            c0.refDocumentoExtorno = c0.refDocumento;
+            c0.Update();
+            Assert.Empty(CaucaoList.GetByUser(u));
+        }
+
+        [Fact]
+        public void TakeawayEPortalAvancamDeEstado()
+        {
+            var db = Sige3AppBase.Database;
+            int tp = db.Insert("insert into takeaway_postos (posto_id, nome) values (@p0, 'Balcão') returning id", Sige3AppBase.Info.Computer.ID);
+            db.Execute("insert into takeaway_encomendas (takeaway_posto_id, nome, data_entrega) values (@p0, 'Pedido 1', localtimestamp)", tp);
+            Assert.Equal(tp, TakeawayPostosList.GetByPostoID(Sige3AppBase.Info.Computer.ID).ID);
+            TakeawayEncomendasList l = new TakeawayEncomendasList(db);
+            l.SelectByNotEmitido(tp, Sige3AppBase.Now);
+            l[0].Emitido = true;
+            l[0].EstadoAsInt += 3;
+            Assert.True(l[0].Update());
+            l[0].EstadoAsInt += 1;
+            Assert.False(l[0].Update());
+            l.SelectNotEntregues(Sige3AppBase.Now);
+            Assert.Empty(l);
+
+            Utilizador u = RefeicoesTest.NovoCliente(0);
+            db.Execute("insert into vendas_portal (utilizador_id, numero_pedido) values (@p0, 'P-1')", u.ID);
+            VendaPortalEstado v = VendaPortalEstadoList.SelectByUtilizador(db, u)[0];
+            v.Estado = EstadoVendaPortal.Pronto;
+            v.DataEstado = Sige3AppBase.Now;
+            v.Update();
+            Assert.Equal("P-1", VendaPortalEstadoList.SelectByEstado(db, EstadoVendaPortal.Pronto)[0].NumeroPedido);
+            Assert.Empty(VendaPortalEstadoList.SelectByEstado(db, EstadoVendaPortal.Efetuada));
         }
     }
 }

@@ -60,6 +60,12 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(RefeicaoAnulacaoResult.Results.JaAnulada, Pos_Refeicoes.Cancelar(true, r2).Result);
             Assert.Equal(RefeicaoConsumoResult.Results.Anulada, Pos.CanConsumirOntem(u, refeitorios, almoco, almocoProd, r2, amanha).Result);
             Assert.Empty(u.Refeicoes.GetRefeicoesAnular());
+
+            RefeicaoEstatisticas2List est = new RefeicaoEstatisticas2List(Sige3AppBase.Database);
+            est.SelectByDiaRefeitorio(amanha, almoco, refeitorios[0].ID);
+            Assert.Equal(1, est[0].Anuladas);
+            est.SelectByDiaRefeitorio(agora, null, refeitorios[0].ID);
+            Assert.Equal(0, est[0].PorConsumir);
         }
 
         [Fact]

@@ -52,3 +52,6 @@ select 'S0001', 'SR', 1, id, 2.50, current_date + 30 from produtos where codigo 
 
 -- A cake to order, half paid when ordered.
 insert into produtos (codigo, nome, preco, iva, encomendavel, sinal_encomenda) values ('BOLO', 'Bolo de aniversário', 12.00, 13, true, 50);
+
+-- A deposit for borrowing a locker key.
+insert into produtos (codigo, nome, preco, iva, tipo) values ('CAUCAO', 'Caução chave de cacifo', 5.00, 0, 'Caucao');

@@ -232,7 +232,8 @@ create table caucoes (
     utilizador_id int not null references utilizadores(id),
     produto_id int not null references produtos(id),
     valor_entregue numeric(12,2) not null,
-    devolvida boolean not null default false,
+    documento_id int references documentos(id),
+    documento_extorno_id int references documentos(id),
     data timestamp not null default localtimestamp
 );
 
@@ -274,4 +275,34 @@ create table centros_custo_postos (
     centro_custo_id int not null references centros_custo(id),
     posto_id int not null references postos(id),
     primary key (centro_custo_id, posto_id)
+);
+
+-- Online store sales and the state of their preparation.
+create table vendas_portal (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    numero_pedido text not null,
+    documento_id int references documentos(id),
+    ponto_entrega int not null default 0,
+    data_compra timestamp not null default localtimestamp,
+    estado int not null default 0,
+    data_estado timestamp not null default localtimestamp
+);
+
+-- Takeaway: terminals that take orders and the orders (state in processing order).
+create table takeaway_postos (
+    id serial primary key,
+    posto_id int not null references postos(id),
+    nome text not null
+);
+
+create table takeaway_encomendas (
+    id serial primary key,
+    takeaway_posto_id int not null references takeaway_postos(id),
+    utilizador_id int references utilizadores(id),
+    nome text,
+    observacoes text,
+    data_entrega timestamp not null,
+    estado int not null default 0,
+    emitido boolean not null default false
 );
