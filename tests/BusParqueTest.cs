@@ -1,5 +1,6 @@
 using System;
 using QuabeLor.Business.Autocarros;
+using QuabeLor.Business.ControloAcessos;
 using QuabeLor.Business.Pos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Utilizadores;
@@ -44,6 +45,21 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(ParqueVendaResult.Results.MesPago, PosParquePre.Sell(new PosSession(), u, mes).Result);
             Assert.Equal(ParqueVendaResult.Results.TipoInvalido, PosParquePre.CanSell(u, ProdutosTest.Por("PARQPOS")).Result);
             Assert.Equal(ParqueVendaResult.Results.UtilizadorNull, PosParquePre.CanSell(null, mes).Result);
+        }
+    
+        [Fact]
+        public void ParquePosPagoPorHora()
+        {
+            Utilizador u = RefeicoesTest.NovoCliente(30);
+            tblProduto pos = ProdutosTest.Por("PARQPOS");
+            Sige3AppBase.Database.Execute("insert into acessos_parque (utilizador_id, produto_id, entrada, saida) values (@p0, @p1, localtimestamp - interval '150 minutes', localtimestamp - interval '10 minutes')", u.ID, pos.ID);
+            AcessoParqueList lista = u.ParquePorPagar.GetByProduto(pos);
+            Assert.Equal(3.00m, pos.GetBusiness().GetPrecoParquePorPagar(lista).Valor);
+            PosSession s = new PosSession();
+            Assert.True(PosParquePos.Sell(s, u, pos, lista).IsOk());
+            Assert.Equal(3.00m, s.Lines[0].Total);
+            Assert.Empty(u.ParquePorPagar);
+            Assert.False(PosParquePos.Sell(new PosSession(), u, pos, u.ParquePorPagar).IsOk());
         }
     }
 }

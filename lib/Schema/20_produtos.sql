@@ -306,3 +306,32 @@ create table takeaway_encomendas (
     estado int not null default 0,
     emitido boolean not null default false
 );
+
+-- Time windows of a kind of service (e.g. direct sale at the kiosk): weekday (null = every day) and hours.
+create table agendas (
+    id serial primary key,
+    tipo text not null,
+    dia_semana int,
+    hora_inicio time not null,
+    hora_fim time not null,
+    activa boolean not null default true
+);
+
+-- Discounts a customer buys with loyalty points.
+create table bonificacoes_descontos (
+    id serial primary key,
+    designacao text not null,
+    pontos int not null,
+    desconto numeric(12,2) not null,
+    activo boolean not null default true
+);
+
+-- Post-paid parking: each stay (entry, exit) of a user, charged per started hour and then paid.
+create table acessos_parque (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    produto_id int not null references produtos(id),
+    entrada timestamp not null,
+    saida timestamp,
+    pago boolean not null default false
+);

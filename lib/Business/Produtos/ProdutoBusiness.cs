@@ -38,6 +38,16 @@ namespace QuabeLor.Business.Produtos
             return new PrecoProduto(valor, _p.PrecoBase);
         }
 
+        /// <summary>Price of the unpaid stays: the product's price for each started hour.</summary>
+        public PrecoProduto GetPrecoParquePorPagar(ControloAcessos.AcessoParqueList lista)
+        {
+            int horas = 0;
+            if (lista != null)
+                foreach (ControloAcessos.AcessoParque a in lista) horas += a.Horas;
+            decimal v = GetPrecoProduto(null, null, 0).Valor * horas;
+            return new PrecoProduto(v, v);
+        }
+
         /// <summary>Reads the product again and checks it can be sold in this quantity.</summary>
         public ProdutoVendaResult CanSell(Utilizador utilizador, UtilizadorConta conta, double quant, PosSession session)
         {

@@ -15,3 +15,15 @@ namespace QuabeLor.Business.Utilizadores
         }
     }
 }
+
+namespace QuabeLor.Business.Utilizadores
+{
+    /// <summary>The user's unpaid post-paid parking (area products).</summary>
+    public partial class Utilizador
+    {
+        public QuabeLor.Business.ControloAcessos.AcessoParqueList ParquePorPagar
+        {
+            get { return QuabeLor.Business.ControloAcessos.AcessoParqueList.PorPagar(ID); }
+        }
+    }
+}

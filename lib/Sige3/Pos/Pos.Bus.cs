@@ -1,5 +1,6 @@
 using System;
 using QuabeLor.Business.Autocarros;
+using QuabeLor.Business.ControloAcessos;
 using QuabeLor.Business.Pos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Utilizadores;
@@ -105,6 +106,28 @@ namespace QuabeLor.Sige3.Pos
         {
             DateTime hoje = Sige3AppBase.Now.Date;
             return new DateTime(hoje.Year, hoje.Month, 1);
+        }
+    }
+}
+
+namespace QuabeLor.Sige3.Pos
+{
+    /// <summary>Post-paid parking: the unpaid stays of a product, charged per started hour.</summary>
+    public static class PosParquePos
+    {
+        /// <summary>Adds the stays to the sale and marks them paid.</summary>
+        public static ParqueVendaResult Sell(PosSession session, Utilizador ut, Produto p, AcessoParqueList lista)
+        {
+            if (p == null || p.Tipo != ProdutoTipos.IPARQUE__POSPAGO) return new ParqueVendaResult(ParqueVendaResult.Results.ProdutoNotFound);
+            if (ut == null) return new ParqueVendaResult(ParqueVendaResult.Results.UtilizadorNull);
+            if (lista == null || lista.Count == 0) return ParqueVendaResult.ErrorMessage("Não há estacionamento por pagar");
+            if (session != null && session.Lines.Exists(l => l.Produto != null && l.Produto.ID == p.ID)) return ParqueVendaResult.Carrinho();
+            decimal total = p.GetBusiness().GetPrecoParquePorPagar(lista).Valor;
+            foreach (AcessoParque a in lista)
+                Sige3AppBase.Database.Execute("update acessos_parque set pago = true, saida = coalesce(saida, localtimestamp) where id = @p0 and utilizador_id = @p1", a.ID, ut.ID);
+            if (session != null)
+                session.Lines.Add(new PosSessionProdutc { Produto = p, Quant = 1, Preco = total, Descricao = p.Descricao });
+            return new ParqueVendaResult(ParqueVendaResult.Results.Ok);
         }
     }
 }
