@@ -58,6 +58,12 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(4, StockArmazem.Get(db, sumo, cozinha));
             Assert.Throws<InvalidOperationException>(() => StockArmazem.Transferir(db, sumo, bar, cozinha, 7));
             Assert.Equal(6, StockArmazem.Get(db, sumo, bar));
+
+            tblProduto p = Por("SUMO");
+            StockArmazem.Movimentar(db, sumo, bar, 12, "Entrada", "Fornecedor 1/E7");
+            Assert.Equal(6, p.CachedStock);
+            Assert.Equal(18, p.Stock);
+            Assert.Equal(18, p.CachedStock);
         }
     
         [Fact]

@@ -59,10 +59,10 @@ namespace QuabeLor.Business.Produtos
         public Bitmap ImagemBmp { get { return null; } }
         public ProdutoDescontoList _ProdutoDescontos { get; set; }
 
-        /// <summary>Stock in the warehouse of this terminal, read now.</summary>
+        /// <summary>Stock in the warehouse of this terminal, read now (and kept as CachedStock).</summary>
         public decimal Stock
         {
-            get { return GetStock(Sige3AppBase.Info.Computer); }
+            get { CachedStock = GetStock(Sige3AppBase.Info.Computer); return CachedStock; }
         }
 
         /// <summary>Stock read when the product was loaded.</summary>
