@@ -43,6 +43,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(2.50m, (decimal)Sige3AppBase.Database.Scalar("select total from documentos where id = @p0", venda.Documento));
             Assert.Equal(RefeicaoVendaResult.Results.JaMarcada, u.Refeicoes.Comprar(false, refeitorios, almoco, almocoProd, agora, true, false, null, 1, false).Result);
 
+            Assert.Single(u.GetRefeicoes(null).GetParaConsumo(agora, refeitorios[0], almoco, 0));
+            Assert.Empty(u.GetRefeicoes(null).GetParaConsumoTotal(agora, refeitorios[0], almoco, 1));
             Refeicao r = u.GetRefeicoes(null).GetRefeicoesParaConsumo(refeitorios[0], almoco, agora)[0];
             Assert.True(Pos.CanConsumir(u, refeitorios, almoco, almocoProd, r, agora).IsOk());
             Assert.True(Pos.Consumir(u, refeitorios, almoco, almocoProd, null).IsOk());

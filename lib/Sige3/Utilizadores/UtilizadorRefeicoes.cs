@@ -15,6 +15,8 @@ namespace QuabeLor.Sige3.Utilizadores
         RefeicaoVendaResult Comprar(bool preVenda, ItblRefeitorioList refeitorios, Periodo periodo, Produto produto, DateTime data, bool pagar, bool semRegras, PosSession session, int quantidade, bool imprimir);
         RefeicaoList GetRefeicoesParaConsumo(Refeitorio refeitorio, Periodo periodo, DateTime momento);
         RefeicaoList GetRefeicoesAnular();
+        RefeicaoList GetParaConsumo(DateTime dia, Refeitorio refeitorio, Periodo periodo, int outrosRefeitorios);
+        RefeicaoList GetParaConsumoTotal(DateTime dia, Refeitorio refeitorio, Periodo periodo, int outrosRefeitorios);
         ItblRefeitorioList GetRefeitorios();
     }
 
@@ -83,6 +85,26 @@ namespace QuabeLor.Sige3.Utilizadores
             if (periodo == null) return new RefeicaoList(_db);
             RefeicaoList l = Refeicao.Load(_db, "r.utilizador_id = @p0 and r.periodo_id = @p1 and r.data_refeicao = @p2 and r.consumida is null and not r.anulada", _ut.ID, periodo.ID, momento.Date);
             if (refeitorio != null) l.RemoveAll(r => r.refRefeitorio != 0 && r.refRefeitorio != refeitorio.ID);
+            return l;
+        }
+
+        /// <summary>
+        /// Bookings of the day and period (any period when null) still to consume in the canteen;
+        /// with outrosRefeitorios not 0, in any canteen.
+        /// </summary>
+        public RefeicaoList GetParaConsumo(DateTime dia, Refeitorio refeitorio, Periodo periodo, int outrosRefeitorios)
+        {
+            RefeicaoList l = Refeicao.Load(_db, "r.utilizador_id = @p0 and r.data_refeicao = @p1 and (@p2 = 0 or r.periodo_id = @p2) and r.consumida is null and not r.anulada",
+                _ut.ID, dia.Date, periodo == null ? 0 : periodo.ID);
+            if (outrosRefeitorios == 0 && refeitorio != null) l.RemoveAll(r => r.refRefeitorio != 0 && r.refRefeitorio != refeitorio.ID);
+            return l;
+        }
+
+        /// <summary>As GetParaConsumo, but only the bookings made for other canteens when outrosRefeitorios is not 0.</summary>
+        public RefeicaoList GetParaConsumoTotal(DateTime dia, Refeitorio refeitorio, Periodo periodo, int outrosRefeitorios)
+        {
+            RefeicaoList l = GetParaConsumo(dia, refeitorio, periodo, 1);
+            if (outrosRefeitorios != 0 && refeitorio != null) l.RemoveAll(r => r.refRefeitorio == refeitorio.ID);
             return l;
         }
 

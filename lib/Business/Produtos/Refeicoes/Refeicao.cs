@@ -56,8 +56,14 @@ namespace QuabeLor.Business.Produtos.Refeicoes
         }
     }
 
+    /// <summary>Booked meals seen as a list of objects (for grids).</summary>
+    public interface IRefeicaoList
+    {
+        List<object> AsGeneric { get; }
+    }
+
     /// <summary>A list of booked meals.</summary>
-    public class RefeicaoList : List<Refeicao>
+    public class RefeicaoList : List<Refeicao>, IRefeicaoList
     {
         public RefeicaoList(Sige3Database db) { Database = db; }
 
