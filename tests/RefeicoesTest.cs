@@ -71,7 +71,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
-        public void MarcacaoRecusadaSemSaldoOuRefeitorio()
+        public void MarcacaoRecusadaEPrecoPorEscalao()
         {
             Utilizador u = NovoCliente(1);
             RefeitorioList refeitorios = RefeitorioList.GetRefeitorioByPosto(Sige3AppBase.Info.Computer);
@@ -84,6 +84,12 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(RefeicaoConsumoResult.Results.SemMarcacao, Pos.Consumir(u, refeitorios, almoco, prod, null).Result);
             PosRefeicoesList oferta = Pos_Refeicoes.GetRefeicoes(u, Sige3AppBase.Now, Sige3AppBase.Now);
             Assert.Contains(oferta, p => p.refProduto == prod.ID && !p.IsMarcada());
+
+            // Escalão A eats for free: the rule's price is booked, with no balance needed.
+            Sige3AppBase.Database.Execute("insert into utilizador_escaloes_refeicao (utilizador_id, escalao_id, data_inicio) select @p0, id, current_date - 1 from escaloes_refeicao where nome = 'Escalão A'", u.ID);
+            Assert.Equal(0m, oferta.Find(p => p.refProduto == prod.ID).GetRegra(u, Sige3AppBase.Now).Preco);
+            Assert.True(u.Refeicoes.Comprar(false, refeitorios, almoco, prod, Sige3AppBase.Now, true, false, null, 1, false).IsOk());
+            Assert.True(Pos_Refeicoes.GetRefeicoes(u, Sige3AppBase.Now, Sige3AppBase.Now).Find(p => p.refProduto == prod.ID).IsMarcada());
         }
     
         [Fact]

@@ -55,3 +55,8 @@ insert into produtos (codigo, nome, preco, iva, encomendavel, sinal_encomenda) v
 
 -- A deposit for borrowing a locker key.
 insert into produtos (codigo, nome, preco, iva, tipo) values ('CAUCAO', 'Caução chave de cacifo', 5.00, 0, 'Caucao');
+
+-- Escalão A eats lunch for free.
+insert into escaloes_refeicao (nome) values ('Escalão A'), ('Escalão B');
+insert into refeicao_regras (produto_id, escalao_id, preco)
+select p.id, e.id, 0 from produtos p, escaloes_refeicao e where p.codigo = 'ALMOCO' and e.nome = 'Escalão A';

@@ -335,3 +335,24 @@ create table acessos_parque (
     saida timestamp,
     pago boolean not null default false
 );
+
+-- Meal subsidy levels (escalões), the level of a user over time and the meal price per level.
+create table escaloes_refeicao (
+    id serial primary key,
+    nome text not null
+);
+
+create table utilizador_escaloes_refeicao (
+    utilizador_id int not null references utilizadores(id),
+    escalao_id int not null references escaloes_refeicao(id),
+    data_inicio date not null,
+    data_fim date
+);
+
+create table refeicao_regras (
+    id serial primary key,
+    produto_id int not null references produtos(id),
+    escalao_id int not null references escaloes_refeicao(id),
+    preco numeric(12,2) not null,
+    unique (produto_id, escalao_id)
+);

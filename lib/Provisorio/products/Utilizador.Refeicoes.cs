@@ -13,6 +13,12 @@ namespace QuabeLor.Business.Utilizadores
         {
             return Refeicoes;
         }
+
+        /// <summary>The user's meal subsidy level on that day, or null.</summary>
+        public QuabeLor.Sige3.Escaloes.EscalaoRefeicao GetEscalaoRefeicao(System.DateTime dia)
+        {
+            return QuabeLor.Sige3.Escaloes.EscalaoRefeicao.GetByUtilizador(this, dia);
+        }
     }
 }
 

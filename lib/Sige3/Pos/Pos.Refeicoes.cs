@@ -145,6 +145,12 @@ namespace QuabeLor.Sige3.Pos
         public Produto Produto { get { return QuabeLor.Business.Produtos.Produto.GetByID(Sige3AppBase.Database, refProduto); } }
         public ProdutoTipos Tipo { get { return Produto.Tipo; } }
 
+        /// <summary>The price rule of the product for the user's subsidy level on that day, or null.</summary>
+        public Escaloes.RefeicaoRegra GetRegra(Utilizador ut, DateTime dia)
+        {
+            return Escaloes.RefeicaoRegra.Get(refProduto, Escaloes.EscalaoRefeicao.GetByUtilizador(ut, dia));
+        }
+
         public bool IsMarcada()
         {
             return Marcada;

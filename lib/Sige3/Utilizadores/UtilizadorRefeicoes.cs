@@ -5,6 +5,7 @@ using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Business.Refeicoes;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
+using QuabeLor.Sige3.Escaloes;
 using QuabeLor.Sige3.Pos;
 
 namespace QuabeLor.Sige3.Utilizadores
@@ -33,7 +34,8 @@ namespace QuabeLor.Sige3.Utilizadores
         }
 
         /// <summary>
-        /// Books a meal for the day and period in the first canteen: refuses a second booking of the
+        /// Books a meal for the day and period in the first canteen, at the price of the user's
+        /// subsidy level (RefeicaoRegra) or the product's price: refuses a second booking of the
         /// same period and day, a past day (unless semRegras), and a balance short of the price when
         /// paid (pagar) from the account. Writes the document and debits the account when pagar.
         /// </summary>
@@ -48,7 +50,8 @@ namespace QuabeLor.Sige3.Utilizadores
             if (Convert.ToInt32(_db.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and periodo_id = @p1 and data_refeicao = @p2 and not anulada", _ut.ID, periodo.ID, data.Date)) > 0)
                 return new RefeicaoVendaResult(RefeicaoVendaResult.Results.JaMarcada);
             int refeitorio = refeitorios is RefeitorioList ? ((RefeitorioList)refeitorios)[0].ID : 0;
-            decimal preco = produto.GetPrecoProduto(null, _ut, 0).Valor;
+            RefeicaoRegra regra = RefeicaoRegra.Get(produto.ID, EscalaoRefeicao.GetByUtilizador(_ut, data));
+            decimal preco = regra != null ? regra.Preco : produto.GetPrecoProduto(null, _ut, 0).Valor;
             _db.StartTransactionIfStartedByMe(true);
             try
             {
