@@ -29,6 +29,24 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void FotosDosProdutos()
+        {
+            tblProduto cafe = Por("CAFE");
+            using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(4, 3))
+            using (System.IO.MemoryStream m = new System.IO.MemoryStream())
+            {
+                b.Save(m, System.Drawing.Imaging.ImageFormat.Png);
+                Sige3AppBase.Database.Execute("update produtos set foto = @p1 where id = @p0", cafe.ID, m.ToArray());
+            }
+            Assert.Null(cafe.ImagemBmp);
+            Produto.ForceRefreshImageList();
+            Assert.Equal(4, cafe.ImagemBmp.Width);
+            Sige3AppBase.Database.Execute("update produtos set foto = null where id = @p0", cafe.ID);
+            Produto.LoadFotoList(Sige3AppBase.Database);
+            Assert.Null(cafe.ImagemBmp);
+        }
+
+        [Fact]
         public void VendaComStockBloqueioEHorario()
         {
             tblProduto sand = Por("SAND");

@@ -9,6 +9,7 @@ alter table produtos add column controla_stock boolean not null default false;
 alter table produtos add column stock_minimo numeric(12,3) not null default 0;
 alter table produtos add column composto boolean not null default false;
 alter table produtos add column cor int not null default 0;
+alter table produtos add column foto bytea;
 alter table produtos add column hora_inicio time;
 alter table produtos add column hora_fim time;
 

@@ -56,7 +56,11 @@ namespace QuabeLor.Business.Produtos
         public TimeSpan? HoraInicio { get; set; }
         public TimeSpan? HoraFim { get; set; }
         public Color Color { get; set; }
-        public Bitmap ImagemBmp { get { return null; } }
+        /// <summary>The product's photo from the list loaded at start (null without one).</summary>
+        public Bitmap ImagemBmp
+        {
+            get { Bitmap b; lock (_fotos) return _fotos.TryGetValue(ID, out b) ? b : null; }
+        }
         public ProdutoDescontoList _ProdutoDescontos { get; set; }
 
         /// <summary>Stock in the warehouse of this terminal, read now (and kept as CachedStock).</summary>
@@ -127,16 +131,27 @@ namespace QuabeLor.Business.Produtos
         }
 
         private static readonly Dictionary<int, Bitmap> _fotos = new Dictionary<int, Bitmap>();
+        private static Sige3Database _fotosDb;
 
-        /// <summary>Product photos are not kept in this database: the list is emptied.</summary>
+        /// <summary>Loads the photos of the active products (column foto) into memory.</summary>
         public static void LoadFotoList(Sige3Database db)
         {
-            _fotos.Clear();
+            _fotosDb = db;
+            Dictionary<int, Bitmap> novas = new Dictionary<int, Bitmap>();
+            foreach (DataRow r in db.Query("select id, foto from produtos where foto is not null and activo").Rows)
+                using (System.IO.MemoryStream m = new System.IO.MemoryStream((byte[])r["foto"]))
+                    novas[(int)r["id"]] = new Bitmap(m);
+            lock (_fotos)
+            {
+                _fotos.Clear();
+                foreach (KeyValuePair<int, Bitmap> f in novas) _fotos[f.Key] = f.Value;
+            }
         }
 
+        /// <summary>Reads the photos again (after they changed).</summary>
         public static void ForceRefreshImageList()
         {
-            _fotos.Clear();
+            LoadFotoList(_fotosDb ?? Sige3AppBase.Database);
         }
     }
 
