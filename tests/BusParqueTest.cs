@@ -45,6 +45,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(ParqueVendaResult.Results.MesPago, PosParquePre.Sell(new PosSession(), u, mes).Result);
             Assert.Equal(ParqueVendaResult.Results.TipoInvalido, PosParquePre.CanSell(u, ProdutosTest.Por("PARQPOS")).Result);
             Assert.Equal(ParqueVendaResult.Results.UtilizadorNull, PosParquePre.CanSell(null, mes).Result);
+            Sige3AppBase.Database.Execute("update produtos set venda_fim = current_date - 1 where id = @p0", mes.ID);
+            Assert.False(PosParquePre.CanSell(RefeicoesTest.NovoCliente(30), ProdutosTest.Por("PARQMES")).IsOk());
         }
     
         [Fact]
@@ -53,12 +55,13 @@ namespace QuabeLor.SIGE3.POS.Tests
             Utilizador u = RefeicoesTest.NovoCliente(30);
             tblProduto pos = ProdutosTest.Por("PARQPOS");
             Sige3AppBase.Database.Execute("insert into acessos_parque (utilizador_id, produto_id, entrada, saida) values (@p0, @p1, localtimestamp - interval '150 minutes', localtimestamp - interval '10 minutes')", u.ID, pos.ID);
+            Assert.True(u.CanSellPosParque(pos));
             AcessoParqueList lista = u.ParquePorPagar.GetByProduto(pos);
             Assert.Equal(3.00m, pos.GetBusiness().GetPrecoParquePorPagar(lista).Valor);
             PosSession s = new PosSession();
             Assert.True(PosParquePos.Sell(s, u, pos, lista).IsOk());
             Assert.Equal(3.00m, s.Lines[0].Total);
-            Assert.Empty(u.ParquePorPagar);
+            Assert.False(u.CanSellPosParque(pos));
             Assert.False(PosParquePos.Sell(new PosSession(), u, pos, u.ParquePorPagar).IsOk());
         }
     }

@@ -10,6 +10,9 @@ alter table produtos add column stock_minimo numeric(12,3) not null default 0;
 alter table produtos add column composto boolean not null default false;
 alter table produtos add column cor int not null default 0;
 alter table produtos add column foto bytea;
+-- Pre-paid parking: dates between which the monthly fee is on sale (open when null).
+alter table produtos add column venda_inicio date;
+alter table produtos add column venda_fim date;
 alter table produtos add column hora_inicio time;
 alter table produtos add column hora_fim time;
 

@@ -56,6 +56,14 @@ namespace QuabeLor.Business.Produtos
         public TimeSpan? HoraInicio { get; set; }
         public TimeSpan? HoraFim { get; set; }
         public Color Color { get; set; }
+        public DateTime? VendaInicio { get; set; }
+        public DateTime? VendaFim { get; set; }
+
+        /// <summary>The monthly-fee data of a pre-paid parking product (null for other kinds).</summary>
+        public ProdutoParquePrePago ParquePrePago
+        {
+            get { return Tipo == ProdutoTipos.IPARQUE__MENSALIDADE ? new ProdutoParquePrePago(this) : null; }
+        }
         /// <summary>The product's photo from the list loaded at start (null without one).</summary>
         public Bitmap ImagemBmp
         {
@@ -89,6 +97,8 @@ namespace QuabeLor.Business.Produtos
             StockMinimo = (decimal)r["stock_minimo"];
             HoraInicio = r["hora_inicio"] as TimeSpan?;
             HoraFim = r["hora_fim"] as TimeSpan?;
+            VendaInicio = r["venda_inicio"] as DateTime?;
+            VendaFim = r["venda_fim"] as DateTime?;
             Color = Color.FromArgb((int)r["cor"]);
             if (Color.A == 0) Color = Color.Green;
             if (Sige3AppBase.Info.Computer != null)
@@ -152,6 +162,27 @@ namespace QuabeLor.Business.Produtos
         public static void ForceRefreshImageList()
         {
             LoadFotoList(_fotosDb ?? Sige3AppBase.Database);
+        }
+    }
+
+    /// <summary>A monthly parking fee: on sale between its dates, paying until the end of the month.</summary>
+    public class ProdutoParquePrePago
+    {
+        private readonly Produto _p;
+
+        public ProdutoParquePrePago(Produto p) { _p = p; }
+
+        /// <summary>The last day the fee bought today is valid, as text.</summary>
+        public string GetValidade()
+        {
+            DateTime hoje = Sige3AppBase.Now.Date;
+            return new DateTime(hoje.Year, hoje.Month, 1).AddMonths(1).AddDays(-1).ToString("dd-MM-yyyy");
+        }
+
+        /// <summary>True when the fee is on sale on that day.</summary>
+        public bool ChecValidade(DateTime momento)
+        {
+            return (!_p.VendaInicio.HasValue || _p.VendaInicio.Value <= momento.Date) && (!_p.VendaFim.HasValue || _p.VendaFim.Value >= momento.Date);
         }
     }
 

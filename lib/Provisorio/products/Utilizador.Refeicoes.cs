@@ -31,5 +31,11 @@ namespace QuabeLor.Business.Utilizadores
         {
             get { return QuabeLor.Business.ControloAcessos.AcessoParqueList.PorPagar(ID); }
         }
+
+        /// <summary>A post-paid parking product is offered to the user when there are stays of it to pay.</summary>
+        public bool CanSellPosParque(QuabeLor.Business.Produtos.Produto p)
+        {
+            return ParquePorPagar.GetByProduto(p).Count > 0;
+        }
     }
 }

@@ -83,6 +83,7 @@ namespace QuabeLor.Sige3.Pos
             if (p == null) return new ParqueVendaResult(ParqueVendaResult.Results.ProdutoNotFound);
             if (p.Tipo != ProdutoTipos.IPARQUE__MENSALIDADE) return new ParqueVendaResult(ParqueVendaResult.Results.TipoInvalido);
             if (ut == null) return new ParqueVendaResult(ParqueVendaResult.Results.UtilizadorNull);
+            if (!p.ParquePrePago.ChecValidade(Sige3AppBase.Now)) return ParqueVendaResult.ErrorMessage("Mensalidade fora do período de venda");
             if (Convert.ToInt32(Sige3AppBase.Database.Scalar("select count(*) from parque_mensalidades where utilizador_id = @p0 and produto_id = @p1 and mes = @p2", ut.ID, p.ID, Mes())) > 0)
                 return new ParqueVendaResult(ParqueVendaResult.Results.MesPago);
             return new ParqueVendaResult(ParqueVendaResult.Results.Ok);
