@@ -1,4 +1,5 @@
 using System;
+using QuabeLor.Business.Agenda;
 using QuabeLor.Business.Config.RedeSIGE.Refeitorios;
 using QuabeLor.Business.Menus;
 using QuabeLor.Business.Produtos.Refeicoes;
@@ -82,14 +83,27 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(RefeicaoVendaResult.Results.AgendaIndisponivel, u.Refeicoes.Comprar(false, refeitorios, almoco, ProdutosTest.Por("CAFE"), Sige3AppBase.Now, true, false, null, 1, false).Result);
             Assert.Equal(0, Convert.ToInt32(Sige3AppBase.Database.Scalar("select count(*) from refeicoes where utilizador_id = @p0", u.ID)));
             Assert.Equal(RefeicaoConsumoResult.Results.SemMarcacao, Pos.Consumir(u, refeitorios, almoco, prod, null).Result);
+            // The menu of the day is on the agenda; 3.00 is more than the balance until the
+            // user's escalão gets it at 0.50, and Escalão A lunch is free.
+            int menu = ProdutosTest.Por("MENU").ID;
             PosRefeicoesList oferta = Pos_Refeicoes.GetRefeicoes(u, Sige3AppBase.Now, Sige3AppBase.Now);
-            Assert.Contains(oferta, p => p.refProduto == prod.ID && !p.IsMarcada());
+            var refeit = refeitorios.ConvertAll(r =>
+            {
+                var x = new PosRefeicoesRefeitorios(r.ID);
+                AgendaRefeicaoList.GetFromUtilizadorRefeitorio(u.ID, Sige3AppBase.Now, Sige3AppBase.Now, r.ID).ForEach(a => x.AddRpm(a));
+                return x;
+            });
+            PosRefeicoesProdutos item = oferta.GetProdutos(refeit, () => Sige3AppBase.Now, () => refeitorios[0].ID, () => almoco.ID).Find(p => p.refProduto == menu);
+            Assert.False(item.IsMarcada());
+            Assert.Equal(RefeicaoVendaResult.Results.SaldoInsuficiente, item.GetRefeicao(Sige3AppBase.Now).CanSell(1, null, refeitorios, null, false, true).Result);
+            Assert.Equal(RefeicaoVendaResult.Results.RefeitorioListNull, item.GetRefeicao(Sige3AppBase.Now).CanSell(1, null, new RefeitorioList(), null, false, true).Result);
 
-            // Escalão A eats for free: the rule's price is booked, with no balance needed.
             Sige3AppBase.Database.Execute("insert into utilizador_escaloes_refeicao (utilizador_id, escalao_id, data_inicio) select @p0, id, current_date - 1 from escaloes_refeicao where nome = 'Escalão A'", u.ID);
-            Assert.Equal(0m, oferta.Find(p => p.refProduto == prod.ID).GetRegra(u, Sige3AppBase.Now).Preco);
+            Sige3AppBase.Database.Execute("insert into refeicao_regras (produto_id, escalao_id, preco) select @p0, id, 0.50 from escaloes_refeicao where nome = 'Escalão A'", menu);
+            Assert.Equal(0.50m, item.GetRegra(u, Sige3AppBase.Now).Preco);
+            Assert.True(item.GetRefeicao(Sige3AppBase.Now).CanSell(1, null, refeitorios, null, false, true).IsOk());
             Assert.True(u.Refeicoes.Comprar(false, refeitorios, almoco, prod, Sige3AppBase.Now, true, false, null, 1, false).IsOk());
-            Assert.True(Pos_Refeicoes.GetRefeicoes(u, Sige3AppBase.Now, Sige3AppBase.Now).Find(p => p.refProduto == prod.ID).IsMarcada());
+            Assert.Equal(RefeicaoVendaResult.Results.JaMarcada, item.GetRefeicao(Sige3AppBase.Now).CanSell(1, null, refeitorios, null, false, true).Result);
         }
     
         [Fact]

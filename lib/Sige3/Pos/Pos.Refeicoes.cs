@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using QuabeLor.Business.Agenda;
 using QuabeLor.Business.Config.RedeSIGE.Refeitorios;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Produtos.Refeicoes;
@@ -111,20 +112,18 @@ namespace QuabeLor.Sige3.Pos
             }
         }
 
-        /// <summary>The meals on sale for each day from de to ate and each period, marked when the user booked them.</summary>
+        /// <summary>The meals of the agenda from de to ate (any canteen), marked when the user booked them.</summary>
         public static PosRefeicoesList GetRefeicoes(Utilizador u, DateTime de, DateTime ate)
         {
             var db = Sige3AppBase.Database;
             PosRefeicoesList l = new PosRefeicoesList();
-            DataTable produtos = db.Query("select id from produtos where tipo in ('Refeicao', 'Menu') and activo and pode_vender order by nome");
-            foreach (Periodo periodo in ProdPeriodoList.SelectAll(db))
-                for (DateTime dia = de.Date; dia <= ate.Date; dia = dia.AddDays(1))
-                    foreach (DataRow p in produtos.Rows)
-                    {
-                        int id = (int)p["id"];
-                        bool marcada = u != null && Convert.ToInt32(db.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and produto_id = @p1 and periodo_id = @p2 and data_refeicao = @p3 and not anulada", u.ID, id, periodo.ID, dia)) > 0;
-                        l.Add(new PosRefeicoesProdutos { refProduto = id, Data = dia, Periodo = periodo, Marcada = marcada });
-                    }
+            foreach (AgendaRefeicao a in AgendaRefeicaoList.Load("a.data between @p0 and @p1", de.Date, ate.Date))
+            {
+                bool marcada = u != null && Convert.ToInt32(db.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and produto_id = @p1 and periodo_id = @p2 and data_refeicao = @p3 and not anulada", u.ID, a.refProduto, a.refPeriodo, a.Data)) > 0;
+                PosRefeicoesProdutos p = new PosRefeicoesProdutos { refProduto = a.refProduto, Data = a.Data, Periodo = Periodo.GetByID(db, a.refPeriodo), Marcada = marcada, Utilizador = u };
+                p.AgendaDatas.Add(a);
+                l.Add(p);
+            }
             return l;
         }
     }
@@ -132,6 +131,17 @@ namespace QuabeLor.Sige3.Pos
     /// <summary>The meals on sale (see Pos_Refeicoes.GetRefeicoes).</summary>
     public class PosRefeicoesList : List<PosRefeicoesProdutos>
     {
+        /// <summary>
+        /// The meals on sale on the day (data), in the canteen and period given: those on the agenda
+        /// of one of the canteens (refeitorios) for that day, canteen and period.
+        /// </summary>
+        public List<PosRefeicoesProdutos> GetProdutos(List<PosRefeicoesRefeitorios> refeitorios, Func<DateTime> data, Func<int> refeitorio, Func<int> periodo)
+        {
+            DateTime dia = data().Date;
+            int r = refeitorio(), p = periodo();
+            return FindAll(x => x.Data.Date == dia && x.Periodo != null && x.Periodo.ID == p
+                && refeitorios.Exists(rr => rr.ID == r && rr.Agendas.Exists(a => a.ID == x.GetAgenda().ID)));
+        }
     }
 
     /// <summary>A meal product on sale on a day and period.</summary>
@@ -141,6 +151,21 @@ namespace QuabeLor.Sige3.Pos
         public DateTime Data { get; set; }
         public Periodo Periodo { get; set; }
         public bool Marcada { get; set; }
+        public Utilizador Utilizador { get; set; }
+        /// <summary>The agenda entries of this meal (the first is the one booked).</summary>
+        public List<AgendaRefeicao> AgendaDatas { get; } = new List<AgendaRefeicao>();
+
+        public AgendaRefeicao GetAgenda()
+        {
+            return AgendaDatas.Count > 0 ? AgendaDatas[0] : null;
+        }
+
+        /// <summary>The meal to book on that day (the agenda of that day, or the first one).</summary>
+        public Refeicoes.ProdutoRefeicao GetRefeicao(DateTime dia)
+        {
+            AgendaRefeicao a = AgendaDatas.Find(x => x.Data.Date == dia.Date) ?? GetAgenda();
+            return a == null ? null : new Refeicoes.ProdutoRefeicao(a, Utilizador);
+        }
         public object Tag { get; set; }
         public Produto Produto { get { return QuabeLor.Business.Produtos.Produto.GetByID(Sige3AppBase.Database, refProduto); } }
         public ProdutoTipos Tipo { get { return Produto.Tipo; } }
@@ -157,9 +182,16 @@ namespace QuabeLor.Sige3.Pos
         }
     }
 
-    /// <summary>A canteen and the meal periods it serves.</summary>
+    /// <summary>A canteen, the meal periods it serves and its agenda entries (AddRpm).</summary>
     public class PosRefeicoesRefeitorios : List<Periodo>
     {
+        public List<AgendaRefeicao> Agendas { get; } = new List<AgendaRefeicao>();
+
+        public void AddRpm(AgendaRefeicao agenda)
+        {
+            Agendas.Add(agenda);
+        }
+
         public PosRefeicoesRefeitorios(int refRefeitorio)
         {
             Refeitorio r = Refeitorio.GetByID(refRefeitorio);
