@@ -140,7 +140,7 @@ namespace QuabeLor.Sige3.Pos
             DateTime dia = data().Date;
             int r = refeitorio(), p = periodo();
             return FindAll(x => x.Data.Date == dia && x.Periodo != null && x.Periodo.ID == p
-                && refeitorios.Exists(rr => rr.ID == r && rr.Agendas.Exists(a => a.ID == x.GetAgenda().ID)));
+                && refeitorios.Exists(rr => rr.ID == r && rr.Exists(a => a.ID == x.GetAgenda().ID)));
         }
     }
 
@@ -182,25 +182,22 @@ namespace QuabeLor.Sige3.Pos
         }
     }
 
-    /// <summary>A canteen, the meal periods it serves and its agenda entries (AddRpm).</summary>
-    public class PosRefeicoesRefeitorios : List<Periodo>
+    /// <summary>A canteen and the agenda entries it serves (added with AddRpm).</summary>
+    public class PosRefeicoesRefeitorios : List<AgendaRefeicao>
     {
-        public List<AgendaRefeicao> Agendas { get; } = new List<AgendaRefeicao>();
-
-        public void AddRpm(AgendaRefeicao agenda)
-        {
-            Agendas.Add(agenda);
-        }
-
         public PosRefeicoesRefeitorios(int refRefeitorio)
         {
             Refeitorio r = Refeitorio.GetByID(refRefeitorio);
             ID = refRefeitorio;
             Nome = r != null ? r.Nome : "";
-            AddRange(ProdPeriodoList.GetAll());
         }
 
         public int ID { get; private set; }
         public string Nome { get; private set; }
+
+        public void AddRpm(AgendaRefeicao agenda)
+        {
+            Add(agenda);
+        }
     }
 }
