@@ -104,6 +104,11 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.True(item.GetRefeicao(Sige3AppBase.Now).CanSell(1, null, refeitorios, null, false, true).IsOk());
             Assert.True(u.Refeicoes.Comprar(false, refeitorios, almoco, prod, Sige3AppBase.Now, true, false, null, 1, false).IsOk());
             Assert.Equal(RefeicaoVendaResult.Results.JaMarcada, item.GetRefeicao(Sige3AppBase.Now).CanSell(1, null, refeitorios, null, false, true).Result);
+
+            // Today's meal, once its period began, is only cancelled without the limits (as when swapping).
+            Refeicao hoje = u.Refeicoes.GetRefeicoesAnular()[0];
+            Assert.Equal(RefeicaoAnulacaoResult.Results.ErrorMessage, Pos_Refeicoes.Cancelar(true, hoje).Result);
+            Assert.True(Pos_Refeicoes.Cancelar(false, hoje, false).IsOk());
         }
     
         [Fact]

@@ -89,7 +89,7 @@ namespace QuabeLor.Sige3.Pos
             DateTime agora = Sige3AppBase.Now;
             if (validarData && r.DataRefeicao.Date < agora.Date)
                 return new RefeicaoAnulacaoResult(RefeicaoAnulacaoResult.Results.ErrorMessage, "Não pode anular refeições de dias passados");
-            if (limitarHorario && r.DataRefeicao.Date == agora.Date && agora.TimeOfDay >= r.Periodo.HoraInicio && validarData)
+            if (limitarHorario && r.DataRefeicao.Date == agora.Date && agora.TimeOfDay >= r.Periodo.HoraInicio)
                 return new RefeicaoAnulacaoResult(RefeicaoAnulacaoResult.Results.ErrorMessage, "O período da refeição já começou");
             var db = Sige3AppBase.Database;
             db.StartTransactionIfStartedByMe(true);
