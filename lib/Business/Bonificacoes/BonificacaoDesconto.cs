@@ -11,6 +11,11 @@ namespace QuabeLor.Business.Bonificacoes
         public string Designacao { get; set; }
         public int Pontos { get; set; }
         public decimal Desconto { get; set; }
+
+        public override string ToString()
+        {
+            return Designacao;
+        }
     }
 
     /// <summary>A list of discounts bought with points.</summary>

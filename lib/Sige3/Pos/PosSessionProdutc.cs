@@ -10,7 +10,7 @@ namespace QuabeLor.Sige3.Pos
         {
             Produto = produto;
             ParentProduct = parentProduct;
-            PrecoUnitario = produto.Preco;
+            PrecoUnitario = produto.PrecoBase;
             Quant = 1;
         }
 
@@ -20,9 +20,13 @@ namespace QuabeLor.Sige3.Pos
         public double Quant { get; private set; }
         public decimal PrecoUnitario { get; set; }
 
+        private string _descricao;
+
+        /// <summary>The product's description, unless the line was given one of its own.</summary>
         public string Descricao
         {
-            get { return Produto.Descricao; }
+            get { return _descricao ?? Produto.Descricao; }
+            set { _descricao = value; }
         }
 
         public decimal Total

@@ -1,8 +1,7 @@
-// Provisório: pertence à área products.
 namespace QuabeLor.Business.Produtos.PlanoProfiles
 {
     /// <summary>A price profile, named on the sales listing.</summary>
-    public partial class PlanoProfile
+    public class PlanoProfile
     {
         public int ID { get; set; }
         public string Nome { get; set; }
