@@ -1,4 +1,3 @@
-// Provisório: pertence à área shell.
 namespace QuabeLor.Business
 {
     /// <summary>The outcome of an operation: ok with its value, or the reason it failed.</summary>
