@@ -86,6 +86,29 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void CodigoLidoDeCartaoChegaComoCartaoOsOutrosComoQR()
+        {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            var cartoes = new System.Collections.Generic.List<ConnectCardResponse>();
+            var codigos = new System.Collections.Generic.List<string>();
+            global::BusinessLayer.BarcodeAcessos b = global::BusinessLayer.BarcodeAcessos.Start(cartoes.Add);
+            b.OnQRCodeRead += codigos.Add;
+            try
+            {
+                Entradas.Entregar("codigo", "A1001");
+                Entradas.Entregar("codigo", "1004");
+                Entradas.Entregar("codigo", "5601234567890");
+                Assert.Equal(new[] { "Ana", "Carla" }, cartoes.ConvertAll(c => c.Utilizador.Nome));
+                Assert.NotNull(cartoes[0].periferico);
+                Assert.Equal(new[] { "5601234567890" }, codigos);
+            }
+            finally
+            {
+                b.OnQRCodeRead -= codigos.Add;
+            }
+        }
+
+        [Fact]
         public void CarregamentoSobeOSaldoEEscreveOSeuDocumento()
         {
             UtilizadorConta conta = Conta("Ana");
