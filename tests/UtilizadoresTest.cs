@@ -86,6 +86,24 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void RequererDocumentoPagaDaContaEFicaPorLevantar()
+        {
+            Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+            Utilizador ut = VendasTest.NovaConta(3m).Utilizador;
+            Requisicao req = RequisicaoList.GetByUtilizador(ut).Find(r => r.Nome == "Certificado de matrícula");
+            Result r1 = req.Requerer(ut);
+            Assert.True(r1.Ok, r1.Message);
+            RequisicaoUtilizador pedido = (RequisicaoUtilizador)r1.Dados;
+            Assert.Equal(Sige3AppBase.Now.Date.AddDays(3), pedido.DataPrevistaEntrega);
+            Assert.Equal(0.50m, ut.Conta.SaldoInv);
+            Assert.Equal(2.50m, Db.Scalar("select d.total from documentos d join requisicoes_utilizadores r on r.documento_id = d.id where r.id = @p0", pedido.ID));
+            Assert.Equal(pedido.ID, RequisicaoUtilizadorList.SelectByUtilizadorNaoLevantadas(ut)[0].ID);
+
+            Assert.False(req.Requerer(ut).Ok);
+            Assert.Single(RequisicaoUtilizadorList.SelectByUtilizadorNaoLevantadas(ut));
+        }
+
+        [Fact]
         public void CodigoLidoDeCartaoChegaComoCartaoOsOutrosComoQR()
         {
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);

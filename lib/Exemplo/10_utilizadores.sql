@@ -41,3 +41,5 @@ insert into classe_postos (classe_id, posto_id) values (1, 1), (2, 1);
 insert into requisicoes_utilizadores (utilizador_id, nome, estado, data_prevista_entrega, levantada) values
     (2, 'Certificado de matrícula', 'Pronto', '2026-12-20', false), (2, 'Declaração', 'Entregue', '2026-01-10', true);
 insert into grupo_armazens (grupo_id, armazem_id) values (1, 1);
+insert into produtos (nome, preco, iva) values ('Certificado de matrícula', 2.50, 0);
+insert into requisicoes (nome, produto_id, dias_entrega) select 'Certificado de matrícula', id, 3 from produtos where nome = 'Certificado de matrícula';

@@ -192,3 +192,14 @@ create table requisicoes_utilizadores (
     levantada boolean not null default false,
     documento_id int references documentos(id)
 );
+
+-- Documents a user can ask for at the kiosk: each is paid as its product, ready after dias_entrega days.
+create table requisicoes (
+    id serial primary key,
+    nome text not null,
+    produto_id int not null references produtos(id),
+    dias_entrega int not null default 0,
+    activa boolean not null default true
+);
+
+alter table requisicoes_utilizadores add column requisicao_id int references requisicoes(id);
