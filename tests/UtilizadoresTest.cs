@@ -13,6 +13,7 @@ using QuabeLor.Business.SectorEquitracs;
 using QuabeLor.Business.Terceiros;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
+using QuabeLor.Business.Utilizadores.Grupos;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Hardware;
 using QuabeLor.Sige3.Business;
@@ -101,6 +102,39 @@ namespace QuabeLor.SIGE3.POS.Tests
 
             Assert.False(req.Requerer(ut).Ok);
             Assert.Single(RequisicaoUtilizadorList.SelectByUtilizadorNaoLevantadas(ut));
+        }
+
+        [Fact]
+        public void GrupoDeAlunosRestricaoDoProgramaEEntidadePrincipal()
+        {
+            Utilizador ana = Ler("A1001").Utilizador;
+            Assert.Equal(UtilizadorGrupoTipos.Alunos, ana.Grupos[0].Tipo);
+            Assert.Equal(CartaoTipos.RF.ToString(), CartaoTipoList.GetByTipo((int)CartaoTipos.RF).Nome);
+
+            int posto = Sige3AppBase.Info.Computer.PostoID;
+            Db.Execute("insert into restricoes_acesso_aplicacao (aplicacao, posto_id, grupo_id) values (7, @p0, 2), (7, null, 1), (8, @p0, 1)", posto);
+            var l = new QuabeLor.Business.Config.AcessosPosto.RestricaoAcessoAplicacaoList(Db);
+            l.SelectByAplicacaoPosto(7, posto);
+            Assert.Equal(new[] { 2, 1 }, l.ConvertAll(r => r.refUtilizadorGrupo));
+            Assert.NotEqual(-1, ana.Grupos.IndexOfID(l[0].refUtilizadorGrupo));
+
+            Entidade original = Db.EntidadeActual;
+            int outra = Db.Insert("insert into entidades (nome) values ('Outra') returning id");
+            try
+            {
+                Sige3AppBase.MudarEntidade(Entidade.GetByID(Db, outra));
+                Assert.True(Sige3AppBase.MudarEntidadeSeNecessarioPrincipal());
+                Assert.Equal(1, Db.EntidadeActual.ID);
+                Parametros.Set(Db, "EntidadePorDefeito", outra);
+                Assert.True(Sige3AppBase.MudarEntidadeSeNecessarioPrincipal());
+                Assert.Equal(outra, Db.EntidadeActual.ID);
+            }
+            finally
+            {
+                Parametros.Set(Db, "EntidadePorDefeito", null);
+                Db.Execute("update entidades set activa = false where id = @p0", outra);
+                Db.EntidadeActual = original;
+            }
         }
 
         [Fact]

@@ -33,6 +33,23 @@ namespace QuabeLor.Sige3.Business
             return true;
         }
 
+        /// <summary>
+        /// Goes back to the principal entity (the default one, or else the first active) when another is
+        /// current; false when there is none.
+        /// </summary>
+        public static bool MudarEntidadeSeNecessarioPrincipal()
+        {
+            Entidade principal = MioApplication.SIGE.Sistema.Params.EntidadePorDefeito;
+            if (principal == null)
+            {
+                List<Entidade> l = Entidades;
+                principal = l.Count > 0 ? l[0] : null;
+            }
+            if (principal == null) return false;
+            if (Database.EntidadeActual != null && Database.EntidadeActual.ID == principal.ID) return true;
+            return MudarEntidade(principal);
+        }
+
         public SecurityResult CheckSecurity(ActionType tipo, string actionName)
         {
             return Securities.CheckSecurity(tipo, actionName);

@@ -1,6 +1,6 @@
 -- Example customers (cards: 1001 good, 1002 blocked, 1003 expired; Carla suspended), their
 -- accounts and balances, and the groups: the operator (admin) is in Operadores.
-insert into grupos (nome, administrador) values ('Operadores', false), ('Alunos', false);
+insert into grupos (nome, administrador, tipo) values ('Operadores', false, 0), ('Alunos', false, 1);
 insert into grupo_permissoes (grupo_id, accao) values
     (1, 'ComprasVendasCarregamentos.CarregarContas'),
     (1, 'ComprasVendasCarregamentos.Documentos.RetornarSaldo'),

@@ -203,3 +203,14 @@ create table requisicoes (
 );
 
 alter table requisicoes_utilizadores add column requisicao_id int references requisicoes(id);
+
+-- Groups whose members use a program (aplicacao) at a terminal (none: all) only while inside.
+create table restricoes_acesso_aplicacao (
+    id serial primary key,
+    aplicacao int not null,
+    posto_id int references postos(id),
+    grupo_id int not null references grupos(id)
+);
+
+-- Kind of group (UtilizadorGrupoTipos): students' groups are browsed by class.
+alter table grupos add column tipo int not null default 0;

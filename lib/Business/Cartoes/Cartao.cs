@@ -122,6 +122,13 @@ namespace QuabeLor.Business.Cartoes
         }
     }
 
+    /// <summary>The kinds of card, by their number in CartaoTipoList.</summary>
+    public enum CartaoTipos
+    {
+        Normal = 0,
+        RF = 1
+    }
+
     /// <summary>Kind of card (layout, technology).</summary>
     public class CartaoTipo
     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using QuabeLor.Business.Entidades;
 using QuabeLor.Business.Planos;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Sige3.Business;
@@ -38,6 +39,22 @@ namespace QuabeLor.Business
             {
                 public static int CartaoMaxDigitos { get { return Parametros.Get("CartaoMaxDigitos", 10); } }
                 public static int ProcessoMaxDigitos { get { return Parametros.Get("ProcessoMaxDigitos", 8); } }
+            }
+
+            public partial class Sistema
+            {
+                public static partial class Params
+                {
+                    /// <summary>The entity a kiosk customer works in without choosing (an entidades id; 0: none, they choose).</summary>
+                    public static Entidade EntidadePorDefeito
+                    {
+                        get
+                        {
+                            int id = Parametros.Get("EntidadePorDefeito", 0);
+                            return id == 0 ? null : Entidade.GetByID(Sige3AppBase.Database, id);
+                        }
+                    }
+                }
             }
 
             public partial class POS

@@ -17,6 +17,12 @@ namespace QuabeLor.Business.Planos
         public decimal SaldoUser { get; set; }
         public Documento Documento { get; set; }
 
+        /// <summary>Id of the movement's document; 0 when it has none.</summary>
+        public int refDocumento
+        {
+            get { return Documento == null ? 0 : Documento.ID; }
+        }
+
         public string DataAsStr
         {
             get { return Data.ToString("dd-MM-yyyy HH:mm"); }

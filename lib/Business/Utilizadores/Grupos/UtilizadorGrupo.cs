@@ -5,6 +5,13 @@ using QuabeLor.Data.Sige3;
 
 namespace QuabeLor.Business.Utilizadores.Grupos
 {
+    /// <summary>Kind of group.</summary>
+    public enum UtilizadorGrupoTipos
+    {
+        Normal = 0,
+        Alunos = 1
+    }
+
     /// <summary>A group of users; permissions and warehouses are given per group.</summary>
     public class UtilizadorGrupo : BusinessBase
     {
@@ -14,6 +21,7 @@ namespace QuabeLor.Business.Utilizadores.Grupos
         public string Nome { get; set; }
         /// <summary>Members of a blocked group are not served at the point of sale.</summary>
         public bool BloqueiaPOS { get; set; }
+        public UtilizadorGrupoTipos Tipo { get; set; }
 
         public override string ToString()
         {
@@ -35,7 +43,7 @@ namespace QuabeLor.Business.Utilizadores.Grupos
         {
             UtilizadorGrupoList l = new UtilizadorGrupoList(db);
             foreach (DataRow r in t.Rows)
-                l.Add(new UtilizadorGrupo(db) { ID = (int)r["id"], Nome = (string)r["nome"], BloqueiaPOS = (bool)r["bloqueia_pos"] });
+                l.Add(new UtilizadorGrupo(db) { ID = (int)r["id"], Nome = (string)r["nome"], BloqueiaPOS = (bool)r["bloqueia_pos"], Tipo = (UtilizadorGrupoTipos)(int)r["tipo"] });
             return l;
         }
 
