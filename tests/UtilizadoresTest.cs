@@ -4,6 +4,7 @@ using QuabeLor.Business;
 using QuabeLor.Business.Cartoes;
 using QuabeLor.Business.Config.Operadores;
 using QuabeLor.Business.ControloAcessos;
+using QuabeLor.Business.ControloAcessos.Results;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Entidades;
 using QuabeLor.Business.Mensagens2;

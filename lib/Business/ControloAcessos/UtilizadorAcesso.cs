@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using QuabeLor.Business.ControloAcessos.Results;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Sige3.Business;
@@ -7,24 +8,6 @@ using QuabeLor.Types.Enums2;
 
 namespace QuabeLor.Business.ControloAcessos
 {
-    /// <summary>The answer given to an access.</summary>
-    public class AccessResults
-    {
-        public enum Results
-        {
-            AccessWithCard = 0,
-            AccessManual = 1,
-            Denied = 2
-        }
-
-        public AccessResults(Results resultado)
-        {
-            Resultado = resultado;
-        }
-
-        public Results Resultado { get; private set; }
-    }
-
     /// <summary>A place where accesses are registered (table acesso_pontos).</summary>
     public class AcessoPonto
     {

@@ -39,6 +39,24 @@ namespace QuabeLor.Business
             {
                 public static int CartaoMaxDigitos { get { return Parametros.Get("CartaoMaxDigitos", 10); } }
                 public static int ProcessoMaxDigitos { get { return Parametros.Get("ProcessoMaxDigitos", 8); } }
+
+                /// <summary>Accounting settings.</summary>
+                public static partial class Contabilidade
+                {
+                    /// <summary>A NIF typed in is checked (check digit) and typed on the numeric keypad.</summary>
+                    public static bool ValidaNIF { get { return Parametros.Get("ValidaNIF", true); } }
+                }
+            }
+
+            public partial class Gestor
+            {
+                public static partial class Params
+                {
+                    /// <summary>First hour (0-24) shown in the timetable.</summary>
+                    public static int HorarioInicio { get { return Parametros.Get("HorarioInicio", 8); } }
+                    /// <summary>Last hour (0-24) shown in the timetable.</summary>
+                    public static int HorarioFim { get { return Parametros.Get("HorarioFim", 19); } }
+                }
             }
 
             public partial class Sistema
