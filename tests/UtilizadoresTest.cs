@@ -9,6 +9,9 @@ using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Entidades;
 using QuabeLor.Business.Mensagens2;
 using QuabeLor.Business.Planos;
+using QuabeLor.Business.Pos;
+using QuabeLor.Sige3.Pos;
+using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Requisicoes;
 using QuabeLor.Business.SectorEquitracs;
 using QuabeLor.Business.Terceiros;
@@ -136,6 +139,22 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Db.Execute("update entidades set activa = false where id = @p0", outra);
                 Db.EntidadeActual = original;
             }
+        }
+
+        [Fact]
+        public void ArtigosDeApoioDescontamAsUnidadesLevadas()
+        {
+            Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+            UtilizadorConta conta = VendasTest.NovaConta(10m);
+            Utilizador ut = conta.Utilizador;
+            Produto leite = VendasTest.NovoProduto("Leite escolar", 0.30m);
+            Assert.Empty(ut.GetArtigosApoio().GetUtilizadorArtigosApoioListByUtilizador());
+            Db.Execute("insert into artigos_apoio (utilizador_id, produto_id, quantidade, data_inicio) values (@p0, @p1, 3, current_date)", ut.ID, leite.ID);
+            PosSession s = new PosSession(PosSession.Modes.Consumo, conta);
+            s.AddProduct(leite, null);
+            Assert.Equal(PosSessionResult.Results.Ok, s.Close(PosSession.CloseSessionMode.Ok, true).Result);
+            Assert.Single(ut.GetArtigosApoio().GetUtilizadorArtigosApoioListByUtilizador());
+            Assert.Equal(2m, ut.GetArtigosApoio().GetSaldo(leite));
         }
 
         [Fact]

@@ -214,3 +214,12 @@ create table restricoes_acesso_aplicacao (
 
 -- Kind of group (UtilizadorGrupoTipos): students' groups are browsed by class.
 alter table grupos add column tipo int not null default 0;
+
+-- Support articles: units of a product given to a user (support or child account) from a date.
+create table artigos_apoio (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    produto_id int not null references produtos(id),
+    quantidade numeric(12,3) not null,
+    data_inicio date not null default current_date
+);

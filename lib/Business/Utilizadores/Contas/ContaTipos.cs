@@ -7,6 +7,8 @@ namespace QuabeLor.Business.Utilizadores.Contas
         UtilizadorConta = Normal,
         NormalForceQuabeLorMoneySign = Normal,
         Propria = Normal,
+        /// <summary>The account of the user's own money.</summary>
+        Dinheiro = Normal,
         PrePagamento,
         Apoio,
         Passe,
@@ -17,6 +19,7 @@ namespace QuabeLor.Business.Utilizadores.Contas
         Suplementos,
         Consumidor,
         Familia,
+        daFamilia = Familia,
         DirectaSIGA,
         Eventual,
         Dependente,
@@ -24,6 +27,14 @@ namespace QuabeLor.Business.Utilizadores.Contas
         Virtual,
         CashDro,
         SIGA,
-        LigacaoUtilizador
+        LigacaoUtilizador,
+        /// <summary>A child's account: support articles counted in units.</summary>
+        Crianca,
+        Provisorio,
+        Suplente,
+        TransfParticipativa,
+        Refeicao,
+        CreditoNocturno,
+        Invalido
     }
 }

@@ -59,7 +59,7 @@ namespace QuabeLor.Business.Utilizadores.Contas
 
         public string TipoAsStr
         {
-            get { return Tipo == ContaTipos.Normal ? "Normal" : Tipo.ToString(); }
+            get { return Tipo == ContaTipos.Normal ? "Normal" : Tipo == ContaTipos.Familia ? "Familia" : Tipo.ToString(); }
         }
 
         public Utilizador Utilizador
