@@ -295,6 +295,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Empty(ana.Grupos.GetArmazens());
             Assert.Equal("Bar", Assert.Single(Utilizador.GetByID(Db, 1).Grupos.GetArmazens()).Nome);
             Assert.Equal("Cliente Final", Terceiro.GetByNIF("999999990").Nome);
+            Db.Execute("insert into terceiros (nome, tipo) values ('Padaria Sol', 1), ('Frutas Lda', 1)");
+            Assert.Equal(new[] { "Frutas Lda", "Padaria Sol" }, TerceiroList.GetFornecedores().ConvertAll(t => t.Nome).ToArray());
             Assert.Equal("Bruno", Utilizador.GetByNIF("111111111").Nome);
             UtilizadorClasseList classes = new UtilizadorClasseList(Db);
             classes.SelectByPosto(Sige3AppBase.Info.Computer.ID);

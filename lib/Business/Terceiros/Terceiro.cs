@@ -17,6 +17,11 @@ namespace QuabeLor.Business.Terceiros
     {
         public Terceiro(Sige3Database db) : base(db) { }
 
+        public int TerceiroID
+        {
+            get { return ID; }
+        }
+
         internal static Terceiro Ler(Sige3Database db, DataRow r)
         {
             if (r == null) return null;
@@ -56,6 +61,14 @@ namespace QuabeLor.Business.Terceiros
             TerceiroList l = new TerceiroList();
             foreach (DataRow r in Sige3AppBase.Database.Query("select * from terceiros where tipo = @p0", (int)tipo).Rows)
                 l.Add(Terceiro.Ler(Sige3AppBase.Database, r));
+            return l;
+        }
+
+        /// <summary>The suppliers, by name.</summary>
+        public static TerceiroList GetFornecedores()
+        {
+            TerceiroList l = GetByTipo(TerceiroTipos.Fornecedor);
+            l.SortByNome();
             return l;
         }
 
