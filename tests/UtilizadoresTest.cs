@@ -129,6 +129,8 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Sige3AppBase.MudarEntidade(Entidade.GetByID(Db, outra));
                 Assert.True(Sige3AppBase.MudarEntidadeSeNecessarioPrincipal());
                 Assert.Equal(1, Db.EntidadeActual.ID);
+                Assert.Equal("Escola Exemplo", QuabeLor.Business.Config.Escola.Get().Nome);
+                Assert.Equal("Outra", QuabeLor.Business.Config.Escola.Get(Entidade.GetByID(Db, outra)).Nome);
                 Parametros.Set(Db, "EntidadePorDefeito", outra);
                 Assert.True(Sige3AppBase.MudarEntidadeSeNecessarioPrincipal());
                 Assert.Equal(outra, Db.EntidadeActual.ID);
