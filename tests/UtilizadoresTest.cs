@@ -160,6 +160,23 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void OperadorSoEstaLimitadoAosPostosQueTem()
+        {
+            Operador o = new Operador(Utilizador.GetByID(Db, 1));
+            Assert.False(o.PostoFilterActive);
+            Db.Execute("insert into operador_postos (operador_id, posto_id) values (1, @p0)", Sige3AppBase.Info.Computer.ID);
+            try
+            {
+                Assert.True(o.PostoFilterActive);
+                Assert.Equal(Sige3AppBase.Info.Computer.ID, Assert.Single(QuabeLor.Business.Config.Operadores.Postos.OperadorPostoList.SelectByOperador(Db, o)).refPosto);
+            }
+            finally
+            {
+                Db.Execute("delete from operador_postos");
+            }
+        }
+
+        [Fact]
         public void CodigoLidoDeCartaoChegaComoCartaoOsOutrosComoQR()
         {
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);

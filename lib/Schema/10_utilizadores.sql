@@ -223,3 +223,10 @@ create table artigos_apoio (
     quantidade numeric(12,3) not null,
     data_inicio date not null default current_date
 );
+
+-- Terminals an operator is limited to (none: any terminal).
+create table operador_postos (
+    operador_id int not null references utilizadores(id),
+    posto_id int not null references postos(id),
+    primary key (operador_id, posto_id)
+);
