@@ -4,15 +4,20 @@ using QuabeLor.Business;
 using QuabeLor.Business.Cartoes;
 using QuabeLor.Business.Config.Operadores;
 using QuabeLor.Business.ControloAcessos;
+using QuabeLor.Business.ControloAcessos.Results;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Entidades;
 using QuabeLor.Business.Mensagens2;
 using QuabeLor.Business.Planos;
+using QuabeLor.Business.Pos;
+using QuabeLor.Sige3.Pos;
+using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Requisicoes;
 using QuabeLor.Business.SectorEquitracs;
 using QuabeLor.Business.Terceiros;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
+using QuabeLor.Business.Utilizadores.Grupos;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Hardware;
 using QuabeLor.Sige3.Business;
@@ -83,6 +88,115 @@ namespace QuabeLor.SIGE3.POS.Tests
             ConnectCardResponse desconhecido = Ler("ZZZ");
             Assert.Null(desconhecido.Utilizador);
             Assert.Equal(ConnectCardResponseTipo.Other, desconhecido.Tipo);
+        }
+
+        [Fact]
+        public void RequererDocumentoPagaDaContaEFicaPorLevantar()
+        {
+            Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+            Utilizador ut = VendasTest.NovaConta(3m).Utilizador;
+            Requisicao req = RequisicaoList.GetByUtilizador(ut).Find(r => r.Nome == "Certificado de matrícula");
+            Result r1 = req.Requerer(ut);
+            Assert.True(r1.Ok, r1.Message);
+            RequisicaoUtilizador pedido = (RequisicaoUtilizador)r1.Dados;
+            Assert.Equal(Sige3AppBase.Now.Date.AddDays(3), pedido.DataPrevistaEntrega);
+            Assert.Equal(0.50m, ut.Conta.SaldoInv);
+            Assert.Equal(2.50m, Db.Scalar("select d.total from documentos d join requisicoes_utilizadores r on r.documento_id = d.id where r.id = @p0", pedido.ID));
+            Assert.Equal(pedido.ID, RequisicaoUtilizadorList.SelectByUtilizadorNaoLevantadas(ut)[0].ID);
+
+            Assert.False(req.Requerer(ut).Ok);
+            Assert.Single(RequisicaoUtilizadorList.SelectByUtilizadorNaoLevantadas(ut));
+        }
+
+        [Fact]
+        public void GrupoDeAlunosRestricaoDoProgramaEEntidadePrincipal()
+        {
+            Utilizador ana = Ler("A1001").Utilizador;
+            Assert.Equal(UtilizadorGrupoTipos.Alunos, ana.Grupos[0].Tipo);
+            Assert.Equal(CartaoTipos.RF.ToString(), CartaoTipoList.GetByTipo((int)CartaoTipos.RF).Nome);
+
+            int posto = Sige3AppBase.Info.Computer.PostoID;
+            Db.Execute("insert into restricoes_acesso_aplicacao (aplicacao, posto_id, grupo_id) values (7, @p0, 2), (7, null, 1), (8, @p0, 1)", posto);
+            var l = new QuabeLor.Business.Config.AcessosPosto.RestricaoAcessoAplicacaoList(Db);
+            l.SelectByAplicacaoPosto(7, posto);
+            Assert.Equal(new[] { 2, 1 }, l.ConvertAll(r => r.refUtilizadorGrupo));
+            Assert.NotEqual(-1, ana.Grupos.IndexOfID(l[0].refUtilizadorGrupo));
+
+            Entidade original = Db.EntidadeActual;
+            int outra = Db.Insert("insert into entidades (nome) values ('Outra') returning id");
+            try
+            {
+                Sige3AppBase.MudarEntidade(Entidade.GetByID(Db, outra));
+                Assert.True(Sige3AppBase.MudarEntidadeSeNecessarioPrincipal());
+                Assert.Equal(1, Db.EntidadeActual.ID);
+                Assert.Equal("Escola Exemplo", QuabeLor.Business.Config.Escola.Get().Nome);
+                Assert.Equal("Outra", QuabeLor.Business.Config.Escola.Get(Entidade.GetByID(Db, outra)).Nome);
+                Parametros.Set(Db, "EntidadePorDefeito", outra);
+                Assert.True(Sige3AppBase.MudarEntidadeSeNecessarioPrincipal());
+                Assert.Equal(outra, Db.EntidadeActual.ID);
+            }
+            finally
+            {
+                Parametros.Set(Db, "EntidadePorDefeito", null);
+                Db.Execute("update entidades set activa = false where id = @p0", outra);
+                Db.EntidadeActual = original;
+            }
+        }
+
+        [Fact]
+        public void ArtigosDeApoioDescontamAsUnidadesLevadas()
+        {
+            Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+            UtilizadorConta conta = VendasTest.NovaConta(10m);
+            Utilizador ut = conta.Utilizador;
+            Produto leite = VendasTest.NovoProduto("Leite escolar", 0.30m);
+            Assert.Empty(ut.GetArtigosApoio().GetUtilizadorArtigosApoioListByUtilizador());
+            Db.Execute("insert into artigos_apoio (utilizador_id, produto_id, quantidade, data_inicio) values (@p0, @p1, 3, current_date)", ut.ID, leite.ID);
+            PosSession s = new PosSession(PosSession.Modes.Consumo, conta);
+            s.AddProduct(leite, null);
+            Assert.Equal(PosSessionResult.Results.Ok, s.Close(PosSession.CloseSessionMode.Ok, true).Result);
+            Assert.Single(ut.GetArtigosApoio().GetUtilizadorArtigosApoioListByUtilizador());
+            Assert.Equal(2m, ut.GetArtigosApoio().GetSaldo(leite));
+        }
+
+        [Fact]
+        public void OperadorSoEstaLimitadoAosPostosQueTem()
+        {
+            Operador o = new Operador(Utilizador.GetByID(Db, 1));
+            Assert.False(o.PostoFilterActive);
+            Db.Execute("insert into operador_postos (operador_id, posto_id) values (1, @p0)", Sige3AppBase.Info.Computer.ID);
+            try
+            {
+                Assert.True(o.PostoFilterActive);
+                Assert.Equal(Sige3AppBase.Info.Computer.ID, Assert.Single(QuabeLor.Business.Config.Operadores.Postos.OperadorPostoList.SelectByOperador(Db, o)).refPosto);
+            }
+            finally
+            {
+                Db.Execute("delete from operador_postos");
+            }
+        }
+
+        [Fact]
+        public void CodigoLidoDeCartaoChegaComoCartaoOsOutrosComoQR()
+        {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            var cartoes = new System.Collections.Generic.List<ConnectCardResponse>();
+            var codigos = new System.Collections.Generic.List<string>();
+            global::BusinessLayer.BarcodeAcessos b = global::BusinessLayer.BarcodeAcessos.Start(cartoes.Add);
+            b.OnQRCodeRead += codigos.Add;
+            try
+            {
+                Entradas.Entregar("codigo", "A1001");
+                Entradas.Entregar("codigo", "1004");
+                Entradas.Entregar("codigo", "5601234567890");
+                Assert.Equal(new[] { "Ana", "Carla" }, cartoes.ConvertAll(c => c.Utilizador.Nome));
+                Assert.NotNull(cartoes[0].periferico);
+                Assert.Equal(new[] { "5601234567890" }, codigos);
+            }
+            finally
+            {
+                b.OnQRCodeRead -= codigos.Add;
+            }
         }
 
         [Fact]
@@ -200,6 +314,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Empty(ana.Grupos.GetArmazens());
             Assert.Equal("Bar", Assert.Single(Utilizador.GetByID(Db, 1).Grupos.GetArmazens()).Nome);
             Assert.Equal("Cliente Final", Terceiro.GetByNIF("999999990").Nome);
+            Db.Execute("insert into terceiros (nome, tipo) values ('Padaria Sol', 1), ('Frutas Lda', 1)");
+            Assert.Equal(new[] { "Frutas Lda", "Padaria Sol" }, TerceiroList.GetFornecedores().ConvertAll(t => t.Nome).ToArray());
             Assert.Equal("Bruno", Utilizador.GetByNIF("111111111").Nome);
             UtilizadorClasseList classes = new UtilizadorClasseList(Db);
             classes.SelectByPosto(Sige3AppBase.Info.Computer.ID);

@@ -192,3 +192,41 @@ create table requisicoes_utilizadores (
     levantada boolean not null default false,
     documento_id int references documentos(id)
 );
+
+-- Documents a user can ask for at the kiosk: each is paid as its product, ready after dias_entrega days.
+create table requisicoes (
+    id serial primary key,
+    nome text not null,
+    produto_id int not null references produtos(id),
+    dias_entrega int not null default 0,
+    activa boolean not null default true
+);
+
+alter table requisicoes_utilizadores add column requisicao_id int references requisicoes(id);
+
+-- Groups whose members use a program (aplicacao) at a terminal (none: all) only while inside.
+create table restricoes_acesso_aplicacao (
+    id serial primary key,
+    aplicacao int not null,
+    posto_id int references postos(id),
+    grupo_id int not null references grupos(id)
+);
+
+-- Kind of group (UtilizadorGrupoTipos): students' groups are browsed by class.
+alter table grupos add column tipo int not null default 0;
+
+-- Support articles: units of a product given to a user (support or child account) from a date.
+create table artigos_apoio (
+    id serial primary key,
+    utilizador_id int not null references utilizadores(id),
+    produto_id int not null references produtos(id),
+    quantidade numeric(12,3) not null,
+    data_inicio date not null default current_date
+);
+
+-- Terminals an operator is limited to (none: any terminal).
+create table operador_postos (
+    operador_id int not null references utilizadores(id),
+    posto_id int not null references postos(id),
+    primary key (operador_id, posto_id)
+);
