@@ -125,3 +125,14 @@ create table documento_pagamentos (
     valor numeric(12,2) not null,
     conta_id int references contas(id)
 );
+
+-- The devices connected to each terminal (tipo: a HardwareTipos name).
+create table postos_hardware (
+    id serial primary key,
+    posto_id int not null references postos(id),
+    tipo text not null,
+    porta text,
+    ip text,
+    utilizador text,
+    password text
+);

@@ -12,6 +12,8 @@ namespace QuabeLor.Sige3.Business
     /// <summary>What the running program knows of where it runs and who works it.</summary>
     public class Sige3Info
     {
+        /// <summary>The program running (its id: Sige3AppBase.Aplicacao).</summary>
+        public Sige3AppBase Application { get { return Sige3AppBase.Instance; } }
         public Posto Computer { get; set; }
         public Operador Operator { get; set; }
     }
@@ -45,6 +47,11 @@ namespace QuabeLor.Sige3.Business
 
         /// <summary>Numeric id of the program.</summary>
         public abstract int Aplicacao { get; }
+
+        public int AplicacaoID
+        {
+            get { return Aplicacao; }
+        }
 
         protected bool Stopped { get; private set; }
 

@@ -1,7 +1,7 @@
 // Tipos de aparelho (o terminal de pagamento, leitores, moedeiros) tal como os eventos da sessão de dinheiro os registam.
 namespace QuabeLor.Hardware
 {
-    /// <summary>Tipo de aparelho que originou um movimento de dinheiro.</summary>
+    /// <summary>Tipo de aparelho: o que originou um movimento de dinheiro, ou o que está ligado a um posto.</summary>
     public enum HardwareTipos
     {
         InicioSessao = 0,
@@ -16,6 +16,11 @@ namespace QuabeLor.Hardware
         EntregouMoedeiroCartao = 9,
         LeitorChip = 10,
         CardReader = 11,
-        MBWAY_PAGAMENTO = 12
+        MBWAY_PAGAMENTO = 12,
+        TPA = 13,
+        TPAIngenico = 14,
+        CashDro = 15,
+        CashLogy = 16,
+        NewVision = 17
     }
 }

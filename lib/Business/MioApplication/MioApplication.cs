@@ -13,6 +13,7 @@ namespace QuabeLor.Business
         public static partial class Params
         {
             public static string IdiomaSistema { get { return Parametros.Get("IdiomaSistema", "pt"); } }
+            public static bool LogSQL { get { return Parametros.Get("LogSQL", false); } }
         }
 
         public partial class SIGE

@@ -1,6 +1,9 @@
 namespace QuabeLor.SIGE.POS
 {
-    /// <summary>The modes the main form starts in (parameter ModoInicial). One value can have several names.</summary>
+    /// <summary>
+    /// The modes of the main form; it starts in the first seven (parameter ModoInicial). One value can
+    /// have several names.
+    /// </summary>
     public enum Modos
     {
         POS,
@@ -10,9 +13,21 @@ namespace QuabeLor.SIGE.POS
         Consulta,
         Contextual,
         Venda,
+        None,
+        Normal,
+        POS2,
+        Caixa,
+        Encomenda,
+        Entregas,
+        Gestor,
+        KioskModoApresentacao,
+        PosCartao,
+        SemPreco,
+        TPV,
         Pos = POS,
         QUIOSQUE = Kiosk,
         kiosk = Kiosk,
+        Published = Kiosk,
         Mesas = Restaurante,
         Vendas = Venda
     }

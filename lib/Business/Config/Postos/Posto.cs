@@ -15,6 +15,14 @@ namespace QuabeLor.Business.Config.RedeSIGE.Postos
         public int refArmazem { get; set; }
         public string PostoDadosExtra { get; set; }
 
+        private PostoHardwareList _hardware;
+
+        /// <summary>The devices connected to this terminal.</summary>
+        public PostoHardwareList Hardware
+        {
+            get { return _hardware ?? (_hardware = PostoHardwareList.SelectByPosto(Database, ID)); }
+        }
+
         public static Posto GetByNome(Sige3Database db, string nome)
         {
             DataRow r = db.QueryRow("select * from postos where nome = @p0", nome);
