@@ -305,6 +305,35 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void CarregamentoERetornoDeSaldoPassamPelaCaixaPelaListagemZEPelaListagemDeVendas()
+        {
+            Plano caixa = MioApplication.SIGE.Params.Caixa;
+            ListagemZ.Create(true);
+            UtilizadorConta conta = NovaConta(0);
+            decimal antes = caixa.Saldo;
+
+            ActionResult<Documento> c = conta.Carregamento(true, 10m, new DocumentoPagamento(Db) { Modo = ModoPagamento.GetByTipo(Db, ModoPagamentoTipos.Dinheiro), ValorEntregue = 20 }.AsList());
+            Assert.True(c.IsOk, c.Message);
+            Assert.Equal(10m, c.Value.Pagamentos[0].Troco);
+            Assert.Equal(antes + 10m, caixa.Saldo);
+            Assert.Equal(10m, Saldo(conta));
+            RetornarSaldoResult r = conta.RetornarSaldo(true, null);
+            Assert.Equal(RetornarSaldoResult.Results.Ok, r.Result);
+            Assert.Equal(antes, caixa.Saldo);
+            Assert.Equal(0m, Saldo(conta));
+
+            DocumentoList extracto = DocumentoList.SelectSemFechoCaixaData(Db, caixa, Sige3AppBase.Now);
+            Assert.Equal(10m, extracto.Find(d => d.ID == c.Value.ID).ValorCaixa);
+            Assert.Equal(-10m, extracto.Find(d => d.ID == r.Documento.ID).ValorCaixa);
+            ListagemZResult z = ListagemZ.Create(true);
+            Assert.Equal(0m, z.ListagemZ.Total);
+            Assert.Equal(2, z.ListagemZ.Documentos.Count);
+            ListagemVendasResult lv = ListagemVendasList.NovaListagem(null, Sige3AppBase.Now, Sige3AppBase.Now);
+            Assert.Contains(lv.ListagemVendas[2], l => l.Descricao == "Carregamento");
+            Assert.Contains(lv.ListagemVendas[3], l => l.Descricao == "Retorno de saldo");
+        }
+
+        [Fact]
         public void ListagemZEListagemDeVendasSomamOsDocumentosDoDia()
         {
             ListagemZ.Create(true);

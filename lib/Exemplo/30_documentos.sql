@@ -4,7 +4,13 @@ insert into tipos_documento (codigo, nome, tipo, sinal) values
     ('FS', 'Fatura simplificada', 1, 1),
     ('NC', 'Nota de crédito', 5, -1),
     ('PP', 'Pedido de pagamento', 24, 1),
-    ('RC', 'Recibo', 4, 1);
+    ('RC', 'Recibo', 4, 1),
+    ('CR', 'Carregamento', 17, 1),
+    ('RS', 'Retorno de saldo', 26, -1),
+    ('CE', 'Transferência Equitrac', 29, 1);
+
+-- The account series of the users area: top-ups, returned balances, print quota transfers.
+update series s set tipo_documento_id = t.id from tipos_documento t where t.codigo = s.tipo_documento and s.tipo_documento in ('CR', 'RS', 'CE');
 
 update series set tipo_documento_id = (select id from tipos_documento where codigo = 'FS'), tipo_configuracao = 1 where codigo = 'FS2026';
 insert into series (tipo_documento, codigo, entidade_id, tipo_documento_id, tipo_configuracao) values

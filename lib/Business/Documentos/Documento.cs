@@ -241,7 +241,14 @@ namespace QuabeLor.Business.Documentos
             try
             {
                 decimal total = Totais.TotalComIva;
-                if (refConta != 0 && Pagamentos.Count == 0)
+                bool pagoDaConta = refConta != 0 && Pagamentos.Count == 0 && _contaMovimento == 0;
+                if (_contaMovimento != 0 && _movimento < 0
+                    && Convert.ToDecimal(Database.Scalar("select saldo from contas where id = @p0 for update", _contaMovimento)) + _movimento < 0)
+                {
+                    Database.RollbackIfStartedByMe(transStart);
+                    return InsertAndIntegrateResult.Erro("Saldo insuficiente.");
+                }
+                if (pagoDaConta)
                 {
                     decimal saldo = Convert.ToDecimal(Database.Scalar("select saldo from contas where id = @p0 for update", refConta));
                     UtilizadorConta conta = Conta;
@@ -262,16 +269,18 @@ namespace QuabeLor.Business.Documentos
                     TipoDocumento == null ? null : (object)TipoDocumento.ID, Ref(refDocumentoOrigem), Ref(refConta), Obs, TerceiroNome, NIF, Morada, TransactionID);
                 for (int i = 0; i < Linhas.Count; i++)
                     Linhas[i].Insert(ID, i + 1);
-                if (refConta != 0 && Pagamentos.Count == 0)
-                    MovimentarConta(refConta, -total * Sinal);
+                if (pagoDaConta)
+                    MovimentarConta(refConta, -total * Sinal, Descricao);
                 foreach (DocumentoPagamento p in Pagamentos)
                 {
                     p.Insert(ID, Sinal);
                     if (p.refConta != 0)
-                        MovimentarConta(p.refConta, -p.Valor * Sinal);
+                        MovimentarConta(p.refConta, -p.Valor * Sinal, Descricao);
                     else if (p.Modo != null && p.Modo.TipoEnum == ModoPagamentoTipos.Numerario)
                         QuabeLor.Business.Planos.Plano.Movimentar(Database, p.refPlano, p.Valor * Sinal, ID, null, Descricao);
                 }
+                if (_contaMovimento != 0)
+                    MovimentarConta(_contaMovimento, _movimento, _descricaoMovimento);
                 Database.CommitIfStartedByMe(transStart);
                 return new InsertAndIntegrateResult();
             }
@@ -306,11 +315,46 @@ namespace QuabeLor.Business.Documentos
             return id == 0 ? null : (object)id;
         }
 
-        private void MovimentarConta(int contaId, decimal valor)
+        private void MovimentarConta(int contaId, decimal valor, string descricao)
         {
             Database.Execute("update contas set saldo = saldo + @p0 where id = @p1", valor, contaId);
             Database.Execute("insert into movimentos_conta (conta_id, data, valor, documento_id, descricao) values (@p0, @p1, @p2, @p3, @p4)",
-                contaId, Data, valor, ID, Descricao);
+                contaId, Data, valor, ID, descricao);
+        }
+
+        private int _contaMovimento;
+        private decimal _movimento;
+        private string _descricaoMovimento;
+
+        /// <summary>
+        /// Writes a document of the account itself (top-up, returned balance, transfer out of it):
+        /// besides its lines and payments, the account moves by movimento (positive credits it).
+        /// A debit may not leave the account below zero. The payments cover the total; what one
+        /// hands over beyond it is change.
+        /// </summary>
+        internal InsertAndIntegrateResult InsertAndIntegrateConta(bool transStart, UtilizadorConta conta, decimal movimento, string descricao, DocumentoPagamentoList pagamentos)
+        {
+            decimal falta = Totais.TotalComIva;
+            if (pagamentos != null)
+                foreach (DocumentoPagamento p in pagamentos)
+                    if (p != null)
+                    {
+                        p.ValorEntregue = Math.Abs(p.ValorEntregue);
+                        p.Troco = Math.Max(0, p.ValorEntregue - falta);
+                        falta -= p.Valor;
+                        Pagamentos.Add(p);
+                    }
+            _contaMovimento = conta.ID;
+            _movimento = movimento;
+            _descricaoMovimento = descricao;
+            try
+            {
+                return InsertAndIntegrate(transStart);
+            }
+            finally
+            {
+                _contaMovimento = 0;
+            }
         }
 
         /// <summary>Saves the notes and the third party's data of a written document.</summary>

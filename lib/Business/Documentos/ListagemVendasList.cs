@@ -23,8 +23,9 @@ namespace QuabeLor.Business.Documentos
     }
 
     /// <summary>
-    /// One section of the sales listing of the entity between two dates: the products sold (or
-    /// refunded) from customers' cards (accounts) or for cash, summed by product.
+    /// One section of the sales listing of the entity between two dates: the products and values
+    /// (top-ups, returned balances) sold or refunded, from customers' cards (accounts) or for
+    /// cash, summed by description.
     /// </summary>
     public class ListagemVendasList : List<ListagemVendasLinha>
     {
@@ -67,7 +68,7 @@ namespace QuabeLor.Business.Documentos
                     ListagemVendasList l = new ListagemVendasList { PlanoNome = plano == null ? "" : plano.Nome, DataInicio = dataInicio.Date, DataFinal = dataFim.Date, Cartao = cartao, Devolucao = dev };
                     DataTable dt = db.Query(
                         "select l.descricao, l.iva, sum(l.quantidade) q, sum(l.total / (1 + l.iva / 100)) t from documento_linhas l join documentos d on d.id = l.documento_id " +
-                        "where l.tipo = 0 and not d.anulado and d.data >= @p0 and d.data < @p1 and (@p2 = 0 or d.entidade_id = @p2) " +
+                        "where l.tipo in (0, 1) and not d.anulado and d.data >= @p0 and d.data < @p1 and (@p2 = 0 or d.entidade_id = @p2) " +
                         "and (d.conta_id is not null) = @p3 and coalesce((select t.sinal from tipos_documento t where t.id = d.tipo_documento_id), 1) = @p4 " +
                         "group by l.descricao, l.iva order by l.descricao",
                         dataInicio.Date, dataFim.Date.AddDays(1), db.EntidadeActual == null ? 0 : db.EntidadeActual.ID, cartao, dev ? -1 : 1);

@@ -71,6 +71,13 @@ namespace QuabeLor.Business.Documentos.Tipos
                 (int)tipo, entidade == null ? 0 : entidade.ID, data.Date));
         }
 
+        /// <summary>The series of the document kind code (CR, RS, CE...) of the entity, or one of no entity; null when none.</summary>
+        internal static TipoDocumentoSerie GetByTipo(Sige3Database db, string tipoDocumento, int entidadeId)
+        {
+            return Fill(db, db.QueryRow("select * from series where tipo_documento = @p0 and (entidade_id = @p1 or entidade_id is null) order by entidade_id nulls last, id limit 1",
+                tipoDocumento, entidadeId));
+        }
+
         /// <summary>Takes the next number of the series (the row stays locked until the transaction ends).</summary>
         internal int ProximoNumero(Sige3Database db)
         {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using QuabeLor.Business.Documentos;
+using QuabeLor.Business.Documentos.Tipos;
 using QuabeLor.Business.SectorEquitracs;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Sige3.Business;
@@ -124,7 +125,7 @@ namespace QuabeLor.Business.Utilizadores.Contas
             Refresh();
             if (total <= 0 || total > SaldoInv)
                 return ActionResult<Documento>.Erro("Saldo insuficiente.");
-            return Movimentar("CE", -total, total, "Equitrac: " + sector.Nome, null);
+            return Movimentar("CE", -total, total, "Equitrac: " + sector.Nome, null, true);
         }
 
         /// <summary>Reads the balance again.</summary>
@@ -134,44 +135,27 @@ namespace QuabeLor.Business.Utilizadores.Contas
         }
 
         /// <summary>
-        /// In one transaction: numbers a document of the series, records its payments, writes the
-        /// account movement and changes the balance by movimento.
+        /// Writes, through the document engine and in one transaction, a document of the series
+        /// with one value line of total, its payments (cash when none are given) or, with
+        /// pagoDaConta, paid from this account; the account moves by movimento.
         /// </summary>
-        internal ActionResult<Documento> Movimentar(string tipoSerie, decimal movimento, decimal total, string descricao, DocumentoPagamentoList pagamentos)
+        internal ActionResult<Documento> Movimentar(string tipoSerie, decimal movimento, decimal total, string descricao, DocumentoPagamentoList pagamentos, bool pagoDaConta = false)
         {
             int entidade = refEntidade != 0 ? refEntidade : Database.EntidadeActual != null ? Database.EntidadeActual.ID : 0;
-            Database.StartTransactionIfStartedByMe(true);
-            try
-            {
-                object serie = Database.Scalar("select id from series where tipo_documento = @p0 and (entidade_id = @p1 or entidade_id is null) order by entidade_id nulls last limit 1", tipoSerie, entidade);
-                if (serie == null)
-                {
-                    Database.RollbackIfStartedByMe(true);
-                    return ActionResult<Documento>.Erro("Não há série de documentos " + tipoSerie + ".");
-                }
-                int numero = Convert.ToInt32(Database.Scalar("update series set ultimo_numero = ultimo_numero + 1 where id = @p0 returning ultimo_numero", serie));
-                object posto = Sige3AppBase.Info.Computer == null ? null : (object)Sige3AppBase.Info.Computer.ID;
-                object operador = Sige3AppBase.Info.Operator == null ? null : (object)Sige3AppBase.Info.Operator.ID;
-                int doc = Database.Insert("insert into documentos (serie_id, numero, entidade_id, posto_id, operador_id, utilizador_id, total) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6) returning id",
-                    serie, numero, entidade == 0 ? null : (object)entidade, posto, operador, refUtilizador, total);
-                if (pagamentos == null || pagamentos.Count == 0 || pagamentos[0] == null)
-                    pagamentos = new DocumentoPagamento(Database) { Modo = ModoPagamento.GetByTipo(Database, ModoPagamentoTipos.Dinheiro), ValorEntregue = total }.AsList();
-                foreach (DocumentoPagamento p in pagamentos)
-                    if (p != null)
-                    {
-                        p.refConta = ID;
-                        p.Insert(doc, 1);
-                    }
-                Database.Execute("insert into movimentos_conta (conta_id, valor, documento_id, descricao) values (@p0, @p1, @p2, @p3)", ID, movimento, doc, descricao);
-                SaldoInv = Convert.ToDecimal(Database.Scalar("update contas set saldo = saldo + @p1 where id = @p0 returning saldo", ID, movimento));
-                Database.CommitIfStartedByMe(true);
-                return ActionResult<Documento>.Ok(Documento.GetByID(Database, doc));
-            }
-            catch (Exception ex)
-            {
-                Database.RollbackIfStartedByMe(true);
-                return ActionResult<Documento>.Erro(ex.Message);
-            }
+            TipoDocumentoSerie serie = TipoDocumentoSerie.GetByTipo(Database, tipoSerie, entidade);
+            if (serie == null)
+                return ActionResult<Documento>.Erro("Não há série de documentos " + tipoSerie + ".");
+            Documento doc = new Documento(Database);
+            doc.FillUtilizador(serie, Sige3AppBase.Now, pagoDaConta ? this : null);
+            doc.refUtilizador = refUtilizador;
+            doc.Linhas.Add(new DocumentoLinha(Database) { Tipo = DocumentoLinhaTipos.Valor, Descricao = descricao, Quant = 1, PrecoUnitario = total });
+            if (!pagoDaConta && (pagamentos == null || pagamentos.Count == 0 || pagamentos[0] == null))
+                pagamentos = new DocumentoPagamento(Database) { Modo = ModoPagamento.GetByTipo(Database, ModoPagamentoTipos.Dinheiro), ValorEntregue = total }.AsList();
+            InsertAndIntegrateResult r = doc.InsertAndIntegrateConta(true, this, movimento, descricao, pagoDaConta ? null : pagamentos);
+            if (!r.IsOk())
+                return ActionResult<Documento>.Erro(r.GetErrorMessage());
+            Refresh();
+            return ActionResult<Documento>.Ok(doc);
         }
     }
 
