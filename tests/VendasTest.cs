@@ -4,6 +4,7 @@ using QuabeLor.Business.Bonificacoes;
 using QuabeLor.Business.Config.Operadores;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Documentos.FechosCaixa;
+using QuabeLor.Business.Hardware.Money;
 using QuabeLor.Business.Documentos.ListagensZ;
 using QuabeLor.Business.Planos;
 using QuabeLor.Business.Pos;
@@ -16,6 +17,9 @@ using QuabeLor.Sige3.Pos;
 using QuabeLor.Types.Enums;
 using QuabeLor.SIGE3.Reports.FechoCaixa2;
 using QuabeLor.SIGE3.Reports.Financeiros.Documentos;
+using QuabeLor.SIGE3.Reports.Financeiros.Documentos.CashDro;
+using QuabeLor.Hardware;
+using QuabeLor.Hardware.Ethernets.CashDro;
 using QuabeLor.SIGE3.Reports.ListagemZ;
 using Xunit;
 
@@ -261,6 +265,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             if (caixa.IsInCaixaAberta())
                 Assert.True(FechoCaixa.Executa(true, caixa, 0, caixa.Saldo, Sige3AppBase.Now, op, null, false, "", null).Ok);
 
+            decimal fechadoAntes = caixa.SaldoCaixaFechado;
             // Opening leaves a float of 20 in the till.
             decimal saldo = caixa.Saldo;
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, @p1, 'Fundo')", caixa.ID, 20 - saldo);
@@ -302,6 +307,13 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(20m, lido.Numerario.GetValor());
             Assert.Equal(12.40m, lido.Numerario.GetValor(FechoCaixaNumerarioTipos.Multibanco));
             Assert.Equal(FechoCaixaResult.Results.CaixaFechada, FechoCaixa.ExecutaLevantamento(caixa, Sige3AppBase.Now, op).Result);
+
+            // The closing's statement: every movement since the previous closing, its own included.
+            PlanoCCList extracto = lido.ContaCorrente;
+            Assert.Contains(extracto, m => m.Valor == 7.50m && m.Documento != null);
+            Assert.Contains(extracto, m => m.Valor == -7.50m && m.Documento == null);
+            Assert.Equal(-15m, extracto[extracto.Count - 1].Valor);
+            Assert.Equal(5m - fechadoAntes, extracto[extracto.Count - 1].SaldoUser);
         }
 
         [Fact]
@@ -444,6 +456,47 @@ namespace QuabeLor.SIGE3.POS.Tests
             ListagemZResult z = ListagemZ.Create(true);
             Assert.True(z.Ok);
             Assert.Contains("Galao", System.IO.File.ReadAllText(ListagemZTicket.Print(z.ListagemZ)));
+
+            string troco = System.IO.File.ReadAllText(PrintTroco.Print(new QuabeLor.Print.ReportSettings(), new CashDroResult { OperationID = 77, Valor = 5, Total = 10, Troco = 4, TrocoEmFalta = 1 }));
+            Assert.Contains("Troco em falta", troco);
+            Assert.Contains("1,00", troco.Replace('.', ','));
+            Db.Execute("insert into carregamentos_pendentes (conta_id, valor) values (@p0, 3.25)", conta.ID);
+            Assert.Contains("3,25", System.IO.File.ReadAllText(PrintOffline.Print(new QuabeLor.Print.ReportSettings(null, false, QuabeLor.Print.SettingsTipos.Export))).Replace('.', ','));
+            Assert.True(Sige3AppBase.ProcessarCarregamentos().IsOk);
+        }
+
+        [Fact]
+        public void EventosDaSessaoDeDinheiroGuardamOAparelhoESomam()
+        {
+            UtilizadorConta conta = NovaConta(0);
+            MoneySession s = MoneySession.Create(conta.Utilizador, conta);
+            s.Eventos.Add(s.ID, HardwareTipos.InicioSessao, 0M, 0M, "Início de sessão");
+            s.Eventos.Add(s.ID, HardwareTipos.LeitorNotas, s.GetTotal(), 10m);
+            s.Eventos.Add(s.ID, HardwareTipos.DispensadorMoedas, s.GetTotal(), -2.5m);
+
+            Assert.Equal(7.5m, s.GetTotal());
+            MoneySessionEventoList eventos = s.Eventos;
+            Assert.Equal(3, eventos.Count);
+            Assert.Equal(HardwareTipos.LeitorNotas, eventos[1].Aparelho);
+            Assert.Equal("DispensadorMoedas", eventos[2].Descricao);
+            Assert.Equal(10m, eventos[2].TotalAnterior);
+            eventos.ForEach(e => e.Delete());
+            Assert.Equal(0m, s.GetTotal());
+        }
+
+        [Fact]
+        public void RequisicoesPorFecharSaoAsQueNenhumDocumentoRespondeu()
+        {
+            int tipo = Db.Insert("insert into tipos_documento (codigo, nome, tipo) values ('RQ', 'Requisição interna', 28) returning id");
+            int serie = Db.Insert("insert into series (tipo_documento, codigo, entidade_id, tipo_documento_id) values ('RQ', 'RQ2026', 1, @p0) returning id", tipo);
+            int aberta = Db.Insert("insert into documentos (serie_id, numero, total, tipo_documento_id, terceiro_nome) values (@p0, 1, 0, @p1, 'Fornecedor A') returning id", serie, tipo);
+            int fechada = Db.Insert("insert into documentos (serie_id, numero, total, tipo_documento_id, terceiro_nome) values (@p0, 2, 0, @p1, 'Fornecedor B') returning id", serie, tipo);
+            Db.Insert("insert into documentos (serie_id, numero, total, documento_origem_id) values (@p0, 3, 0, @p1) returning id", serie, fechada);
+            Db.Execute("update series set ultimo_numero = 3 where id = @p0", serie);
+
+            DocumentoList l = DocumentoList.SelectRequisicoesPorFechar(Db);
+
+            Assert.Equal(aberta, Assert.Single(l).ID);
         }
     }
 }

@@ -116,7 +116,9 @@ create table money_session_eventos (
     money_session_id int not null references money_sessions(id),
     data timestamp not null default localtimestamp,
     tipo text not null,
-    valor numeric(12,2) not null default 0
+    valor numeric(12,2) not null default 0,
+    hardware_tipo int,                 -- HardwareTipos of the device, null for a note
+    total_anterior numeric(12,2) not null default 0
 );
 
 create table tpa_recibos (

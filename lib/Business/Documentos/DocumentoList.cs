@@ -7,6 +7,7 @@ using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Sige3.Business;
+using QuabeLor.Types.Enums2;
 
 namespace QuabeLor.Business.Documentos
 {
@@ -97,6 +98,13 @@ namespace QuabeLor.Business.Documentos
                 saldo += d.ValorCaixa;
                 d.SaldoCaixa = saldo;
             }
+        }
+
+        /// <summary>The internal requisitions not cancelled that no later document answers yet (by its origin).</summary>
+        public static DocumentoList SelectRequisicoesPorFechar(Sige3Database db)
+        {
+            return Select(db, "not d.anulado and d.tipo_documento_id in (select t.id from tipos_documento t where t.tipo = @p0) " +
+                "and not exists (select 1 from documentos o where o.documento_origem_id = d.id and not o.anulado)", (int)TiposDocumento.RequisicaoInterna);
         }
 
         /// <summary>Documents that moved the till since its last closing, up to the date.</summary>

@@ -15,6 +15,8 @@ namespace QuabeLor.Business.Planos
         /// <summary>The movement as the customer sees it: positive when money came in.</summary>
         public decimal ValorUser { get; set; }
         public decimal SaldoUser { get; set; }
+        /// <summary>The movement as recorded (of the account, or of the till in a closing's statement).</summary>
+        public decimal Valor { get; set; }
         public Documento Documento { get; set; }
 
         public string DataAsStr
@@ -44,7 +46,7 @@ namespace QuabeLor.Business.Planos
                 Documento d = r["doc"] == DBNull.Value ? null : Documento.GetByID(db, (int)r["doc"]);
                 string desc = r["descricao"] as string ?? "";
                 if (d != null) desc = (r["codigo"] + "/" + d.Numero + " " + desc).Trim();
-                l.Add(new PlanoCC { Data = (DateTime)r["data"], ValorUser = (decimal)r["valor"], Descricao = desc, Documento = d });
+                l.Add(new PlanoCC { Data = (DateTime)r["data"], ValorUser = (decimal)r["valor"], Valor = (decimal)r["valor"], Descricao = desc, Documento = d });
             }
             return l;
         }

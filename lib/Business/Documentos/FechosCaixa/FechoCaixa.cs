@@ -81,6 +81,29 @@ namespace QuabeLor.Business.Documentos.FechosCaixa
             }
         }
 
+        /// <summary>
+        /// The till's statement for this record: its movements (documents, openings, withdrawals)
+        /// since the previous closing, this record's own included, with the running balance.
+        /// </summary>
+        public PlanoCCList ContaCorrente
+        {
+            get
+            {
+                DataRow prev = Database.QueryRow("select id, data from fechos_caixa where plano_id = @p0 and tipo = 3 and id < @p1 order by id desc limit 1", refPlano, ID);
+                PlanoCCList l = new PlanoCCList();
+                foreach (DataRow r in Database.Query(
+                    "select m.data, m.valor, coalesce(m.descricao, '') descricao, m.documento_id from movimentos_plano m where m.plano_id = @p0 and " +
+                    "(m.fecho_caixa_id = @p1 or (m.fecho_caixa_id is distinct from @p2 and m.data > @p3 and m.data <= @p4)) order by m.data, m.id",
+                    refPlano, ID, prev == null ? 0 : prev["id"], prev == null ? new DateTime(2000, 1, 1) : prev["data"], Data).Rows)
+                {
+                    Documento d = r["documento_id"] is int ? Documento.GetByID(Database, (int)r["documento_id"]) : null;
+                    l.Add(new PlanoCC { Data = (DateTime)r["data"], Descricao = (string)r["descricao"], Valor = (decimal)r["valor"], ValorUser = (decimal)r["valor"], Documento = d });
+                }
+                l.CalcularSaldos();
+                return l;
+            }
+        }
+
         /// <summary>Opens the till, taking out valorLevantado (the till then holds Saldo - valorLevantado).</summary>
         public static FechoCaixaResult ExecutaAbertura(bool transStart, Plano caixa, DateTime data, Operador operador, decimal valorLevantado)
         {

@@ -4,6 +4,7 @@ using System.Data;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Data.Sige3;
+using QuabeLor.Hardware;
 using QuabeLor.Sige3.Business;
 
 namespace QuabeLor.Business.Hardware.Money
@@ -25,9 +26,17 @@ namespace QuabeLor.Business.Hardware.Money
         {
             get
             {
-                MoneySessionEventoList l = new MoneySessionEventoList();
+                MoneySessionEventoList l = new MoneySessionEventoList(Database);
                 foreach (DataRow r in Database.Query("select * from money_session_eventos where money_session_id = @p0 order by id", ID).Rows)
-                    l.Add(new MoneySessionEvento(Database) { ID = (int)r["id"], Data = (DateTime)r["data"], Descricao = (string)r["tipo"], Valor = (decimal)r["valor"] });
+                    l.Add(new MoneySessionEvento(Database)
+                    {
+                        ID = (int)r["id"],
+                        Data = (DateTime)r["data"],
+                        Descricao = (string)r["tipo"],
+                        Valor = (decimal)r["valor"],
+                        Aparelho = r["hardware_tipo"] is int ? (HardwareTipos?)(HardwareTipos)(int)r["hardware_tipo"] : null,
+                        TotalAnterior = (decimal)r["total_anterior"]
+                    });
                 return l;
             }
         }
@@ -65,6 +74,10 @@ namespace QuabeLor.Business.Hardware.Money
         public DateTime Data { get; set; }
         public string Descricao { get; set; }
         public decimal Valor { get; set; }
+        /// <summary>The device that moved the money (null for a plain note).</summary>
+        public HardwareTipos? Aparelho { get; set; }
+        /// <summary>What the session held before this event.</summary>
+        public decimal TotalAnterior { get; set; }
 
         public void Delete()
         {
@@ -75,5 +88,25 @@ namespace QuabeLor.Business.Hardware.Money
     /// <summary>The events of a money session.</summary>
     public class MoneySessionEventoList : List<MoneySessionEvento>
     {
+        private readonly Sige3Database _db;
+
+        public MoneySessionEventoList(Sige3Database db)
+        {
+            _db = db;
+        }
+
+        /// <summary>
+        /// Records money moved by a device in the session: valor in (positive) or out (negative),
+        /// with the session's total before it; the description defaults to the device's name.
+        /// </summary>
+        public void Add(int sessionId, HardwareTipos tipo, decimal totalAnterior, decimal valor, string descricao = null)
+        {
+            MoneySessionEvento e = new MoneySessionEvento(_db) { Descricao = descricao ?? tipo.ToString(), Valor = valor, Aparelho = tipo, TotalAnterior = totalAnterior };
+            DataRow r = _db.QueryRow("insert into money_session_eventos (money_session_id, tipo, valor, hardware_tipo, total_anterior) values (@p0, @p1, @p2, @p3, @p4) returning id, data",
+                sessionId, e.Descricao, valor, (int)tipo, totalAnterior);
+            e.ID = (int)r["id"];
+            e.Data = (DateTime)r["data"];
+            Add(e);
+        }
     }
 }

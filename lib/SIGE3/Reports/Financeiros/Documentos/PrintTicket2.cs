@@ -54,7 +54,7 @@ namespace QuabeLor.SIGE3.Reports.Financeiros.Documentos
             if (conta != null)
             {
                 p.TextValor("Pago pela conta", TicketBase.Valor(doc.Totais.TotalComIva));
-                p.TextValor("Saldo disponível", TicketBase.Valor(conta.Saldo));
+                p.TextValor("Saldo disponível", TicketBase.Valor(conta.SaldoInv));
             }
             if (!string.IsNullOrEmpty(doc.Obs)) p.TextL(0, w, 3, "Obs: " + doc.Obs);
             p.Line();
