@@ -346,6 +346,34 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void AnularListaAsVendasDoClienteMasNaoOsCarregamentos()
+        {
+            UtilizadorConta conta = NovaConta(20);
+            Documento venda = Vender(conta, NovoProduto("Sumo", 1.10m));
+            ActionResult<Documento> carregamento = conta.Carregamento(true, 5m, null);
+            Assert.True(carregamento.IsOk, carregamento.Message);
+
+            Assert.Equal(venda.ID, Assert.Single(Pos.GetDocumentosParaAnular(conta.Utilizador, conta)).ID);
+            Assert.Equal(venda.ID, Assert.Single(Pos.GetDocumentosParaAnular(conta.Utilizador, null)).ID);
+            Assert.DoesNotContain(DocumentoList.SelectVDByPostoNaoExtornadas(Db, Sige3AppBase.Info.Computer, 0), d => d.ID == carregamento.Value.ID);
+            Documento estorno;
+            Assert.True(venda.Extornar(true, out estorno, true).IsOk());
+            Assert.Empty(Pos.GetDocumentosParaAnular(conta.Utilizador, conta));
+        }
+
+        [Fact]
+        public void LinhaDeOrcamentoTemOPrecoDaRequisicao()
+        {
+            Produto papel = NovoProduto("Papel", 3m);
+            PosSession s = new PosSession(PosSession.Modes.Orcamento);
+            PosSessionProdutc linha = s.AddProduct(papel, null);
+            Assert.Equal(3m.ToString("N2"), linha.GetCusto(s.DocumentoRequisicao));
+            s.DocumentoRequisicao = new Documento(Db);
+            s.DocumentoRequisicao.Linhas.Add(new DocumentoLinha(Db) { Produto = papel, Quant = 10, PrecoUnitario = 2.40m });
+            Assert.Equal(2.40m.ToString("N2"), linha.GetCusto(s.DocumentoRequisicao));
+        }
+
+        [Fact]
         public void ListagemZEListagemDeVendasSomamOsDocumentosDoDia()
         {
             ListagemZ.Create(true);

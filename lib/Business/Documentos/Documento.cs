@@ -152,6 +152,12 @@ namespace QuabeLor.Business.Documentos
             get { return refOperador == 0 ? "" : Convert.ToString(Database.Scalar("select nome from utilizadores where id = @p0", refOperador)); }
         }
 
+        /// <summary>The name of the terminal that wrote the document.</summary>
+        public string PostoNome
+        {
+            get { return refPosto == 0 ? "" : Convert.ToString(Database.Scalar("select nome from postos where id = @p0", refPosto)); }
+        }
+
         /// <summary>The refunds written against this document.</summary>
         public DocumentoList Estornos
         {
@@ -502,6 +508,8 @@ namespace QuabeLor.Business.Documentos
         public decimal TotalSemIva { get; private set; }
         /// <summary>The part paid from the customer's (first) account: the whole document here.</summary>
         public decimal Total1ComIva { get { return TotalComIva; } }
+        /// <summary>The part paid from a second account: what the first does not pay, nothing here.</summary>
+        public decimal Total2ComIva { get { return TotalComIva - Total1ComIva; } }
         public decimal TotalIva { get { return TotalComIva - TotalSemIva; } }
         public string TotalComIvaAsStr { get { return TotalComIva.ToString("N2"); } }
     }

@@ -14,7 +14,13 @@ namespace QuabeLor.Business.Documentos
     /// <summary>A list of documents and the selections the POS asks for.</summary>
     public class DocumentoList : List<Documento>
     {
-        private const string Vendas = "coalesce((select t.sinal from tipos_documento t where t.id = d.tipo_documento_id), 1) > 0 and not d.anulado";
+        /// <summary>
+        /// Sales not cancelled: documents that bring money in, other than the account's own
+        /// documents (top-ups, returned balances), which move an account without paying from it.
+        /// </summary>
+        private const string Vendas = "coalesce((select t.sinal from tipos_documento t where t.id = d.tipo_documento_id), 1) > 0 and not d.anulado " +
+            "and not exists (select 1 from movimentos_conta m where m.documento_id = d.id and m.conta_id is distinct from d.conta_id " +
+            "and not exists (select 1 from documento_pagamentos p where p.documento_id = d.id and p.conta_id = m.conta_id))";
 
         public DocumentoList(Sige3Database db)
         {
@@ -63,8 +69,14 @@ namespace QuabeLor.Business.Documentos
 
         public static DocumentoList SelectByUtilizadorNaoExtornadosContaPosto(Sige3Database db, Utilizador utilizador, UtilizadorConta conta, DateTime dia, Posto posto)
         {
+            return SelectByUtilizadorNaoExtornados(db, utilizador, conta, dia.Date, dia.Date.AddDays(1), posto);
+        }
+
+        /// <summary>The customer's sales (from the account, when given; of the terminal, when given) from desde to before ate that still have something to refund.</summary>
+        internal static DocumentoList SelectByUtilizadorNaoExtornados(Sige3Database db, Utilizador utilizador, UtilizadorConta conta, DateTime desde, DateTime ate, Posto posto)
+        {
             return NaoExtornadas(Select(db, Vendas + " and d.utilizador_id = @p0 and (@p1 = 0 or d.conta_id = @p1) and (@p2 = 0 or d.posto_id = @p2) and d.data >= @p3 and d.data < @p4",
-                utilizador.ID, conta == null ? 0 : conta.ID, posto == null ? 0 : posto.ID, dia.Date, dia.Date.AddDays(1)));
+                utilizador.ID, conta == null ? 0 : conta.ID, posto == null ? 0 : posto.ID, desde, ate));
         }
 
         /// <summary>Replaces the list with the documents of that kind (TiposDocumento) and number.</summary>

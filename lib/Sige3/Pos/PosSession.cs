@@ -107,6 +107,8 @@ namespace QuabeLor.Sige3.Pos
         public UtilizadorConta Conta { get; private set; }
         public List<PosSessionProdutc> Lines { get; private set; }
         public DocumentoPagamento DocumentoPagamento { get; set; }
+        /// <summary>The requisition a quote (mode Orcamento) is priced from, or null.</summary>
+        public Documento DocumentoRequisicao { get; set; }
         public MoneySession MoneySession { get; set; }
         public EnumTipoPagamento TipoPagamento { get; set; }
         public string Obs { get; set; }

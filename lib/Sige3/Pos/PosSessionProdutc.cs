@@ -1,8 +1,17 @@
 using System;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Produtos;
 
 namespace QuabeLor.Sige3.Pos
 {
+    /// <summary>Kinds of line of an open sale.</summary>
+    public enum IPosSessionLineTipos
+    {
+        Produto,
+        /// <summary>A meal booked with the sale (shown with its period and canteen).</summary>
+        Refeicao
+    }
+
     /// <summary>A line of an open POS sale: a product, its quantity and its unit price (with VAT).</summary>
     public partial class PosSessionProdutc
     {
@@ -19,6 +28,8 @@ namespace QuabeLor.Sige3.Pos
         public object ParentProduct { get; private set; }
         public double Quant { get; private set; }
         public decimal PrecoUnitario { get; set; }
+        /// <summary>A product line unless the line was added as a meal.</summary>
+        public IPosSessionLineTipos Tipo { get; set; }
 
         public string Descricao
         {
@@ -45,6 +56,16 @@ namespace QuabeLor.Sige3.Pos
         public string Total2AsStr
         {
             get { return 0m.ToString("N2"); }
+        }
+
+        /// <summary>
+        /// The unit price of the line in a quote: the price the requisition document gives its
+        /// product, or the line's own when the requisition has none (or there is no requisition).
+        /// </summary>
+        public string GetCusto(Documento requisicao)
+        {
+            DocumentoLinha l = requisicao == null ? null : requisicao.Linhas.Find(x => x.refProduto != 0 && x.refProduto == Produto.ID);
+            return (l != null ? l.PrecoUnitario : PrecoUnitario).ToString("N2");
         }
 
         public void SetQuant(double quant)

@@ -9,7 +9,6 @@ using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Business.Utilizadores.Seccoes;
 using QuabeLor.Business.Documentos;
-using QuabeLor.Business.Documentos.Extornos;
 using QuabeLor.Sige3.Business;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Forms.NewForms.CommonControls;

@@ -1,4 +1,3 @@
-using QuabeLor.Business.Documentos.Extornos;
 using QuabeLor.SIGE3.POS.App.Components;
 using System.Windows.Forms;
 using QuabeLor.Business.Documentos;
