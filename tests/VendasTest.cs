@@ -327,6 +327,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             ActionResult<Documento> c = conta.Carregamento(true, 10m, new DocumentoPagamento(Db) { Modo = ModoPagamento.GetByTipo(Db, ModoPagamentoTipos.Dinheiro), ValorEntregue = 20 }.AsList());
             Assert.True(c.IsOk, c.Message);
             Assert.Equal(10m, c.Value.Pagamentos[0].Troco);
+            Assert.Equal(c.Value.ID, Assert.Single(c.Value.ReciboDocumentos).Documento.ID);
             Assert.Equal(antes + 10m, caixa.Saldo);
             Assert.Equal(10m, Saldo(conta));
             RetornarSaldoResult r = conta.RetornarSaldo(true, null);
@@ -510,6 +511,11 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(10m, eventos[2].TotalAnterior);
             eventos.ForEach(e => e.Delete());
             Assert.Equal(0m, s.GetTotal());
+
+            s.Documento = conta.Carregamento(false, 7.5m, null).Value;
+            s.Update();
+            Assert.Equal(s.Documento.ID, Db.Scalar("select documento_id from money_sessions where id = @p0", s.ID));
+            Assert.Empty(Vender(conta, NovoProduto("Bolo", 1m)).ReciboDocumentos);
         }
 
         [Fact]

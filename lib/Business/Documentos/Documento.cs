@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using QuabeLor.Business.Documentos.Tipos;
 using QuabeLor.Business.Pos;
@@ -59,6 +60,20 @@ namespace QuabeLor.Business.Documentos
         public bool IsFacturaRecibo
         {
             get { return Pagamentos.Exists(p => p.refConta == 0); }
+        }
+
+        /// <summary>
+        /// The documents this receipt settles, with the amount paid for each: an invoice-receipt
+        /// (paid at once) settles itself; a document paid from an account settles none.
+        /// </summary>
+        public List<ReciboDocumento> ReciboDocumentos
+        {
+            get
+            {
+                List<ReciboDocumento> l = new List<ReciboDocumento>();
+                if (IsFacturaRecibo) l.Add(new ReciboDocumento { Documento = this, Valor = Pagamentos.GetTotal() });
+                return l;
+            }
         }
 
         /// <summary>Set on a refund printed as a correction of the sale.</summary>
@@ -512,6 +527,13 @@ namespace QuabeLor.Business.Documentos
         public decimal Total2ComIva { get { return TotalComIva - Total1ComIva; } }
         public decimal TotalIva { get { return TotalComIva - TotalSemIva; } }
         public string TotalComIvaAsStr { get { return TotalComIva.ToString("N2"); } }
+    }
+
+    /// <summary>A document settled by a receipt and the amount the receipt paid for it.</summary>
+    public class ReciboDocumento
+    {
+        public Documento Documento { get; set; }
+        public decimal Valor { get; set; }
     }
 
     /// <summary>The outcome of writing a document.</summary>

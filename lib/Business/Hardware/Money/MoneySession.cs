@@ -21,6 +21,14 @@ namespace QuabeLor.Business.Hardware.Money
         public int ID { get; set; }
         public int refUtilizador { get; set; }
         public int refConta { get; set; }
+        /// <summary>The document the session's money paid (a top-up's receipt), once written; saved by Update.</summary>
+        public QuabeLor.Business.Documentos.Documento Documento { get; set; }
+
+        /// <summary>Saves the link to the session's document.</summary>
+        public void Update()
+        {
+            Database.Execute("update money_sessions set documento_id = @p0 where id = @p1", Documento == null ? null : (object)Documento.ID, ID);
+        }
 
         public MoneySessionEventoList Eventos
         {
