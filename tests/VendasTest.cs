@@ -4,6 +4,7 @@ using QuabeLor.Business.Bonificacoes;
 using QuabeLor.Business.Config.Operadores;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Documentos.FechosCaixa;
+using QuabeLor.Business.Hardware.Money;
 using QuabeLor.Business.Documentos.ListagensZ;
 using QuabeLor.Business.Planos;
 using QuabeLor.Business.Pos;
@@ -16,6 +17,9 @@ using QuabeLor.Sige3.Pos;
 using QuabeLor.Types.Enums;
 using QuabeLor.SIGE3.Reports.FechoCaixa2;
 using QuabeLor.SIGE3.Reports.Financeiros.Documentos;
+using QuabeLor.SIGE3.Reports.Financeiros.Documentos.CashDro;
+using QuabeLor.Hardware;
+using QuabeLor.Hardware.Ethernets.CashDro;
 using QuabeLor.SIGE3.Reports.ListagemZ;
 using Xunit;
 
@@ -261,6 +265,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             if (caixa.IsInCaixaAberta())
                 Assert.True(FechoCaixa.Executa(true, caixa, 0, caixa.Saldo, Sige3AppBase.Now, op, null, false, "", null).Ok);
 
+            decimal fechadoAntes = caixa.SaldoCaixaFechado;
             // Opening leaves a float of 20 in the till.
             decimal saldo = caixa.Saldo;
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, @p1, 'Fundo')", caixa.ID, 20 - saldo);
@@ -302,6 +307,71 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(20m, lido.Numerario.GetValor());
             Assert.Equal(12.40m, lido.Numerario.GetValor(FechoCaixaNumerarioTipos.Multibanco));
             Assert.Equal(FechoCaixaResult.Results.CaixaFechada, FechoCaixa.ExecutaLevantamento(caixa, Sige3AppBase.Now, op).Result);
+
+            // The closing's statement: every movement since the previous closing, its own included.
+            PlanoCCList extracto = lido.ContaCorrente;
+            Assert.Contains(extracto, m => m.Valor == 7.50m && m.Documento != null);
+            Assert.Contains(extracto, m => m.Valor == -7.50m && m.Documento == null);
+            Assert.Equal(-15m, extracto[extracto.Count - 1].Valor);
+            Assert.Equal(5m - fechadoAntes, extracto[extracto.Count - 1].SaldoUser);
+        }
+
+        [Fact]
+        public void CarregamentoERetornoDeSaldoPassamPelaCaixaPelaListagemZEPelaListagemDeVendas()
+        {
+            Plano caixa = MioApplication.SIGE.Params.Caixa;
+            ListagemZ.Create(true);
+            UtilizadorConta conta = NovaConta(0);
+            decimal antes = caixa.Saldo;
+
+            ActionResult<Documento> c = conta.Carregamento(true, 10m, new DocumentoPagamento(Db) { Modo = ModoPagamento.GetByTipo(Db, ModoPagamentoTipos.Dinheiro), ValorEntregue = 20 }.AsList());
+            Assert.True(c.IsOk, c.Message);
+            Assert.Equal(10m, c.Value.Pagamentos[0].Troco);
+            Assert.Equal(c.Value.ID, Assert.Single(c.Value.ReciboDocumentos).Documento.ID);
+            Assert.Equal(antes + 10m, caixa.Saldo);
+            Assert.Equal(10m, Saldo(conta));
+            RetornarSaldoResult r = conta.RetornarSaldo(true, null);
+            Assert.Equal(RetornarSaldoResult.Results.Ok, r.Result);
+            Assert.Equal(antes, caixa.Saldo);
+            Assert.Equal(0m, Saldo(conta));
+
+            DocumentoList extracto = DocumentoList.SelectSemFechoCaixaData(Db, caixa, Sige3AppBase.Now);
+            Assert.Equal(10m, extracto.Find(d => d.ID == c.Value.ID).ValorCaixa);
+            Assert.Equal(-10m, extracto.Find(d => d.ID == r.Documento.ID).ValorCaixa);
+            ListagemZResult z = ListagemZ.Create(true);
+            Assert.Equal(0m, z.ListagemZ.Total);
+            Assert.Equal(2, z.ListagemZ.Documentos.Count);
+            ListagemVendasResult lv = ListagemVendasList.NovaListagem(null, Sige3AppBase.Now, Sige3AppBase.Now);
+            Assert.Contains(lv.ListagemVendas[2], l => l.Descricao == "Carregamento");
+            Assert.Contains(lv.ListagemVendas[3], l => l.Descricao == "Retorno de saldo");
+        }
+
+        [Fact]
+        public void AnularListaAsVendasDoClienteMasNaoOsCarregamentos()
+        {
+            UtilizadorConta conta = NovaConta(20);
+            Documento venda = Vender(conta, NovoProduto("Sumo", 1.10m));
+            ActionResult<Documento> carregamento = conta.Carregamento(true, 5m, null);
+            Assert.True(carregamento.IsOk, carregamento.Message);
+
+            Assert.Equal(venda.ID, Assert.Single(Pos.GetDocumentosParaAnular(conta.Utilizador, conta)).ID);
+            Assert.Equal(venda.ID, Assert.Single(Pos.GetDocumentosParaAnular(conta.Utilizador, null)).ID);
+            Assert.DoesNotContain(DocumentoList.SelectVDByPostoNaoExtornadas(Db, Sige3AppBase.Info.Computer, 0), d => d.ID == carregamento.Value.ID);
+            Documento estorno;
+            Assert.True(venda.Extornar(true, out estorno, true).IsOk());
+            Assert.Empty(Pos.GetDocumentosParaAnular(conta.Utilizador, conta));
+        }
+
+        [Fact]
+        public void LinhaDeOrcamentoTemOPrecoDaRequisicao()
+        {
+            Produto papel = NovoProduto("Papel", 3m);
+            PosSession s = new PosSession(PosSession.Modes.Orcamento);
+            PosSessionProdutc linha = s.AddProduct(papel, null);
+            Assert.Equal(3m.ToString("N2"), linha.GetCusto(s.DocumentoRequisicao));
+            s.DocumentoRequisicao = new Documento(Db);
+            s.DocumentoRequisicao.Linhas.Add(new DocumentoLinha(Db) { Produto = papel, Quant = 10, PrecoUnitario = 2.40m });
+            Assert.Equal(2.40m.ToString("N2"), linha.GetCusto(s.DocumentoRequisicao));
         }
 
         [Fact]
@@ -415,6 +485,52 @@ namespace QuabeLor.SIGE3.POS.Tests
             ListagemZResult z = ListagemZ.Create(true);
             Assert.True(z.Ok);
             Assert.Contains("Galao", System.IO.File.ReadAllText(ListagemZTicket.Print(z.ListagemZ)));
+
+            string troco = System.IO.File.ReadAllText(PrintTroco.Print(new QuabeLor.Print.ReportSettings(), new CashDroResult { OperationID = 77, Valor = 5, Total = 10, Troco = 4, TrocoEmFalta = 1 }));
+            Assert.Contains("Troco em falta", troco);
+            Assert.Contains("1,00", troco.Replace('.', ','));
+            Db.Execute("insert into carregamentos_pendentes (conta_id, valor) values (@p0, 3.25)", conta.ID);
+            Assert.Contains("3,25", System.IO.File.ReadAllText(PrintOffline.Print(new QuabeLor.Print.ReportSettings(null, false, QuabeLor.Print.SettingsTipos.Export))).Replace('.', ','));
+            Assert.True(Sige3AppBase.ProcessarCarregamentos().IsOk);
+        }
+
+        [Fact]
+        public void EventosDaSessaoDeDinheiroGuardamOAparelhoESomam()
+        {
+            UtilizadorConta conta = NovaConta(0);
+            MoneySession s = MoneySession.Create(conta.Utilizador, conta);
+            s.Eventos.Add(s.ID, HardwareTipos.InicioSessao, 0M, 0M, "Início de sessão");
+            s.Eventos.Add(s.ID, HardwareTipos.LeitorNotas, s.GetTotal(), 10m);
+            s.Eventos.Add(s.ID, HardwareTipos.DispensadorMoedas, s.GetTotal(), -2.5m);
+
+            Assert.Equal(7.5m, s.GetTotal());
+            MoneySessionEventoList eventos = s.Eventos;
+            Assert.Equal(3, eventos.Count);
+            Assert.Equal(HardwareTipos.LeitorNotas, eventos[1].Aparelho);
+            Assert.Equal("DispensadorMoedas", eventos[2].Descricao);
+            Assert.Equal(10m, eventos[2].TotalAnterior);
+            eventos.ForEach(e => e.Delete());
+            Assert.Equal(0m, s.GetTotal());
+
+            s.Documento = conta.Carregamento(false, 7.5m, null).Value;
+            s.Update();
+            Assert.Equal(s.Documento.ID, Db.Scalar("select documento_id from money_sessions where id = @p0", s.ID));
+            Assert.Empty(Vender(conta, NovoProduto("Bolo", 1m)).ReciboDocumentos);
+        }
+
+        [Fact]
+        public void RequisicoesPorFecharSaoAsQueNenhumDocumentoRespondeu()
+        {
+            int tipo = Db.Insert("insert into tipos_documento (codigo, nome, tipo) values ('RQ', 'Requisição interna', 28) returning id");
+            int serie = Db.Insert("insert into series (tipo_documento, codigo, entidade_id, tipo_documento_id) values ('RQ', 'RQ2026', 1, @p0) returning id", tipo);
+            int aberta = Db.Insert("insert into documentos (serie_id, numero, total, tipo_documento_id, terceiro_nome) values (@p0, 1, 0, @p1, 'Fornecedor A') returning id", serie, tipo);
+            int fechada = Db.Insert("insert into documentos (serie_id, numero, total, tipo_documento_id, terceiro_nome) values (@p0, 2, 0, @p1, 'Fornecedor B') returning id", serie, tipo);
+            Db.Insert("insert into documentos (serie_id, numero, total, documento_origem_id) values (@p0, 3, 0, @p1) returning id", serie, fechada);
+            Db.Execute("update series set ultimo_numero = 3 where id = @p0", serie);
+
+            DocumentoList l = DocumentoList.SelectRequisicoesPorFechar(Db);
+
+            Assert.Equal(aberta, Assert.Single(l).ID);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using QuabeLor.Business.Documentos.Tipos;
 using QuabeLor.Business.Pos;
@@ -59,6 +60,20 @@ namespace QuabeLor.Business.Documentos
         public bool IsFacturaRecibo
         {
             get { return Pagamentos.Exists(p => p.refConta == 0); }
+        }
+
+        /// <summary>
+        /// The documents this receipt settles, with the amount paid for each: an invoice-receipt
+        /// (paid at once) settles itself; a document paid from an account settles none.
+        /// </summary>
+        public List<ReciboDocumento> ReciboDocumentos
+        {
+            get
+            {
+                List<ReciboDocumento> l = new List<ReciboDocumento>();
+                if (IsFacturaRecibo) l.Add(new ReciboDocumento { Documento = this, Valor = Pagamentos.GetTotal() });
+                return l;
+            }
         }
 
         /// <summary>Set on a refund printed as a correction of the sale.</summary>
@@ -152,6 +167,12 @@ namespace QuabeLor.Business.Documentos
             get { return refOperador == 0 ? "" : Convert.ToString(Database.Scalar("select nome from utilizadores where id = @p0", refOperador)); }
         }
 
+        /// <summary>The name of the terminal that wrote the document.</summary>
+        public string PostoNome
+        {
+            get { return refPosto == 0 ? "" : Convert.ToString(Database.Scalar("select nome from postos where id = @p0", refPosto)); }
+        }
+
         /// <summary>The refunds written against this document.</summary>
         public DocumentoList Estornos
         {
@@ -241,7 +262,14 @@ namespace QuabeLor.Business.Documentos
             try
             {
                 decimal total = Totais.TotalComIva;
-                if (refConta != 0 && Pagamentos.Count == 0)
+                bool pagoDaConta = refConta != 0 && Pagamentos.Count == 0 && _contaMovimento == 0;
+                if (_contaMovimento != 0 && _movimento < 0
+                    && Convert.ToDecimal(Database.Scalar("select saldo from contas where id = @p0 for update", _contaMovimento)) + _movimento < 0)
+                {
+                    Database.RollbackIfStartedByMe(transStart);
+                    return InsertAndIntegrateResult.Erro("Saldo insuficiente.");
+                }
+                if (pagoDaConta)
                 {
                     decimal saldo = Convert.ToDecimal(Database.Scalar("select saldo from contas where id = @p0 for update", refConta));
                     UtilizadorConta conta = Conta;
@@ -262,16 +290,18 @@ namespace QuabeLor.Business.Documentos
                     TipoDocumento == null ? null : (object)TipoDocumento.ID, Ref(refDocumentoOrigem), Ref(refConta), Obs, TerceiroNome, NIF, Morada, TransactionID);
                 for (int i = 0; i < Linhas.Count; i++)
                     Linhas[i].Insert(ID, i + 1);
-                if (refConta != 0 && Pagamentos.Count == 0)
-                    MovimentarConta(refConta, -total * Sinal);
+                if (pagoDaConta)
+                    MovimentarConta(refConta, -total * Sinal, Descricao);
                 foreach (DocumentoPagamento p in Pagamentos)
                 {
                     p.Insert(ID, Sinal);
                     if (p.refConta != 0)
-                        MovimentarConta(p.refConta, -p.Valor * Sinal);
+                        MovimentarConta(p.refConta, -p.Valor * Sinal, Descricao);
                     else if (p.Modo != null && p.Modo.TipoEnum == ModoPagamentoTipos.Numerario)
                         QuabeLor.Business.Planos.Plano.Movimentar(Database, p.refPlano, p.Valor * Sinal, ID, null, Descricao);
                 }
+                if (_contaMovimento != 0)
+                    MovimentarConta(_contaMovimento, _movimento, _descricaoMovimento);
                 Database.CommitIfStartedByMe(transStart);
                 return new InsertAndIntegrateResult();
             }
@@ -306,11 +336,46 @@ namespace QuabeLor.Business.Documentos
             return id == 0 ? null : (object)id;
         }
 
-        private void MovimentarConta(int contaId, decimal valor)
+        private void MovimentarConta(int contaId, decimal valor, string descricao)
         {
             Database.Execute("update contas set saldo = saldo + @p0 where id = @p1", valor, contaId);
             Database.Execute("insert into movimentos_conta (conta_id, data, valor, documento_id, descricao) values (@p0, @p1, @p2, @p3, @p4)",
-                contaId, Data, valor, ID, Descricao);
+                contaId, Data, valor, ID, descricao);
+        }
+
+        private int _contaMovimento;
+        private decimal _movimento;
+        private string _descricaoMovimento;
+
+        /// <summary>
+        /// Writes a document of the account itself (top-up, returned balance, transfer out of it):
+        /// besides its lines and payments, the account moves by movimento (positive credits it).
+        /// A debit may not leave the account below zero. The payments cover the total; what one
+        /// hands over beyond it is change.
+        /// </summary>
+        internal InsertAndIntegrateResult InsertAndIntegrateConta(bool transStart, UtilizadorConta conta, decimal movimento, string descricao, DocumentoPagamentoList pagamentos)
+        {
+            decimal falta = Totais.TotalComIva;
+            if (pagamentos != null)
+                foreach (DocumentoPagamento p in pagamentos)
+                    if (p != null)
+                    {
+                        p.ValorEntregue = Math.Abs(p.ValorEntregue);
+                        p.Troco = Math.Max(0, p.ValorEntregue - falta);
+                        falta -= p.Valor;
+                        Pagamentos.Add(p);
+                    }
+            _contaMovimento = conta.ID;
+            _movimento = movimento;
+            _descricaoMovimento = descricao;
+            try
+            {
+                return InsertAndIntegrate(transStart);
+            }
+            finally
+            {
+                _contaMovimento = 0;
+            }
         }
 
         /// <summary>Saves the notes and the third party's data of a written document.</summary>
@@ -458,8 +523,17 @@ namespace QuabeLor.Business.Documentos
         public decimal TotalSemIva { get; private set; }
         /// <summary>The part paid from the customer's (first) account: the whole document here.</summary>
         public decimal Total1ComIva { get { return TotalComIva; } }
+        /// <summary>The part paid from a second account: what the first does not pay, nothing here.</summary>
+        public decimal Total2ComIva { get { return TotalComIva - Total1ComIva; } }
         public decimal TotalIva { get { return TotalComIva - TotalSemIva; } }
         public string TotalComIvaAsStr { get { return TotalComIva.ToString("N2"); } }
+    }
+
+    /// <summary>A document settled by a receipt and the amount the receipt paid for it.</summary>
+    public class ReciboDocumento
+    {
+        public Documento Documento { get; set; }
+        public decimal Valor { get; set; }
     }
 
     /// <summary>The outcome of writing a document.</summary>
