@@ -1,0 +1,91 @@
+using System.Linq;
+using System.Windows.Forms;
+using QuabeLor.Forms.Common;
+using QuabeLor.Forms.NewForms;
+using QuabeLor.Forms.NewForms.ToutchInterface;
+using QuabeLor.Multilanguage;
+using QuabeLor.Regional;
+using QuabeLor.Strings;
+using Xunit;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    public class UiTest
+    {
+        public UiTest()
+        {
+            BaseDados.Ligar();
+        }
+
+        /// <summary>Shows <paramref name="c"/> as a dialog and presses its keys with these texts.</summary>
+        private static DialogResult Premir(Control c, params string[] teclas)
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                t.Stop();
+                foreach (string k in teclas)
+                {
+                    c.Controls.OfType<MioBotao>().First(b => b.Text == k && b.Visible).PerformClick();
+                }
+            };
+            t.Start();
+            return Dialog.ShowControl(c, System.Drawing.Color.White);
+        }
+
+        [Fact]
+        public void NumpadDevolveOQueSeEscreve()
+        {
+            Numpad np = new Numpad(null, Numpad.NumpadType.Decimal, "Valor");
+            Assert.Equal(DialogResult.OK, Premir(np, "1", "2", ",", "5", "0", "7", "OK"));
+            Assert.Equal("12,50", np.ValorStr);
+            Assert.Equal(12.5m, np.Valor);
+
+            Numpad nif = new Numpad(Numpad.NumpadType.NIF, "NIF");
+            Assert.Equal(DialogResult.Cancel, Premir(nif, "5", "0", "0", "1", "2", "3", "4", "5", "6", "7", "X"));
+            Assert.Equal("500123456", nif.ValorStr);
+        }
+
+        [Fact]
+        public void TecladoDevolveOTextoEEscondePalavraPasse()
+        {
+            Keyboard k = new Keyboard("", true, "Nome");
+            k.TextIsPassword = true;
+            Assert.Equal(DialogResult.OK, Premir(k, "A", "N", "A", " ", "5", "←", "OK"));
+            Assert.Equal("ANA ", k.ValorStr);
+            Assert.True(k.TextIsPassword);
+        }
+
+        [Fact]
+        public void DecodeCBDasSenhasELidas()
+        {
+            Assert.Equal("123455", MioConv.DecodeCB("0000123455", 5));
+            Assert.Equal("77", MioConv.DecodeCB(MioConv.GetCBFromBuffer("\u00027\u00037\r\n"), 7));
+            Assert.Equal("", MioConv.DecodeCB("0000123454", 5));
+            Assert.Equal("", MioConv.DecodeCB("00A0123455", 5));
+            Assert.Equal("", MioConv.DecodeCB("00005", 5));
+            Assert.Equal("", MioConv.DecodeCB("", 5));
+        }
+
+        [Fact]
+        public void TextosETraducoes()
+        {
+            Assert.Equal("Saldo insuficiente", MioResources.SaldoInsuficiente);
+            Assert.Equal("Deseja abrir a caixa?", CalteviaResources.Deseja_abrir_a_caixa_);
+            Assert.Equal("Março", MioConv.MonthToStr(3));
+            Translator.FillFromDB();
+            RegionalSettings.SelectedLanguage = RegionalSettings.FindBySigla("EN");
+            try
+            {
+                Assert.Equal("Top-up", Translator.Translate("Carregamento"));
+                Assert.Equal("Venda", Translator.Translate("Venda"));
+                Assert.Equal("en-GB", MioResources.Culture.Name);
+            }
+            finally
+            {
+                RegionalSettings.SelectedLanguage = RegionalSettings.FindBySigla("pt");
+            }
+            Assert.Equal("Carregamento", Translator.Translate("Carregamento"));
+        }
+    }
+}
