@@ -68,6 +68,19 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void ImagensDosFormulariosCarregam()
+        {
+            System.Reflection.Assembly pos = System.Reflection.Assembly.Load("SIGE3POS");
+            var rm = new System.Resources.ResourceManager("QuabeLor.SIGE3.POS.App.Properties.Resources", pos);
+            Assert.IsType<System.Drawing.Icon>(rm.GetObject("IconOk"));
+            Assert.IsType<System.Drawing.Bitmap>(rm.GetObject("POSButtonGold75"));
+            var form = new System.Resources.ResourceManager("QuabeLor.SIGE3.POS.App.Main2.EntregaSenhas.frmEntregaSenhas", pos);
+            Assert.IsType<System.Drawing.Icon>(form.GetObject("btnClose.Icone"));
+            Assert.Contains("MB WAY", new System.Resources.ResourceManager("QuabeLor.SIGE3.POS.App.Main2.frmPagamentoMBWay", pos).GetString("lInfo.Text"));
+            Assert.NotNull(QuabeLor.Resources.Properties.Resources.CartaoRF.ToBitmap());
+        }
+
+        [Fact]
         public void TextosETraducoes()
         {
             Assert.Equal("Saldo insuficiente", MioResources.SaldoInsuficiente);
