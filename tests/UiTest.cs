@@ -57,6 +57,32 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void GrelhaAvisaQuandoMudaALinhaSeleccionada()
+        {
+            using (Form f = new Form())
+            {
+                var grid = new QuabeLor.SIGE3.POS.App.Components.Gridx2 { Dock = DockStyle.Fill };
+                grid.AddCol(MioResources.Obj, false);
+                grid.AddCol(MioResources.Nome, QuabeLor.SIGE3.POS.App.Components.Gridx2.Align.Left);
+                grid.AddCol(MioResources.Data, true, QuabeLor.SIGE3.POS.App.Components.Gridx2.Align.Center, 0, "dd/MM/yyyy");
+                f.Controls.Add(grid);
+                f.Show();
+                foreach (string n in new[] { "Ana", "Rui", "Eva" })
+                {
+                    grid.Rows.Add(n, n, new System.DateTime(2026, 12, 14));
+                }
+                int mudancas = 0;
+                grid.ChangeSelecion += () => mudancas++;
+                grid.ForceSelection(2);
+                Assert.True(mudancas > 0);
+                Assert.Equal(2, grid.SelectedRowIndex);
+                Assert.Equal("Eva", grid.FirstSelectedRow.Cells[0].Value);
+                Assert.False(grid.Columns[0].Visible);
+                Assert.Equal("14/12/2026", grid.Rows[0].Cells[2].FormattedValue);
+            }
+        }
+
+        [Fact]
         public void DecodeCBDasSenhasELidas()
         {
             Assert.Equal("123455", MioConv.DecodeCB("0000123455", 5));
