@@ -1,0 +1,8 @@
+// Provisório: pertence à área shell.
+namespace QuabeLor.Business
+{
+    /// <summary>Result of a business check (the button tags return it).</summary>
+    public interface IResultBase
+    {
+    }
+}
