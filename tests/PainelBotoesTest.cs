@@ -50,5 +50,31 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.True(p.Botoes[1].Seleccionado);
             }
         }
+    
+        [Fact]
+        public void CartaoDeEntregaMarcaEEntregaAsUnidades()
+        {
+            var pao = new QuabeLor.Business.EntregaIncrementalDetalhes.EntregaIncrementalDetalhe { Descricao = "Pão", QuantidadeDisponivel = 2 };
+            var sumo = new QuabeLor.Business.EntregaIncrementalDetalhes.EntregaIncrementalDetalhe { Descricao = "Sumo", QuantidadeDisponivel = 1 };
+            var ei = new QuabeLor.Business.EntregaIncrementals.EntregaIncremental();
+            ei.Detalhes.Add(pao);
+            ei.Detalhes.Add(sumo);
+            using (Form f = new Form())
+            {
+                var uc = new QuabeLor.SIGE3.POS.App.Main2.EntregaIncrementalNS.ucEntregaIncremental { Dock = DockStyle.Fill };
+                f.Controls.Add(uc);
+                f.Show();
+                uc.Load(ei);
+                uc.Mark();
+                uc.Mark();
+                uc.Mark();
+                uc.Unmark();
+                Assert.Equal(new[] { pao }, uc.GetSelected());
+                uc.Entregar();
+                Assert.Equal(1m, pao.QuantidadeDisponivel);
+                Assert.Equal(1m, sumo.QuantidadeDisponivel);
+                Assert.Empty(uc.GetSelected());
+            }
+        }
     }
 }
