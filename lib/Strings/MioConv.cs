@@ -8,8 +8,12 @@ namespace QuabeLor.Strings
     /// Conversions between values and the text the program shows (Portuguese formats: "1234,50",
     /// "14-12-2026", "09:30"), and the barcode helpers of the readers.
     /// </summary>
-    public static class MioConv
+    public class MioConv
     {
+        protected MioConv()
+        {
+        }
+
         /// <summary>Culture of the shown numbers and dates.</summary>
         public static readonly CultureInfo Cultura = CultureInfo.GetCultureInfo("pt-PT");
 
@@ -97,6 +101,12 @@ namespace QuabeLor.Strings
             }
         }
 
+        /// <summary>The current date and time as dd-MM-yyyy HH:mm:ss (log lines).</summary>
+        public static string GetDiaHora()
+        {
+            return DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss", Cultura);
+        }
+
         /// <summary>Name of the month 1..12 (Janeiro ... Dezembro).</summary>
         public static string MonthToStr(int mes)
         {
@@ -164,4 +174,7 @@ namespace QuabeLor.Strings
             return numero + tipo;
         }
     }
+
+    /// <summary>Second name of MioConv.</summary>
+    public class CalteviaConv : MioConv { }
 }
