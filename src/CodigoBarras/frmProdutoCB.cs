@@ -12,6 +12,7 @@ using System.Drawing;
 
 namespace QuabeLor.SIGE3.POS.App.CodigoBarras
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// frmProdutoCB
     /// </summary>

@@ -7,6 +7,7 @@ using System.Drawing;
 
 namespace QuabeLor.SIGE3.POS.App.Components
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     #region POSPanelManualBase 
 
     /// <summary>

@@ -10,6 +10,7 @@ using QuabeLor.Strings;
 
 namespace QuabeLor.SIGE3.POS.App.Components
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Cash-tendered keypad. Num mode builds the amount from typed digits. Money mode adds up
     /// tapped note and coin values. The running amount is reported only through OnSetTotal.

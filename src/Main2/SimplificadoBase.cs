@@ -28,6 +28,7 @@ using QuabeLor.SIGE3.POS.App.Main2.Desktop.Opcoes;
 
 namespace QuabeLor.SIGE3.POS.App.Main2
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Base page for the kiosk screens. It builds touch buttons, runs their click handlers one at a
     /// time, and enables each button by its tester.

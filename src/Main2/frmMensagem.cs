@@ -17,6 +17,7 @@ using SecurityNS;
 
 namespace QuabeLor.SIGE3.POS.App.Main2
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     public class frmMensagem : Form
     {
 

@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using QuabeLor.SIGE3.POS.App.Properties;
 namespace QuabeLor.SIGE3.POS.App.Main2
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     public class frmTalaoDespesa : Form
     {
         #region Main Methods

@@ -9,6 +9,7 @@ using QuabeLor.Forms.NewForms.ToutchInterface;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.EntregaSenhas
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     public partial class frmEscolheMenu : Form
     {
         int maxbotoes = 0;

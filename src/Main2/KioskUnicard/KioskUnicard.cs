@@ -17,6 +17,7 @@ using System.Windows.Forms;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.KioskUnicard
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     public class KioskUnicard : MioPanel, IKiosk
     {
         private KioskUnicardStart _ucpainel;

@@ -9,6 +9,7 @@ using QuabeLor.Strings;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.KioskUnicard
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     public partial class KioskUnicardPin : UserControl
     {
         #region Class Variables

@@ -16,6 +16,7 @@ using QuabeLor.Data.Sige3;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
   /// <summary>
   /// Shows a user's access entries from one month before Sige3AppBase.Now up to now, read-only,
   /// with a close button only.

@@ -1,5 +1,6 @@
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     using QuabeLor;
     using QuabeLor.Applications;
     using QuabeLor.Applications.Hard;

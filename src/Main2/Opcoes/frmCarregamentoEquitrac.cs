@@ -13,6 +13,7 @@ using QuabeLor.Sige3.Business;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     public class frmCarregamentoEquitrac : frmBase
     {
         #region Vars

@@ -20,6 +20,7 @@ using QuabeLor.PDV.Business.Pagamentos;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     class frmCarregamentoMBOld : frmBase
     {
         // formulário modal

@@ -12,6 +12,7 @@ using QuabeLor.Business.Financeiros;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Points statement grid for one user; the dialog closes itself after Params.Timeout one-second
     /// ticks while the terminal is in TPV mode.

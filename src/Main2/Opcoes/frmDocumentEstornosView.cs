@@ -16,6 +16,7 @@ using QuabeLor.Business.Produtos;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Lists the lines of every reversal document linked to doc, with the summed totals in a panel
     /// below the grid.

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Staged delivery: rows are painted green to mark products as delivered, and only Confirmar
     /// records them.

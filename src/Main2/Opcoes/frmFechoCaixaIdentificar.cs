@@ -14,6 +14,7 @@ using System.Windows.Forms;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
 	internal class frmFechoCaixaIdentificar : frmBase
 	{
 		private POSPanel panel;

@@ -22,6 +22,7 @@ using QuabeLor.Business.Produtos;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Modal dialog that asks for an hour and minute and returns them as a time on today's date;
     /// opened only through Run.

@@ -25,6 +25,7 @@ using QuabeLor.Business.Produtos;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Read-only weekly timetable dialog for a given HorarioList; clicking or hovering a block
     /// shows its times and subject in a tooltip.

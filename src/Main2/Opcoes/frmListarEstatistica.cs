@@ -61,6 +61,7 @@ using QuabeLor.Data.SIGE3.Refeitorio;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     public partial class frmListarEstatistica : frmBase
     {
         /// <summary>

@@ -23,6 +23,7 @@ using QuabeLor.Sige3.Business;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Lists the given user's received messages, lets them open one (marking it read) or delete
     /// one.

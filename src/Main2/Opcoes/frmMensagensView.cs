@@ -22,6 +22,7 @@ using QuabeLor.Business.Produtos;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Shows one message full-size with a single close button.
     /// </summary>

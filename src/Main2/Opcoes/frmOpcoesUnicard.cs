@@ -11,6 +11,7 @@ using QuabeLor.SIGE3.POS.App.Properties;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
   /// <summary>
   /// Full-desktop dialog that lays out the caller's option buttons in a flow panel, followed by a
   /// close button.

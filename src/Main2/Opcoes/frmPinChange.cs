@@ -12,6 +12,7 @@ using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Properties;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
 	internal class frmPinChange : frmBase {
 		POSPanel panelPin;
 		POSPanel panelDisplay;

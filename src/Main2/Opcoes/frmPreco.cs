@@ -12,6 +12,7 @@ using QuabeLor.Forms.Common;
 
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
   class frmPreco: frmBase {
     public frmPreco() : base(MioResources.Alterar_preco) {
       total = 0;

@@ -13,6 +13,7 @@ using QuabeLor.Business.Produtos;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
 	class frmQuantidade : frmBase
 	{
 		POSPanel panel;

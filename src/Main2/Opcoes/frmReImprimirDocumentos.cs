@@ -12,6 +12,7 @@ using QuabeLor.SIGE3.POS.Business;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
   /// <summary>
   /// Lists the station's recent documents for viewing or reprinting, and closes itself after
   /// Params.Timeout seconds without use while the main form is in sale mode.

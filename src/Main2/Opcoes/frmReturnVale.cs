@@ -12,6 +12,7 @@ using QuabeLor.Business.Planos;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
   /// <summary>
   /// Lists vouchers not yet reversed and pays one out by reversing its document when the till's
   /// cash balance covers the voucher total.

@@ -14,6 +14,7 @@ using System.Windows.Forms;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Options screen; the POS and kiosk modes get different button sets, and all actions run as
     /// modal dialogs with the inactivity timeout paused.

@@ -13,6 +13,7 @@ using QuabeLor.Business.Planos;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
   /// <summary>
   /// Shows a customer account's ledger entries with running balances; in order mode it closes
   /// itself after a configured number of idle seconds.

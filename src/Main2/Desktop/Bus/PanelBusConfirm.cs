@@ -11,6 +11,7 @@ using System.Windows.Forms;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Bus
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Bottom panel that shows the selected item's details and sells it when its button is pressed.
     /// </summary>

@@ -13,6 +13,7 @@ using QuabeLor.SIGE3.POS.App.Properties;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     class PageMenuAgenda : POSPanel
     {
         frmMenuAgenda _parent;

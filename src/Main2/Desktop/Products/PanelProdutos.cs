@@ -42,6 +42,7 @@ using System.Xml.Serialization;
 using Sige3.Resources;
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Products
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Grid of square product buttons. When the products do not fit, the top-right and bottom-right
     /// cells become scroll-up and scroll-down buttons and the list is shown page by page.

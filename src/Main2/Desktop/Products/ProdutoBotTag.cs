@@ -8,6 +8,7 @@ using QuabeLor.Business;
 using System.Windows.Forms;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Products{
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     internal class ProdutoBotTag {
         private int _x;
         private int _y;

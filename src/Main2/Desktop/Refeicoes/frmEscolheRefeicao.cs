@@ -22,6 +22,7 @@ using QuabeLor.Strings;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
 	public partial class frmEscolheRefeicao : Form
 	{
 		const int NumeroColuna = 5;

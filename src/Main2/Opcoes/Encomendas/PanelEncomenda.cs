@@ -19,6 +19,7 @@ using QuabeLor.Strings;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.Encomendas
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Wraps one order for a tile; exactly one of the two backing fields is set.
     /// </summary>

@@ -19,6 +19,7 @@ using QuabeLor.Strings;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     class frmFechoCaixaLevantamento : frmBase
     {
         POSPanel panel;

@@ -26,6 +26,7 @@ using Ticket = QuabeLor.Print.Tickets.Ticket;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.ListagemVendas
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
 	class frmListagemVendas : frmBaseGrid
 	{
 		private DateTime dataInicio;

@@ -3,6 +3,7 @@ using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Properties;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.ListagensZ {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Screen with two centred buttons: create a new Z report or choose an existing one to reprint.
     /// </summary>

@@ -4,6 +4,7 @@ using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Properties;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.ListagensZ {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Grid of this terminal's Z reports; the selected one can be reprinted.
     /// </summary>

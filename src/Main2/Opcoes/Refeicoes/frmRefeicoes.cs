@@ -3,6 +3,7 @@ using QuabeLor.SIGE3.POS.App.Properties;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.Refeicoes
 {
+    using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;
     /// <summary>
     /// Grid screen listing the given user's meal bookings that can still be cancelled, with a
     /// guarded cancel action.
