@@ -7,25 +7,18 @@ using QuabeLor.Types.Enums2;
 using QuabeLor.Forms.SIGE3;
 using QuabeLor.Forms;
 using QuabeLor.Business;
-using QuabeLor.Business.MioApplication;
-using QuabeLor.Business.MioApplication.SIGE;
-using QuabeLor.Business.MioApplication.SIGE.POS;
 using System.Threading;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Utilizadores;
 using NewHardwareLayer;
 using QuabeLor.Business.Config;
 using QuabeLor.Data.Sige3;
-using QuabeLor.Business.Clientes;
 using QuabeLor.Business.Config.RedeSIGE.Postos;
-using QuabeLor.Sige3.Business.Applications;
 using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.Sige3.Business;
-using QuabeLor.Database;
 using QuabeLor.Business.Documentos;
 using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
 using QuabeLor.SIGE.POS;
-using QuabeLor.SIGE3.POS.App.Main2.Mapa;
 
 namespace QuabeLor.SIGE3.POS.App
 {

@@ -1,14 +1,12 @@
 using System;
 using System.Windows.Forms;
 using QuabeLor.Business.Utilizadores;
-using QuabeLor.Business.MioApplication;
 using System.Net;
 using System.IO;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Hardware.Money;
 using QuabeLor.Hardware;
 using QuabeLor.Business.Documentos.Tipos;
-using QuabeLor.Business.Essence;
 using QuabeLor.Sige3.Business;
 using System.Drawing.Drawing2D;
 using QuabeLor.Strings;

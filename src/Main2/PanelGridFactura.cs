@@ -13,18 +13,13 @@ using QuabeLor.Business;
 using QuabeLor.Business.Stocks;
 using QuabeLor.Business.Terceiros;
 using QuabeLor.Business.Utilizadores;
-using QuabeLor.Forms.SIGSQL;
 using QuabeLor.Forms.SIGE3;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Business.Hardware;
 using QuabeLor.Hardware;
-using QuabeLor.Hardware.Common;
 using QuabeLor.Utils;
 using POSPanel = QuabeLor.SIGE3.POS.App.Components.POSPanel;
-using QuabeLor.Business.Utilizadores.Refeicoes;
 using QuabeLor.Data.Sige3;
-using QuabeLor.Business.CalteviaApplication;
-using QuabeLor.Business.CalteviaApplication.SIGE.POS;
 
 namespace QuabeLor.SIGE3.POS.App.Main2
 {

@@ -1,4 +1,3 @@
-using QuabeLor.Business.Utilizadores.Refeicoes;
 using QuabeLor.Business.Utilizadores;
 
 namespace QuabeLor.SIGE3.POS.App.Main2

@@ -1,5 +1,4 @@
 using QuabeLor.Business.Utilizadores;
-using QuabeLor.Business.Utilizadores.Documentos;
 using QuabeLor.Forms.Common;
 using QuabeLor.Forms.NewForms;
 using QuabeLor.Forms.NewForms.ToutchInterface;
@@ -24,7 +23,6 @@ using QuabeLor.Business;
 using QuabeLor.Forms;
 using NewHardwareLayer;
 using QuabeLor.Print;
-using QuabeLor.SIGE3.POS.App.Main2.Desktop.Opcoes;
 
 namespace QuabeLor.SIGE3.POS.App.Main2
 {

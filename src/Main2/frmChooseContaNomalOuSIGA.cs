@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using QuabeLor.Forms.Common;
 using QuabeLor.Forms.NewForms.ToutchInterface;
 using QuabeLor.Business.Entidades;
-using QuabeLor.Business.Temas;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Forms.NewForms.CommonControls;
 using QuabeLor.Strings;

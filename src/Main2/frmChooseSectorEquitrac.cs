@@ -6,7 +6,6 @@ using QuabeLor.Forms.Common;
 using QuabeLor.Forms.NewForms.ToutchInterface;
 using QuabeLor.Business.Entidades;
 using QuabeLor.Business.SectorEquitracs;
-using QuabeLor.Business.Temas;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Forms.NewForms.CommonControls;
 

@@ -1,5 +1,4 @@
 using QuabeLor.Business.CAES;
-using QuabeLor.Business.Tasks;
 using QuabeLor.Forms.Common;
 using QuabeLor.Forms.NewForms;
 using System;

@@ -1,4 +1,3 @@
-using QuabeLor.Business.Tasks;
 using QuabeLor.Forms.Common;
 using System;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-using Plugin;
 using QuabeLor.Forms.Common;
 using QuabeLor.SIGE3.POS.App.Components;
 using System;
@@ -7,9 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using QuabeLor.Business;
 using System.Drawing.Drawing2D;
-using QuabeLor.Forms.UserControls;
 using QuabeLor.SIGE3.POS.App.Properties;
-using QuabeLor.SIGE3.POS.App.Business;
 using QuabeLor;
 using QuabeLor.Strings;
 using QuabeLor.Data.Sige3;

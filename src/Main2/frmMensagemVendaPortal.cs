@@ -2,23 +2,11 @@ using System;
 using System.Windows.Forms;
 using QuabeLor.Business.Entidades;
 using QuabeLor.Data.Sige3;
-using Sige3.Resources;
-using QuabeLor.Data.Utilities.Network;
 using QuabeLor.Forms.NewForms.CommonControls;
 using System.Drawing.Extended;
-using QuabeLor.Business.Impressao;
-using QuabeLor.Business.Temas;
-using QuabeLor.Forms.SIGE3.Trabalhador;
 using QuabeLor.Forms.SIGE3;
 using QuabeLor.Forms.Common;
-using System.ServiceModel;
-using QuabeLor.Business.Vendas.Operacoes;
-using QuabeLor.Business.Vendas.Produtos;
-using System.ServiceModel.Http;
-using QuabeLor.Business.Vendas;
-using System.Drawing.Extended.ShadowControls;
 using QuabeLor.Data;
-using QuabeLor.Business.Licenciamento.LIC;
 using QuabeLor.SIGE3.POS.App.Main2;
 
 namespace QuabeLor.SIGE3.POS.App.Main2

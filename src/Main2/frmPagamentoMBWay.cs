@@ -1,7 +1,6 @@
 using QuabeLor;
 using QuabeLor.Business;
 using QuabeLor.Business.Documentos;
-using QuabeLor.Business.General;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Forms;
 using QuabeLor.Forms.Containers;

@@ -11,7 +11,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2
     using QuabeLor.SIGE3.POS.App.Properties;
     using QuabeLor.Business.Bonificacoes;
     using QuabeLor.Sige3.Business;
-    using QuabeLor.Business.Acessos;
 
     public class frmUtilizaDescontoPontos : Form
     {

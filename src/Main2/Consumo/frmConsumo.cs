@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using QuabeLor.Business.Integrations.WebApp.RegistoCafetaria;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Forms;
 using QuabeLor.Business;
@@ -11,14 +10,12 @@ using QuabeLor.Sige3.Refeicoes;
 using QuabeLor.Types.Enums;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Documentos.Tipos;
-using QuabeLor.Business.MobileWeb.PedidoAlimentacao;
 using QuabeLor.Business.Planos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Strings;
 using QuabeLor.Forms.NewForms.CommonControls;
 using QuabeLor.Forms.Common;
-using QuabeLor.Business.Outros;
 using QuabeLor.Sige3.Pos;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Consumo

@@ -5,7 +5,6 @@ using QuabeLor.Forms;
 using QuabeLor.Forms.Common;
 using QuabeLor.Strings;
 using QuabeLor.Business;
-using QuabeLor.SIGE3.Pos;
 using QuabeLor.Forms.NewForms;
 using QuabeLor.Forms.NewForms.ToutchInterface;
 using QuabeLor.Business.Produtos.Refeicoes;

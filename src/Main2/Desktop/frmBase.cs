@@ -1,14 +1,10 @@
 using QuabeLor.Business;
-using QuabeLor.Business.Clientes;
-using QuabeLor.Business.Fornecedores;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Forms;
 using QuabeLor.Forms.Common;
-using QuabeLor.Forms.FormBases;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.SIGE3.POS.App.Components;
-using QuabeLor.SIGE3.POS.App.Main2.Cabecalho;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop;
 using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.Strings;

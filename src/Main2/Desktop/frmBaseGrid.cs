@@ -1,6 +1,5 @@
 using QuabeLor.Business;
 using QuabeLor.SIGE3.POS.App.Components;
-using QuabeLor.SIGE3.POS.App.Main2.Cabecalho;
 using System;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using QuabeLor.Forms;
 using QuabeLor.Forms.Common;
-using QuabeLor.Business.MioApplication;
-using QuabeLor.Forms.NewForms.CommonForms;
 using QuabeLor.Business.EntregaIncrementals;
 using QuabeLor.Forms.NewForms.ToutchInterface;
 

@@ -2,15 +2,11 @@ using QuabeLor.Business.Agenda;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Forms;
 using QuabeLor.Forms.Containers;
-using QuabeLor.SIGE3.POS.App.Business;
-using QuabeLor.SIGE3.POS.App.Forms;
-using QuabeLor.SIGE3.POS.App.Injection;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using QuabeLor.Business.CalteviaApplication;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Strings;
 

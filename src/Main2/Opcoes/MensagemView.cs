@@ -6,7 +6,6 @@ using QuabeLor.Forms.Containers;
 using QuabeLor.Strings;
 using QuabeLor.Business.Mensagens2;
 using QuabeLor.Data.Sige3;
-using QuabeLor.Base;
 
 using labels=QuabeLor.Strings;
 

@@ -1,8 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Sige3.Resources;
 using QuabeLor.Business.Documentos;
-using QuabeLor.Business.DocumentosDefinidos;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Business.Stocks;
 using QuabeLor.Business.Utilizadores;
@@ -11,7 +9,6 @@ using QuabeLor.SIGE.POS;
 using QuabeLor.Strings;
 using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.SIGE3.POS.App.Components;
-using QuabeLor.SIGE3.POS.Business;
 using QuabeLor.Data.Sige3;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes

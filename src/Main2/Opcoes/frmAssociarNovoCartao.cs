@@ -6,7 +6,6 @@ using QuabeLor.Applications;
 using QuabeLor.Forms;
 using QuabeLor.Forms.NewForms.ToutchInterface;
 using QuabeLor.SIGE3.Reports;
-using NewHardwareLayer.Balanca;
 using QuabeLor.Strings;
 using QuabeLor.Forms.Common;
 using QuabeLor.Business.Utilizadores;

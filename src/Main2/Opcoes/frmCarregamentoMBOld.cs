@@ -4,19 +4,10 @@ using System.Drawing;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Forms.Common;
 using QuabeLor.SIGE3.POS.App.Properties;
-using QuabeLor.Business.Pagamentos;
-using QuabeLor.Threads;
 using QuabeLor.Business.Utilizadores;
-using QuabeLor.Business.Multibanco;
 using QuabeLor.Business;
-using QuabeLor.Business.TerminalInformacao.Admin;
-using QuabeLor.SIGE3.POS.App.DebugData;
-using QuabeLor.SIGE3.Financeiros.Recibos;
 using QuabeLor.SIGE3.POS;
-using QuabeLor.Business.Vendas;
 using QuabeLor.Strings;
-using QuabeLor.Sige3.Business.Pagamentos;
-using QuabeLor.PDV.Business.Pagamentos;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {

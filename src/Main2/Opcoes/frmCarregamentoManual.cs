@@ -2,7 +2,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
     using QuabeLor.SIGE3.POS.App.Components;
     using QuabeLor.SIGE3.POS.App.Main2;
-    using QuabeLor.SIGE3.POS.App.Resources;
     using System;
     using System.ComponentModel;
     using System.Drawing;

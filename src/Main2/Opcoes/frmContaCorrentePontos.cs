@@ -5,10 +5,8 @@ using QuabeLor.Business.Utilizadores;
 using QuabeLor.SIGE3.POS.App.Properties;
 using System.Windows.Forms;
 using QuabeLor.Business.Documentos;
-using QuabeLor.SIGE3.POS.App.Main2.BalcaoOperacoes;
 using QuabeLor.Business.Bonificacoes;
 using QuabeLor.Business.EntregaIncrementals;
-using QuabeLor.Business.Financeiros;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {

@@ -1,11 +1,7 @@
 using System.Windows.Forms;
 using QuabeLor.Business;
-using QuabeLor.Business.Business;
-using QuabeLor.Business.Financeiro;
-using QuabeLor.Business.Financeiro.Prices;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Utilizadores;
-using QuabeLor.SIGE3.POS.App.Main2.Encomendas;
 using QuabeLor.Sige3.Encomendas;
 using QuabeLor.SIGE3.POS.App.Main2.Opcoes.Encomendas;
 using QuabeLor.Business.Utilizadores.Contas;

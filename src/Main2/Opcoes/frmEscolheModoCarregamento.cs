@@ -1,7 +1,6 @@
 using QuabeLor.Business.Config.RedeSIGE.Postos;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Documentos.Tipos;
-using QuabeLor.Business.Licences;
 using QuabeLor.Forms.Common;
 using QuabeLor.Forms.Containers;
 using QuabeLor.Forms.NewForms.ToutchInterface;
@@ -11,7 +10,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using QuabeLor.Business.MioApplication;
 using QuabeLor.Types.Enums;
 using QuabeLor.Resources.Properties;
 using QuabeLor.SIGE3.POS.App.Properties;

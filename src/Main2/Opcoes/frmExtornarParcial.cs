@@ -1,23 +1,16 @@
 using System;
 using System.Collections.Generic;
 using QuabeLor.Business.Documentos;
-using QuabeLor.UI;
 using System.Windows.Forms;
-using QuabeLor.SIGE3.POS.Printer;
 using QuabeLor.SIGE3.POS.App.Components;
 using System.Drawing;
-using QuabeLor.SIGE3.POS.App.Main2.DocsList;
 using QuabeLor.Sige3.Business;
 using QuabeLor.SIGE3.POS.App.Main2.RightSide;
 using QuabeLor.Strings;
 using QuabeLor.SIGE3.POS.App.Properties;
-using QuabeLor.SIGE3.POS.PrintMessage;
-using QuabeLor.SIGE3.POS.POS_TEF.Gestao;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Business;
 using QuabeLor.SIGE3.POS.App.Main2;
-using QuabeLor.SIGE3.POS.App.Main2.RightSide.Payments;
-using QuabeLor.Business.wooCommerce;
 
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes

@@ -1,13 +1,11 @@
 using QuabeLor.Business;
 using QuabeLor.Business.Documentos;
-using QuabeLor.Desktop;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Types.Enums2;
 using QuabeLor.Business.Hardware;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Data.Sige3;
-using QuabeLor.SIGE.POS.Files;
 using System.Windows.Forms;
 using QuabeLor.Types.Enums;
 using QuabeLor.Hardware.Ethernets.CashDro;

@@ -5,24 +5,16 @@ using QuabeLor.Business.Documentos;
 using QuabeLor.SIGE3.POS.App.Components;
 using System.Windows.Forms;
 using QuabeLor.Business.Utilizadores;
-using QuabeLor.Desktop;
 using QuabeLor.Types.Enums2;
-using QuabeLor.Business.Outros;
 using QuabeLor.Types.Enums;
 using QuabeLor.Sige3.Business;
-using QuabeLor.SIGE.POS.Files;
 using QuabeLor.Business.Documentos.Tipos;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop;
 using QuabeLor.Forms.NewForms;
 using QuabeLor.Forms.NewForms.ToutchInterface;
-using QuabeLor.BusinessResources.SIGE.POS.Files;
 using QuabeLor.SIGE.POS;
-using QuabeLor.SIGE.Business.Files.TabelasPai;
 using QuabeLor.Business.Stocks;
-using QuabeLor.FO;
-using QuabeLor.Business.Clientes;
 using QuabeLor.Business.Entidades;
-using QuabeLor.Business.Artigos.Tpl;
 using QuabeLor.Sige3.Pos;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes

@@ -1,9 +1,7 @@
 using QuabeLor.Business;
 using QuabeLor.Business.Documentos.FechosCaixa;
-using QuabeLor.Extensao;
 using QuabeLor.Forms.Common;
 using QuabeLor.SIGE3.POS.App.Components;
-using QuabeLor.SIGE3.POS.App.Extensao;
 using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Strings;

@@ -6,7 +6,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
     using System.Windows.Forms;
     using QuabeLor.Forms;
     using QuabeLor.Forms.NewForms;
-    using QuabeLor.DataBase;
     using QuabeLor.Forms.NewForms.ToutchInterface;
 
     public class frmObservacoes : System.Windows.Forms.Form

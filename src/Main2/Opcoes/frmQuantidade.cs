@@ -4,10 +4,7 @@ using System.Windows.Forms;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.Forms.Common;
-using QuabeLor.Forms.Filter;
 using QuabeLor.Strings;
-using QuabeLor.SIGE.POS.Documentos;
-using QuabeLor.Business.Documentos.Stocks;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Produtos;
 

@@ -8,7 +8,6 @@ using QuabeLor.Sige3.Business;
 using QuabeLor.SIGE.POS;
 using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.SIGE3.POS.App.Components;
-using QuabeLor.SIGE3.POS.Business;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {

@@ -1,16 +1,9 @@
 using System;
 using System.Windows.Forms;
 using QuabeLor.Business;
-using QuabeLor.Business.Clientes;
 using QuabeLor.Business.Documentos;
-using QuabeLor.Business.Documentos.Vendas;
-using QuabeLor.Business.Paises;
 using QuabeLor.Business.Produtos;
-using QuabeLor.Business.Produtos.Menus;
-using QuabeLor.Business.Produtos.Menus.Refeitorio;
 using QuabeLor.Business.Utilizadores;
-using QuabeLor.Forms.Filter;
-using QuabeLor.Properties;
 using QuabeLor.Sige3.Business;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Strings;

@@ -1,17 +1,10 @@
 using System;
-using QuabeLor.SIGE3.POS.App.Functions;
 using System.Windows.Forms;
 using QuabeLor.Business.Documentos;
-using QuabeLor.Business.Multibanco;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Business;
-using QuabeLor.Business.Vendas;
-using QuabeLor.SIGE3.POS.App.DTO_s;
-using QuabeLor.Business.Pagamentos;
 using QuabeLor.Strings;
 using QuabeLor.Sige3.Business;
-using QuabeLor.Sige3.Business.Sige3;
-using QuabeLor.Sige3.Business.Sige3.Gestor;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {

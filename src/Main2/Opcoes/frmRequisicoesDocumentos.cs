@@ -1,4 +1,3 @@
-using QuabeLor.SIGE3.POS.App.Functions;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Requisicoes;
 using QuabeLor.SIGE3.POS.App.Components;

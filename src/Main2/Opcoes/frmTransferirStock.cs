@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using QuabeLor.Business.Armazems;
 using QuabeLor.SIGE3.POS.App.Components;
-using QuabeLor.SIGE3.POS.App.Main;
 using QuabeLor.Strings;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes

@@ -3,27 +3,13 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 
-using QuabeLor.Sync;
-using QuabeLor.Prestacaoservicos;
-using QuabeLor.Screen;
 using QuabeLor.Strings;
 using QuabeLor.Forms;
 using QuabeLor.Forms.Common;
 using QuabeLor.Forms.SIGE3;
-using QuabeLor.Forms.Presentation;
 using QuabeLor.Sige3.Business;
-using QuabeLor.Reports;
-using QuabeLor.Reports.SIGE3;
-using QuabeLor.Hardware.Printers;
-using QuabeLor.Hardware.CashDrawers;
 using QuabeLor.SIGE.POS;
-using QuabeLor.Drivers.DataCollectors;
-using QuabeLor.Hardware.DataCollectors;
-using QuabeLor.Hardware.Multibanco;
-using QuabeLor.Hardware.Multibanco.MulticaixaDLL;
 using QuabeLor.Business.SIGE3.POS.Paginas;
-using QuabeLor.Business.MioApplication;
-using QuabeLor.Business.MioApplication.SIGE;
 using QuabeLor.Business.Restaurantes;
 
 using QuabeLor.SIGE3.POS.App.ProductPages;

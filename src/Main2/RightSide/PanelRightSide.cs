@@ -6,8 +6,6 @@ using QuabeLor.Forms.Containers;
 using System.Windows.Forms;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Sige3.Business;
-using QuabeLor.Business.MioApplication.SIGE.POS;
-using QuabeLor.SIGE3.POS.App.Main2.Notas;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.RightSide
 {

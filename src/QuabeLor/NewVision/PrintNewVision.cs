@@ -5,19 +5,15 @@ namespace QuabeLor.NewVision
     using QuabeLor.Business.Documentos;
     using QuabeLor.Business.Documentos.FechosCaixa;
     using QuabeLor.Business.Documentos.ListagensZ;
-    using QuabeLor.Business.MioClasses;
     using QuabeLor.Business.Planos;
     using QuabeLor.Data.Sige3;
-    using QuabeLor.Formularios.Request;
     using QuabeLor.SIGE3.Reports;
     using QuabeLor.SIGE3.Reports.FechoCaixa2;
     using QuabeLor.SIGE3.Reports.ListagemZ;
     using QuabeLor.Sige3.Business;
-    using QuabeLor.Sige3.Entidades;
     using QuabeLor.Strings;
     using QuabeLor.Types;
     using QuabeLor.Types.Enums2;
-    using QuabeLor.Types.Planos;
     using System;
     using System.Windows.Forms;
 

@@ -5,7 +5,6 @@ using QuabeLor.Data.Sige3;
 using QuabeLor.Forms.Common;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.SIGE3.POS.App.Components;
-using QuabeLor.SIGE3.POS.App.Main2.Desktop.Viagens;
 using QuabeLor.Strings;
 using System;
 using System.Drawing.Drawing2D;

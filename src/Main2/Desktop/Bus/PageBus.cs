@@ -5,7 +5,6 @@ using QuabeLor.Business.Utilizadores;
 using QuabeLor.Forms.Common;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.SIGE3.POS.App.Components;
-using QuabeLor.SIGE3.POS.App.Main2.Desktop.Credito;
 using QuabeLor.Strings;
 using System.Windows.Forms;
 

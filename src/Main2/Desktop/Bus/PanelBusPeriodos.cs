@@ -2,7 +2,6 @@ using QuabeLor.Business;
 using QuabeLor.Business.Autocarros;
 using QuabeLor.Forms.Common;
 using QuabeLor.Sige3.Pos;
-using QuabeLor.SIGE3.POS.App.Main2.Desktop.Comissoes;
 using QuabeLor.Strings;
 using System.Collections.Generic;
 using System.Drawing;

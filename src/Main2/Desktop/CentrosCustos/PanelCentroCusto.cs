@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using QuabeLor.Forms.NewForms.ToutchInterface;
 using QuabeLor.Forms.Common;
 using QuabeLor.Strings;
-using QuabeLor.SIGE3.POS.App.Main2.Desktop.Main;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.CentrosCustos
 {

@@ -2,7 +2,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
 {
     using QuabeLor.Business;
     using QuabeLor.Business.Produtos;
-    using QuabeLor.Extensions;
 
     public class MenuBotTag : IBotTag
     {

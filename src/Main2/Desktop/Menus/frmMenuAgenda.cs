@@ -2,7 +2,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
 {
     using QuabeLor.Business.Menus;
     using QuabeLor.Forms;
-    using NewHardwareLayer.Teclado;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;

@@ -8,7 +8,6 @@ using QuabeLor.Business.ControloAcessos;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Business.Produtos;
-using QuabeLor.Business.Interfaces;
 
 using QuabeLor.SIGE3.POS.App.Main2.Desktop.Parque;
 

@@ -6,7 +6,6 @@ using QuabeLor.Business;
 using QuabeLor.Business.Pos;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Produtos;
-using QuabeLor.Business.Interfaces;
 
 using QuabeLor.SIGE3.POS.App.Main2.Desktop.Parque;
 

@@ -7,10 +7,8 @@ using QuabeLor.Strings;
 using QuabeLor.Business;
 using QuabeLor.Business.Pos;
 using QuabeLor.Business.Produtos;
-using QuabeLor.Business.Interfaces;
 using QuabeLor.Sige3.Pos;
 
-using QuabeLor.Sige3.Produtos;
 
 using System.Windows.Forms;
 using System.Drawing;

@@ -12,7 +12,6 @@ using QuabeLor.Business.ControloAcessos;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Pos;
 
-using QuabeLor.Sige3.Produtos;
 
 using QuabeLor.Sige3.Pos;
 

@@ -5,11 +5,9 @@ using QuabeLor.Strings;
 using QuabeLor.Business;
 using QuabeLor.Business.Produtos;
 
-using QuabeLor.Sige3.Produtos;
 using System.Drawing;
 
 
-using QuabeLor.Business.Interfaces;
 using QuabeLor.Business.Utilizadores;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Parque

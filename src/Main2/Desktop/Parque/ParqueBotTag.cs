@@ -5,7 +5,6 @@ using QuabeLor.Data.Sige3;
 
 using QuabeLor.Business.Produtos;
 
-using QuabeLor.Sige3.Produtos;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Parque
 {

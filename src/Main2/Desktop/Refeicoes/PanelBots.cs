@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using QuabeLor.Forms.Common;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop;
-using QuabeLor.Types.BaseEnums;
-using QuabeLor.Business.Utilizadores.Refeicoes;
 using QuabeLor.Business;
 using QuabeLor.Sige3.Refeicoes;
 using QuabeLor.Sige3.Escaloes;

@@ -1,5 +1,4 @@
 using System;
-using QuabeLor.Types.BaseEnums;
 using QuabeLor.Forms.Common;
 using QuabeLor.Sige3.Refeicoes;
 using QuabeLor.Sige3.Escaloes;

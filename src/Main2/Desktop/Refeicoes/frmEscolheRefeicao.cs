@@ -8,7 +8,6 @@ using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.Forms;
 using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Business.Refeicoes;
-using QuabeLor.Business.ReposCaixa;
 using QuabeLor.Sige3.Pos;
 using QuabeLor;
 using QuabeLor.Business.Pos;

@@ -1,14 +1,11 @@
 using System;
 using System.Windows.Forms;
-using QuabeLor.SIGE3.Data;
 using System.Threading;
 using System.Drawing;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Business;
 using QuabeLor.Business.Menus;
 using QuabeLor.Forms.Common;
-using QuabeLor.SIGE3.POS.App.Resources;
-using QuabeLor.Business.Familias;
 using QuabeLor.SIGE3.POS.App.Properties;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes

@@ -7,7 +7,6 @@ using QuabeLor.Forms.Common;
 using QuabeLor.Forms.NewForms.ToutchInterface;
 using QuabeLor.Business;
 using QuabeLor.Forms.NewForms.CommonControls;
-using QuabeLor.Monitor.Log;
 using System.Threading;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes

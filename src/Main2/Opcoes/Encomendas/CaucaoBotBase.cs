@@ -8,8 +8,6 @@ using QuabeLor.Forms.Common;
 using QuabeLor.Forms.Containers;
 using QuabeLor.Forms.SIGE3;
 using QuabeLor.SIGE3.POS.App.Components;
-using QuabeLor.SIGE3.POS.App.Main2.Opcoes.Encomendas.Pendentes;
-using QuabeLor.SIGE3.POS.App.Main2.Opcoes.Encomendas.Pendentes.ClassificaoCaucionista;
 using sige3 = QuabeLor.Business;
 using QuabeLor.Types;
 using QuabeLor.Types.Enums2;

@@ -11,7 +11,6 @@ using QuabeLor.BusinessLayer.Enums;
 using QuabeLor.Data.Sige3;
 using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.Sige3.Business;
-using QuabeLor.SIGE3.POS.App.Desktop;
 using QuabeLor.Forms.Common;
 using QuabeLor.Forms;
 using QuabeLor.Print;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using QuabeLor;
 using QuabeLor.Business;
 using QuabeLor.Business.Entidades;
-using QuabeLor.Business.POS;
 using QuabeLor.Data;
 using QuabeLor.Forms;
 using QuabeLor.Forms.Common;
@@ -18,9 +17,7 @@ using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.Strings;
 using QuabeLor.Business.Produtos.PlanoProfiles;
-using QuabeLor.Reports;
 using QuabeLor.SIGE3.Reports;
-using QuabeLor.Business.MOV;
 using QuabeLor.Business.Documentos;
 using Ticket = QuabeLor.Print.Tickets.Ticket;
 

@@ -7,7 +7,6 @@ using QuabeLor.Business.Pos;
 using QuabeLor.Forms.Common;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.Strings;
-using QuabeLor.Business.MioApplication.SIGE.POS;
 
 
 namespace QuabeLor.SIGE3.POS.App.Main2.RightSide.Grid

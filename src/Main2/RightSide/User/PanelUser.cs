@@ -1,25 +1,17 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using QuabeLor.Topology;
-using Forms.Print;
-using Forms.Canvas;
 
 using QuabeLor.Forms.SIGE3;
-using QuabeLor.SIGE3.POS.Components;
-using Forms;
 using QuabeLor.Strings;
 using QuabeLor.Forms;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Hardware;
 using QuabeLor.SIGE;
 using QuabeLor.SIGE3.POS.App.Main2;
-using QuabeLor.SIGE3.POS.App.Main2.RightSide.Stamp;
 using QuabeLor.Business.Utilizadores;
-using QuabeLor.Forms.SIGE3.Vendas;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Business;
-using QuabeLor.Business.SIGAUtilizadores;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.RightSide.User
 {

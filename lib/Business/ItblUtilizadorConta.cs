@@ -1,6 +1,6 @@
 using QuabeLor.Business.Utilizadores.Contas;
 
-namespace QuabeLor.Business.Utilizadores
+namespace QuabeLor.Business
 {
     /// <summary>What the code needs of any account.</summary>
     public interface ItblUtilizadorConta
