@@ -41,6 +41,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(6.00m, cancelar.Encomendas.GetPago(true).Valor);
             Assert.True(cancelar.CancelOrder(false).Ok);
             Assert.Equal(20.00m, Saldo(u));
+            Assert.Equal("NC", Sige3AppBase.Database.Scalar("select t.codigo from documentos d join tipos_documento t on t.id = d.tipo_documento_id where d.utilizador_id = @p0 and d.documento_origem_id is not null", u.ID));
             Assert.Empty(new PosEncomendasDeliverSession(u, null, false).Encomendas);
 
             Assert.True(Encomendar(u).Ok);

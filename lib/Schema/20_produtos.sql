@@ -228,7 +228,8 @@ create table encomendas (
     pago numeric(12,2) not null default 0,
     estado text not null default 'Encomendada',
     data timestamp not null default localtimestamp,
-    data_entrega timestamp
+    data_entrega timestamp,
+    documento_id int references documentos(id)
 );
 
 create table caucoes (

@@ -1,52 +1,82 @@
 using System;
+using QuabeLor.Business.Documentos;
+using QuabeLor.Business.Documentos.Tipos;
+using QuabeLor.Business.Pos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Sige3.Business;
+using QuabeLor.Types.Enums;
 
 namespace QuabeLor.Business.Produtos
 {
     /// <summary>
-    /// Writes the document of a sale made outside the open session (meal booking, cancellation,
-    /// order): document, one line, payment from the user's account and the account movement.
-    /// A negative quantity writes a credit (refund) to the account.
+    /// Documents of the sales made outside the open session (meal bookings, orders, deposits),
+    /// written through the sales engine (Documento.InsertAndIntegrate / Extornar) and paid from
+    /// the user's account. Errors are thrown, so the caller's transaction rolls back.
     /// </summary>
     internal static class DocumentoVenda
     {
-        /// <summary>The new document's id. Throws when the account has not enough balance and saldo is checked.</summary>
-        internal static int Escrever(Sige3Database db, int utilizador, int produto, string descricao, decimal quant, decimal preco, decimal iva, bool verificaSaldo)
+        /// <summary>A new document of the user in the series configured for the job, paid from the user's first active account.</summary>
+        internal static Documento Novo(Sige3Database db, TipoConfiguracaoSerie tipo, int utilizador)
         {
-            decimal total = Math.Round(quant * preco, 2);
-            db.StartTransactionIfStartedByMe(true);
-            try
-            {
-                object conta = db.Scalar("select id from contas where utilizador_id = @p0 and activa order by id limit 1 for update", utilizador);
-                if (conta == null && total != 0)
-                    throw new InvalidOperationException("O utilizador não tem conta");
-                if (verificaSaldo && total > 0 && (decimal)db.Scalar("select saldo from contas where id = @p0", conta) < total)
-                    throw new InvalidOperationException("Saldo insuficiente");
-                int entidade = db.EntidadeActual != null ? db.EntidadeActual.ID : Convert.ToInt32(db.Scalar("select coalesce((select entidade_id from utilizadores where id = @p0), (select min(id) from entidades))", utilizador));
-                int serie = Convert.ToInt32(db.Scalar("update series set ultimo_numero = ultimo_numero + 1 where id = (select min(id) from series where tipo_documento = @p0 and (entidade_id = @p1 or entidade_id is null)) returning id", quant < 0 ? "NC" : "FS", entidade)
-                    ?? db.Scalar("update series set ultimo_numero = ultimo_numero + 1 where id = (select min(id) from series where tipo_documento = 'FS') returning id"));
-                object operador = Sige3AppBase.Info.Operator != null ? (object)Sige3AppBase.Info.Operator.ID : null;
-                object posto = Sige3AppBase.Info.Computer != null ? (object)Sige3AppBase.Info.Computer.ID : null;
-                int doc = db.Insert("insert into documentos (serie_id, numero, entidade_id, posto_id, operador_id, utilizador_id, total) select @p0, ultimo_numero, @p1, @p2, @p3, @p4, @p5 from series where id = @p0 returning id",
-                    serie, entidade, posto, operador, utilizador, total);
-                db.Execute("insert into documento_linhas (documento_id, ordem, produto_id, descricao, quantidade, preco, iva, total) values (@p0, 1, @p1, @p2, @p3, @p4, @p5, @p6)",
-                    doc, produto, descricao, quant, preco, iva, total);
-                if (conta != null && total != 0)
-                {
-                    db.Execute("insert into documento_pagamentos (documento_id, modo, valor, conta_id) values (@p0, 'Conta', @p1, @p2)", doc, total, conta);
-                    db.Execute("insert into movimentos_conta (conta_id, valor, documento_id, descricao) values (@p0, @p1, @p2, @p3)", conta, -total, doc, descricao);
-                    db.Execute("update contas set saldo = saldo - @p1 where id = @p0", conta, total);
-                }
-                db.CommitIfStartedByMe(true);
-                return doc;
-            }
-            catch
-            {
-                db.RollbackIfStartedByMe(true);
-                throw;
-            }
+            DateTime agora = Sige3AppBase.Now;
+            TipoDocumentoSerie serie = MioApplication.SIGE.Params.Serie.GetSerie(agora, tipo);
+            if (serie == null)
+                throw new InvalidOperationException("Série de documentos não configurada (" + tipo + ")");
+            object conta = db.Scalar("select id from contas where utilizador_id = @p0 and activa order by id limit 1", utilizador);
+            Documento d = new Documento(db);
+            if (conta != null)
+                d.FillUtilizador(serie, agora, UtilizadorConta.GetByID(Convert.ToInt32(conta)));
+            else
+                d.FillUtilizador(serie, agora, Utilizador.GetByID(db, utilizador));
+            return d;
+        }
+
+        /// <summary>Adds a product line with its own description at the price given (with VAT).</summary>
+        internal static DocumentoLinha Linha(Documento d, Produto produto, string descricao, decimal quant, decimal preco)
+        {
+            DocumentoLinha l = d.Linhas.AddNormal(produto, (double)quant, preco);
+            l.Descricao = descricao;
+            return l;
+        }
+
+        /// <summary>
+        /// Writes the document. With verificaSaldo the sales engine refuses it when the account
+        /// has not enough balance; without, the caller has checked (or the rules are off).
+        /// </summary>
+        internal static Documento Gravar(Documento d, bool verificaSaldo)
+        {
+            if (d.refConta == 0 && d.Totais.TotalComIva != 0)
+                throw new InvalidOperationException("O utilizador não tem conta");
+            InsertAndIntegrateResult r = d.InsertAndIntegrate(true, verificaSaldo ? null : (Func<UtilizadorConta, AnaliseSaldoResult>)(c => AnaliseSaldoResult.Ok()));
+            if (!r.IsOk())
+                throw new InvalidOperationException(r.AnaliseSaldo != null && !r.AnaliseSaldo.IsOk() ? "Saldo insuficiente" : r.GetErrorMessage());
+            return d;
+        }
+
+        /// <summary>
+        /// Refunds quant units of the product from the document (a line not yet refunded), back the
+        /// way it was paid; the refund's id. The sales engine writes it in the refund series.
+        /// </summary>
+        internal static int Estornar(Sige3Database db, int documento, int produto, decimal quant, string obs)
+        {
+            Documento o = Documento.GetByID(db, documento);
+            if (o == null) throw new InvalidOperationException("Documento não encontrado");
+            DocumentoLinhaList resto = new DocumentoLinhaList(db);
+            resto.AddRange(o.Linhas);
+            resto.FilterEstornados(o.LinhasExtornadas);
+            DocumentoLinha l = resto.Find(x => x.refProduto == produto && x.Quant >= (double)quant);
+            if (l == null) throw new InvalidOperationException("Nada a estornar em " + o.Descricao);
+            DocumentoLinha n = l.Clone();
+            n.Quant = (double)quant;
+            o.Linhas.Clear();
+            o.Linhas.Add(n);
+            o.ObservacoesExtornoTemp = obs;
+            Documento e;
+            ExtornoResult r = o.Extornar(true, out e, false);
+            if (!r.IsOk()) throw new InvalidOperationException(r.ErrorMsg);
+            return e.ID;
         }
     }
-
 }

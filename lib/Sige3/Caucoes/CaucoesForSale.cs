@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Data.Sige3;
+using QuabeLor.Types.Enums;
 using QuabeLor.Sige3.Business;
 
 namespace QuabeLor.Sige3.Caucoes
@@ -77,16 +79,18 @@ namespace QuabeLor.Sige3.Caucoes
             db.StartTransactionIfStartedByMe(true);
             try
             {
-                object primeiro = null;
+                Documento d = DocumentoVenda.Novo(db, TipoConfiguracaoSerie.CaucaoFatura, _ut.ID);
+                d.IsCaucao = true;
+                foreach (CaucaoForSale c in sel)
+                    DocumentoVenda.Linha(d, c.Produto, c.Produto.Descricao, 1, c.Preco.Valor);
+                int doc = DocumentoVenda.Gravar(d, true).ID;
                 foreach (CaucaoForSale c in sel)
                 {
-                    int doc = DocumentoVenda.Escrever(db, _ut.ID, c.Produto.ID, c.Produto.Descricao, 1, c.Preco.Valor, c.Produto.Iva, true);
-                    primeiro = primeiro ?? doc;
                     db.Execute("insert into caucoes (utilizador_id, produto_id, valor_entregue, documento_id) values (@p0, @p1, @p2, @p3)", _ut.ID, c.Produto.ID, c.Preco.Valor, doc);
                 }
                 db.CommitIfStartedByMe(true);
                 sel.ForEach(c => c.UnSelected());
-                return new PosCaucaoOrderSessionResult { Documento = primeiro };
+                return new PosCaucaoOrderSessionResult { Documento = doc };
             }
             catch (Exception e)
             {

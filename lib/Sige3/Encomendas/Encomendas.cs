@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Data.Sige3;
+using QuabeLor.Types.Enums;
 using QuabeLor.Sige3.Business;
 
 namespace QuabeLor.Sige3.Encomendas
@@ -149,14 +151,17 @@ namespace QuabeLor.Sige3.Encomendas
             db.StartTransactionIfStartedByMe(true);
             try
             {
-                object doc = null;
+                Documento d = DocumentoVenda.Novo(db, TipoConfiguracaoSerie.POSAutoFT, _ut.ID);
+                List<decimal> sinais = new List<decimal>();
                 foreach (EncomendaForSale e in sel)
                 {
                     decimal sinal = Math.Round(e.Preco.Valor * (decimal)db.Scalar("select sinal_encomenda from produtos where id = @p0", e.Produto.ID) / 100, 2);
-                    int d = DocumentoVenda.Escrever(db, _ut.ID, e.Produto.ID, "Encomenda " + e.Produto.Descricao, 1, sinal, e.Produto.Iva, true);
-                    doc = doc ?? d;
-                    db.Execute("insert into encomendas (utilizador_id, produto_id, preco, pago) values (@p0, @p1, @p2, @p3)", _ut.ID, e.Produto.ID, e.Preco.Valor, sinal);
+                    DocumentoVenda.Linha(d, e.Produto, "Encomenda " + e.Produto.Descricao, 1, sinal);
+                    sinais.Add(sinal);
                 }
+                int doc = DocumentoVenda.Gravar(d, true).ID;
+                for (int i = 0; i < sel.Count; i++)
+                    db.Execute("insert into encomendas (utilizador_id, produto_id, preco, pago, documento_id) values (@p0, @p1, @p2, @p3, @p4)", _ut.ID, sel[i].Produto.ID, sel[i].Preco.Valor, sinais[i], doc);
                 db.CommitIfStartedByMe(true);
                 foreach (EncomendaForSale e in sel) e.Selected = false;
                 return new PosEncomendasOrderSessionResult { PosDocumentOrderResult = new PosDocumentResult { Documento = doc } };
@@ -240,12 +245,13 @@ namespace QuabeLor.Sige3.Encomendas
                     db.Execute("update contas set saldo = saldo + @p1 where id = @p0", principal, teste.Value1);
                     db.Execute("insert into movimentos_conta (conta_id, valor, descricao) values (@p0, @p1, 'Transferência'), (@p2, @p3, 'Transferência')", outra, -teste.Value1, principal, teste.Value1);
                 }
-                object doc = null;
+                Documento d = DocumentoVenda.Novo(db, TipoConfiguracaoSerie.POSAutoFT, _ut.ID);
+                foreach (EncomendaForDeliver e in sel)
+                    if (e.FaltaPagar.Valor != 0)
+                        DocumentoVenda.Linha(d, e.Produto, "Entrega " + e.Produto.Descricao, 1, e.FaltaPagar.Valor);
+                object doc = d.Linhas.Count == 0 ? null : (object)DocumentoVenda.Gravar(d, true).ID;
                 foreach (EncomendaForDeliver e in sel)
                 {
-                    decimal falta = e.FaltaPagar.Valor;
-                    if (falta != 0)
-                        doc = doc ?? DocumentoVenda.Escrever(db, _ut.ID, e.Produto.ID, "Entrega " + e.Produto.Descricao, 1, falta, e.Produto.Iva, true);
                     db.Execute("update encomendas set estado = 'Entregue', pago = preco * quantidade, data_entrega = localtimestamp where id = @p0 and estado = 'Encomendada'", e.ID);
                 }
                 db.CommitIfStartedByMe(true);
@@ -271,8 +277,12 @@ namespace QuabeLor.Sige3.Encomendas
                 object doc = null;
                 foreach (EncomendaForDeliver e in sel)
                 {
-                    if (e.Pago.Valor != 0)
-                        doc = doc ?? DocumentoVenda.Escrever(db, _ut.ID, e.Produto.ID, "Anulação encomenda " + e.Produto.Descricao, -1, e.Pago.Valor, e.Produto.Iva, false);
+                    object origem = db.Scalar("select documento_id from encomendas where id = @p0", e.ID);
+                    if (e.Pago.Valor != 0 && origem is int)
+                    {
+                        int n = DocumentoVenda.Estornar(db, (int)origem, e.Produto.ID, 1, "Anulação encomenda " + e.Produto.Descricao);
+                        doc = doc ?? n;
+                    }
                     db.Execute("update encomendas set estado = 'Cancelada' where id = @p0 and estado = 'Encomendada'", e.ID);
                 }
                 db.CommitIfStartedByMe(true);

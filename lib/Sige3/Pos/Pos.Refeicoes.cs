@@ -98,8 +98,7 @@ namespace QuabeLor.Sige3.Pos
                 object doc = null;
                 if (r.refDocumento != 0 && r.Preco != 0)
                 {
-                    Produto p = r.Produto;
-                    doc = DocumentoVenda.Escrever(db, r.refUtilizador, p.ID, "Anulação " + r.ProdutoNome + " " + r.DataRefeicao.ToString("dd-MM-yyyy"), -1, r.Preco, p.Iva, false);
+                    doc = DocumentoVenda.Estornar(db, r.refDocumento, r.refProduto, 1, "Anulação " + r.ProdutoNome + " " + r.DataRefeicao.ToString("dd-MM-yyyy"));
                 }
                 db.Execute("update refeicoes set anulada = true, anulacao_documento_id = @p1 where id = @p0", (int)r.ID, doc);
                 db.CommitIfStartedByMe(true);

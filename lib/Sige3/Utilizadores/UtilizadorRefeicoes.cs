@@ -1,10 +1,12 @@
 using System;
 using QuabeLor.Business.Config.RedeSIGE.Refeitorios;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Business.Refeicoes;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
+using QuabeLor.Types.Enums;
 using QuabeLor.Sige3.Escaloes;
 using QuabeLor.Sige3.Pos;
 
@@ -67,7 +69,9 @@ namespace QuabeLor.Sige3.Utilizadores
                             return new RefeicaoVendaResult(RefeicaoVendaResult.Results.SaldoInsuficiente);
                         }
                     }
-                    doc = DocumentoVenda.Escrever(_db, _ut.ID, produto.ID, produto.Descricao + " " + data.ToString("dd-MM-yyyy") + " " + periodo.Nome, quantidade, preco, produto.Iva, false);
+                    Documento d = DocumentoVenda.Novo(_db, TipoConfiguracaoSerie.PosRefeicoes, _ut.ID);
+                    DocumentoVenda.Linha(d, produto, produto.Descricao + " " + data.ToString("dd-MM-yyyy") + " " + periodo.Nome, quantidade, preco);
+                    doc = DocumentoVenda.Gravar(d, false).ID;
                 }
                 for (int i = 0; i < quantidade; i++)
                     _db.Execute("insert into refeicoes (utilizador_id, produto_id, refeitorio_id, periodo_id, data_refeicao, preco, documento_id) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
