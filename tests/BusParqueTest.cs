@@ -4,6 +4,8 @@ using QuabeLor.Business.ControloAcessos;
 using QuabeLor.Business.Pos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Utilizadores;
+using QuabeLor.Business.Utilizadores.Contas;
+using QuabeLor.Sige3.Escaloes;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Sige3.Pos;
 using Xunit;
@@ -29,6 +31,37 @@ namespace QuabeLor.SIGE3.POS.Tests
             lista.Filter(p => p.CanSell(u));
             Assert.DoesNotContain(lista, p => p.ID == passe.ID);
             Assert.Equal(BusVendaResult.Results.UtilizadorNull, Pos.Bus.CanSell(null, mensal, null).Result);
+        }
+
+        [Fact]
+        public void PeriodoComFimFixoAcabaNessaDataEDeixaDeSerValido()
+        {
+            var db = Sige3AppBase.Database;
+            Utilizador u = RefeicoesTest.NovoCliente(200);
+            BusPasse passe = Pos.Bus.GetPassesListUtilizador(u, false, true).Find(p => p.Descricao == "Passe escolar");
+            db.Execute("update bus_periodos set data_fim = current_date - 1 where passe_id = @p0", passe.ID);
+            Assert.Null(passe.Periodos.GetValido(Sige3AppBase.Now));
+            db.Execute("update bus_periodos set data_fim = current_date + 10 where passe_id = @p0 and dias_validade = 365", passe.ID);
+            BusPeriodoPasse ano = (BusPeriodoPasse)passe.Periodos.GetValido(Sige3AppBase.Now);
+            Assert.Equal(365, ano.diasValidade);
+            Assert.True(ano.BusPeriodo.FimActivo);
+            Assert.True(Pos.Bus.Sell(new PosSession(PosSession.Modes.Consumo), u, ano).IsOk());
+            Assert.Equal((DateTime)db.Scalar("select current_date + 10"), (DateTime)db.Scalar("select data_fim from bus_passes_vendidos where utilizador_id = @p0", u.ID));
+        }
+
+        [Fact]
+        public void ParqueSoSeVendeAQuemPagaOPrecoDoSeuEscalao()
+        {
+            var db = Sige3AppBase.Database;
+            Utilizador u = RefeicoesTest.NovoCliente(10);
+            UtilizadorConta conta = UtilizadorConta.GetByID(Convert.ToInt32(db.Scalar("select id from contas where utilizador_id = @p0", u.ID)));
+            tblProduto mes = ProdutosTest.Por("PARQMES");
+            Assert.False(mes.GetBusiness().CanSell(u, conta, null, 1, ignoraQtMin: true).IsOk());
+            int esc = db.Insert("insert into escaloes_refeicao (nome) values ('Escalão B') returning id");
+            db.Execute("insert into utilizador_escaloes_refeicao (utilizador_id, escalao_id, data_inicio) values (@p0, @p1, current_date - 1)", u.ID, esc);
+            db.Execute("insert into refeicao_regras (produto_id, escalao_id, preco) values (@p0, @p1, 5)", mes.ID, esc);
+            Assert.True(mes.GetBusiness().CanSell(u, conta, EscalaoRefeicao.GetByUtilizador(u, Sige3AppBase.Now), 1, ignoraQtMin: true).IsOk());
+            Assert.True(mes.GetBusiness().CanSell(u, null, null, 1).IsOk());
         }
 
         [Fact]

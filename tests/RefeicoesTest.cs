@@ -63,6 +63,9 @@ namespace QuabeLor.SIGE3.POS.Tests
             // Both written by the sales engine: the booking in the meals series, the refund as its credit note.
             var db = Sige3AppBase.Database;
             Assert.Equal("RF2026", db.Scalar("select s.codigo from documentos d join series s on s.id = d.serie_id where d.id = @p0", venda.Documento));
+            RefeicaoMarcacao m = r2.GetMarcacao();
+            Assert.Equal(r2.refDocumento, m.GetDocumento().ID);
+            Assert.Equal(almocoProd.ID, m.DocumentoLinha.refProduto);
             Assert.Equal(r2.refDocumento, Convert.ToInt32(db.Scalar("select documento_origem_id from documentos where id = @p0 and posto_id = @p1", anul.Documento, Sige3AppBase.Info.Computer.ID)));
             Assert.Equal(RefeicaoAnulacaoResult.Results.JaAnulada, Pos_Refeicoes.Cancelar(true, r2).Result);
             Assert.Equal(RefeicaoConsumoResult.Results.Anulada, Pos.CanConsumirOntem(u, refeitorios, almoco, almocoProd, r2, amanha).Result);

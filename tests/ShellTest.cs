@@ -32,14 +32,15 @@ namespace QuabeLor.SIGE3.POS.Tests
         public void SerieInconsistenteEContada()
         {
             Assert.Equal(0, Sige3AppBase.Database.PropertiesProvider.GetSerriesComErro());
-            Sige3AppBase.Database.Execute("update series set ultimo_numero = 3 where codigo = 'FS2026'");
+            object antes = Sige3AppBase.Database.Scalar("select ultimo_numero from series where codigo = 'FS2026'");
+            Sige3AppBase.Database.Execute("update series set ultimo_numero = ultimo_numero + 3 where codigo = 'FS2026'");
             try
             {
                 Assert.Equal(1, Sige3AppBase.Database.PropertiesProvider.GetSerriesComErro());
             }
             finally
             {
-                Sige3AppBase.Database.Execute("update series set ultimo_numero = 0 where codigo = 'FS2026'");
+                Sige3AppBase.Database.Execute("update series set ultimo_numero = @p0 where codigo = 'FS2026'", antes);
             }
         }
     }

@@ -42,6 +42,8 @@ insert into bus_passes (produto_id, descricao, tipo, viagens)
 select id, 'Passe escolar', 'Passe', 0 from produtos where codigo = 'PASSE';
 insert into bus_periodos (passe_id, nome, dias_validade, preco)
 select id, 'Mensal', 30, 20.00 from bus_passes where descricao = 'Passe escolar';
+insert into bus_periodos (passe_id, nome, dias_validade, preco, data_fim)
+select id, 'Ano letivo 2025/26', 365, 150.00, date '2026-07-31' from bus_passes where descricao = 'Passe escolar';
 
 insert into utilizadores (nome, entidade_id) values ('Cliente Exemplo', 1);
 insert into contas (utilizador_id, entidade_id, saldo)
@@ -60,3 +62,5 @@ insert into produtos (codigo, nome, preco, iva, tipo) values ('CAUCAO', 'Cauçã
 insert into escaloes_refeicao (nome) values ('Escalão A'), ('Escalão B');
 insert into refeicao_regras (produto_id, escalao_id, preco)
 select p.id, e.id, 0 from produtos p, escaloes_refeicao e where p.codigo = 'ALMOCO' and e.nome = 'Escalão A';
+
+insert into planos_profile (nome) values ('Bar'), ('Refeitório');

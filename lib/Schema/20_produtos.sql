@@ -195,7 +195,8 @@ create table bus_periodos (
     passe_id int not null references bus_passes(id),
     nome text not null,
     dias_validade int not null default 30,
-    preco numeric(12,2) not null
+    preco numeric(12,2) not null,
+    data_fim date                 -- fixed end of the period (a term), when it has one
 );
 
 -- Passes and parking months sold to a user.
@@ -351,4 +352,11 @@ create table refeicao_regras (
     escalao_id int not null references escaloes_refeicao(id),
     preco numeric(12,2) not null,
     unique (produto_id, escalao_id)
+);
+
+-- Price profiles, chosen on the sales listing.
+create table planos_profile (
+    id serial primary key,
+    nome text not null,
+    activo boolean not null default true
 );

@@ -88,15 +88,16 @@ namespace QuabeLor.Business.Autocarros
     }
 
     /// <summary>A period (month, term...) a pass is sold for, with its days of validity and price.</summary>
-    public class BusPeriodoPasse
+    public class BusPeriodoPasse : ProdutoPeriodo
     {
         public BusPeriodoPasse(Sige3Database db) { }
 
         public int ID { get; set; }
         public BusPasse Passe { get; set; }
         public string BusPeriodoNome { get; set; }
-        public int diasValidade { get; set; }
         public decimal Preco { get; set; }
+        /// <summary>The calendar period itself, with its fixed end when it has one.</summary>
+        public BusPeriodo BusPeriodo { get; set; }
 
         public string ProdutoNome { get { return Passe.Descricao + " " + BusPeriodoNome; } }
         public Utilizador Utilizador { get { return Passe.Utilizador; } }
@@ -142,9 +143,27 @@ namespace QuabeLor.Business.Autocarros
             BusPeriodoPasseList l = new BusPeriodoPasseList();
             if (passe == null) return l;
             foreach (DataRow r in Sige3AppBase.Database.Query("select * from bus_periodos where passe_id = @p0 order by dias_validade, id", passe.ID).Rows)
-                l.Add(new BusPeriodoPasse(Sige3AppBase.Database) { ID = (int)r["id"], Passe = passe, BusPeriodoNome = (string)r["nome"], diasValidade = (int)r["dias_validade"], Preco = (decimal)r["preco"] });
+            {
+                BusPeriodo b = new BusPeriodo { Nome = (string)r["nome"], FimActivo = r["data_fim"] is DateTime };
+                if (b.FimActivo) b.Fim = (DateTime)r["data_fim"];
+                l.Add(new BusPeriodoPasse(Sige3AppBase.Database) { ID = (int)r["id"], Passe = passe, BusPeriodoNome = b.Nome, diasValidade = (int)r["dias_validade"], Preco = (decimal)r["preco"], BusPeriodo = b });
+            }
             return l;
         }
+
+        /// <summary>The first period (shortest validity) still on sale at that moment: with no fixed end, or one not yet past; null when none.</summary>
+        public ProdutoPeriodo GetValido(DateTime momento)
+        {
+            return Find(p => !p.BusPeriodo.FimActivo || p.BusPeriodo.Fim.Date >= momento.Date);
+        }
+    }
+
+    /// <summary>A calendar period of passes (a term...); when FimActivo, a pass of it ends at Fim at the latest.</summary>
+    public class BusPeriodo
+    {
+        public string Nome { get; set; }
+        public DateTime Fim { get; set; }
+        public bool FimActivo { get; set; }
     }
 
     /// <summary>A fare zone: a ticket costs the product's price plus the zone's.</summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using QuabeLor.Business.EntregaIncrementalDetalhes;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Sige3.Business;
 
@@ -19,6 +20,9 @@ namespace QuabeLor.Business.EntregaIncrementals
         public DateTime? Validade { get; set; }
 
         public Utilizador Utilizador { get { return refUtilizador == 0 ? null : Utilizador.GetByID(Sige3AppBase.Database, refUtilizador); } }
+
+        /// <summary>The document that sold what is delivered, read now (null when there is none).</summary>
+        public Documento Documento { get { return refDocumento == 0 ? null : Documentos.Documento.GetByID(Sige3AppBase.Database, refDocumento); } }
 
         /// <summary>The details, read now.</summary>
         public EntregaIncrementalDetalheList Detalhes { get { return EntregaIncrementalDetalheList.Load("d.entrega_id = @p0", ID); } }

@@ -5,6 +5,7 @@ using QuabeLor.Business.Produtos.Desconto;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Escaloes;
 using QuabeLor.Sige3.Pos;
 
 namespace QuabeLor.Business.Produtos
@@ -54,6 +55,22 @@ namespace QuabeLor.Business.Produtos
             tblProduto actual = Produto.GetByID(_p.Database, _p.ID);
             if (actual == null) return new ProdutoVendaResult(ProdutoVendaResult.Results.ProdutoNaoExistente);
             return Check(actual, actual.Stock, quant, session);
+        }
+
+        /// <summary>
+        /// As CanSell, and the account must pay quant at the user's price tier (the tier's rule, else
+        /// the product's price for the user). Products have no minimum quantity rule, so
+        /// ignoraQtMin has nothing to lift.
+        /// </summary>
+        public ProdutoVendaResult CanSell(Utilizador utilizador, UtilizadorConta conta, EscalaoRefeicao escalao, double quant, bool ignoraQtMin = false)
+        {
+            ProdutoVendaResult r = CanSell(utilizador, conta, quant, null);
+            if (!r.IsOk() || conta == null) return r;
+            RefeicaoRegra regra = RefeicaoRegra.Get(_p.ID, escalao);
+            decimal preco = regra != null ? regra.Preco : GetPrecoProduto(conta, utilizador, utilizador == null ? 0 : utilizador.refUtilizadorClasse).Valor;
+            if (conta.GetSaldoComCreditoInv() < Math.Round(preco * (decimal)quant, 2))
+                return ProdutoVendaResult.ErrorMessage("Saldo insuficiente");
+            return r;
         }
 
         /// <summary>As CanSell, with the state and stock read when the product was loaded.</summary>

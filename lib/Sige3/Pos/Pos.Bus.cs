@@ -55,8 +55,11 @@ namespace QuabeLor.Sige3.Pos
                 BusVendaResult r = CanSell(ut, periodo, session);
                 if (!r.IsOk()) return r;
                 DateTime hoje = Sige3AppBase.Now.Date;
+                DateTime fim = hoje.AddDays(periodo.diasValidade - 1);
+                if (periodo.BusPeriodo != null && periodo.BusPeriodo.FimActivo && periodo.BusPeriodo.Fim.Date < fim)
+                    fim = periodo.BusPeriodo.Fim.Date;
                 Sige3AppBase.Database.Execute("insert into bus_passes_vendidos (utilizador_id, periodo_id, data_inicio, data_fim, preco) values (@p0, @p1, @p2, @p3, @p4)",
-                    ut.ID, periodo.ID, hoje, hoje.AddDays(periodo.diasValidade - 1), periodo.Preco);
+                    ut.ID, periodo.ID, hoje, fim, periodo.Preco);
                 session.Lines.Add(new PosSessionProdutc(periodo.Passe.Produto, null) { PrecoUnitario = periodo.Preco, Descricao = periodo.ProdutoNome });
                 return r;
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Sige3.Business;
@@ -26,6 +27,15 @@ namespace QuabeLor.Business.Produtos.Refeicoes
         public Utilizador Utilizador { get { return Utilizador.GetByID(Sige3AppBase.Database, refUtilizador); } }
         public tblProduto Produto { get { return Produtos.Produto.GetByID(Sige3AppBase.Database, refProduto); } }
         public Periodo Periodo { get { return Periodo.GetByID(Sige3AppBase.Database, refPeriodo); } }
+
+        /// <summary>The booking's sale (document line of the meal), or null when it was booked without a document.</summary>
+        public RefeicaoMarcacao GetMarcacao()
+        {
+            if (refDocumento == 0) return null;
+            Documento d = Documento.GetByID(Sige3AppBase.Database, refDocumento);
+            DocumentoLinha l = d == null ? null : d.Linhas.Find(x => x.refProduto == refProduto);
+            return l == null ? null : new RefeicaoMarcacao(d, l);
+        }
 
         public static Refeicao GetByID(long id)
         {
@@ -70,5 +80,24 @@ namespace QuabeLor.Business.Produtos.Refeicoes
         public Sige3Database Database { get; private set; }
 
         public List<object> AsGeneric { get { return ConvertAll(r => (object)r); } }
+    }
+
+    /// <summary>The sale of a booked meal: its document and the line of the meal.</summary>
+    public class RefeicaoMarcacao
+    {
+        private readonly Documento _documento;
+
+        public RefeicaoMarcacao(Documento documento, DocumentoLinha linha)
+        {
+            _documento = documento;
+            DocumentoLinha = linha;
+        }
+
+        public DocumentoLinha DocumentoLinha { get; private set; }
+
+        public Documento GetDocumento()
+        {
+            return _documento;
+        }
     }
 }
