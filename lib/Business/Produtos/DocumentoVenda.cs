@@ -57,9 +57,9 @@ namespace QuabeLor.Business.Produtos
 
         /// <summary>
         /// Refunds quant units of the product from the document (a line not yet refunded), back the
-        /// way it was paid; the refund's id. The sales engine writes it in the refund series.
+        /// way it was paid. The sales engine writes it in the refund series.
         /// </summary>
-        internal static int Estornar(Sige3Database db, int documento, int produto, decimal quant, string obs)
+        internal static Documento Estornar(Sige3Database db, int documento, int produto, decimal quant, string obs)
         {
             Documento o = Documento.GetByID(db, documento);
             if (o == null) throw new InvalidOperationException("Documento não encontrado");
@@ -76,7 +76,7 @@ namespace QuabeLor.Business.Produtos
             Documento e;
             ExtornoResult r = o.Extornar(true, out e, false);
             if (!r.IsOk()) throw new InvalidOperationException(r.ErrorMsg);
-            return e.ID;
+            return e;
         }
     }
 }

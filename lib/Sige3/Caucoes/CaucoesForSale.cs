@@ -8,6 +8,7 @@ using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Types.Enums;
 using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Encomendas;
 
 namespace QuabeLor.Sige3.Caucoes
 {
@@ -38,6 +39,8 @@ namespace QuabeLor.Sige3.Caucoes
         public string Erro { get; set; }
         public bool Ok { get { return Erro == null; } }
         public object Documento { get; set; }
+        /// <summary>The document that paid the deposits.</summary>
+        public PosDocumentResult PosDocumentOrderResult { get; set; }
 
         public string GetErrorMsg() { return Erro ?? ""; }
     }
@@ -83,14 +86,14 @@ namespace QuabeLor.Sige3.Caucoes
                 d.IsCaucao = true;
                 foreach (CaucaoForSale c in sel)
                     DocumentoVenda.Linha(d, c.Produto, c.Produto.Descricao, 1, c.Preco.Valor);
-                int doc = DocumentoVenda.Gravar(d, true).ID;
+                Documento doc = DocumentoVenda.Gravar(d, true);
                 foreach (CaucaoForSale c in sel)
                 {
-                    db.Execute("insert into caucoes (utilizador_id, produto_id, valor_entregue, documento_id) values (@p0, @p1, @p2, @p3)", _ut.ID, c.Produto.ID, c.Preco.Valor, doc);
+                    db.Execute("insert into caucoes (utilizador_id, produto_id, valor_entregue, documento_id) values (@p0, @p1, @p2, @p3)", _ut.ID, c.Produto.ID, c.Preco.Valor, doc.ID);
                 }
                 db.CommitIfStartedByMe(true);
                 sel.ForEach(c => c.UnSelected());
-                return new PosCaucaoOrderSessionResult { Documento = doc };
+                return new PosCaucaoOrderSessionResult { Documento = doc.ID, PosDocumentOrderResult = new PosDocumentResult { Documento = doc } };
             }
             catch (Exception e)
             {

@@ -92,7 +92,7 @@ namespace QuabeLor.Sige3.Encomendas
     /// <summary>The document written by an order operation (its id in documentos).</summary>
     public class PosDocumentResult
     {
-        public object Documento { get; set; }
+        public Documento Documento { get; set; }
     }
 
     /// <summary>Result of an order operation: Ok, or the error.</summary>
@@ -105,8 +105,6 @@ namespace QuabeLor.Sige3.Encomendas
         public bool IsOk() { return Ok; }
 
         public string GetErrorMsg() { return Erro ?? ""; }
-
-        protected static PosDocumentResult Doc(object id) { return new PosDocumentResult { Documento = id }; }
     }
 
     public class PosEncomendasOrderSessionResult : PosEncomendasResultBase
@@ -159,9 +157,9 @@ namespace QuabeLor.Sige3.Encomendas
                     DocumentoVenda.Linha(d, e.Produto, "Encomenda " + e.Produto.Descricao, 1, sinal);
                     sinais.Add(sinal);
                 }
-                int doc = DocumentoVenda.Gravar(d, true).ID;
+                Documento doc = DocumentoVenda.Gravar(d, true);
                 for (int i = 0; i < sel.Count; i++)
-                    db.Execute("insert into encomendas (utilizador_id, produto_id, preco, pago, documento_id) values (@p0, @p1, @p2, @p3, @p4)", _ut.ID, sel[i].Produto.ID, sel[i].Preco.Valor, sinais[i], doc);
+                    db.Execute("insert into encomendas (utilizador_id, produto_id, preco, pago, documento_id) values (@p0, @p1, @p2, @p3, @p4)", _ut.ID, sel[i].Produto.ID, sel[i].Preco.Valor, sinais[i], doc.ID);
                 db.CommitIfStartedByMe(true);
                 foreach (EncomendaForSale e in sel) e.Selected = false;
                 return new PosEncomendasOrderSessionResult { PosDocumentOrderResult = new PosDocumentResult { Documento = doc } };
@@ -249,7 +247,7 @@ namespace QuabeLor.Sige3.Encomendas
                 foreach (EncomendaForDeliver e in sel)
                     if (e.FaltaPagar.Valor != 0)
                         DocumentoVenda.Linha(d, e.Produto, "Entrega " + e.Produto.Descricao, 1, e.FaltaPagar.Valor);
-                object doc = d.Linhas.Count == 0 ? null : (object)DocumentoVenda.Gravar(d, true).ID;
+                Documento doc = d.Linhas.Count == 0 ? null : DocumentoVenda.Gravar(d, true);
                 foreach (EncomendaForDeliver e in sel)
                 {
                     db.Execute("update encomendas set estado = 'Entregue', pago = preco * quantidade, data_entrega = localtimestamp where id = @p0 and estado = 'Encomendada'", e.ID);
@@ -274,13 +272,13 @@ namespace QuabeLor.Sige3.Encomendas
             db.StartTransactionIfStartedByMe(true);
             try
             {
-                object doc = null;
+                Documento doc = null;
                 foreach (EncomendaForDeliver e in sel)
                 {
                     object origem = db.Scalar("select documento_id from encomendas where id = @p0", e.ID);
                     if (e.Pago.Valor != 0 && origem is int)
                     {
-                        int n = DocumentoVenda.Estornar(db, (int)origem, e.Produto.ID, 1, "Anulação encomenda " + e.Produto.Descricao);
+                        Documento n = DocumentoVenda.Estornar(db, (int)origem, e.Produto.ID, 1, "Anulação encomenda " + e.Produto.Descricao);
                         doc = doc ?? n;
                     }
                     db.Execute("update encomendas set estado = 'Cancelada' where id = @p0 and estado = 'Encomendada'", e.ID);

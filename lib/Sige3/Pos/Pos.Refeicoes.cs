@@ -98,7 +98,7 @@ namespace QuabeLor.Sige3.Pos
                 object doc = null;
                 if (r.refDocumento != 0 && r.Preco != 0)
                 {
-                    doc = DocumentoVenda.Estornar(db, r.refDocumento, r.refProduto, 1, "Anulação " + r.ProdutoNome + " " + r.DataRefeicao.ToString("dd-MM-yyyy"));
+                    doc = DocumentoVenda.Estornar(db, r.refDocumento, r.refProduto, 1, "Anulação " + r.ProdutoNome + " " + r.DataRefeicao.ToString("dd-MM-yyyy")).ID;
                 }
                 db.Execute("update refeicoes set anulada = true, anulacao_documento_id = @p1 where id = @p0", (int)r.ID, doc);
                 db.CommitIfStartedByMe(true);

@@ -21,6 +21,7 @@ namespace QuabeLor.Sige3.Utilizadores
         RefeicaoList GetParaConsumo(DateTime dia, Refeitorio refeitorio, Periodo periodo, int outrosRefeitorios);
         RefeicaoList GetParaConsumoTotal(DateTime dia, Refeitorio refeitorio, Periodo periodo, int outrosRefeitorios);
         ItblRefeitorioList GetRefeitorios();
+        void Refresh();
     }
 
     /// <summary>The meals of one user, read from and written to the refeicoes table.</summary>
@@ -28,6 +29,7 @@ namespace QuabeLor.Sige3.Utilizadores
     {
         private readonly Utilizador _ut;
         private readonly Sige3Database _db;
+        private RefeicaoList _anular;
 
         public UtilizadorRefeicoes(Utilizador ut)
         {
@@ -118,7 +120,15 @@ namespace QuabeLor.Sige3.Utilizadores
         /// <summary>Bookings that can still be cancelled: from today on, not consumed nor cancelled.</summary>
         public RefeicaoList GetRefeicoesAnular()
         {
-            return Refeicao.Load(_db, "r.utilizador_id = @p0 and r.data_refeicao >= @p1 and r.consumida is null and not r.anulada", _ut.ID, Sige3.Business.Sige3AppBase.Now.Date);
+            if (_anular == null)
+                _anular = Refeicao.Load(_db, "r.utilizador_id = @p0 and r.data_refeicao >= @p1 and r.consumida is null and not r.anulada", _ut.ID, Sige3.Business.Sige3AppBase.Now.Date);
+            return _anular;
+        }
+
+        /// <summary>Forgets the bookings read, so the next call reads them again (after a cancellation).</summary>
+        public void Refresh()
+        {
+            _anular = null;
         }
 
         /// <summary>The canteens the user may book in: all of them.</summary>

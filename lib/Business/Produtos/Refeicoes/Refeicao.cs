@@ -28,6 +28,11 @@ namespace QuabeLor.Business.Produtos.Refeicoes
         public tblProduto Produto { get { return Produtos.Produto.GetByID(Sige3AppBase.Database, refProduto); } }
         public Periodo Periodo { get { return Periodo.GetByID(Sige3AppBase.Database, refPeriodo); } }
 
+        public string PeriodoNome { get { Periodo p = Periodo; return p == null ? "" : p.Nome; } }
+
+        /// <summary>Meals left on the booking: 1 while neither consumed nor cancelled, then 0.</summary>
+        public int Saldo { get { return Anulada || Consumida != null ? 0 : 1; } }
+
         /// <summary>The booking's sale (document line of the meal), or null when it was booked without a document.</summary>
         public RefeicaoMarcacao GetMarcacao()
         {
