@@ -96,6 +96,10 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(3.00m, s.Lines[0].Total);
             Assert.False(u.CanSellPosParque(pos));
             Assert.False(PosParquePos.Sell(new PosSession(PosSession.Modes.Consumo), u, pos, u.ParquePorPagar).IsOk());
+
+            // Unpaid months, oldest first, each listed once.
+            Sige3AppBase.Database.Execute("insert into acessos_parque (utilizador_id, produto_id, entrada, saida) values (@p0, @p1, '2020-03-05 08:00', '2020-03-05 10:00'), (@p0, @p1, '2020-01-10 08:00', null), (@p0, @p1, '2020-03-20 08:00', null)", u.ID, pos.ID);
+            Assert.Equal(new[] { new DateTime(2020, 1, 1), new DateTime(2020, 3, 1) }, u.ParquePorPagar.GetMeses());
         }
     }
 }

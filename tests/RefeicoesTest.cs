@@ -43,6 +43,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(7.50m, Saldo(u));
             Assert.Equal(2.50m, (decimal)Sige3AppBase.Database.Scalar("select total from documentos where id = @p0", venda.Documento));
             Assert.Equal(RefeicaoVendaResult.Results.JaMarcada, u.Refeicoes.Comprar(false, refeitorios, almoco, almocoProd, agora, true, false, null, 1, false).Result);
+            Assert.Equal(RefeicaoVendaResult.Results.FrequenciaInvalida, u.Refeicoes.Comprar(false, refeitorios, almoco, ProdutosTest.Por("MENU"), agora, true, false, null, 1, false).Result);
 
             Assert.Single(u.GetRefeicoes(null).GetParaConsumo(agora, refeitorios[0], almoco, 0));
             Assert.Empty(u.GetRefeicoes(null).GetParaConsumoTotal(agora, refeitorios[0], almoco, 1));

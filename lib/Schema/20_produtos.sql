@@ -360,3 +360,17 @@ create table planos_profile (
     nome text not null,
     activo boolean not null default true
 );
+
+-- Takeaway pages: the dishes of each day and period, and the drinks and side dishes (tipo: TakeawayTipos).
+create table takeaway_agenda (
+    id serial primary key,
+    data date not null,
+    periodo_id int not null references periodos(id),
+    produto_id int not null references produtos(id)
+);
+
+create table takeaway_produtos (
+    produto_id int not null references produtos(id),
+    tipo int not null,
+    primary key (produto_id, tipo)
+);

@@ -32,6 +32,19 @@ namespace QuabeLor.Business.ControloAcessos
             return l;
         }
 
+        /// <summary>The months (first day) in which the stays began, oldest first.</summary>
+        public List<DateTime> GetMeses()
+        {
+            List<DateTime> l = new List<DateTime>();
+            foreach (AcessoParque a in this)
+            {
+                DateTime m = new DateTime(a.Entrada.Year, a.Entrada.Month, 1);
+                if (!l.Contains(m)) l.Add(m);
+            }
+            l.Sort();
+            return l;
+        }
+
         /// <summary>The stays charged by that product.</summary>
         public AcessoParqueList GetByProduto(Produto p)
         {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Sige3.Business;
 
 namespace QuabeLor.Business.EntregaIncrementalDetalhes
@@ -20,6 +21,16 @@ namespace QuabeLor.Business.EntregaIncrementalDetalhes
         public EntregaIncrementalDetalheTipos Tipo { get; set; }
         /// <summary>Armazém of the terminal that sold it (0 when unknown).</summary>
         public int refArmazem { get; set; }
+
+        /// <summary>The line of the paying document that sold this product, read now (null without one).</summary>
+        public DocumentoLinha DocumentoLinha
+        {
+            get
+            {
+                DataRow r = Sige3AppBase.Database.QueryRow("select l.* from documento_linhas l join entregas_incrementais e on e.documento_id = l.documento_id where e.id = @p0 and l.produto_id = @p1 order by l.id limit 1", refEntrega, refProduto);
+                return r == null ? null : DocumentoLinha.Fill(Sige3AppBase.Database, r);
+            }
+        }
 
         public decimal QuantidadeDisponivel { get { return Tipo == EntregaIncrementalDetalheTipos.Fraude ? 0 : Quantidade - Entregue; } }
 

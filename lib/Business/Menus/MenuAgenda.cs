@@ -73,9 +73,22 @@ namespace QuabeLor.Business.Menus
         public MenuComponenteTipos Tipo { get; set; }
         public int TipoAsInt { get { return (int)Tipo; } }
         public string Descricao { get; set; }
+        /// <summary>The product served as this component (0 when only described).</summary>
+        public int refProduto { get; set; }
         public bool Seleccionado { get; set; }
         /// <summary>True when chosen for a consumption rather than a sale.</summary>
         public bool Consumo { get; set; }
+
+        public Produto Produto
+        {
+            get { return refProduto == 0 ? null : Produto.GetByID(Sige3AppBase.Database, refProduto); }
+        }
+
+        /// <summary>The product's name, or the description when no product is set.</summary>
+        public string ProdutoNome
+        {
+            get { Produto p = Produto; return p == null ? Descricao : p.Descricao; }
+        }
 
         public override string ToString()
         {
@@ -148,7 +161,7 @@ namespace QuabeLor.Business.Menus
                 {
                     MenuComponenteTipos t = (MenuComponenteTipos)(int)r["tipo"];
                     if (!_componentes.ContainsKey(t)) _componentes[t] = new MenuAgendaComponenteList();
-                    _componentes[t].Add(new MenuAgendaComponente { ID = (int)r["id"], Tipo = t, Descricao = (string)r["descricao"] });
+                    _componentes[t].Add(new MenuAgendaComponente { ID = (int)r["id"], Tipo = t, Descricao = (string)r["descricao"], refProduto = r["produto_id"] is int ? (int)r["produto_id"] : 0 });
                 }
             }
             MenuAgendaComponenteList l;
@@ -201,6 +214,8 @@ namespace QuabeLor.Business.Menus
     /// <summary>Menus of the agenda.</summary>
     public class MenuAgendaList : List<MenuAgenda>
     {
+        public List<object> AsGeneric { get { return ConvertAll(m => (object)m); } }
+
         /// <summary>The menus served on that day in that period.</summary>
         public static MenuAgendaList GetByDataPeriodo(DateTime dia, Periodo periodo)
         {

@@ -48,10 +48,27 @@ namespace QuabeLor.Business.Produtos
         public bool Sub_Active { get; set; }
         public bool ControlaStock { get; set; }
         public decimal StockMinimo { get; set; }
-        /// <summary>The month a post-paid parking product charges: the month before the current one.</summary>
+        private DateTime? _mesPosPago;
+
+        /// <summary>The month a post-paid parking product charges: the one set, else the month before the current one.</summary>
         public DateTime MesPosPago
         {
-            get { DateTime hoje = Sige3AppBase.Now.Date; return new DateTime(hoje.Year, hoje.Month, 1).AddMonths(-1); }
+            get
+            {
+                if (_mesPosPago.HasValue) return _mesPosPago.Value;
+                DateTime hoje = Sige3AppBase.Now.Date;
+                return new DateTime(hoje.Year, hoje.Month, 1).AddMonths(-1);
+            }
+            set { _mesPosPago = value; }
+        }
+
+        /// <summary>Which takeaway page the product was listed on (none outside them).</summary>
+        public Takeaways.TakeawayTipos TakeawayTipos { get; set; }
+
+        /// <summary>A copy that can carry its own month or takeaway kind.</summary>
+        public Produto Clone()
+        {
+            return (Produto)MemberwiseClone();
         }
         public TimeSpan? HoraInicio { get; set; }
         public TimeSpan? HoraFim { get; set; }
@@ -213,8 +230,14 @@ namespace QuabeLor.Business.Produtos
         /// <summary>Active products of one kind, by name.</summary>
         public void SelectByTipo(ProdutoTipos tipo)
         {
+            Select("select * from produtos where tipo = @p0 and activo order by nome", tipo.ToString());
+        }
+
+        /// <summary>Reads the products the query returns (rows of produtos).</summary>
+        internal void Select(string sql, params object[] args)
+        {
             Clear();
-            foreach (DataRow r in Database.Query("select * from produtos where tipo = @p0 and activo order by nome", tipo.ToString()).Rows)
+            foreach (DataRow r in Database.Query(sql, args).Rows)
             {
                 tblProduto p = new tblProduto(Database);
                 p.Fill(r);

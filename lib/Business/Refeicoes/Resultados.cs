@@ -10,7 +10,22 @@ namespace QuabeLor.Business.Refeicoes
     /// <summary>Answer to booking (buying) a meal.</summary>
     public class RefeicaoVendaResult
     {
-        public enum Results { Ok, AgendaIndisponivel, PreVendaNaoPermitida, RefeitorioInvalido, RefeitorioListNull, JaMarcada, SaldoInsuficiente, PeriodoInvalido, ErrorMessage }
+        public enum Results
+        {
+            Ok,
+            AgendaIndisponivel,
+            Agenda_Indisponivel = AgendaIndisponivel,
+            PreVendaNaoPermitida,
+            RefeitorioInvalido,
+            RefeitorioListNull,
+            JaMarcada,
+            RefeicaoJaExiste = JaMarcada,
+            /// <summary>The user already has the meals the period allows on that day.</summary>
+            FrequenciaInvalida,
+            SaldoInsuficiente,
+            PeriodoInvalido,
+            ErrorMessage
+        }
 
         public RefeicaoVendaResult(Results result, string mensagem = null)
         {
@@ -41,6 +56,7 @@ namespace QuabeLor.Business.Refeicoes
                 case Results.RefeitorioInvalido: return "Refeição não disponível neste refeitório";
                 case Results.RefeitorioListNull: return "Sem refeitório";
                 case Results.JaMarcada: return "Refeição já marcada";
+                case Results.FrequenciaInvalida: return "Já tem outra refeição marcada neste período";
                 case Results.SaldoInsuficiente: return "Saldo insuficiente";
                 default: return Result.ToString();
             }

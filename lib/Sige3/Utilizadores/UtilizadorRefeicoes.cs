@@ -51,8 +51,9 @@ namespace QuabeLor.Sige3.Utilizadores
                 return RefeicaoVendaResult.AgendaIndisponivel();
             if (!semRegras && data.Date < Sige3.Business.Sige3AppBase.Now.Date)
                 return RefeicaoVendaResult.AgendaIndisponivel();
-            if (Convert.ToInt32(_db.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and periodo_id = @p1 and data_refeicao = @p2 and not anulada", _ut.ID, periodo.ID, data.Date)) > 0)
-                return new RefeicaoVendaResult(RefeicaoVendaResult.Results.JaMarcada);
+            object marcada = _db.Scalar("select produto_id from refeicoes where utilizador_id = @p0 and periodo_id = @p1 and data_refeicao = @p2 and not anulada order by (produto_id = @p3) desc limit 1", _ut.ID, periodo.ID, data.Date, produto.ID);
+            if (marcada != null)
+                return new RefeicaoVendaResult((int)marcada == produto.ID ? RefeicaoVendaResult.Results.JaMarcada : RefeicaoVendaResult.Results.FrequenciaInvalida);
             int refeitorio = refeitorios is RefeitorioList ? ((RefeitorioList)refeitorios)[0].ID : 0;
             RefeicaoRegra regra = RefeicaoRegra.Get(produto.ID, EscalaoRefeicao.GetByUtilizador(_ut, data));
             decimal preco = regra != null ? regra.Preco : produto.GetPrecoProduto(null, _ut, 0).Valor;
