@@ -5,6 +5,7 @@ using QuabeLor.Business.Restaurantes;
 using QuabeLor.Business.SIGE3.POS.Paginas;
 using QuabeLor.Business.VendasSuspensas;
 using QuabeLor.Business.Stocks;
+using QuabeLor.Data.Sige3;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Sige3.Pos;
 using Xunit;
@@ -18,6 +19,37 @@ namespace QuabeLor.SIGE3.POS.Tests
         internal static tblProduto Por(string codigo)
         {
             return Produto.GetByID(Sige3AppBase.Database, Convert.ToInt32(Sige3AppBase.Database.Scalar("select id from produtos where codigo = @p0", codigo)));
+        }
+
+        [Fact]
+        public void ParametrosEscolhemPaginaInicialRefeicoesEPasses()
+        {
+            var db = Sige3AppBase.Database;
+            try
+            {
+                Assert.Null(QuabeLor.Business.MioApplication.SIGE.POS.Params.PaginaInicial);
+                Parametros.Set(db, "PaginaInicial", -2);
+                Assert.Equal(-2, QuabeLor.Business.MioApplication.SIGE.POS.Params.PaginaInicial.ID);
+                int pagina = Convert.ToInt32(db.Scalar("select min(id) from pos_paginas"));
+                Parametros.Set(db, "PaginaInicial", pagina);
+                Assert.Equal(db.Scalar("select nome from pos_paginas where id = @p0", pagina), QuabeLor.Business.MioApplication.SIGE.POS.Params.PaginaInicial.Nome);
+
+                int cc = Convert.ToInt32(db.Scalar("select min(id) from centros_custo"));
+                Assert.True(QuabeLor.Business.MioApplication.SIGE.POS.Params.MostarRefeicoes(cc));
+                db.Execute("update centros_custo set mostra_refeicoes = false where id = @p0", cc);
+                Assert.False(QuabeLor.Business.MioApplication.SIGE.POS.Params.MostarRefeicoes(cc));
+                Assert.True(QuabeLor.Business.MioApplication.SIGE.POS.Params.MostarRefeicoes(0));
+
+                // A pass made free by a 100% discount leaves the list only when asked.
+                var passe = ProdutosTest.Por("PASSE");
+                db.Execute("insert into produto_descontos (produto_id, percentagem) values (@p0, 100)", passe.ID);
+                Assert.Contains(Pos.Bus.GetPassesListUtilizador(null, false, true), b => b.refProduto == passe.ID);
+                Assert.DoesNotContain(Pos.Bus.GetPassesListUtilizador(null, true, true), b => b.refProduto == passe.ID);
+            }
+            finally
+            {
+                Parametros.Set(db, "PaginaInicial", 0);
+            }
         }
 
         [Fact]

@@ -30,7 +30,8 @@ create table centros_custo (
     id serial primary key,
     codigo text not null,
     nome text not null,
-    activo boolean not null default true
+    activo boolean not null default true,
+    mostra_refeicoes boolean not null default true   -- the meals page is shown at its terminals
 );
 
 -- Every stock movement: entries, sales, transfers (one row per warehouse touched).

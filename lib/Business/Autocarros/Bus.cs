@@ -70,10 +70,10 @@ namespace QuabeLor.Business.Autocarros
             RemoveAll(p => !manter(p));
         }
 
-        internal static BusPasseList Load(Utilizador ut)
+        internal static BusPasseList Load(Utilizador ut, bool activos)
         {
             BusPasseList l = new BusPasseList();
-            foreach (DataRow r in Sige3AppBase.Database.Query("select b.* from bus_passes b join produtos p on p.id = b.produto_id where p.activo order by b.descricao").Rows)
+            foreach (DataRow r in Sige3AppBase.Database.Query("select b.* from bus_passes b join produtos p on p.id = b.produto_id where p.activo or not @p0 order by b.descricao", activos).Rows)
                 l.Add(new BusPasse
                 {
                     ID = (int)r["id"],

@@ -3,6 +3,7 @@ using QuabeLor.Business.Autocarros;
 using QuabeLor.Business.ControloAcessos;
 using QuabeLor.Business.Pos;
 using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Produtos.Desconto;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Sige3.Business;
 
@@ -14,12 +15,16 @@ namespace QuabeLor.Sige3.Pos
         public static class Bus
         {
             /// <summary>Every pass and ticket on sale.</summary>
-            public static BusPasseList PassesList { get { return BusPasseList.Load(null); } }
+            public static BusPasseList PassesList { get { return BusPasseList.Load(null, true); } }
 
             /// <summary>The passes on sale listed for a customer.</summary>
+            /// <summary>The passes and tickets on sale (only active products with activos); with retiraDesconto100, without those under a current 100% discount.</summary>
             public static BusPasseList GetPassesListUtilizador(Utilizador ut, bool retiraDesconto100, bool activos)
             {
-                return BusPasseList.Load(ut);
+                BusPasseList l = BusPasseList.Load(ut, activos);
+                if (retiraDesconto100)
+                    l.Filter(p => !ProdutoDescontoList.GetByProduto(Sige3AppBase.Database, p.refProduto).Exists(d => d.Percentagem >= 100 && d.IsValido(Sige3AppBase.Now.Date)));
+                return l;
             }
 
             public static BusPeriodoPasseList GetPeriodosList(BusPasse passe)

@@ -29,6 +29,32 @@ namespace QuabeLor.Business.SIGE3.POS.Paginas
         public int refCentroCusto { get; set; }
         public List<POSPaginaProduto> Produtos { get; private set; } = new List<POSPaginaProduto>();
 
+        /// <summary>
+        /// The page of that id with its products; a negative id names a built-in page (meals, bus,
+        /// parking...) and gives a page holding only the id; null for 0 or an unknown id.
+        /// </summary>
+        public static POSPagina GetByID(Sige3Database db, int id)
+        {
+            if (id < 0) return new POSPagina { ID = id, Nome = "" };
+            DataRow r = id == 0 ? null : db.QueryRow("select * from pos_paginas where id = @p0", id);
+            return r == null ? null : Fill(r);
+        }
+
+        internal static POSPagina Fill(DataRow r)
+        {
+            POSPagina p = new POSPagina
+            {
+                ID = (int)r["id"],
+                Nome = (string)r["nome"],
+                CAE = r["cae"] is string ? new PaginaCAE { Codigo = (string)r["cae"] } : null,
+                Color = (int)r["cor"] == 0 ? Color.SteelBlue : Color.FromArgb((int)r["cor"]),
+                refEntidade = r["entidade_id"] is int ? (int)r["entidade_id"] : 0,
+                refCentroCusto = r["centro_custo_id"] is int ? (int)r["centro_custo_id"] : 0,
+            };
+            p.RefreshProdutos();
+            return p;
+        }
+
         /// <summary>Reads the page's products again (active ones, by position), with their stock here.</summary>
         public void RefreshProdutos()
         {
@@ -66,19 +92,7 @@ namespace QuabeLor.Business.SIGE3.POS.Paginas
         {
             POSPaginaList l = new POSPaginaList();
             foreach (DataRow r in db.Query("select * from pos_paginas where posto_id is null or posto_id = @p0 order by ordem, id", posto.ID).Rows)
-            {
-                POSPagina p = new POSPagina
-                {
-                    ID = (int)r["id"],
-                    Nome = (string)r["nome"],
-                    CAE = r["cae"] is string ? new PaginaCAE { Codigo = (string)r["cae"] } : null,
-                    Color = (int)r["cor"] == 0 ? Color.SteelBlue : Color.FromArgb((int)r["cor"]),
-                    refEntidade = r["entidade_id"] is int ? (int)r["entidade_id"] : 0,
-                    refCentroCusto = r["centro_custo_id"] is int ? (int)r["centro_custo_id"] : 0,
-                };
-                p.RefreshProdutos();
-                l.Add(p);
-            }
+                l.Add(POSPagina.Fill(r));
             return l;
         }
 
