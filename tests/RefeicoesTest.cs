@@ -136,6 +136,45 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.True(ma.PodeVenderPreVenda(null, 0));
             Assert.Empty(MenuAgendaList.GetByDataPeriodo(Sige3AppBase.Now.AddDays(1), almoco));
             Assert.Equal(ma.ID, MenuAgenda.GetByRefeicaoAgenda(ma.ID).ID);
+
+            // The agenda row found by canteen, period, menu product and day is this menu's.
+            var db = Sige3AppBase.Database;
+            var ra = new QuabeLor.Sige3.Refeicoes.RefeicaoAgendaList(db);
+            int refeitorio = RefeitorioList.GetRefeitorioByPosto(Sige3AppBase.Info.Computer)[0].ID;
+            ra.SelectRowByRefeitorioPeriodoProdutoData(refeitorio, almoco.ID, ma.Menu.Produto.ID, Sige3AppBase.Now);
+            Assert.Equal(ma.ID, ra[0].ID);
+            ra.SelectRowByRefeitorioPeriodoProdutoData(refeitorio, almoco.ID, ProdutosTest.Por("ALMOCO").ID, Sige3AppBase.Now);
+            Assert.Empty(ra);
+
+            // A component served as a product shows its name and allergens.
+            var sopa = ProdutosTest.Por("ALMOCO");
+            db.Execute("update menus_agenda_componentes set produto_id = @p0 where menu_agenda_id = @p1 and tipo = 0", sopa.ID, ma.ID);
+            db.Execute("insert into produto_alergenicos (produto_id, alergenicos) values (@p0, 'Aipo')", sopa.ID);
+            MenuAgendaComponente c = MenuAgenda.GetByRefeicaoAgenda(ma.ID).Sopas[0];
+            Assert.Equal(sopa.Descricao, c.ProdutoNome);
+            Assert.Equal("Aipo", QuabeLor.Business.Familias.ProdutoAlergenico.GetByProduto(c.refProduto).Alergenicos);
+            Assert.Null(QuabeLor.Business.Familias.ProdutoAlergenico.GetByProduto(ProdutosTest.Por("MENU").ID));
+        }
+
+        [Fact]
+        public void SenhaLidaPeloCodigoEClassesQueRegistamPrato()
+        {
+            Utilizador u = NovoCliente(10);
+            Periodo almoco = ProdPeriodoList.GetAll()[0];
+            var refeitorios = RefeitorioList.GetRefeitorioByPosto(Sige3AppBase.Info.Computer);
+            Assert.True(u.Refeicoes.Comprar(false, refeitorios, almoco, ProdutosTest.Por("ALMOCO"), Sige3AppBase.Now.AddDays(1), true, false, null, 1, false).IsOk());
+            Refeicao r = u.Refeicoes.GetRefeicoesAnular()[0];
+            Assert.Equal(r.ID, RefeicaoHistorico.GetByCodigo(r.ID.ToString()).ID);
+            Assert.Null(RefeicaoHistorico.GetByCodigo("x1"));
+            Assert.Equal(1, r.Saldo);
+            Assert.Equal(almoco.Nome, r.PeriodoNome);
+
+            var db = Sige3AppBase.Database;
+            int classe = Convert.ToInt32(db.Scalar("select min(id) from classes"));
+            db.Execute("insert into menus_registo_consumo_prato (utilizador_classe_id) values (@p0)", classe);
+            var l = new MenuRegistoConsumoPratoList(db);
+            l.SelectAll();
+            Assert.Contains(l, p => p.refUtilizadorClasse == classe);
         }
     }
 }

@@ -375,3 +375,15 @@ create table takeaway_produtos (
     tipo int not null,
     primary key (produto_id, tipo)
 );
+
+-- User classes whose menus are registered dish by dish.
+create table menus_registo_consumo_prato (
+    id serial primary key,
+    utilizador_classe_id int not null references classes(id)
+);
+
+-- Allergens of a product, as shown on the menu.
+create table produto_alergenicos (
+    produto_id int primary key references produtos(id),
+    alergenicos text not null
+);

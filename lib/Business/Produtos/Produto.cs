@@ -247,7 +247,7 @@ namespace QuabeLor.Business.Produtos
     }
 
     /// <summary>A price: Valor is what the customer pays (VAT included), Valor2 the price before the user's class price.</summary>
-    public class PrecoProduto
+    public class PrecoProduto : Interfaces.IPreco
     {
         public PrecoProduto(decimal valor, decimal valor2)
         {
@@ -258,6 +258,7 @@ namespace QuabeLor.Business.Produtos
         public decimal Valor { get; set; }
         public decimal Valor2 { get; set; }
         public decimal ValorComIva { get { return Valor; } }
+        public decimal TotalComIVa { get { return Valor; } }
         public decimal Total { get { return Valor; } }
     }
 }
