@@ -1,9 +1,18 @@
 using QuabeLor.Sige3.Utilizadores;
 
+namespace QuabeLor.Business.Utilizadores.Refeicoes
+{
+    /// <summary>Someone whose meals can be read and booked.</summary>
+    public interface IUtilizador_WithRefeicoes
+    {
+        IUtilizador_Refeicoes GetRefeicoes(object cartao);
+    }
+}
+
 namespace QuabeLor.Business.Utilizadores
 {
     /// <summary>The user's meals (area products).</summary>
-    public partial class Utilizador
+    public partial class Utilizador : Refeicoes.IUtilizador_WithRefeicoes
     {
         public IUtilizador_Refeicoes Refeicoes { get { return new UtilizadorRefeicoes(this); } }
 
