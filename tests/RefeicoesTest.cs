@@ -168,6 +168,10 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Null(RefeicaoHistorico.GetByCodigo("x1"));
             Assert.Equal(1, r.Saldo);
             Assert.Equal(almoco.Nome, r.PeriodoNome);
+            ProdPeriodoList periodos = ProdPeriodoList.GetAll();
+            periodos.Sort("HoraInicio");
+            for (int i = 1; i < periodos.Count; i++)
+                Assert.True(periodos[i - 1].HoraInicio <= periodos[i].HoraInicio);
 
             var db = Sige3AppBase.Database;
             int classe = Convert.ToInt32(db.Scalar("select min(id) from classes"));

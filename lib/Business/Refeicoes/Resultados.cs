@@ -8,7 +8,7 @@ namespace QuabeLor.Business.Refeicoes
     }
 
     /// <summary>Answer to booking (buying) a meal.</summary>
-    public class RefeicaoVendaResult
+    public class RefeicaoVendaResult : IResultBase
     {
         public enum Results
         {

@@ -17,6 +17,12 @@ namespace QuabeLor.Sige3.Pos
             /// <summary>Every pass and ticket on sale.</summary>
             public static BusPasseList PassesList { get { return BusPasseList.Load(null, true); } }
 
+            /// <summary>The passes and tickets on sale (active products).</summary>
+            public static BusPasseList GetPassesList()
+            {
+                return BusPasseList.Load(null, true);
+            }
+
             /// <summary>The passes on sale listed for a customer.</summary>
             /// <summary>The passes and tickets on sale (only active products with activos); with retiraDesconto100, without those under a current 100% discount.</summary>
             public static BusPasseList GetPassesListUtilizador(Utilizador ut, bool retiraDesconto100, bool activos)

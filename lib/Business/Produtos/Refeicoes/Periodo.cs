@@ -39,6 +39,13 @@ namespace QuabeLor.Business.Produtos.Refeicoes
     /// <summary>The meal periods, in their order.</summary>
     public class ProdPeriodoList : List<Periodo>
     {
+        /// <summary>Sorts by the value of the period's property of that name (HoraInicio, Nome...).</summary>
+        public void Sort(string propriedade)
+        {
+            System.Reflection.PropertyInfo p = typeof(Periodo).GetProperty(propriedade);
+            Sort((a, b) => Comparer<object>.Default.Compare(p.GetValue(a), p.GetValue(b)));
+        }
+
         public static ProdPeriodoList GetAll()
         {
             return SelectAll(Sige3AppBase.Database);
