@@ -3,6 +3,7 @@ using QuabeLor.Business.Menus;
 using QuabeLor.Business.SIGE3.POS.Paginas;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Sige3.Business;
+using QuabeLor.Types.Enums;
 
 namespace QuabeLor.Business
 {
@@ -41,6 +42,8 @@ namespace QuabeLor.Business
                     public static bool SenhaEntregaForaValidade { get { return Parametros.Get("SenhaEntregaForaValidade", false); } }
                     public static bool BusShow { get { return Parametros.Get("BusShow", false); } }
                     public static bool POSParqueShow { get { return Parametros.Get("POSParqueShow", false); } }
+                    /// <summary>How the tickets of a pre-sale are printed (Nenhum: none).</summary>
+                    public static ImprimePreVendaTipos ImprimePreVenda { get { return Parametros.Get("ImprimePreVenda", ImprimePreVendaTipos.Nenhum); } }
 
                     /// <summary>The meals page is shown, and not hidden for the cost centre given (0: none).</summary>
                     public static bool MostarRefeicoes(int refCentroCusto)
