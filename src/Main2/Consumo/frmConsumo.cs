@@ -15,6 +15,7 @@ using QuabeLor.Business.MobileWeb.PedidoAlimentacao;
 using QuabeLor.Business.Planos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Produtos.Refeicoes;
+using QuabeLor.Business.Menus;
 using QuabeLor.Strings;
 using QuabeLor.Forms.NewForms.CommonControls;
 using QuabeLor.Forms.Common;
