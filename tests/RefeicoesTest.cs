@@ -34,6 +34,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         {
             Utilizador u = NovoCliente(10);
             RefeitorioList refeitorios = RefeitorioList.GetRefeitorioByPosto(Sige3AppBase.Info.Computer);
+            Assert.Equal(refeitorios[0].ID, Sige3AppBase.Info.Computer.PontosRefeitorio[0].ID);
             Periodo almoco = ProdPeriodoList.GetAll()[0];
             var almocoProd = ProdutosTest.Por("ALMOCO");
             DateTime agora = Sige3AppBase.Now;
