@@ -34,6 +34,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         {
             Utilizador u = NovoCliente(10);
             RefeitorioList refeitorios = RefeitorioList.GetRefeitorioByPosto(Sige3AppBase.Info.Computer);
+            Assert.Equal(refeitorios[0].ID, Sige3AppBase.Info.Computer.PontosRefeitorio[0].ID);
             Periodo almoco = ProdPeriodoList.GetAll()[0];
             var almocoProd = ProdutosTest.Por("ALMOCO");
             DateTime agora = Sige3AppBase.Now;
@@ -43,6 +44,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(7.50m, Saldo(u));
             Assert.Equal(2.50m, (decimal)Sige3AppBase.Database.Scalar("select total from documentos where id = @p0", venda.Documento));
             Assert.Equal(RefeicaoVendaResult.Results.JaMarcada, u.Refeicoes.Comprar(false, refeitorios, almoco, almocoProd, agora, true, false, null, 1, false).Result);
+            Assert.Equal(RefeicaoVendaResult.Results.FrequenciaInvalida, u.Refeicoes.Comprar(false, refeitorios, almoco, ProdutosTest.Por("MENU"), agora, true, false, null, 1, false).Result);
 
             Assert.Single(u.GetRefeicoes(null).GetParaConsumo(agora, refeitorios[0], almoco, 0));
             Assert.Empty(u.GetRefeicoes(null).GetParaConsumoTotal(agora, refeitorios[0], almoco, 1));
@@ -60,6 +62,13 @@ namespace QuabeLor.SIGE3.POS.Tests
             RefeicaoAnulacaoResult anul = Pos_Refeicoes.Cancelar(true, r2);
             Assert.True(anul.IsOk(), anul.GetErrorMsg());
             Assert.Equal(7.50m, Saldo(u));
+            // Both written by the sales engine: the booking in the meals series, the refund as its credit note.
+            var db = Sige3AppBase.Database;
+            Assert.Equal("RF2026", db.Scalar("select s.codigo from documentos d join series s on s.id = d.serie_id where d.id = @p0", venda.Documento));
+            RefeicaoMarcacao m = r2.GetMarcacao();
+            Assert.Equal(r2.refDocumento, m.GetDocumento().ID);
+            Assert.Equal(almocoProd.ID, m.DocumentoLinha.refProduto);
+            Assert.Equal(r2.refDocumento, Convert.ToInt32(db.Scalar("select documento_origem_id from documentos where id = @p0 and posto_id = @p1", anul.Documento, Sige3AppBase.Info.Computer.ID)));
             Assert.Equal(RefeicaoAnulacaoResult.Results.JaAnulada, Pos_Refeicoes.Cancelar(true, r2).Result);
             Assert.Equal(RefeicaoConsumoResult.Results.Anulada, Pos.CanConsumirOntem(u, refeitorios, almoco, almocoProd, r2, amanha).Result);
             Assert.Empty(u.Refeicoes.GetRefeicoesAnular());
@@ -128,6 +137,49 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.True(ma.PodeVenderPreVenda(null, 0));
             Assert.Empty(MenuAgendaList.GetByDataPeriodo(Sige3AppBase.Now.AddDays(1), almoco));
             Assert.Equal(ma.ID, MenuAgenda.GetByRefeicaoAgenda(ma.ID).ID);
+
+            // The agenda row found by canteen, period, menu product and day is this menu's.
+            var db = Sige3AppBase.Database;
+            var ra = new QuabeLor.Sige3.Refeicoes.RefeicaoAgendaList(db);
+            int refeitorio = RefeitorioList.GetRefeitorioByPosto(Sige3AppBase.Info.Computer)[0].ID;
+            ra.SelectRowByRefeitorioPeriodoProdutoData(refeitorio, almoco.ID, ma.Menu.Produto.ID, Sige3AppBase.Now);
+            Assert.Equal(ma.ID, ra[0].ID);
+            ra.SelectRowByRefeitorioPeriodoProdutoData(refeitorio, almoco.ID, ProdutosTest.Por("ALMOCO").ID, Sige3AppBase.Now);
+            Assert.Empty(ra);
+
+            // A component served as a product shows its name and allergens.
+            var sopa = ProdutosTest.Por("ALMOCO");
+            db.Execute("update menus_agenda_componentes set produto_id = @p0 where menu_agenda_id = @p1 and tipo = 0", sopa.ID, ma.ID);
+            db.Execute("insert into produto_alergenicos (produto_id, alergenicos) values (@p0, 'Aipo')", sopa.ID);
+            MenuAgendaComponente c = MenuAgenda.GetByRefeicaoAgenda(ma.ID).Sopas[0];
+            Assert.Equal(sopa.Descricao, c.ProdutoNome);
+            Assert.Equal("Aipo", QuabeLor.Business.Familias.ProdutoAlergenico.GetByProduto(c.refProduto).Alergenicos);
+            Assert.Null(QuabeLor.Business.Familias.ProdutoAlergenico.GetByProduto(ProdutosTest.Por("MENU").ID));
+        }
+
+        [Fact]
+        public void SenhaLidaPeloCodigoEClassesQueRegistamPrato()
+        {
+            Utilizador u = NovoCliente(10);
+            Periodo almoco = ProdPeriodoList.GetAll()[0];
+            var refeitorios = RefeitorioList.GetRefeitorioByPosto(Sige3AppBase.Info.Computer);
+            Assert.True(u.Refeicoes.Comprar(false, refeitorios, almoco, ProdutosTest.Por("ALMOCO"), Sige3AppBase.Now.AddDays(1), true, false, null, 1, false).IsOk());
+            Refeicao r = u.Refeicoes.GetRefeicoesAnular()[0];
+            Assert.Equal(r.ID, RefeicaoHistorico.GetByCodigo(r.ID.ToString()).ID);
+            Assert.Null(RefeicaoHistorico.GetByCodigo("x1"));
+            Assert.Equal(1, r.Saldo);
+            Assert.Equal(almoco.Nome, r.PeriodoNome);
+            ProdPeriodoList periodos = ProdPeriodoList.GetAll();
+            periodos.Sort("HoraInicio");
+            for (int i = 1; i < periodos.Count; i++)
+                Assert.True(periodos[i - 1].HoraInicio <= periodos[i].HoraInicio);
+
+            var db = Sige3AppBase.Database;
+            int classe = Convert.ToInt32(db.Scalar("select min(id) from classes"));
+            db.Execute("insert into menus_registo_consumo_prato (utilizador_classe_id) values (@p0)", classe);
+            var l = new MenuRegistoConsumoPratoList(db);
+            l.SelectAll();
+            Assert.Contains(l, p => p.refUtilizadorClasse == classe);
         }
     }
 }

@@ -30,7 +30,8 @@ create table centros_custo (
     id serial primary key,
     codigo text not null,
     nome text not null,
-    activo boolean not null default true
+    activo boolean not null default true,
+    mostra_refeicoes boolean not null default true   -- the meals page is shown at its terminals
 );
 
 -- Every stock movement: entries, sales, transfers (one row per warehouse touched).
@@ -195,7 +196,8 @@ create table bus_periodos (
     passe_id int not null references bus_passes(id),
     nome text not null,
     dias_validade int not null default 30,
-    preco numeric(12,2) not null
+    preco numeric(12,2) not null,
+    data_fim date                 -- fixed end of the period (a term), when it has one
 );
 
 -- Passes and parking months sold to a user.
@@ -228,7 +230,8 @@ create table encomendas (
     pago numeric(12,2) not null default 0,
     estado text not null default 'Encomendada',
     data timestamp not null default localtimestamp,
-    data_entrega timestamp
+    data_entrega timestamp,
+    documento_id int references documentos(id)
 );
 
 create table caucoes (
@@ -350,4 +353,37 @@ create table refeicao_regras (
     escalao_id int not null references escaloes_refeicao(id),
     preco numeric(12,2) not null,
     unique (produto_id, escalao_id)
+);
+
+-- Price profiles, chosen on the sales listing.
+create table planos_profile (
+    id serial primary key,
+    nome text not null,
+    activo boolean not null default true
+);
+
+-- Takeaway pages: the dishes of each day and period, and the drinks and side dishes (tipo: TakeawayTipos).
+create table takeaway_agenda (
+    id serial primary key,
+    data date not null,
+    periodo_id int not null references periodos(id),
+    produto_id int not null references produtos(id)
+);
+
+create table takeaway_produtos (
+    produto_id int not null references produtos(id),
+    tipo int not null,
+    primary key (produto_id, tipo)
+);
+
+-- User classes whose menus are registered dish by dish.
+create table menus_registo_consumo_prato (
+    id serial primary key,
+    utilizador_classe_id int not null references classes(id)
+);
+
+-- Allergens of a product, as shown on the menu.
+create table produto_alergenicos (
+    produto_id int primary key references produtos(id),
+    alergenicos text not null
 );

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Data.Sige3;
+using QuabeLor.Types.Enums;
 using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Encomendas;
 
 namespace QuabeLor.Sige3.Caucoes
 {
@@ -36,6 +39,8 @@ namespace QuabeLor.Sige3.Caucoes
         public string Erro { get; set; }
         public bool Ok { get { return Erro == null; } }
         public object Documento { get; set; }
+        /// <summary>The document that paid the deposits.</summary>
+        public PosDocumentResult PosDocumentOrderResult { get; set; }
 
         public string GetErrorMsg() { return Erro ?? ""; }
     }
@@ -77,16 +82,18 @@ namespace QuabeLor.Sige3.Caucoes
             db.StartTransactionIfStartedByMe(true);
             try
             {
-                object primeiro = null;
+                Documento d = DocumentoVenda.Novo(db, TipoConfiguracaoSerie.CaucaoFatura, _ut.ID);
+                d.IsCaucao = true;
+                foreach (CaucaoForSale c in sel)
+                    DocumentoVenda.Linha(d, c.Produto, c.Produto.Descricao, 1, c.Preco.Valor);
+                Documento doc = DocumentoVenda.Gravar(d, true);
                 foreach (CaucaoForSale c in sel)
                 {
-                    int doc = DocumentoVenda.Escrever(db, _ut.ID, c.Produto.ID, c.Produto.Descricao, 1, c.Preco.Valor, c.Produto.Iva, true);
-                    primeiro = primeiro ?? doc;
-                    db.Execute("insert into caucoes (utilizador_id, produto_id, valor_entregue, documento_id) values (@p0, @p1, @p2, @p3)", _ut.ID, c.Produto.ID, c.Preco.Valor, doc);
+                    db.Execute("insert into caucoes (utilizador_id, produto_id, valor_entregue, documento_id) values (@p0, @p1, @p2, @p3)", _ut.ID, c.Produto.ID, c.Preco.Valor, doc.ID);
                 }
                 db.CommitIfStartedByMe(true);
                 sel.ForEach(c => c.UnSelected());
-                return new PosCaucaoOrderSessionResult { Documento = primeiro };
+                return new PosCaucaoOrderSessionResult { Documento = doc.ID, PosDocumentOrderResult = new PosDocumentResult { Documento = doc } };
             }
             catch (Exception e)
             {

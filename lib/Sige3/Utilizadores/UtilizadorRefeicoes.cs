@@ -1,10 +1,12 @@
 using System;
 using QuabeLor.Business.Config.RedeSIGE.Refeitorios;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Business.Refeicoes;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
+using QuabeLor.Types.Enums;
 using QuabeLor.Sige3.Escaloes;
 using QuabeLor.Sige3.Pos;
 
@@ -19,6 +21,7 @@ namespace QuabeLor.Sige3.Utilizadores
         RefeicaoList GetParaConsumo(DateTime dia, Refeitorio refeitorio, Periodo periodo, int outrosRefeitorios);
         RefeicaoList GetParaConsumoTotal(DateTime dia, Refeitorio refeitorio, Periodo periodo, int outrosRefeitorios);
         ItblRefeitorioList GetRefeitorios();
+        void Refresh();
     }
 
     /// <summary>The meals of one user, read from and written to the refeicoes table.</summary>
@@ -26,6 +29,7 @@ namespace QuabeLor.Sige3.Utilizadores
     {
         private readonly Utilizador _ut;
         private readonly Sige3Database _db;
+        private RefeicaoList _anular;
 
         public UtilizadorRefeicoes(Utilizador ut)
         {
@@ -47,8 +51,9 @@ namespace QuabeLor.Sige3.Utilizadores
                 return RefeicaoVendaResult.AgendaIndisponivel();
             if (!semRegras && data.Date < Sige3.Business.Sige3AppBase.Now.Date)
                 return RefeicaoVendaResult.AgendaIndisponivel();
-            if (Convert.ToInt32(_db.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and periodo_id = @p1 and data_refeicao = @p2 and not anulada", _ut.ID, periodo.ID, data.Date)) > 0)
-                return new RefeicaoVendaResult(RefeicaoVendaResult.Results.JaMarcada);
+            object marcada = _db.Scalar("select produto_id from refeicoes where utilizador_id = @p0 and periodo_id = @p1 and data_refeicao = @p2 and not anulada order by (produto_id = @p3) desc limit 1", _ut.ID, periodo.ID, data.Date, produto.ID);
+            if (marcada != null)
+                return new RefeicaoVendaResult((int)marcada == produto.ID ? RefeicaoVendaResult.Results.JaMarcada : RefeicaoVendaResult.Results.FrequenciaInvalida);
             int refeitorio = refeitorios is RefeitorioList ? ((RefeitorioList)refeitorios)[0].ID : 0;
             RefeicaoRegra regra = RefeicaoRegra.Get(produto.ID, EscalaoRefeicao.GetByUtilizador(_ut, data));
             decimal preco = regra != null ? regra.Preco : produto.GetPrecoProduto(null, _ut, 0).Valor;
@@ -67,7 +72,9 @@ namespace QuabeLor.Sige3.Utilizadores
                             return new RefeicaoVendaResult(RefeicaoVendaResult.Results.SaldoInsuficiente);
                         }
                     }
-                    doc = DocumentoVenda.Escrever(_db, _ut.ID, produto.ID, produto.Descricao + " " + data.ToString("dd-MM-yyyy") + " " + periodo.Nome, quantidade, preco, produto.Iva, false);
+                    Documento d = DocumentoVenda.Novo(_db, TipoConfiguracaoSerie.PosRefeicoes, _ut.ID);
+                    DocumentoVenda.Linha(d, produto, produto.Descricao + " " + data.ToString("dd-MM-yyyy") + " " + periodo.Nome, quantidade, preco);
+                    doc = DocumentoVenda.Gravar(d, false).ID;
                 }
                 for (int i = 0; i < quantidade; i++)
                     _db.Execute("insert into refeicoes (utilizador_id, produto_id, refeitorio_id, periodo_id, data_refeicao, preco, documento_id) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
@@ -114,7 +121,15 @@ namespace QuabeLor.Sige3.Utilizadores
         /// <summary>Bookings that can still be cancelled: from today on, not consumed nor cancelled.</summary>
         public RefeicaoList GetRefeicoesAnular()
         {
-            return Refeicao.Load(_db, "r.utilizador_id = @p0 and r.data_refeicao >= @p1 and r.consumida is null and not r.anulada", _ut.ID, Sige3.Business.Sige3AppBase.Now.Date);
+            if (_anular == null)
+                _anular = Refeicao.Load(_db, "r.utilizador_id = @p0 and r.data_refeicao >= @p1 and r.consumida is null and not r.anulada", _ut.ID, Sige3.Business.Sige3AppBase.Now.Date);
+            return _anular;
+        }
+
+        /// <summary>Forgets the bookings read, so the next call reads them again (after a cancellation).</summary>
+        public void Refresh()
+        {
+            _anular = null;
         }
 
         /// <summary>The canteens the user may book in: all of them.</summary>

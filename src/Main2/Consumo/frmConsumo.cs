@@ -13,6 +13,7 @@ using QuabeLor.Business.Documentos.Tipos;
 using QuabeLor.Business.Planos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Produtos.Refeicoes;
+using QuabeLor.Business.Menus;
 using QuabeLor.Strings;
 using QuabeLor.Forms.NewForms.CommonControls;
 using QuabeLor.Forms.Common;
