@@ -83,6 +83,39 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void MensagemTemporizadaFechaSozinha()
+        {
+            Assert.True(QuabeLor.Forms.MsgBox.ShowErrorTemporizado("1|Impressora fora de serviço", true));
+            Assert.False(QuabeLor.Forms.MsgBox.ShowErrorTemporizado("1|Impressora fora de serviço", false));
+            Assert.Equal(DialogResult.No, QuabeLor.Forms.MsgBox.GoPOS(QuabeLor.Forms.MsgTipo.YesNo, "Deseja continuar?", QuabeLor.Forms.MsgBots.Yes | QuabeLor.Forms.MsgBots.No, 300));
+        }
+
+        [Fact]
+        public void BotaoSoCorreComEnabled2EPermissao()
+        {
+            int cliques = 0;
+            MioBotao b = new MioBotao { CommandKey = "POS.Anular", CheckPermission = true };
+            b.Click += (s, e) => cliques++;
+            MioBotao.VerificaPermissao = k => k != "POS.Anular";
+            try
+            {
+                b.PerformClick();
+                Assert.Equal(0, cliques);
+                MioBotao.VerificaPermissao = null;
+                b.Enabled2 = false;
+                b.PerformClick();
+                Assert.Equal(0, cliques);
+                b.Enabled2 = true;
+                b.PerformClick();
+                Assert.Equal(1, cliques);
+            }
+            finally
+            {
+                MioBotao.VerificaPermissao = null;
+            }
+        }
+
+        [Fact]
         public void DecodeCBDasSenhasELidas()
         {
             Assert.Equal("123455", MioConv.DecodeCB("0000123455", 5));
