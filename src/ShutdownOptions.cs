@@ -6,7 +6,6 @@ using QuabeLor.Framework;
 using QuabeLor.Framework.Utils;
 using QuabeLor.Forms.Common;
 using QuabeLor.Framework.Results;
-using QuabeLor.Resources.Framework;
 using QuabeLor.Framework.Operacoes;
 
 using QuabeLor.SIGE3.POS.App.Util;

@@ -8,7 +8,6 @@ using QuabeLor.Business.Produtos;
 using QuabeLor.SIGE3.POS.App.Info;
 using System.Drawing;
 using QuabeLor.Applications.Infos;
-using QuabeLor.Forms.Dialogs.Classes;
 using QuabeLor;
 using QuabeLor.SIGE3.POS.App.CodigoBarras;
 using QuabeLor.Forms.Common;

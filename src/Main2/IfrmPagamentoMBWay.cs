@@ -5,8 +5,6 @@ using QuabeLor.Funcoes;
 using QuabeLor.SIGE3.BusinessLayer;
 using QuabeLor.SIGE3.Classes;
 using QuabeLor.Forms.Common;
-using QuabeLor.Strings.Classes;
-using Sige3.Resources;
 using QuabeLor.SIGE3.POS.App.ProductPages;
 
 namespace QuabeLor.SIGE3.POS.App.Main2

@@ -13,7 +13,6 @@ using QuabeLor.Business;
 using QuabeLor.Business.Stocks;
 using QuabeLor.Business.Terceiros;
 using QuabeLor.Business.Utilizadores;
-using QuabeLor.Forms.SIGSQL;
 using QuabeLor.Forms.SIGE3;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Business.Hardware;

@@ -2,7 +2,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 {
     using QuabeLor.Business.Sige3.cRetalho;
     using QuabeLor.Business.Utilizadores;
-    using QuabeLor.Forms.ASms.cComponents;
     using QuabeLor.Forms.Common;
     using QuabeLor.Forms.NewForms.CommonControls;
     using QuabeLor.Forms.NewForms.ToutchInterface;

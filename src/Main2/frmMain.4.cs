@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using QuabeLor.SIGE3.Business;
 using QuabeLor.Sige3.Business;
-using Sige3.Resources.Properties;
 using QuabeLor.SIGE3.POS.Sessions;
 using System;
 using System.Collections.Generic;
@@ -50,7 +49,6 @@ using log4net;
 using UIAutomationHelper;
 using ProximityTPADLL;
 using System.Xml.Linq;
-using global::Sige3.Resources;
 using Newtonsoft.Json;
 using System.Net.Http.Filters;
 using QuabeLor.Sige3.Gestor;

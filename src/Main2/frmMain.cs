@@ -35,8 +35,6 @@ using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Forms;
 using QuabeLor.Forms.Containers;
-using QuabeLor.Forms.MioDialogs;
-using QuabeLor.Forms.MioDialogs.MioMessage;
 using QuabeLor.Forms.NewForms.CommonControls;
 using QuabeLor.Hardware;
 using QuabeLor.Hardware.Ethernets.CashDro;

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using QuabeLor.Business;
 using System.Drawing.Drawing2D;
-using QuabeLor.Forms.UserControls;
 using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.SIGE3.POS.App.Business;
 using QuabeLor;

@@ -1,6 +1,5 @@
 using QuabeLor.Forms.NewForms.ToutchInterface;
 using QuabeLor.Forms.NewForms.CommonControls;
-using QuabeLor.Forms.SIGE3.SQLCommands;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using QuabeLor.Forms;
 using QuabeLor.Forms.Common;
 using QuabeLor.Business.MioApplication;
-using QuabeLor.Forms.NewForms.CommonForms;
 using QuabeLor.Business.EntregaIncrementals;
 using QuabeLor.Forms.NewForms.ToutchInterface;
 

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Sige3.Resources;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Business.DocumentosDefinidos;
 using QuabeLor.Sige3.Business;

@@ -14,7 +14,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
     using QuabeLor.Business.Planos;
     using QuabeLor.Forms;
     using QuabeLor.Forms.Common;
-    using QuabeLor.Forms.CalteviaForm;
     using QuabeLor.Hardware;
     using QuabeLor.Hardware.NoteReaders;
     using QuabeLor.Hardware.NoteReaders.JCM;

@@ -8,7 +8,6 @@ using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Hardware.Money;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Hardware.Printer;
-using QuabeLor.Forms.Common.Graficos;
 using QuabeLor.Strings;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Forms.Common;

@@ -28,7 +28,6 @@ using QuabeLor.Types;
 using QuabeLor.Types.Enums;
 using QuabeLor.Types.Enums2;
 using System.Drawing;
-using QuabeLor.Forms.NewForms.CommonControls.Dialogs;
 using QuabeLor.Fiscal;
 using QuabeLor.Strings;
 using QuabeLor.SIGE.POS;

@@ -40,7 +40,6 @@ using QuabeLor.SIGE3.Reports.Logistica;
 using QuabeLor.Strings;
 using WHardwareFiscal;
 using WUtilizadores;
-using Sige3.Resources.Common;
 using QuabeLor.Business.GestaoSala;
 using QuabeLor.SIGE3.Reports.Refeitorio.Documentos;
 using QuabeLor.SIGE3.Reports.Quiosque.Documentos;

@@ -5,7 +5,6 @@ using QuabeLor.Business;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.Forms.Common;
-using QuabeLor.Forms.Common.Graficos;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Strings;
 using QuabeLor.SIGE.POS;

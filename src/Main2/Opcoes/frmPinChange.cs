@@ -7,7 +7,6 @@ using QuabeLor.Data.Sige3;
 using QuabeLor.Strings;
 using QuabeLor.Utils;
 using QuabeLor.Forms.Common;
-using QuabeLor.Forms.Filter;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Properties;
 

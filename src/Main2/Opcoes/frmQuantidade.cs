@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.Forms.Common;
-using QuabeLor.Forms.Filter;
 using QuabeLor.Strings;
 using QuabeLor.SIGE.POS.Documentos;
 using QuabeLor.Business.Documentos.Stocks;

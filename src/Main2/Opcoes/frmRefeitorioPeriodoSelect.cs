@@ -9,7 +9,6 @@ using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Produtos.Menus;
 using QuabeLor.Business.Produtos.Menus.Refeitorio;
 using QuabeLor.Business.Utilizadores;
-using QuabeLor.Forms.Filter;
 using QuabeLor.Properties;
 using QuabeLor.Sige3.Business;
 using QuabeLor.SIGE3.POS.App.Components;

@@ -6,8 +6,6 @@ using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Main2.Cabecalho;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop;
 using QuabeLor.SIGE3.POS.App.Properties;
-using QuabeLor.Strings.Fast;
-using Sige3.Resources;
 using System;
 using System.Threading;
 using System.Windows.Forms;

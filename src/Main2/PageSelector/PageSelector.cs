@@ -10,7 +10,6 @@ using QuabeLor.Strings;
 using QuabeLor.Forms;
 using QuabeLor.Forms.Common;
 using QuabeLor.Forms.SIGE3;
-using QuabeLor.Forms.Presentation;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Reports;
 using QuabeLor.Reports.SIGE3;

@@ -39,7 +39,6 @@ using System.Drawing.Printing;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Sige3.Resources;
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Products
 {
     using Resources = QuabeLor.SIGE3.POS.App.Properties.Resources;

@@ -8,7 +8,6 @@ using QuabeLor.Extensions;
 using QuabeLor.Forms;
 using QuabeLor.Forms.NewForms;
 using QuabeLor.Forms.NewForms.ToutchInterface;
-using QuabeLor.Forms.SIGE3.Login;
 using QuabeLor.Print;
 using QuabeLor.Resources.Properties;
 using QuabeLor.SIGE.POS;

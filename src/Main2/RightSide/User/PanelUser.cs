@@ -16,7 +16,6 @@ using QuabeLor.SIGE;
 using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.SIGE3.POS.App.Main2.RightSide.Stamp;
 using QuabeLor.Business.Utilizadores;
-using QuabeLor.Forms.SIGE3.Vendas;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Business;
 using QuabeLor.Business.SIGAUtilizadores;
