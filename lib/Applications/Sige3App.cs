@@ -18,6 +18,7 @@ namespace QuabeLor.Applications
             Instance = app;
             IMioAppForms forms = (IMioAppForms)app;
             Application.EnableVisualStyles();
+            QuabeLor.Forms.Common.MioBotao.VerificaPermissao = accao => SecurityNS.Securities.CheckSecurity(QuabeLor.Types.Enums.ActionType.Execute, accao).Ok;
             string cs = ConfigurationManager.ConnectionStrings["SIGE3"].ConnectionString;
             try
             {
