@@ -584,7 +584,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         /// <summary>
         /// OK
         /// </summary>
-        public CalteviaBotao OkBtn { get { return this.BInfo; } set { this.BInfo = value; } }
+        public MioBotao OkBtn { get { return this.BInfo; } set { this.BInfo = (CalteviaBotao)value; } }
 
         #endregion
 

@@ -14,6 +14,12 @@ namespace QuabeLor.Business.Documentos
         public string Nome { get; set; }
         public ModoPagamentoTipos TipoEnum { get; set; }
 
+        /// <summary>The kind as its number (ModoPagamentoTipos).</summary>
+        public int Tipo
+        {
+            get { return (int)TipoEnum; }
+        }
+
         internal static ModoPagamento Fill(DataRow r)
         {
             if (r == null) return null;
