@@ -108,7 +108,7 @@ namespace QuabeLor.SIGE3.POS.App
                             QuabeLor.Applications.CalteviaApplicationBase.Log("MBWAY:4");
                             TransferenciaID = result.Value;
                             var tran = DocumentoAPI.GetByID(TransferenciaID);
-                            QuabeLor.Applications.CalteviaApplicationBase.Log("MBWAY:5:" + tran.Estado);
+                            QuabeLor.Applications.CalteviaApplicationBase.Log("MBWAY:5:" + tran?.Estado);
                             if (tran != null && Parent.IsErro(tran.Estado))
                                 frmMensagem.Open(CalteviaResources.Erro, Parent.GetMessage(tran.Estado), true);
                         }
@@ -209,7 +209,6 @@ namespace QuabeLor.SIGE3.POS.App
                                 var stream2 = req.GetResponse().GetResponseStream();
                                 QuabeLor.Applications.CalteviaApplicationBase.Log("MBWAY:14");
                                 StreamReader reader2 = new StreamReader(stream2);
-                                this.Close();
                                 jsonresult = reader2.ReadToEnd();
                                 label1.Text = CalteviaResources.Erro;
                                 QuabeLor.Applications.CalteviaApplicationBase.Log("MBWAY:15");
@@ -218,6 +217,7 @@ namespace QuabeLor.SIGE3.POS.App
                                 Application.DoEvents();
                                 System.Threading.Thread.Sleep(5000);
                                 QuabeLor.Applications.CalteviaApplicationBase.Log("MBWAY:16");
+                                this.Close();
                                 Parent.Close();
                             }
                             catch (Exception ee)
@@ -348,9 +348,8 @@ namespace QuabeLor.SIGE3.POS.App
                                 QuabeLor.Applications.CalteviaApplicationBase.Log("MBWAY:30");
                                 frmMain.Session.TrsactionID = "";
                                 TransferenciaID = 0;
-                                this.Close();
-                                // The dialog is closed first, and the error text is shown only for
-                                // states that Parent flags as errors.
+                                // The error text is shown only for states that Parent flags as
+                                // errors; the dialog closes after it.
                                 if (Parent.IsErro(doc.Estado))
                                 {
                                     label1.Text = CalteviaResources.Erro;
@@ -360,6 +359,7 @@ namespace QuabeLor.SIGE3.POS.App
 
                                     System.Threading.Thread.Sleep(5000);
                                 }
+                                this.Close();
                                 Parent.Close();
                                 break;
                         }

@@ -212,7 +212,6 @@ namespace QuabeLor.SIGE3.POS.App
                         StreamReader readStream2 = new StreamReader(receiveStream2);
                         string data2 = readStream2.ReadToEnd();
 
-                        Close();
                         label1.Text = MioResources.Erro;
                         label2.ForeColor = System.Drawing.Color.Red;
                         label2.Text = MioResources.ExedeuOTempoLimiteParaExecutarAOperacao;
@@ -220,6 +219,7 @@ namespace QuabeLor.SIGE3.POS.App
                         // the operator can read it.
                         Application.DoEvents();
                         Thread.Sleep(5000);
+                        Close();
                         Parent.Close();
                     }
                     catch (Exception ee)
@@ -328,12 +328,12 @@ namespace QuabeLor.SIGE3.POS.App
                     default:
                         frmMain.Session.TrsactionID = "";
                                         documentoAPIID = 0;
-                        Close();
                         label1.Text = MioResources.Erro;
                         label2.ForeColor = System.Drawing.Color.Red;
                         label2.Text = Parent.GetMessage(mbwayID.Estado);
                         Application.DoEvents();
                         Thread.Sleep(5000);
+                        Close();
                         Parent.Close();
                         break;
                 }

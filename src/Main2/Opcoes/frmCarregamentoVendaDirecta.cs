@@ -40,7 +40,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes {
         case Modos.kiosk: {
             Debug.WriteLine("frmCarregamentoVendaDirecta.Mode Kiosk");
             documentopagamento = frmCarregamentoAutomatico.Run(frmMain.Session.MoneySession
-              , possession.Total.TotalComIVa, MioResources.Pagamento);
+              , possession.Total.TotalComIVa, MioResources.Pagamento, null);
             // Outside kiosk mode no payment dialog runs, so the empty document created above is
             // what reaches the checks below.
             frmMain.FCarregamentoauto = null;

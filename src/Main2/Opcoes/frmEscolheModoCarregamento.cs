@@ -43,8 +43,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
         {
             ModoPagamentoList modos = QuabeLor.Business.Documentos.Tipos.ModoPagamentoList.GetAllPOS();
             modos.RemoveAll(p => p.TipoEnum == ModoPagamentoTipos.Cheque
-                                 || p.TipoEnum == ModoPagamentoTipos.Numerario
-                                 || p.TipoEnum == ModoPagamentoTipos.TPA);
+                                 || p.TipoEnum == ModoPagamentoTipos.Numerario);
 
             // Without a card terminal, both terminal-based options go.
             if (!PostoHardwareList.TemTPA())
