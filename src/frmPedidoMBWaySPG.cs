@@ -1,3 +1,4 @@
+using QuabeLor.Business;
 using System;
 using System.Windows.Forms;
 using QuabeLor.Business.Utilizadores;

@@ -211,7 +211,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             this.Top = 0;
             this.Left = 0;
             // The form is pinned to the top-left corner and is 25 px wider than the desktop panel.
-            this.Width = QuabeLor.SIGE3.POS.App.frmMain.PanelDesktop.Width + 25;
+            this.Width = QuabeLor.SIGE3.POS.App.Main2.frmMain.PanelDesktop.Width + 25;
 
             if (_pnumpad != null)
             {
@@ -361,7 +361,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                 if (CalteviaApplication.SIGE.Params.Multibanco.APIPagamentoTipos == APIPagamentoTipos.SPG)
                 {
                     frmPedidoMBWaySPG pedido = new frmPedidoMBWaySPG();
-                    pedido.Utilizador = QuabeLor.SIGE3.POS.App.frmMain.Utilizador;
+                    pedido.Utilizador = QuabeLor.SIGE3.POS.App.Main2.frmMain.Utilizador;
                     pedido.Total = this.tpagamento;
                     pedido.Tipo = this.tipo;
                     pedido.Telemovel = this.tbTelemovel.Text;
@@ -372,7 +372,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                 else
                 {
                     frmPedidoMBWay pedido = new frmPedidoMBWay();
-                    pedido.Utilizador = QuabeLor.SIGE3.POS.App.frmMain.Utilizador;
+                    pedido.Utilizador = QuabeLor.SIGE3.POS.App.Main2.frmMain.Utilizador;
                     pedido.Total = this.tpagamento;
                     pedido.Tipo = this.tipo;
                     pedido.Telemovel = this.tbTelemovel.Text;

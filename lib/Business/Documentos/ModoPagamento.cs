@@ -37,6 +37,18 @@ namespace QuabeLor.Business.Documentos
             return Fill(db.QueryRow("select * from modos_pagamento where tipo = @p0 and activo order by ordem, id limit 1", (int)tipo));
         }
 
+        /// <summary>The cash mode.</summary>
+        public static ModoPagamento getDefaultNumerario()
+        {
+            return GetByTipo(Sige3AppBase.Database, ModoPagamentoTipos.Numerario);
+        }
+
+        /// <summary>The MB WAY mode.</summary>
+        public static ModoPagamento getDefaultMBWAY()
+        {
+            return GetByTipo(Sige3AppBase.Database, ModoPagamentoTipos.MBWay);
+        }
+
         public override string ToString()
         {
             return Nome;

@@ -45,7 +45,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 
         private bool _timetout;
         private System.Windows.Forms.Timer _timeout;
-        private CalteviaBotao botOk;
+        private MioBotao botOk;
         private NoteirosStatus _satusnoteiro;
         private decimal result;
         private bool _Processing;

@@ -58,7 +58,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             // The int cast truncates, so any amount under 1, such as 0.75, counts as no amount and
             // keeps the mobile options. Only a whole-unit amount below the minimum, for example 5
             // against a minimum of 10, removes them.
-            if ((int)valor != 0 && valor < SIGE.POS.Params.CarregamentoMinimoTPA)
+            if ((int)valor != 0 && valor < Business.MioApplication.SIGE.POS.Params.CarregamentoMinimoTPA)
             {
                 modos.RemoveAll(p => p.TipoEnum == ModoPagamentoTipos.TPA_MBWAY);
                 modos.RemoveAll(p => p.TipoEnum == ModoPagamentoTipos.MBWay);

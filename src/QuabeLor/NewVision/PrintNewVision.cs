@@ -154,7 +154,7 @@ namespace QuabeLor.NewVision
             NewHardwareLayer.NewHardware.Print(MioResources.Funcionario_a + ":" + fc.OperadorNome);
             foreach (PlanoCC p in fc.ContaCorrente)
             {
-                NewHardwareLayer.NewHardware.PrintTicketLine(p.Descricao, p.Data, p.Valor);
+                NewHardwareLayer.NewHardware.PrintTicketLine(p.Data.ToString("dd/MM") + " " + p.Descricao, 0, p.Valor);
                 // The total is accumulated while printing, so it always matches the lines on the
                 // ticket.
                 total += p.Valor;

@@ -1,3 +1,4 @@
+using QuabeLor.Sige3.Business;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -52,5 +53,19 @@ namespace QuabeLor.Business.Config.RedeSIGE.Postos
         public static PostoHardware GetCashDro(Posto posto) { return Get(posto, HardwareTipos.CashDro); }
         public static PostoHardware GetCashLogy(Posto posto) { return Get(posto, HardwareTipos.CashLogy); }
         public static PostoHardware GetNewVision(Posto posto) { return Get(posto, HardwareTipos.NewVision); }
+
+        /// <summary>This terminal has a card terminal (TPA).</summary>
+        public static bool TemTPA()
+        {
+            Posto p = Sige3AppBase.Info.Computer;
+            return GetTPA(p) != null || GetTPAIngenico(p) != null;
+        }
+
+        /// <summary>This terminal has a coin or note reader.</summary>
+        public static bool TemMoneyReader()
+        {
+            Posto p = Sige3AppBase.Info.Computer;
+            return p != null && p.Hardware.Exists(h => h.Tipo >= HardwareTipos.LeitorMoedas && h.Tipo <= HardwareTipos.LeitorNotasVtiSmileySerial);
+        }
     }
 }
