@@ -6,19 +6,22 @@ using QuabeLor.Sige3.Business;
 
 namespace QuabeLor.Business.Documentos
 {
-    /// <summary>What an MB WAY request is for; one value may be known by several names (aliases).</summary>
+    /// <summary>
+    /// What an MB WAY request is for: a top-up, a payment, or both at once. Each MB WAY form
+    /// names the three kinds its own way (aliases).
+    /// </summary>
     public enum TiposDocumentoMBWay
     {
         Carregamento = 0,
         PEDIDO_CARREGAMENTO = Carregamento,
+        CARTAO1 = Carregamento,
         Pagamento = 1,
         PEDIDO_PAGAMENTO = Pagamento,
+        MULTIBANCO = Pagamento,
         CarregamentoCartao = 2,
         CARREGAMENTO_E_PAGAMENTO_EFECTIVO = CarregamentoCartao,
-        PagamentoPessoaPessoa = 3,
-        CARTAO1 = 4,
-        MULTIBANCO = 5,
-        CARTAO2 = 6
+        PagamentoPessoaPessoa = CarregamentoCartao,
+        CARTAO2 = CarregamentoCartao
     }
 
     /// <summary>

@@ -745,14 +745,14 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 
         
         /// <summary>
-        /// NewVision returns IsProcessing directly, so the button is enabled while processing. For
+        /// On NewVision OK is enabled once the hardware is not processing, as in StateChange. For
         /// classic readers a Disabling reader starts the 5 s timeout and disables OK; any other
         /// state stops the timeout.
         /// </summary>
         private bool CheckStatus()
         {
             if (Program.IsNewVision)
-                return NewHardware.IsProcessing();
+                return !NewHardware.IsProcessing();
             Debug.WriteLine("Status Noteiro: " + this._satusnoteiro.ToString());
             if (_satusnoteiro == NoteirosStatus.Disabling)
             {
