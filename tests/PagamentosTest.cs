@@ -1,7 +1,11 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using QuabeLor.Business;
+using QuabeLor.Business.Documentos.FechosCaixa;
+using QuabeLor.Print.Status;
+using QuabeLor.Sige3.Business;
 using QuabeLor.Forms.Common;
 using QuabeLor.Hardware.Ethernets.CashDro;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop;
@@ -114,6 +118,38 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Clicar(f, "Cancelar");
                 Assert.Equal(DialogResult.Cancel, f.DialogResult);
             }
+        }
+
+        /// <summary>The program as the printouts see it (its name), when no test has started one.</summary>
+        private class Programa : Sige3AppBase
+        {
+            public Programa()
+            {
+                if (Instance == null) Instance = this;
+            }
+
+            public override int Aplicacao
+            {
+                get { return 1; }
+            }
+        }
+
+        [Fact]
+        public void ExtractoDeCaixaNoQuiosqueNewVisionImprimeDataEDescricaoDeCadaMovimento()
+        {
+            BaseDados.Ligar();
+            var db = Sige3AppBase.Database;
+            int plano = Convert.ToInt32(db.Scalar("insert into planos (codigo, nome, tipo, entidade_id) values ('NV' || nextval('planos_id_seq'), 'Caixa do quiosque', 'Caixa', 1) returning id"));
+            db.Execute("insert into movimentos_plano (plano_id, data, valor, descricao) values (@p0, @p1, 12.50, 'Carregamento NV'), (@p0, @p1, 5, 'Venda NV')", plano, new DateTime(2026, 3, 4, 10, 0, 0));
+            new Programa();
+            FechoCaixa fc = new FechoCaixa(db) { refPlano = plano, Data = new DateTime(2026, 3, 4, 18, 0, 0), refPosto = Sige3AppBase.Info.Computer.ID };
+
+            QuabeLor.NewVision.PrintNewVision.Print(fc);
+
+            string talao = Directory.GetFiles(StatusPrinter.Pasta, "*NewVision.txt").OrderBy(f => f).Select(File.ReadAllText).Last(t => t.Contains("Carregamento NV"));
+            Assert.Contains("04/03 Carregamento NV", talao);
+            Assert.Contains("04/03 Venda NV", talao);
+            Assert.Contains("17.50", talao);
         }
     }
 }
