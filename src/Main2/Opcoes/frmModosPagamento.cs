@@ -1,4 +1,5 @@
 using QuabeLor.Business;
+using QuabeLor.Business.Config.RedeSIGE.Postos;
 using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Documentos.Tipos;
 using QuabeLor.Business.Planos;
@@ -45,8 +46,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             labelErro.ForeColor = Color.Red;
             panelModos.SetBounds(10, 200, 500, 170);
             Controls.AddRange(new Control[] { labelTotal, labelErro, panelModos });
+            // Cashlogy is offered only on a terminal that has the machine.
+            bool cashlogy = PostoHardwareList.GetCashLogy(Sige3AppBase.Info.Computer) != null;
             foreach (ModoPagamento m in ModoPagamentoList.GetAllPOS())
-                AddBotao(m.Nome, m);
+                if (m.TipoEnum != ModoPagamentoTipos.Eugenio || cashlogy) AddBotao(m.Nome, m);
             AddBotao("Cancelar", null);
         }
 
