@@ -55,6 +55,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             {
                 f.Iniciar();
                 cashDro.Introduzir(5M);
+                f.Concluir();
+                Assert.False(f.Terminado);
                 f.Cancelar();
                 Assert.False(f.Resultado.Ok);
                 Assert.Equal(5M, f.Resultado.Value.Troco);

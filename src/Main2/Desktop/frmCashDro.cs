@@ -94,7 +94,14 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop
         /// <summary>Ends the operation: a payment gives the change, a top-up keeps all the money.</summary>
         public void Concluir()
         {
-            Terminar(cliente.Concluir());
+            Result<CashDroResult> r = cliente.Concluir();
+            // Refused while the operation goes on (not enough money yet): the form stays open.
+            if (!r.Ok && cliente.OperacaoEmCurso != 0)
+            {
+                labelIntroduzido.Text = r.Message;
+                return;
+            }
+            Terminar(r);
         }
 
         /// <summary>Cancels: the machine gives back what was put in.</summary>
@@ -105,7 +112,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop
 
         private void Terminar(Result<CashDroResult> r)
         {
-            if (!r.Ok && r.Value == null && cliente.OperacaoEmCurso != 0) return;
             timer.Stop();
             Terminado = true;
             Resultado = r;
