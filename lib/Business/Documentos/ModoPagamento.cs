@@ -14,6 +14,12 @@ namespace QuabeLor.Business.Documentos
         public string Nome { get; set; }
         public ModoPagamentoTipos TipoEnum { get; set; }
 
+        /// <summary>The kind as its number (ModoPagamentoTipos).</summary>
+        public int Tipo
+        {
+            get { return (int)TipoEnum; }
+        }
+
         internal static ModoPagamento Fill(DataRow r)
         {
             if (r == null) return null;
@@ -29,6 +35,18 @@ namespace QuabeLor.Business.Documentos
         public static ModoPagamento GetByTipo(Sige3Database db, ModoPagamentoTipos tipo)
         {
             return Fill(db.QueryRow("select * from modos_pagamento where tipo = @p0 and activo order by ordem, id limit 1", (int)tipo));
+        }
+
+        /// <summary>The cash mode.</summary>
+        public static ModoPagamento getDefaultNumerario()
+        {
+            return GetByTipo(Sige3AppBase.Database, ModoPagamentoTipos.Numerario);
+        }
+
+        /// <summary>The MB WAY mode.</summary>
+        public static ModoPagamento getDefaultMBWAY()
+        {
+            return GetByTipo(Sige3AppBase.Database, ModoPagamentoTipos.MBWay);
         }
 
         public override string ToString()
