@@ -101,7 +101,7 @@ namespace QuabeLor.SIGE3.POS.App.CodigoBarras
 
             {
                 ucproduto = new ucProdutoCB();
-                ucproduto.MioPanel = panel;
+                ucproduto.CalteviaPanel = panel;
                 panel.Controls.Add(ucproduto);
                 ucproduto.ShowProduto(_produto);
             }

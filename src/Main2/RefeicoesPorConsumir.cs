@@ -1,4 +1,5 @@
 using QuabeLor.Business.Utilizadores;
+using QuabeLor.Business.Produtos.Refeicoes;
 
 namespace QuabeLor.SIGE3.POS.App.Main2
 {

@@ -1,3 +1,4 @@
+using QuabeLor.Strings;
 using QuabeLor.Business;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Produtos.Refeicoes;

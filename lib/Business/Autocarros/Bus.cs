@@ -172,7 +172,7 @@ namespace QuabeLor.Business.Autocarros
     }
 
     /// <summary>Answer to selling a pass or ticket.</summary>
-    public class BusVendaResult
+    public class BusVendaResult : IResultBase
     {
         public enum Results { Ok, PassesBloqueados, UtilizadorNull, JaTemPasse, CarrinhoExiste, SemSessao, ZonaNull }
 

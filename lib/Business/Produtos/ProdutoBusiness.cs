@@ -94,7 +94,7 @@ namespace QuabeLor.Business.Produtos
     }
 
     /// <summary>Answer to "can this product be sold".</summary>
-    public class ProdutoVendaResult
+    public class ProdutoVendaResult : IResultBase
     {
         public enum Results
         {

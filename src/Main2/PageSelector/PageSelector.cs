@@ -14,6 +14,8 @@ using QuabeLor.Business.Restaurantes;
 
 using QuabeLor.SIGE3.POS.App.ProductPages;
 using QuabeLor.SIGE3.POS.App.Components;
+using MioApp = QuabeLor.Business.MioApplication;
+using MioAppSIGE = QuabeLor.Business.MioApplication.SIGE;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.PageSelector
 {

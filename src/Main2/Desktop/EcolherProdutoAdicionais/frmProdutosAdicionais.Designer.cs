@@ -30,7 +30,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.EcolherProdutoAdicionais
         {
             this.roundFrame1 = new QuabeLor.Forms.NewForms.ToutchInterface.RoundFrame();
             this.mioBotao1 = new QuabeLor.Forms.Common.MioBotao();
-            this.pageProductosAdicionais1 = new Desktop.Products.PageProductosAdicionais();
+            this.pageProductosAdicionais1 = new Products.PageProductosAdicionais();
             this.roundFrame1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -108,7 +108,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.EcolherProdutoAdicionais
 
         #endregion
 
-        private Desktop.Products.PageProductosAdicionais pageProductosAdicionais1;
+        private Products.PageProductosAdicionais pageProductosAdicionais1;
         private QuabeLor.Forms.NewForms.ToutchInterface.RoundFrame roundFrame1;
         private QuabeLor.Forms.Common.MioBotao mioBotao1;
     }

@@ -1,3 +1,4 @@
+using QuabeLor.Strings;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Forms.Common;
 using QuabeLor.Business;

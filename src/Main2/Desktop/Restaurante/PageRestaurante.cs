@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.ProductPages;
-using QuabeLor.Business.CalteviaApplication.INI;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Restaurante
 {
