@@ -8,6 +8,11 @@ namespace QuabeLor.Strings
             return MioConv.ToStr(valor);
         }
 
+        public static string DateToStr(this System.DateTime data, string formato)
+        {
+            return MioConv.DateToStr(data, formato);
+        }
+
         public static string ToStr(this int valor)
         {
             return MioConv.ToStr(valor);

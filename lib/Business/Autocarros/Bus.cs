@@ -98,6 +98,9 @@ namespace QuabeLor.Business.Autocarros
         public int diasValidade { get; set; }
         public decimal Preco { get; set; }
 
+        /// <summary>The period itself: its name and the date it stops being sold.</summary>
+        public BusPeriodo BusPeriodo { get; set; }
+
         public string ProdutoNome { get { return Passe.Descricao + " " + BusPeriodoNome; } }
         public Utilizador Utilizador { get { return Passe.Utilizador; } }
         public ProdutoTipos Tipo { get { return Passe.Tipo; } }
@@ -106,6 +109,14 @@ namespace QuabeLor.Business.Autocarros
         {
             return new BusPeriodoPasseBusiness(this);
         }
+    }
+
+    /// <summary>A selling period of a pass, with the date it ends when it has one.</summary>
+    public class BusPeriodo
+    {
+        public string Nome { get; set; }
+        public bool FimActivo { get; set; }
+        public DateTime Fim { get; set; }
     }
 
     /// <summary>Price and trips of a pass period.</summary>
@@ -142,8 +153,19 @@ namespace QuabeLor.Business.Autocarros
             BusPeriodoPasseList l = new BusPeriodoPasseList();
             if (passe == null) return l;
             foreach (DataRow r in Sige3AppBase.Database.Query("select * from bus_periodos where passe_id = @p0 order by dias_validade, id", passe.ID).Rows)
-                l.Add(new BusPeriodoPasse(Sige3AppBase.Database) { ID = (int)r["id"], Passe = passe, BusPeriodoNome = (string)r["nome"], diasValidade = (int)r["dias_validade"], Preco = (decimal)r["preco"] });
+                l.Add(new BusPeriodoPasse(Sige3AppBase.Database)
+                {
+                    ID = (int)r["id"], Passe = passe, BusPeriodoNome = (string)r["nome"], diasValidade = (int)r["dias_validade"], Preco = (decimal)r["preco"],
+                    BusPeriodo = new BusPeriodo { Nome = (string)r["nome"], FimActivo = r["fim"] is DateTime, Fim = r["fim"] is DateTime ? (DateTime)r["fim"] : DateTime.MaxValue },
+                });
             return l;
+        }
+
+        /// <summary>The first period still on sale on that day (shortest validity first); null if none.</summary>
+        public ProdutoPeriodo GetValido(DateTime data)
+        {
+            BusPeriodoPasse p = Find(x => !x.BusPeriodo.FimActivo || x.BusPeriodo.Fim >= data.Date);
+            return p == null ? null : new ProdutoPeriodo { Nome = p.BusPeriodoNome, diasValidade = p.diasValidade };
         }
     }
 

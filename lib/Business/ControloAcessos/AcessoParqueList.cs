@@ -32,6 +32,19 @@ namespace QuabeLor.Business.ControloAcessos
             return l;
         }
 
+        /// <summary>The months (first day of each) in which the unpaid stays began, oldest first.</summary>
+        public List<DateTime> GetMeses()
+        {
+            List<DateTime> meses = new List<DateTime>();
+            foreach (AcessoParque a in this)
+            {
+                DateTime m = new DateTime(a.Entrada.Year, a.Entrada.Month, 1);
+                if (!meses.Contains(m)) meses.Add(m);
+            }
+            meses.Sort();
+            return meses;
+        }
+
         /// <summary>The stays charged by that product.</summary>
         public AcessoParqueList GetByProduto(Produto p)
         {

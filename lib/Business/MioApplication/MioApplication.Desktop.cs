@@ -35,12 +35,31 @@ namespace QuabeLor.Business
                 }
             }
 
+            public partial class Autocarro
+            {
+                public static partial class Params
+                {
+                    /// <summary>Passes a customer gets at a 100% discount are left out of the passes offered.</summary>
+                    public static bool BUSRetiraDesconto100 { get { return Parametros.Get("BUSRetiraDesconto100", false); } }
+                }
+            }
+
             public partial class Sistema
             {
                 public static partial class Params
                 {
                     /// <summary>Several entities share one database: pages are filtered by the current entity.</summary>
                     public static bool MultiEntidadeEmBaseDadosUnica { get { return Parametros.Get("MultiEntidadeEmBaseDadosUnica", false); } }
+
+                    /// <summary>With several entities in one database, the entity whose terminals sell meals (null: none).</summary>
+                    public static Entidades.Entidade EntidadeRefeicoes
+                    {
+                        get
+                        {
+                            int id = Parametros.Get("EntidadeRefeicoes", 0);
+                            return id == 0 ? null : Entidades.Entidade.GetByID(Sige3AppBase.Database, id);
+                        }
+                    }
                 }
             }
 

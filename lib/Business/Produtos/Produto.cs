@@ -44,6 +44,8 @@ namespace QuabeLor.Business.Produtos
         public bool PrecoVariavel { get; set; }
         /// <summary>False when the product is blocked for sale.</summary>
         public bool PodeVender { get; set; }
+        /// <summary>Takeaway page the product was chosen on (not stored).</summary>
+        public Takeaways.TakeawayTipos TakeawayTipos { get; set; }
         /// <summary>Active (available) product.</summary>
         public bool Sub_Active { get; set; }
         public bool ControlaStock { get; set; }
@@ -51,7 +53,15 @@ namespace QuabeLor.Business.Produtos
         /// <summary>The month a post-paid parking product charges: the month before the current one.</summary>
         public DateTime MesPosPago
         {
-            get { DateTime hoje = Sige3AppBase.Now.Date; return new DateTime(hoje.Year, hoje.Month, 1).AddMonths(-1); }
+            get { if (_mesPosPago.HasValue) return _mesPosPago.Value; DateTime hoje = Sige3AppBase.Now.Date; return new DateTime(hoje.Year, hoje.Month, 1).AddMonths(-1); }
+            set { _mesPosPago = value; }
+        }
+        private DateTime? _mesPosPago;
+
+        /// <summary>A copy of the product (e.g. one per unpaid month of post-paid parking, each with its MesPosPago).</summary>
+        public Produto Clone()
+        {
+            return (Produto)MemberwiseClone();
         }
         public TimeSpan? HoraInicio { get; set; }
         public TimeSpan? HoraFim { get; set; }
@@ -224,7 +234,13 @@ namespace QuabeLor.Business.Produtos
     }
 
     /// <summary>A price: Valor is what the customer pays (VAT included), Valor2 the price before the user's class price.</summary>
-    public class PrecoProduto
+    /// <summary>A price as shown to the customer, VAT included.</summary>
+    public interface IPreco
+    {
+        decimal TotalComIVa { get; }
+    }
+
+    public class PrecoProduto : IPreco
     {
         public PrecoProduto(decimal valor, decimal valor2)
         {
@@ -235,6 +251,7 @@ namespace QuabeLor.Business.Produtos
         public decimal Valor { get; set; }
         public decimal Valor2 { get; set; }
         public decimal ValorComIva { get { return Valor; } }
+        public decimal TotalComIVa { get { return Valor; } }
         public decimal Total { get { return Valor; } }
     }
 }

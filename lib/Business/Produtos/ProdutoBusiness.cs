@@ -56,6 +56,15 @@ namespace QuabeLor.Business.Produtos
             return Check(actual, actual.Stock, quant, session);
         }
 
+        /// <summary>
+        /// CanSell outside a sale (no cart): for a customer at a price tier (refEscalao, the customer
+        /// class). Products here have no minimum quantity, so ignoraQtMin changes nothing.
+        /// </summary>
+        public ProdutoVendaResult CanSell(Utilizador utilizador, UtilizadorConta conta, int refEscalao, double quant, bool ignoraQtMin = false)
+        {
+            return CanSell(utilizador, conta, quant, null);
+        }
+
         /// <summary>As CanSell, with the state and stock read when the product was loaded.</summary>
         public ProdutoVendaResult CanSellCached(Utilizador utilizador, UtilizadorConta conta, double quant, PosSession session)
         {

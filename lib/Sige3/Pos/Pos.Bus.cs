@@ -16,6 +16,8 @@ namespace QuabeLor.Sige3.Pos
             /// <summary>Every pass and ticket on sale.</summary>
             public static BusPasseList PassesList { get { return BusPasseList.Load(null); } }
 
+            public static BusPasseList GetPassesList() { return PassesList; }
+
             /// <summary>The passes on sale listed for a customer.</summary>
             public static BusPasseList GetPassesListUtilizador(Utilizador ut, bool retiraDesconto100, bool activos)
             {

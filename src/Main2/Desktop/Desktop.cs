@@ -196,16 +196,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop
         /// </summary>
         internal void SelectedMesa(RestauranteBot mesa)
         {
-            VendaSuspensa vs = mesa.VendaSuspensa;
-            if (vs == null)
-            {
-                vs = new VendaSuspensa(Sige3AppBase.Database);
-                vs.refRestauranteSala = (int)mesa.Salaid;
-                vs.NumeroMesa = mesa.Numero;
-                vs.DataHora = Sige3AppBase.Now;
-                vs.Estado = VendaSuspensaEstados.Suspensa;
-                vs.Nome = mesa.Sigla + " " + mesa.Numero;
-            }
+            VendaSuspensa vs = mesa.GetVendaSuspensa();
+            if (vs.Nome == null) vs.Nome = mesa.Sigla + " " + mesa.Numero;
             frmMain.SessionOpen(PosSession.Modes.ConstrucaoVendaSuspensa, vs);
         }
     }

@@ -8,7 +8,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop
     /// </summary>
     public abstract class IBotTag
     {
-        public enum Tipos { Null, Data, ScrollUp, ScrollDown, ScrollLeft, ScrollRight }
+        public enum Tipos { Null, Data, ScrollUp, ScrollDown, ScrollLeft, ScrollRight, Produto = Data }
 
         protected Tipos _tipo = Tipos.Null;
         protected int _x, _y;

@@ -1,3 +1,4 @@
+using QuabeLor.Business;
 using QuabeLor.Business.Autocarros;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Forms.Common;

@@ -517,7 +517,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Products
             if (tag.Prod == null ) return;
             // Composite products are refused in Terminal session mode. The cast assumes Produto is
             // a tblProduto.
-            if (((QuabeLor.Data.Sige3.tblProduto)tag.Prod.Produto).IsComposto && frmMain.Session != null && frmMain.Session.Mode == PosSession.Modes.Terminal)
+            if (((QuabeLor.Business.Produtos.tblProduto)tag.Prod.Produto).IsComposto && frmMain.Session != null && frmMain.Session.Mode == PosSession.Modes.Terminal)
             {
                 MsgBox.ShowInfo(CalteviaResources.NaoPodeAdicionarStockDeCompostos);
             }

@@ -574,7 +574,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Restaurante
                 vs.Estado = VendaSuspensaEstados.Suspensa;
                 vs.NumeroMesa = Numero;
                 vs.DataHora = QuabeLor.Sige3.Business.Sige3AppBase.Now;
-                vs.refRestauranteSala = _Salaid;
+                vs.refRestauranteSala = (int)_Salaid;
                 return vs;
             }
         }

@@ -20,6 +20,8 @@ namespace QuabeLor.Business.SIGE3.POS.Paginas
     {
         public int ID { get; set; }
         public string Nome { get; set; }
+        /// <summary>Text of the page's button in the page selector.</summary>
+        public string TextoBotao { get { return Nome; } }
         public PaginaCAE CAE { get; set; }
         public Color Color { get; set; }
         public Bitmap ImagemBmp { get { return null; } }
