@@ -451,8 +451,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.PageSelector
         private void RefreshBots()
         {
             // On a refresh, only the button controls are removed and the same panel is reused. On
-            // the first call, restaurant room buttons are built here, before botCount is reset at
-            // the next step.
+            // the first call, restaurant room buttons are built here, in the first slots.
+            botCount = 0;
             if (bots != null)
             {
                 for (int b = bots.Controls.Count - 1; b >= 0; b--)
@@ -488,10 +488,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2.PageSelector
 
             if (frmMain.CentroCustoSelected != null)
                 pages.Filter(p => p.refCentroCusto == frmMain.CentroCustoSelected.ID);
-
-            // botCount is reset after the room buttons are added. Because of this, page buttons
-            // start again at slot 0 and their positions overlap the rooms.
-            botCount = 0;
 
             if (frmMain.IsPosTakeaway())
             {
@@ -767,7 +763,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.PageSelector
         /// selecciona a página em que se deve começar quando é para esteja em primeiro plano por defeito
         /// </summary>
         /// <returns>true caso tenha sido activo o botão da página a activar por defeito</returns>
-        internal bool SelectPaginaInicial(Page currentPage, bool defaultIsFirst)
+        internal bool SelectPaginaInicial(Page currentPage = null, bool defaultIsFirst = false)
         {
             // The start page is not applied while the user cannot buy meals and the current page
             // is meals, or while a restaurant room is open.
@@ -1000,10 +996,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.PageSelector
                 {
                     BotTag tag = (BotTag)(bots.Controls[i] as MioBotaoPOS).Tag;
                     if (tag.Tipo == BotTag.Tipos.Page && (tag.Page.Tipo == QuabeLor.SIGE3.POS.App.ProductPages.Page.Tipos.parquepos || tag.Page.Tipo == QuabeLor.SIGE3.POS.App.ProductPages.Page.Tipos.parquepre))
-                    {
                         bots.Controls[i].Visible = true;
-                        break;
-                    }
                 }
             }
         }

@@ -129,6 +129,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Bus
         {
             _ut = ut;
             selected = null;
+            page = 0;
             NewList(0);
             Select();
             RefreshPanel();

@@ -79,11 +79,14 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Bus
         }
 
         /// <summary>
-        /// Scrolling in this panel does nothing.
+        /// Moves one page of periods back or forward, staying within the list.
         /// </summary>
         private void NewList(int inc)
         {
-
+            int novo = page + inc;
+            if (novo < 0 || list1 == null || (inc > 0 && novo * (bots.Count - 2) >= list1.Count)) return;
+            page = novo;
+            RefreshPanel();
         }
 
         /// <summary>
@@ -93,6 +96,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Bus
         internal void Refresh(BusPasse passe)
         {
             selected = null;
+            page = 0;
             if (passe != null && passe.Tipo == Business.Produtos.ProdutoTipos.Passe)
             {
                 panel.Titulo = MioResources.Periodos;

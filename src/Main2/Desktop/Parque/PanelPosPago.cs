@@ -81,11 +81,9 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Parque
             {
                 case IBotTag.Tipos.ScrollLeft:
                 case IBotTag.Tipos.ScrollUp:
-                    NewList(-1);
-                    break;
                 case IBotTag.Tipos.ScrollRight:
                 case IBotTag.Tipos.ScrollDown:
-                    NewList(+1);
+                    base.OnClick(tag);
                     break;
                 default:
                     base.OnClick(tag);
@@ -127,6 +125,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Parque
             // The selection is cleared, so a product from the previous user cannot be sold to the
             // new one.
             selected = null;
+            page = 0;
             NewList(0);
             Select();
             RefreshPanel();

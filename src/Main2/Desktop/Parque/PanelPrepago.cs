@@ -144,6 +144,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Parque
             _ut = ut;
             // The selection is cleared on user change, so the previous choice cannot be sold.
             selected = null;
+            page = 0;
             NewList(0);
             Select();
             RefreshPanel();
