@@ -224,7 +224,9 @@ namespace QuabeLor.Business.Produtos
         public void SelectByTipo(ProdutoTipos tipo)
         {
             Clear();
-            foreach (DataRow r in Database.Query("select * from produtos where tipo = @p0 and activo order by nome", tipo.ToString()).Rows)
+            // Every name of the kind (ToString of an aliased value may give either name).
+            string[] nomes = Array.FindAll(Enum.GetNames(typeof(ProdutoTipos)), n => (ProdutoTipos)Enum.Parse(typeof(ProdutoTipos), n) == tipo);
+            foreach (DataRow r in Database.Query("select * from produtos where tipo = any(@p0) and activo order by nome", (object)nomes).Rows)
             {
                 tblProduto p = new tblProduto(Database);
                 p.Fill(r);
