@@ -10,8 +10,15 @@ namespace QuabeLor.Business
     {
         public static partial class Params
         {
-            /// <summary>Text colour of the product buttons.</summary>
-            public static Color CorBotoesPos { get { return Color.FromArgb(Parametros.Get("CorBotoesPos", Color.Black.ToArgb())); } }
+            /// <summary>Text colour of the product buttons (an ARGB value; unset: the colour that contrasts with the button).</summary>
+            public static Color CorBotoesPos
+            {
+                get
+                {
+                    int argb = Parametros.Get("CorBotoesPos", 0);
+                    return argb == 0 ? Color.Empty : Color.FromArgb(argb);
+                }
+            }
             /// <summary>The parking module is licensed/used.</summary>
             public static bool UsaParque { get { return Parametros.Get("UsaParque", false); } }
         }
