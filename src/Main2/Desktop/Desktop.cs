@@ -197,7 +197,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop
         internal void SelectedMesa(RestauranteBot mesa)
         {
             VendaSuspensa vs = mesa.GetVendaSuspensa();
-            if (vs.Nome == null) vs.Nome = mesa.Sigla + " " + mesa.Numero;
+            if (vs.Nome == null) vs.Nome = mesa.Sigla + mesa.Numero;
             frmMain.SessionOpen(PosSession.Modes.ConstrucaoVendaSuspensa, vs);
         }
     }
