@@ -230,7 +230,9 @@ namespace QuabeLor.Business.Produtos
         /// <summary>Active products of one kind, by name.</summary>
         public void SelectByTipo(ProdutoTipos tipo)
         {
-            Select("select * from produtos where tipo = @p0 and activo order by nome", tipo.ToString());
+            // Every name of the kind (ToString of an aliased value may give either name).
+            string[] nomes = Array.FindAll(Enum.GetNames(typeof(ProdutoTipos)), n => (ProdutoTipos)Enum.Parse(typeof(ProdutoTipos), n) == tipo);
+            Select("select * from produtos where tipo = any(@p0) and activo order by nome", (object)nomes);
         }
 
         /// <summary>Reads the products the query returns (rows of produtos).</summary>

@@ -1,3 +1,4 @@
+using QuabeLor.Business;
 using QuabeLor.Business.Autocarros;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Forms.Common;
@@ -128,6 +129,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Bus
         {
             _ut = ut;
             selected = null;
+            page = 0;
             NewList(0);
             Select();
             RefreshPanel();
