@@ -43,5 +43,11 @@ namespace QuabeLor.Applications.Hard
         {
             CardReaded(leitor, new Card(serial, lido ? LeituraInformacaoTipos.Lida : LeituraInformacaoTipos.Impressa));
         }
+
+        /// <summary>Utilizador escolhido à mão (pesquisa): o seu número interno chega a quem se ligou como uma leitura.</summary>
+        public void ReadUserID(string id)
+        {
+            CardReaded(leitor, new Card(id, LeituraInformacaoTipos.Impressa) { UserID = true });
+        }
     }
 }

@@ -31,6 +31,12 @@ namespace QuabeLor.Business.Documentos
             return Fill(db.QueryRow("select * from modos_pagamento where tipo = @p0 and activo order by ordem, id limit 1", (int)tipo));
         }
 
+        /// <summary>The terminal's card payment mode (the first active TPA mode), or null when there is none.</summary>
+        public static ModoPagamento getDefaultTPA()
+        {
+            return GetByTipo(Sige3AppBase.Database, ModoPagamentoTipos.TPA);
+        }
+
         public override string ToString()
         {
             return Nome;

@@ -76,14 +76,14 @@ namespace QuabeLor.Business.Utilizadores
             }
         }
 
-        public Image ImagemBmp
+        public Bitmap ImagemBmp
         {
             get
             {
                 byte[] b;
                 lock (_fotos)
                     if (!_fotos.TryGetValue(ID, out b)) return null;
-                return Image.FromStream(new MemoryStream(b));
+                return new Bitmap(new MemoryStream(b));
             }
         }
 

@@ -15,6 +15,7 @@ using QuabeLor.SIGE3.POS.App.Main2.componentes;
 using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Sige3.Pos;
+using SecurityNS;
 using QuabeLor.Strings;
 using QuabeLor.Types.Enums;
 using Entidade = QuabeLor.Business.Entidades.Entidade;

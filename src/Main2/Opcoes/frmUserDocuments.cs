@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using QuabeLor.Strings;
 using QuabeLor.Business;
 using QuabeLor.Business.Utilizadores;
+using QuabeLor.Sige3.Business;
 using QuabeLor.SIGE3.POS.App.Properties;
 using static QuabeLor.SIGE3.POS.App.Components.BotTag;
 using QuabeLor.Business.Planos;
@@ -58,7 +59,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 
     protected override void LoadGrid()
     {
-      var docs = PlanoCCList.SelectByUtilizador(App.Database, conta);
+      var docs = PlanoCCList.SelectByUtilizador(Sige3AppBase.Database, conta);
       if (conta.Tipo == ContaTipos.Consumidor)
         docs.Remove(j => j.Documento == null || j.Documento.Conta == null || j.Documento.Conta.Tipo != ContaTipos.Consumidor);
       // Balances are worked out before the date trim below, so the remaining rows still show
@@ -66,7 +67,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
       docs.CalcularSaldos();
       // Above 1000 entries, only the last year is kept, e.g. 1500 entries spanning three years
       // shrink to those dated within the past twelve months.
-      if (docs.Count > 1000) docs.RemoveAll(p => p.Data < App.Now.AddYears(-1));
+      if (docs.Count > 1000) docs.RemoveAll(p => p.Data < Sige3AppBase.Now.AddYears(-1));
       foreach (var doc in docs)
         grid.Rows.Add(new object[] {doc, doc.DataAsStr, doc.Descricao, doc.ValorUserAsStr, doc.SaldoUserAsStr});
       RunTesters();

@@ -6,6 +6,7 @@ using QuabeLor.Forms.Containers;
 using System.Windows.Forms;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Sige3.Business;
+using static QuabeLor.Business.MioApplication.SIGE.POS;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.RightSide
 {

@@ -96,13 +96,13 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.UserSearch
         /// </summary>
         internal static UserSearchResult Run()
         {
-            bool active = QuabeLor.SIGE3.POS.frmMain.Active;
-            QuabeLor.SIGE3.POS.frmMain.Active = false;
+            bool active = frmMain.Active;
+            frmMain.Active = false;
             frmGrupo frm = new frmGrupo();
             frm.ShowDialog();
             frm.Close();
             frm.Dispose();
-            QuabeLor.SIGE3.POS.frmMain.Active = active;
+            frmMain.Active = active;
             // Read after Dispose; this works because result is a plain field on the form object.
             return frm.result;
         }

@@ -22,7 +22,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.UserSearch
     /// <summary>
     /// Pesquisa utilizadores pelo nome
     /// </summary>
-    public class frmSearchByName: QuabeLor.SIGE3.POS.frmBase
+    public class frmSearchByName: frmBase
     {
         #region Variáveis Private
         QuabeLor.Forms.NewForms.CommonControls.CTextBox tb;
@@ -218,13 +218,13 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.UserSearch
         #endregion
         internal static UserSearchResult Run()
         {
-            bool active = QuabeLor.SIGE3.POS.frmMain.Active;
-            QuabeLor.SIGE3.POS.frmMain.Active = false;
+            bool active = frmMain.Active;
+            frmMain.Active = false;
             frmSearchByName frm = new frmSearchByName();
             frm.ShowDialog();
             frm.Close();
             frm.Dispose();
-            QuabeLor.SIGE3.POS.frmMain.Active = active;
+            frmMain.Active = active;
             return frm.result;
         }
     }

@@ -79,11 +79,11 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.UserSearch
         {
             // The main form is restored before the result is read, and the result is copied out
             // before the form is disposed.
-            bool active = QuabeLor.SIGE3.POS.frmMain.Active;
-            QuabeLor.SIGE3.POS.frmMain.Active = false;
+            bool active = frmMain.Active;
+            frmMain.Active = false;
             frmTerceiro frm = new frmTerceiro();
             frm.ShowDialog();
-            QuabeLor.SIGE3.POS.frmMain.Active = active;
+            frmMain.Active = active;
             UserSearchResult res = frm.result;
             frm.Close();
             frm.Dispose();

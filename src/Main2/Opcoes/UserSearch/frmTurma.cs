@@ -86,11 +86,11 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.UserSearch
         /// </summary>
         internal static UserSearchResult Run(UtilizadorGrupo grupo)
         {
-            bool active = QuabeLor.SIGE3.POS.frmMain.Active;
-            QuabeLor.SIGE3.POS.frmMain.Active = false;
+            bool active = frmMain.Active;
+            frmMain.Active = false;
             frmTurma frm = new frmTurma(grupo);
             frm.ShowDialog();
-            QuabeLor.SIGE3.POS.frmMain.Active = active;
+            frmMain.Active = active;
             UserSearchResult res=frm.result;
             return res;
         }

@@ -105,11 +105,11 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.UserSearch
         /// </summary>
         internal static UserSearchResult Run(UtilizadorGrupo grupo)
         {
-            bool active = QuabeLor.SIGE3.POS.frmMain.Active;
-            QuabeLor.SIGE3.POS.frmMain.Active = false;
+            bool active = frmMain.Active;
+            frmMain.Active = false;
             frmUser frm = new frmUser(grupo);
             frm.ShowDialog();
-            QuabeLor.SIGE3.POS.frmMain.Active = active;
+            frmMain.Active = active;
             UserSearchResult res=frm.result;
             frm.Close();
             frm.Dispose();
@@ -118,11 +118,11 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.UserSearch
 
         internal static UserSearchResult Run(Turma turma)
         {
-            bool active = QuabeLor.SIGE3.POS.frmMain.Active;
-            QuabeLor.SIGE3.POS.frmMain.Active = false;
+            bool active = frmMain.Active;
+            frmMain.Active = false;
             frmUser frm = new frmUser(turma);
             frm.ShowDialog();
-            QuabeLor.SIGE3.POS.frmMain.Active = active;
+            frmMain.Active = active;
             UserSearchResult res=frm.result;
             frm.Close();
             frm.Dispose();

@@ -14,7 +14,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.UserSearch
     /// number, NIF or ticket) with the radio buttons, or picks a person by list or name search. Run
     /// reads the result through GetUtilizador and GetCartao after the dialog closes.
     /// </summary>
-    internal class frmUserManual:POS.App.frmBase
+    internal class frmUserManual:frmBase
     {
         private String num;
         private POSPanel panel;
@@ -457,8 +457,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.UserSearch
 
             frmUserManual frm = new frmUserManual();
             frm.Padding = new Padding(10);
-            frm.Location = POS.App.frmMain.fmain.GetDesktopLocation();
-            frm.Size = POS.App.frmMain.fmain.GetDesktopSize();
+            frm.Location = frmMain.fmain.GetDesktopLocation();
+            frm.Size = frmMain.fmain.GetDesktopSize();
 
             frmMain.Displaystatic.EntradaManual();
 

@@ -7,6 +7,7 @@ using QuabeLor.Strings;
 using QuabeLor.Forms;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Hardware;
+using QuabeLor.SIGE.POS;
 using QuabeLor.SIGE;
 using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.Business.Utilizadores;

@@ -1,0 +1,5 @@
+namespace QuabeLor.Applications
+{
+    /// <summary>Other name of MioApplicationBase (hardware, log) used by some forms.</summary>
+    public abstract class CalteviaApplicationBase : MioApplicationBase { }
+}
