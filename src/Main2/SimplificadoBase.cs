@@ -77,7 +77,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
         }
 
-        internal virtual void RefreshUser()
+        public virtual void RefreshUser()
         {
         }
 

@@ -81,7 +81,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.KioskUnicard
         /// This rebuilds the user card from scratch each time. It also re-applies the translated
         /// text to every button, so it can be called again after a user or language change.
         /// </summary>
-        public void RefreshUser()
+        public override void RefreshUser()
         {
             // The old card is removed and disposed before a new one is built, so repeated
             // refreshes do not stack controls or keep their handles alive.

@@ -55,7 +55,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             // Open requisitions are listed sorted by supplier name.
             list.Sort(CompareNome);
             foreach (Documento doc in list)
-                grid.Rows.Add(doc, doc.DataAsStr, doc.TerceiroNome, doc.Descricao);
+                grid.Rows.Add(doc, doc.DataAsStr, doc.Descricao, doc.TerceiroNome);
         }
 
         private int CompareNome(Documento a1, Documento a2)

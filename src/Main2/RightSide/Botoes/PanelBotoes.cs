@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using QuabeLor.Forms.Containers;
+using QuabeLor.Forms.Common;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
 using QuabeLor.Sige3.Pos;

@@ -131,10 +131,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2.RightSide.User
 
         public void RefreshUser()
         {
-            // Branch order matters: the top-up (Recarga) case is tested first, so in sales mode
+            // Branch order matters: the voucher (Senha) case is tested first, so in sales mode
             // with a voucher present it wins over incremental delivery and over the plain customer
             // view. Visible is forced true here, unlike the other branches.
-            if (frmMain.Mode == Modos.Vendas && frmMain.Session != null && frmMain.Session.Mode == QuabeLor.Sige3.Pos.PosSession.Modes.Recarga && frmMain.Session.Senha != null)
+            if (frmMain.Mode == Modos.Vendas && frmMain.Session != null && frmMain.Session.Mode == QuabeLor.Sige3.Pos.PosSession.Modes.Senha && frmMain.Session.Senha != null)
             {
                 Visible = true;
                 panelUser.imagem = null;
