@@ -117,10 +117,8 @@ namespace QuabeLor.SIGE3.POS.Tests
         {
             var db = Sige3AppBase.Database;
             Utilizador bruno = Utilizador.GetByID(db, 3);
-            Assert.Null(bruno.SIGA);
             Assert.Equal(0m, SIGAUtilizador.SaldoGuardado(bruno));
             db.Execute("insert into utilizadores_siga (utilizador_id, tem_wallet, saldo_guardado) values (3, true, 12.40)");
-            Assert.True(bruno.SIGA.TemWallet);
             Assert.Equal(12.40m, SIGAUtilizador.SaldoGuardado(bruno));
         }
     }

@@ -1,5 +1,5 @@
 namespace QuabeLor.Applications
 {
-    /// <summary>Other name of MioApplicationBase (hardware, log) used by some forms.</summary>
+    /// <summary>The other name of MioApplicationBase.</summary>
     public abstract class CalteviaApplicationBase : MioApplicationBase { }
 }

@@ -3,16 +3,14 @@ using QuabeLor.Multilanguage;
 
 namespace QuabeLor.Forms.FormBases
 {
-    /// <summary>Puts a form's texts in the current language.</summary>
+    /// <summary>Translates the texts of a control and of all controls inside it into the program's language.</summary>
     public static class FormsTranslator
     {
-        /// <summary>Translates the Text of the control and of every control inside it.</summary>
-        public static void TranslateControls(Control c)
+        public static void TranslateControls(Control control)
         {
-            if (!string.IsNullOrEmpty(c.Text))
-                c.Text = Translator.Translate(c.Text);
-            foreach (Control f in c.Controls)
-                TranslateControls(f);
+            if (control == null) return;
+            if (!string.IsNullOrEmpty(control.Text)) control.Text = Translator.Translate(control.Text);
+            foreach (Control c in control.Controls) TranslateControls(c);
         }
     }
 }
