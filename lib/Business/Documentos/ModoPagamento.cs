@@ -7,7 +7,7 @@ using QuabeLor.Types.Enums;
 namespace QuabeLor.Business.Documentos
 {
     /// <summary>A payment mode (table modos_pagamento): cash, card terminal, MB WAY...</summary>
-    public class ModoPagamento
+    public partial class ModoPagamento
     {
         public int ID { get; set; }
         public string Codigo { get; set; }
@@ -29,12 +29,6 @@ namespace QuabeLor.Business.Documentos
         public static ModoPagamento GetByTipo(Sige3Database db, ModoPagamentoTipos tipo)
         {
             return Fill(db.QueryRow("select * from modos_pagamento where tipo = @p0 and activo order by ordem, id limit 1", (int)tipo));
-        }
-
-        /// <summary>The terminal's card payment mode (the first active TPA mode), or null when there is none.</summary>
-        public static ModoPagamento getDefaultTPA()
-        {
-            return GetByTipo(Sige3AppBase.Database, ModoPagamentoTipos.TPA);
         }
 
         public override string ToString()
