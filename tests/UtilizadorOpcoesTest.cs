@@ -44,6 +44,16 @@ namespace QuabeLor.SIGE3.POS.Tests
             t.Start();
         }
 
+        /// <summary>The touch buttons anywhere inside the control.</summary>
+        private static System.Collections.Generic.IEnumerable<MioBotaoPOS> Botoes(Control c)
+        {
+            foreach (Control f in c.Controls)
+            {
+                if (f is MioBotaoPOS) yield return (MioBotaoPOS)f;
+                foreach (MioBotaoPOS b in Botoes(f)) yield return b;
+            }
+        }
+
         [Fact]
         public void NumeroDeProcessoPartilhadoEscolheOUtilizador()
         {
@@ -52,7 +62,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             UtilizadorList l = UtilizadorList.GetListaByProcesso(101);
             Assert.Equal(2, l.Count);
             QuandoAbrir<frmChooseTipoUtilizador>(f =>
-                f.Controls[0].Controls[0].Controls.OfType<MioBotaoPOS>().Single(b => b.Text.StartsWith("Professor")).PerformClick());
+                Botoes(f).Single(b => b.Text.StartsWith("Professor")).PerformClick());
             Utilizador escolhido = frmChooseTipoUtilizador.Run(l);
             Assert.Equal("Ana P", escolhido.Nome);
 
@@ -90,6 +100,49 @@ namespace QuabeLor.SIGE3.POS.Tests
 
             QuandoAbrir<frmCartaoRFAtribuir>(f => f.CancelButton.PerformClick());
             Assert.False(frmCartaoRFAtribuir.Run(l));
+        }
+
+        [Fact]
+        public void ArmazemEscolhidoPassaAServirOPosto()
+        {
+            var db = Sige3AppBase.Database;
+            int loja = db.Insert("insert into armazens (nome, entidade_id) values ('Loja', 1) returning id");
+            db.Execute("insert into grupo_armazens (grupo_id, armazem_id) values (1, @p0)", loja);
+            int antes = Sige3AppBase.Info.Computer.refArmazem;
+            try
+            {
+                QuandoAbrir<frmChooseArmazem>(f => Botoes(f).Single(b => b.Text == "Loja").PerformClick());
+                frmChooseArmazem.MudarArmazemSeNecessario(Utilizador.GetByID(db, 1));
+                Assert.Equal(loja, Sige3AppBase.Info.Computer.refArmazem);
+
+                // Closing without a choice keeps the terminal's warehouse.
+                QuandoAbrir<frmChooseArmazem>(f => f.Close());
+                frmChooseArmazem.MudarArmazemSeNecessario(Utilizador.GetByID(db, 1));
+                Assert.Equal(loja, Sige3AppBase.Info.Computer.refArmazem);
+            }
+            finally
+            {
+                Sige3AppBase.Info.Computer.refArmazem = antes;
+            }
+        }
+
+        [Fact]
+        public void SectorEquitracEscolhido()
+        {
+            QuandoAbrir<frmChooseSectorEquitrac>(f => Botoes(f).Single(b => b.Text == "Reprografia").PerformClick());
+            Assert.Equal("Reprografia", frmChooseSectorEquitrac.Run().Nome);
+        }
+
+        [Fact]
+        public void NovoCartaoLidoNoLeitorFicaNoCartaoDoUtilizador()
+        {
+            Utilizador ana = Utilizador.GetByID(Sige3AppBase.Database, 2);
+            // The card is presented on the Legic reader while the form waits.
+            QuandoAbrir<frmAssociarNovoCartao>(f => QuabeLor.Hardware.Entradas.Entregar("cartao", "LEGIC42"));
+            frmAssociarNovoCartao.Run(ana);
+            Cartao c = Cartao.GetBySerial(Sige3AppBase.Database, "LEGIC42");
+            Assert.Equal("1001", c.CardNumber.ToString());
+            Assert.Equal(2, c.refUtilizador);
         }
 
         [Fact]
