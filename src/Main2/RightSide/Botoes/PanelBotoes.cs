@@ -48,7 +48,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.RightSide.Botoes
         {
             this.SuspendLayout();
             this.Width = this.parent.Width;
-            this.Height = frmMain.GetHeightBotoes() + 20;
+            this.Height = AlturaBotoes() + 20;
             this.Left = 0;
             this.Top = this.parent.Height - this.Height;
 
@@ -60,14 +60,20 @@ namespace QuabeLor.SIGE3.POS.App.Main2.RightSide.Botoes
                 bot.Left = i * (botWidth + this.botMargin);
                 bot.Top = 0;
                 bot.Width = botWidth;
-                bot.Height = frmMain.GetHeightBotoes();
+                bot.Height = AlturaBotoes();
             }
             this.panelBots.Width = botCount * botWidth + (botCount - 1) * this.botMargin;
-            this.panelBots.Height = frmMain.GetHeightBotoes();
+            this.panelBots.Height = AlturaBotoes();
             this.panelBots.Left = (this.Width - this.panelBots.Width) / 2;
             this.panelBots.Top = 10;
             RunTester();
             this.ResumeLayout();
+        }
+
+        /// <summary>Button height: the main form's (taller in the simplified kiosk) while a session is open.</summary>
+        private static int AlturaBotoes()
+        {
+            return frmMain.Session == null ? 85 : frmMain.GetHeightBotoes();
         }
 
         /// <summary>Enables each button by its tester; all are off while the main form is inactive.</summary>
