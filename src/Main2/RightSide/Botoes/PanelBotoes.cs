@@ -53,7 +53,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.RightSide.Botoes
             this.Top = this.parent.Height - this.Height;
 
             int botCount = this.panelBots.Controls.Count;
-            botWidth = (this.Width - 20 - this.botMargin * (botCount - 1)) / botCount;
+            botWidth = Math.Max(0, (this.Width - 20 - this.botMargin * (botCount - 1)) / botCount);
             for (int i = 0; i < botCount; i++)
             {
                 Control bot = this.panelBots.Controls[i];
