@@ -7,7 +7,7 @@ using QuabeLor.Types.Enums;
 namespace QuabeLor.Business.Documentos
 {
     /// <summary>A payment mode (table modos_pagamento): cash, card terminal, MB WAY...</summary>
-    public class ModoPagamento
+    public partial class ModoPagamento
     {
         public int ID { get; set; }
         public string Codigo { get; set; }

@@ -15,6 +15,7 @@ using QuabeLor.SIGE3.POS.App.Main2.componentes;
 using QuabeLor.SIGE3.POS.App.Properties;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Sige3.Pos;
+using SecurityNS;
 using QuabeLor.Strings;
 using QuabeLor.Types.Enums;
 using Entidade = QuabeLor.Business.Entidades.Entidade;
@@ -80,7 +81,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.KioskUnicard
         /// This rebuilds the user card from scratch each time. It also re-applies the translated
         /// text to every button, so it can be called again after a user or language change.
         /// </summary>
-        public void RefreshUser()
+        public override void RefreshUser()
         {
             // The old card is removed and disposed before a new one is built, so repeated
             // refreshes do not stack controls or keep their handles alive.
