@@ -102,8 +102,8 @@ namespace QuabeLor.SIGE3.POS.Tests
                 AgendaRefeicaoList.GetFromUtilizadorRefeitorio(u.ID, Sige3AppBase.Now, Sige3AppBase.Now, r.ID).ForEach(a => x.AddRpm(a));
                 return x;
             });
-            PosRefeicoesProdutos item = oferta.GetProdutos(refeit, () => Sige3AppBase.Now, () => refeitorios[0].ID, () => almoco.ID).Find(p => p.refProduto == menu);
-            Assert.False(item.IsMarcada());
+            PosRefeicoesProdutos item = (PosRefeicoesProdutos)oferta.GetProdutos(refeit, () => Sige3AppBase.Now, () => refeitorios[0].ID, () => almoco.ID).Find(p => ((PosRefeicoesProdutos)p).refProduto == menu);
+            Assert.False(item.IsMarcada);
             Assert.Equal(RefeicaoVendaResult.Results.SaldoInsuficiente, item.GetRefeicao(Sige3AppBase.Now).CanSell(1, null, refeitorios, null, false, true).Result);
             Assert.Equal(RefeicaoVendaResult.Results.RefeitorioListNull, item.GetRefeicao(Sige3AppBase.Now).CanSell(1, null, new RefeitorioList(), null, false, true).Result);
 
@@ -149,7 +149,7 @@ namespace QuabeLor.SIGE3.POS.Tests
 
             // A component served as a product shows its name and allergens.
             var sopa = ProdutosTest.Por("ALMOCO");
-            db.Execute("update menus_agenda_componentes set produto_id = @p0 where menu_agenda_id = @p1 and tipo = 0", sopa.ID, ma.ID);
+            db.Execute("update menus_agenda_componentes set produto_id = @p0 where menu_agenda_id = @p1 and tipo = @p2", sopa.ID, ma.ID, (int)MenuComponenteTipos.Sopa);
             db.Execute("insert into produto_alergenicos (produto_id, alergenicos) values (@p0, 'Aipo')", sopa.ID);
             MenuAgendaComponente c = MenuAgenda.GetByRefeicaoAgenda(ma.ID).Sopas[0];
             Assert.Equal(sopa.Descricao, c.ProdutoNome);

@@ -35,7 +35,7 @@ insert into menus_agenda (data, periodo_id, menu_id, refeitorio_id)
 values (current_date, (select id from periodos where nome = 'Almoço'), (select id from menus where nome = 'Menu do dia'),
         (select id from refeitorios where nome = 'Refeitório'));
 insert into menus_agenda_componentes (menu_agenda_id, tipo, descricao)
-select m.id, t, d from menus_agenda m, (values (0, 'Sopa de legumes'), (1, 'Frango assado'), (3, 'Fruta')) v(t, d);
+select m.id, t, d from menus_agenda m, (values (2, 'Sopa de legumes'), (1, 'Frango assado'), (4, 'Fruta')) v(t, d);
 
 insert into bus_zonas (nome, preco) values ('Zona 1', 0), ('Zona 2', 5.00);
 insert into bus_passes (produto_id, descricao, tipo, viagens)

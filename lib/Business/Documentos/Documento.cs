@@ -290,6 +290,7 @@ namespace QuabeLor.Business.Documentos
                     TipoDocumento == null ? null : (object)TipoDocumento.ID, Ref(refDocumentoOrigem), Ref(refConta), Obs, TerceiroNome, NIF, Morada, TransactionID);
                 for (int i = 0; i < Linhas.Count; i++)
                     Linhas[i].Insert(ID, i + 1);
+                InsertRefeicao();
                 if (pagoDaConta)
                     MovimentarConta(refConta, -total * Sinal, Descricao);
                 foreach (DocumentoPagamento p in Pagamentos)

@@ -22,7 +22,7 @@ namespace QuabeLor.Business.Documentos
     /// A line of a document (table documento_linhas): a product sold, a plain value or a text.
     /// Prices include VAT; a refund line points at the line it reverses (refLinhaOrigem).
     /// </summary>
-    public class DocumentoLinha : BusinessBase
+    public partial class DocumentoLinha : BusinessBase
     {
         private Produto _produto;
 
@@ -101,6 +101,7 @@ namespace QuabeLor.Business.Documentos
                 "values (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9) returning id",
                 documentoId, ordem, refProduto == 0 ? (object)null : refProduto, Descricao, (decimal)Quant, PrecoUnitario, TaxaIva,
                 TotalComIva, (int)Tipo, refLinhaOrigem == 0 ? (object)null : refLinhaOrigem);
+            InsertRefeicao();
         }
 
         internal static DocumentoLinha Fill(Sige3Database db, DataRow r)
@@ -122,7 +123,7 @@ namespace QuabeLor.Business.Documentos
     }
 
     /// <summary>The lines of a document.</summary>
-    public class DocumentoLinhaList : List<DocumentoLinha>
+    public partial class DocumentoLinhaList : List<DocumentoLinha>
     {
         public DocumentoLinhaList(Sige3Database db)
         {

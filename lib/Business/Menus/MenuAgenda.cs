@@ -10,18 +10,21 @@ using QuabeLor.Sige3.Pos;
 
 namespace QuabeLor.Business.Menus
 {
-    /// <summary>Kinds of menu component. Plural and other names of a kind are aliases.</summary>
+    /// <summary>
+    /// Kinds of menu component. Plural and other names of a kind are aliases. The kinds chosen on
+    /// the menu screens are 1 to 5 (each screen shows kind i in its panel i - 1).
+    /// </summary>
     public enum MenuComponenteTipos
     {
-        Sopa = 0,
         Prato = 1,
-        Bebida = 2,
-        Sobremesa = 3,
-        Outro = 4,
-        Dieta = 5,
-        Papas = 6,
-        Saladas = 7,
-        Opcao = 8,
+        Sopa = 2,
+        Bebida = 3,
+        Sobremesa = 4,
+        Outro = 5,
+        Dieta = 6,
+        Papas = 7,
+        Saladas = 8,
+        Opcao = 9,
         Sopas = Sopa,
         SopaAgua = Sopa,
         Pratos = Prato,

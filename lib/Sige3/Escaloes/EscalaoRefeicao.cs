@@ -6,7 +6,7 @@ using QuabeLor.Sige3.Business;
 namespace QuabeLor.Sige3.Escaloes
 {
     /// <summary>A meal subsidy level of users.</summary>
-    public class EscalaoRefeicao
+    public class EscalaoRefeicao : QuabeLor.Business.Escaloes.ItblEscalaoRefeicao
     {
         public int ID { get; set; }
         public string Nome { get; set; }

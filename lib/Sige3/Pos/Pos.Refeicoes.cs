@@ -134,17 +134,17 @@ namespace QuabeLor.Sige3.Pos
         /// The meals on sale on the day (data), in the canteen and period given: those on the agenda
         /// of one of the canteens (refeitorios) for that day, canteen and period.
         /// </summary>
-        public List<PosRefeicoesProdutos> GetProdutos(List<PosRefeicoesRefeitorios> refeitorios, Func<DateTime> data, Func<int> refeitorio, Func<int> periodo)
+        public List<object> GetProdutos(List<PosRefeicoesRefeitorios> refeitorios, Func<DateTime> data, Func<int> refeitorio, Func<int> periodo)
         {
             DateTime dia = data().Date;
             int r = refeitorio(), p = periodo();
             return FindAll(x => x.Data.Date == dia && x.Periodo != null && x.Periodo.ID == p
-                && refeitorios.Exists(rr => rr.ID == r && rr.Exists(a => a.ID == x.GetAgenda().ID)));
+                && refeitorios.Exists(rr => rr.ID == r && rr.Exists(a => a.ID == x.GetAgenda().ID))).ConvertAll(x => (object)x);
         }
     }
 
     /// <summary>A meal product on sale on a day and period.</summary>
-    public class PosRefeicoesProdutos
+    public partial class PosRefeicoesProdutos
     {
         public int refProduto { get; set; }
         public DateTime Data { get; set; }
@@ -175,9 +175,9 @@ namespace QuabeLor.Sige3.Pos
             return Escaloes.RefeicaoRegra.Get(refProduto, Escaloes.EscalaoRefeicao.GetByUtilizador(ut, dia));
         }
 
-        public bool IsMarcada()
+        public bool IsMarcada
         {
-            return Marcada;
+            get { return Marcada; }
         }
     }
 

@@ -34,7 +34,7 @@ namespace QuabeLor.Sige3.Refeicoes
         /// Whether quant meals can be booked: agenda active, served in the canteens, not booked yet
         /// (when verificarMarcada), and, unless semRegras, a day not past and enough balance.
         /// </summary>
-        public RefeicaoVendaResult CanSell(int quant, UtilizadorConta conta, ItblRefeitorioList refeitorios, PosSession session, bool semRegras, bool verificarMarcada)
+        public RefeicaoVendaResult CanSell(int quant, QuabeLor.Business.ItblUtilizadorConta conta, ItblRefeitorioList refeitorios, PosSession session, bool semRegras, bool verificarMarcada)
         {
             if (refeitorios == null || refeitorios.Count == 0) return RefeicaoVendaResult.RefeitorioListNull();
             if (!Agenda.Ativo) return RefeicaoVendaResult.AgendaIndisponivel();

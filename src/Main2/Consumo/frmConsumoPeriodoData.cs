@@ -105,7 +105,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Consumo
                         {
                             this.lSemValidade.ForeColor = Color.Green;
                             this.lSemValidade.Text = MioResources.Refeicao_consumida_com_sucesso;
-                            if (MioApplication.SIGE.POS.Params.TipoDeRefeicoes == QuabeLor.Business.Menus.TipoRefeicoes.PorMenus)
+                            if (MioApplication.SIGE.POS.Params.TipoDeRefeicoes == QuabeLor.Business.Menus.TipoRefeicoes.RefeicoesMarcadas)
                             {
                                 // Database time, not the till clock, dates the document and
                                 // selects the series.

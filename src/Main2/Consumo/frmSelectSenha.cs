@@ -1,5 +1,6 @@
 using QuabeLor.Forms.NewForms.ToutchInterface;
 using QuabeLor.Forms.NewForms.CommonControls;
+using QuabeLor.Strings;
 using System;
 using System.ComponentModel;
 using System.Drawing;

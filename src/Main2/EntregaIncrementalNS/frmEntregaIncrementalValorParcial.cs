@@ -97,7 +97,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.EntregaIncrementalNS
                 {
                     if (frmMensagem.Run(QuabeLor.Strings.MioResources.Entrega, QuabeLor.Strings.MioResources.Os_produtos_estao_fora_da_validade_deseja_continuar_, frmMensagem.Tipos.YesNo) == System.Windows.Forms.DialogResult.No) return;
 
-                    frmMain.AddToCart(ei);
+                    frmMain.AddToCart(ei, null);
                 }
                 else
                 {
@@ -112,7 +112,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.EntregaIncrementalNS
                 // opens.
                 if (frmMensagem.Run(QuabeLor.Strings.MioResources.Entrega, QuabeLor.Strings.MioResources.Nao_pode_entregar_este_produto_neste_posto_deseja_continuar_, frmMensagem.Tipos.YesNo) == System.Windows.Forms.DialogResult.No) return;
 
-                frmMain.AddToCart(ei);
+                frmMain.AddToCart(ei, null);
             }
 
             var frmEntrega = new frmEntregaIncrementalValorParcial(ei);

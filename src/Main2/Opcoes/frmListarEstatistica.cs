@@ -194,9 +194,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
         }
         private bool botDocPrintTest()
         {
-            // A row count is never negative, so this test always passes and printing proceeds even
-            // with an empty grid.
-            if (grid.Rows.Count < 0)
+            // Nothing to print with an empty grid.
+            if (grid.Rows.Count <= 0)
                 return false; 
 
             return true;

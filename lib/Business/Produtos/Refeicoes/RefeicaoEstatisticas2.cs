@@ -6,7 +6,7 @@ using QuabeLor.Data.Sige3;
 namespace QuabeLor.Business.Produtos.Refeicoes
 {
     /// <summary>Meals of one product on a day: booked, consumed, cancelled and still to consume.</summary>
-    public class RefeicaoEstatisticas2
+    public partial class RefeicaoEstatisticas2
     {
         public string Produto { get; set; }
         public int Marcadas { get; set; }

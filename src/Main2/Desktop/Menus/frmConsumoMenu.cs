@@ -29,6 +29,7 @@ using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
 {
+    using SIGE = QuabeLor.Business.MioApplication.SIGE;
     public class frmConsumoMenu : frmPage
     {
         Documento _documento = null;
@@ -52,7 +53,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
         void mioBotao1_Click(object sender, EventArgs e)
         {
 
-            Sige3Database.StartTransactionIfStartedByMe(true);
+            Sige3AppBase.Database.StartTransactionIfStartedByMe(true);
 
             try
             {
@@ -61,7 +62,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
 
                 if (!result.Ok)
                 {
-                    Sige3Database.RollbackIfStartedByMe(true);
+                    Sige3AppBase.Database.RollbackIfStartedByMe(true);
                     MsgBox.GoPOS(MsgTipo.Erro, "Erro a gerar consumo: " + result.Message, MsgBots.Ok);
                     return;
                 }
@@ -69,19 +70,19 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
                 Result<Documento> resultD = Vende();
                 if(!resultD.Ok)
                 {
-                    Sige3Database.RollbackIfStartedByMe(true);
+                    Sige3AppBase.Database.RollbackIfStartedByMe(true);
                       MsgBox.GoPOS(MsgTipo.Erro, "Erro a gerar factura: " + resultD.Message, MsgBots.Ok);
                       return;
                 }
 
 
                 // Guardar todas alterações
-                Sige3Database.CommitIfStartedByMe(true);
+                Sige3AppBase.Database.CommitIfStartedByMe(true);
                 _documento = resultD.Value;
             }
             catch
             {
-                Sige3Database.RollbackIfStartedByMe(true);
+                Sige3AppBase.Database.RollbackIfStartedByMe(true);
             }
         }
 

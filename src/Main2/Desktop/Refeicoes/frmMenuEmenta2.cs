@@ -234,14 +234,15 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes
 
             panelEmenta.Controls.Add(mlSopa);
             panelEmenta.Controls.Add(mlSopaComponente);
+            panelEmenta.Controls.Add(mlSopaAlergenico);
 
             panelEmenta.Controls.Add(mlSobremesa);
             panelEmenta.Controls.Add(mlSobremesaComponente);
-
-            panelEmenta.Controls.Add(mlPratoComponente);
+            panelEmenta.Controls.Add(mlSobremesaAlergenico);
 
             panelEmenta.Controls.Add(mlOutros);
             panelEmenta.Controls.Add(mlOutrosComponente);
+            panelEmenta.Controls.Add(mlOutrosAlergenico);
 
             
 
