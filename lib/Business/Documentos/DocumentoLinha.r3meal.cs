@@ -8,6 +8,12 @@ namespace QuabeLor.Business.Documentos
         /// <summary>The menu of the agenda this line served (a meal or menu consumed), or null.</summary>
         public MenuAgenda MenuAgenda { get; set; }
 
+        /// <summary>The document of this line (read from the database), or null before it is saved.</summary>
+        public Documento Documento
+        {
+            get { return refDocumento == 0 ? null : Documento.GetByID(Database, refDocumento); }
+        }
+
         /// <summary>The meal period this line was served in (0 when none).</summary>
         public int refPeriodo { get; set; }
 

@@ -5,6 +5,7 @@ using System.Drawing;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.Business;
 using QuabeLor.Business.Menus;
+using QuabeLor.Business.Familias;
 using QuabeLor.Forms.Common;
 using QuabeLor.SIGE3.POS.App.Properties;
 
