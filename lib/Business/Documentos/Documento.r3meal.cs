@@ -18,6 +18,12 @@ namespace QuabeLor.Business.Documentos
             set { _refArmazem = value; }
         }
 
+        /// <summary>The account the document was paid from (its conta).</summary>
+        public int refUtilizadorConta
+        {
+            get { return refConta; }
+        }
+
         private int Ler(string sql)
         {
             if (ID == 0) return 0;
