@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using QuabeLor.Applications;
+using QuabeLor.Business;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Forms.Common;
+using QuabeLor.SIGE.POS;
+using QuabeLor.SIGE3.POS.App.Main2;
+using QuabeLor.SIGE3.POS.App.Main2.Desktop;
+using QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes;
+using QuabeLor.SIGE3.POS.App.ProductPages;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Pos;
+using Xunit;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>
+    /// The meals page on the main screen: the customer's card read, the page chosen, a meal pressed
+    /// is booked and paid from the account. Out of the test build while frmMain and Desktop are
+    /// not in the program's build (see POS.Tests.csproj).
+    /// </summary>
+    public class RefeicoesEcraTest
+    {
+        private static Sige3Database Db { get { return Sige3AppBase.Database; } }
+
+        private static void Esperar(int ms)
+        {
+            DateTime fim = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < fim)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Todos(Control c)
+        {
+            foreach (Control f in c.Controls)
+            {
+                yield return f;
+                foreach (Control n in Todos(f)) yield return n;
+            }
+        }
+
+        [Fact]
+        public void RefeicaoMarcadaEPagaNaPaginaDasRefeicoes()
+        {
+            BaseDados.Ligar();
+            Parametros.Set(Db, "ModoInicial", Modos.POS);
+            Produto.LoadFotoList(Db);
+            Utilizador.LoadFotoList(Db);
+            using (frmMain f = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial))
+            {
+                f.Show();
+                Esperar(500);
+                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
+                Esperar(500);
+                Utilizador u = frmMain.Utilizador;
+                decimal antes = (decimal)Db.Scalar("select saldo from contas where utilizador_id = @p0 and activa order by id limit 1", u.ID);
+
+                frmMain.PanelDesktop.SelectPage(new Page(Page.Tipos.refeicoes));
+                Esperar(300);
+                PageRefeicoes pagina = frmMain.PanelDesktop.Controls.OfType<PageRefeicoes>().Single();
+                Assert.True(pagina.Visible);
+                MioBotaoPOS refeicao = Todos(pagina).OfType<MioBotaoPOS>().First(b => ((IBotTag)b.Tag).Tag is PosRefeicoesProdutos);
+                refeicao.PerformClick();
+                Esperar(300);
+
+                Assert.Equal(1L, Db.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and data_refeicao = current_date and not anulada and documento_id is not null", u.ID));
+                Assert.True((decimal)Db.Scalar("select saldo from contas where utilizador_id = @p0 and activa order by id limit 1", u.ID) < antes);
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
+    }
+}
