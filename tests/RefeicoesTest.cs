@@ -1,6 +1,7 @@
 using System;
 using QuabeLor.Business.Agenda;
 using QuabeLor.Business.Config.RedeSIGE.Refeitorios;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Menus;
 using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Business.Refeicoes;
@@ -42,7 +43,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             RefeicaoVendaResult venda = u.Refeicoes.Comprar(false, refeitorios, almoco, almocoProd, agora, true, false, null, 1, false);
             Assert.True(venda.IsOk(), venda.GetErrorMsg());
             Assert.Equal(7.50m, Saldo(u));
-            Assert.Equal(2.50m, (decimal)Sige3AppBase.Database.Scalar("select total from documentos where id = @p0", venda.Documento));
+            Assert.Equal(2.50m, (decimal)Sige3AppBase.Database.Scalar("select total from documentos where id = @p0", ((Documento)venda.Documento).ID));
             Assert.Equal(RefeicaoVendaResult.Results.JaMarcada, u.Refeicoes.Comprar(false, refeitorios, almoco, almocoProd, agora, true, false, null, 1, false).Result);
             Assert.Equal(RefeicaoVendaResult.Results.FrequenciaInvalida, u.Refeicoes.Comprar(false, refeitorios, almoco, ProdutosTest.Por("MENU"), agora, true, false, null, 1, false).Result);
 
@@ -64,11 +65,11 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(7.50m, Saldo(u));
             // Both written by the sales engine: the booking in the meals series, the refund as its credit note.
             var db = Sige3AppBase.Database;
-            Assert.Equal("RF2026", db.Scalar("select s.codigo from documentos d join series s on s.id = d.serie_id where d.id = @p0", venda.Documento));
+            Assert.Equal("RF2026", db.Scalar("select s.codigo from documentos d join series s on s.id = d.serie_id where d.id = @p0", ((Documento)venda.Documento).ID));
             RefeicaoMarcacao m = r2.GetMarcacao();
             Assert.Equal(r2.refDocumento, m.GetDocumento().ID);
             Assert.Equal(almocoProd.ID, m.DocumentoLinha.refProduto);
-            Assert.Equal(r2.refDocumento, Convert.ToInt32(db.Scalar("select documento_origem_id from documentos where id = @p0 and posto_id = @p1", anul.Documento, Sige3AppBase.Info.Computer.ID)));
+            Assert.Equal(r2.refDocumento, Convert.ToInt32(db.Scalar("select documento_origem_id from documentos where id = @p0 and posto_id = @p1", ((Documento)anul.Documento).ID, Sige3AppBase.Info.Computer.ID)));
             Assert.Equal(RefeicaoAnulacaoResult.Results.JaAnulada, Pos_Refeicoes.Cancelar(true, r2).Result);
             Assert.Equal(RefeicaoConsumoResult.Results.Anulada, Pos.CanConsumirOntem(u, refeitorios, almoco, almocoProd, r2, amanha).Result);
             Assert.Empty(u.Refeicoes.GetRefeicoesAnular());

@@ -35,7 +35,7 @@ namespace QuabeLor.Business.Refeicoes
 
         public Results Result { get; private set; }
         public string Mensagem { get; private set; }
-        /// <summary>The id of the document written for the booking.</summary>
+        /// <summary>The document written for the booking (a Documento; null when not paid).</summary>
         public object Documento { get; set; }
 
         public bool IsOk() { return Result == Results.Ok; }
@@ -107,7 +107,7 @@ namespace QuabeLor.Business.Refeicoes
 
         public Results Result { get; private set; }
         public string Mensagem { get; private set; }
-        /// <summary>The id of the credit document, when one was written.</summary>
+        /// <summary>The credit document (a Documento), when one was written.</summary>
         public object Documento { get; set; }
 
         public bool IsOk() { return Result == Results.Ok; }

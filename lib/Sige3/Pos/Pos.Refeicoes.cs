@@ -95,12 +95,12 @@ namespace QuabeLor.Sige3.Pos
             db.StartTransactionIfStartedByMe(true);
             try
             {
-                object doc = null;
+                QuabeLor.Business.Documentos.Documento doc = null;
                 if (r.refDocumento != 0 && r.Preco != 0)
                 {
-                    doc = DocumentoVenda.Estornar(db, r.refDocumento, r.refProduto, 1, "Anulação " + r.ProdutoNome + " " + r.DataRefeicao.ToString("dd-MM-yyyy")).ID;
+                    doc = DocumentoVenda.Estornar(db, r.refDocumento, r.refProduto, 1, "Anulação " + r.ProdutoNome + " " + r.DataRefeicao.ToString("dd-MM-yyyy"));
                 }
-                db.Execute("update refeicoes set anulada = true, anulacao_documento_id = @p1 where id = @p0", (int)r.ID, doc);
+                db.Execute("update refeicoes set anulada = true, anulacao_documento_id = @p1 where id = @p0", (int)r.ID, doc == null ? null : (object)doc.ID);
                 db.CommitIfStartedByMe(true);
                 return new RefeicaoAnulacaoResult(RefeicaoAnulacaoResult.Results.Ok) { Documento = doc };
             }

@@ -60,7 +60,7 @@ namespace QuabeLor.Sige3.Utilizadores
             _db.StartTransactionIfStartedByMe(true);
             try
             {
-                object doc = null;
+                Documento doc = null;
                 if (pagar)
                 {
                     if (!semRegras)
@@ -74,11 +74,11 @@ namespace QuabeLor.Sige3.Utilizadores
                     }
                     Documento d = DocumentoVenda.Novo(_db, TipoConfiguracaoSerie.PosRefeicoes, _ut.ID);
                     DocumentoVenda.Linha(d, produto, produto.Descricao + " " + data.ToString("dd-MM-yyyy") + " " + periodo.Nome, quantidade, preco);
-                    doc = DocumentoVenda.Gravar(d, false).ID;
+                    doc = DocumentoVenda.Gravar(d, false);
                 }
                 for (int i = 0; i < quantidade; i++)
                     _db.Execute("insert into refeicoes (utilizador_id, produto_id, refeitorio_id, periodo_id, data_refeicao, preco, documento_id) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
-                        _ut.ID, produto.ID, refeitorio == 0 ? null : (object)refeitorio, periodo.ID, data.Date, preco, doc);
+                        _ut.ID, produto.ID, refeitorio == 0 ? null : (object)refeitorio, periodo.ID, data.Date, preco, doc == null ? null : (object)doc.ID);
                 _db.CommitIfStartedByMe(true);
                 return new RefeicaoVendaResult(RefeicaoVendaResult.Results.Ok) { Documento = doc };
             }

@@ -175,8 +175,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes
                 MsgBox.GoPOS(MsgTipo.Erro, res.GetErrorMsg(), MsgBots.Ok);
                 return res;
             }
-            Documento doc = res.Documento as Documento ?? (res.Documento is int ? Documento.GetByID(Sige3AppBase.Database, (int)res.Documento) : null);
-            if (doc != null) frmMain.DocumentoPrint(doc);
+            frmMain.DocumentoPrint(res.Documento as Documento);
             frmMain.RefreshUtilizador();
             RefreshPage();
             return res;
