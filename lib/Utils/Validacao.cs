@@ -5,7 +5,7 @@ using System.Text;
 namespace QuabeLor.Utils
 {
     /// <summary>Hashing of passwords and PINs: SHA-256 of the value followed by a random salt.</summary>
-    public static class Validacao
+    public static partial class Validacao
     {
         public static string GenerateSalt()
         {

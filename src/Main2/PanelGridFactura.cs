@@ -8,6 +8,7 @@ using QuabeLor.Forms.Common;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
 using QuabeLor.Strings;
+using Params = QuabeLor.Business.MioApplication.SIGE.POS.Params;
 using System.Drawing.Imaging;
 using QuabeLor.Business;
 using QuabeLor.Business.Stocks;

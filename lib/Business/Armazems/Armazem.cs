@@ -16,6 +16,18 @@ namespace QuabeLor.Business.Armazems
         {
             return Nome;
         }
+
+        /// <summary>The same warehouse (same id), so lists find and remove it by value.</summary>
+        public override bool Equals(object obj)
+        {
+            Armazem a = obj as Armazem;
+            return a != null && a.ID == ID;
+        }
+
+        public override int GetHashCode()
+        {
+            return ID;
+        }
     }
 
     /// <summary>A list of warehouses.</summary>

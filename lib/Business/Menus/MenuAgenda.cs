@@ -164,6 +164,9 @@ namespace QuabeLor.Business.Menus
             return string.Join(", ", escolhidos.ConvertAll(c => c.Descricao));
         }
 
+        /// <summary>The main course (the chosen one, or all of them) shown under a meal line of the sale.</summary>
+        public string RefeicaoPrato1 { get { return GetDescricao(MenuComponenteTipos.Prato); } }
+
         /// <summary>A copy with the same menu and no component chosen.</summary>
         public MenuAgenda Clone()
         {

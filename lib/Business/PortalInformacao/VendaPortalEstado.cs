@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
 
@@ -24,6 +25,8 @@ namespace QuabeLor.Business.PortalInformacao
         public DateTime DataEstado { get; set; }
 
         public Utilizador Utilizador { get { return Utilizador.GetByID(Database, refUtilizador); } }
+        /// <summary>The sale's document (its products), or null when it has none.</summary>
+        public Documento Documento { get { return refDocumento == 0 ? null : Documento.GetByID(Database, refDocumento); } }
 
         /// <summary>Saves the state and when it changed.</summary>
         public void Update()

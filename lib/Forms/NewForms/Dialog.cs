@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace QuabeLor.Forms.NewForms
 {
     /// <summary>Shows a control (keypad, keyboard ...) as a modal dialog.</summary>
-    public static class Dialog
+    public class Dialog : Form
     {
         /// <summary>
         /// Opens a borderless window around <paramref name="controlo"/>, on <paramref name="fundo"/>,

@@ -37,6 +37,12 @@ namespace QuabeLor.Sige3.Caucoes
         public bool Ok { get { return Erro == null; } }
         public object Documento { get; set; }
 
+        /// <summary>The first deposit document written, for its ticket.</summary>
+        public QuabeLor.Sige3.Encomendas.PosDocumentResult PosDocumentOrderResult
+        {
+            get { return new QuabeLor.Sige3.Encomendas.PosDocumentResult { DocumentoID = Documento }; }
+        }
+
         public string GetErrorMsg() { return Erro ?? ""; }
     }
 

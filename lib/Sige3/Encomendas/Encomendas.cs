@@ -90,7 +90,14 @@ namespace QuabeLor.Sige3.Encomendas
     /// <summary>The document written by an order operation (its id in documentos).</summary>
     public class PosDocumentResult
     {
-        public object Documento { get; set; }
+        /// <summary>Id (documentos.id) of the document written, or null when none was.</summary>
+        internal object DocumentoID { get; set; }
+
+        /// <summary>The document written, read back for its ticket; null when none was.</summary>
+        public QuabeLor.Business.Documentos.Documento Documento
+        {
+            get { return DocumentoID is int ? QuabeLor.Business.Documentos.Documento.GetByID(Sige3AppBase.Database, (int)DocumentoID) : null; }
+        }
     }
 
     /// <summary>Result of an order operation: Ok, or the error.</summary>
@@ -104,7 +111,7 @@ namespace QuabeLor.Sige3.Encomendas
 
         public string GetErrorMsg() { return Erro ?? ""; }
 
-        protected static PosDocumentResult Doc(object id) { return new PosDocumentResult { Documento = id }; }
+        protected static PosDocumentResult Doc(object id) { return new PosDocumentResult { DocumentoID = id }; }
     }
 
     public class PosEncomendasOrderSessionResult : PosEncomendasResultBase
@@ -159,7 +166,7 @@ namespace QuabeLor.Sige3.Encomendas
                 }
                 db.CommitIfStartedByMe(true);
                 foreach (EncomendaForSale e in sel) e.Selected = false;
-                return new PosEncomendasOrderSessionResult { PosDocumentOrderResult = new PosDocumentResult { Documento = doc } };
+                return new PosEncomendasOrderSessionResult { PosDocumentOrderResult = new PosDocumentResult { DocumentoID = doc } };
             }
             catch (Exception ex)
             {
@@ -250,7 +257,7 @@ namespace QuabeLor.Sige3.Encomendas
                 }
                 db.CommitIfStartedByMe(true);
                 Encomendas.RemoveAll(e => e.Selected);
-                return new PosEncomendasDeliverResult { DocResult = new PosDocumentResult { Documento = doc } };
+                return new PosEncomendasDeliverResult { DocResult = new PosDocumentResult { DocumentoID = doc } };
             }
             catch (Exception ex)
             {
@@ -277,7 +284,7 @@ namespace QuabeLor.Sige3.Encomendas
                 }
                 db.CommitIfStartedByMe(true);
                 Encomendas.RemoveAll(e => e.Selected);
-                return new PosEncomendasOrderAbortResult { DocumentResult = new PosDocumentResult { Documento = doc } };
+                return new PosEncomendasOrderAbortResult { DocumentResult = new PosDocumentResult { DocumentoID = doc } };
             }
             catch (Exception ex)
             {

@@ -85,7 +85,7 @@ namespace QuabeLor.Sige3.Pos
             return true;
         }
 
-        internal void IncQuant()
+        public void IncQuant()
         {
             Quant += 1;
         }

@@ -19,6 +19,8 @@ namespace QuabeLor.Sige3.Utilizadores
         RefeicaoList GetParaConsumo(DateTime dia, Refeitorio refeitorio, Periodo periodo, int outrosRefeitorios);
         RefeicaoList GetParaConsumoTotal(DateTime dia, Refeitorio refeitorio, Periodo periodo, int outrosRefeitorios);
         ItblRefeitorioList GetRefeitorios();
+        /// <summary>After a sale is refunded: the bookings are read again on the next call.</summary>
+        void Refresh();
     }
 
     /// <summary>The meals of one user, read from and written to the refeicoes table.</summary>
@@ -121,6 +123,11 @@ namespace QuabeLor.Sige3.Utilizadores
         public ItblRefeitorioList GetRefeitorios()
         {
             return RefeitorioList.SelectAll(_db);
+        }
+
+        /// <summary>Nothing is kept between calls: every list is read from the refeicoes table when asked.</summary>
+        public void Refresh()
+        {
         }
     }
 }

@@ -87,7 +87,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             }
 
             if (Business.MioApplication.SIGE.POS.Params.PrintTicket)
-                Sige3.Reports.Financeiros.Documentos.PrintTicket2.Print(result.DocResult.Documento);
+                SIGE3.Reports.Financeiros.Documentos.PrintTicket2.Print(result.DocResult.Documento);
             Close();
         }
 

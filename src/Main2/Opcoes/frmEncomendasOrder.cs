@@ -78,7 +78,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             // The ticket prints only when the POS PrintTicket setting is on and the order
             // succeeded.
             if (Business.MioApplication.SIGE.POS.Params.PrintTicket)
-                Sige3.Reports.Financeiros.Documentos.PrintTicket2.Print(result.PosDocumentOrderResult.Documento);
+                SIGE3.Reports.Financeiros.Documentos.PrintTicket2.Print(result.PosDocumentOrderResult.Documento);
             Close();
         }        
 

@@ -155,7 +155,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 				this.linhasAntes[a].Quant += selectedLinha.Quant;
 			}
 
-			linhasDepois.Remove(selectedLinha);
+			linhasDepois.RemoveAt(eventGrid2.SelectedRowIndex);
 
 			eventGrid1.DataSource = null;
 			eventGrid1.DataSource = linhasAntes;

@@ -222,10 +222,9 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
                     dl.AddRange(dl2);
                 }
 
-                // Both sides of the type test name the same type, so only simplified invoices from
-                // SIGA accounts are dropped.
+                // Simplified and card simplified invoices of SIGA accounts are dropped.
                 if (CalteviaApplication.SIGE.Params.Integracoes.IntegracaoSIGAActiva == true)
-                dl.RemoveAll(d => d.Conta.Tipo == ContaTipos.SIGA && (d.TipoDocumentoTipo == TiposDocumento.FacturaSimplificada || d.TipoDocumentoTipo == TiposDocumento.FacturaSimplificada));
+                dl.RemoveAll(d => d.Conta != null && d.Conta.Tipo == ContaTipos.SIGA && (d.TipoDocumentoTipo == TiposDocumento.FacturaSimplificada || d.TipoDocumentoTipo == TiposDocumento.FacturaCartaoSimplificada));
 
                 // A zero or negative ExtornarDias turns the age limit off for number searches.
                 // Unlike the date search, this compares full timestamps: with 3 days, a sale made

@@ -98,7 +98,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             // A ticket is printed only after a successful order; on failure the method returns
             // early and the dialog stays open for another try.
             if (Business.MioApplication.SIGE.POS.Params.PrintTicket)
-                Sige3.Reports.Financeiros.Documentos.PrintTicket2.Print(result.PosDocumentOrderResult.Documento);
+                SIGE3.Reports.Financeiros.Documentos.PrintTicket2.Print(result.PosDocumentOrderResult.Documento);
             Close();
         }
 

@@ -41,7 +41,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 
     protected override void LoadGrid()
     {
-      var docs = DocumentoList.SelectValesNaoExtornados(App.Database);
+      var docs = DocumentoList.SelectValesNaoExtornados(Sige3.Business.Sige3AppBase.Database);
       foreach (var d in docs)
         grid.Rows.Add(new object[]{d, d.DataAsStr, d.Descricao, d.Total.MoneyToStr()});
       RunTesters();

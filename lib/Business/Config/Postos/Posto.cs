@@ -13,7 +13,7 @@ namespace QuabeLor.Business.Config.RedeSIGE.Postos
         public string Nome { get; set; }
         public string Descricao { get; set; }
         public int refArmazem { get; set; }
-        public string PostoDadosExtra { get; set; }
+        public PostoDadosExtra PostoDadosExtra { get; set; }
 
         private PostoHardwareList _hardware;
 
@@ -32,7 +32,7 @@ namespace QuabeLor.Business.Config.RedeSIGE.Postos
             p.Nome = (string)r["nome"];
             p.Descricao = r["descricao"] as string;
             p.refArmazem = r["armazem_id"] is int ? (int)r["armazem_id"] : 0;
-            p.PostoDadosExtra = r["dados_extra"] as string;
+            p.PostoDadosExtra = PostoDadosExtra.Ler(r["dados_extra"] as string);
             return p;
         }
     }

@@ -7,6 +7,7 @@ using QuabeLor.Business.Pos;
 using QuabeLor.Forms.Common;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.Strings;
+using Params = QuabeLor.Business.MioApplication.SIGE.POS.Params;
 
 
 namespace QuabeLor.SIGE3.POS.App.Main2.RightSide.Grid
