@@ -194,7 +194,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
                     if (e.OldValue > e.NewValue)//decrementing line index
                     {
-                        int i2 = c + i;
+                        int i2 = c + i - 1;
                         grid.Rows[i2].Selected = true;
                     }
                     else

@@ -76,10 +76,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             this.Grid.Columns.Add(new DataGridViewTextBoxColumn() { HeaderText = QuabeLor.Strings.MioResources.Valor, DataPropertyName = "ValorEntregue", FillWeight = 20 });
 
 
-            // With no logged-in user the grid stays unbound and empty, and Ok can only return
+            // With no user given the grid stays unbound and empty, and Ok can only return
             // null.
-            if (frmMain.Utilizador != null)
-                this.Grid.DataSource = CaucaoList.GetByUser(frmMain.Utilizador);
+            if (Utilizador != null)
+                this.Grid.DataSource = CaucaoList.GetByUser(Utilizador);
         }
 
         public static Caucao Run(QuabeLor.Business.Utilizadores.Utilizador ut, string text)

@@ -80,8 +80,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes {
         protected override void AddBots() {
 			NewBotao(MioResources.Detalhes, Properties.Resources.IconDocumento, new Components.BotTag(Detalhes, null));
 			NewBotao("Entregue", Properties.Resources.entregar, new Components.BotTag(() => AlterarEstado(EstadoVendaPortal.Entregue), null));
-			// "Pronto" is offered only when the list was opened filtered to Efetuada sales.
-			if(_estado == EstadoVendaPortal.Efetuada)
+			// "Pronto" is offered while the list shows sales not yet ready.
+			if(_estado < EstadoVendaPortal.Pronto)
 				NewBotao("Pronto", Properties.Resources.entregar_todos, new Components.BotTag(() => AlterarEstado(EstadoVendaPortal.Pronto), null));
 			NewBotao(MioResources.Fechar, Properties.Resources.IconCancel, new Components.BotTag(botSair, null));
 		}

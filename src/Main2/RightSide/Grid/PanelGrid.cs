@@ -178,7 +178,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.RightSide.Grid
                     // Otherwise the selection is moved onto a visible row, so a row stays selected
                     // after scrolling.
                     if (e.OldValue > e.NewValue) {//Up
-                        int LastVisibleRowIndex = DisplayedRowCount + FirstDisplayedRowIndex;
+                        int LastVisibleRowIndex = DisplayedRowCount + FirstDisplayedRowIndex - 1;
                         this.grid.Rows[LastVisibleRowIndex].Selected = true;
                     }
                     else
