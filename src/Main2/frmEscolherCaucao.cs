@@ -1,6 +1,7 @@
 using QuabeLor.Business.CAES;
 using QuabeLor.Forms.Common;
 using QuabeLor.Forms.NewForms;
+using QuabeLor.Strings;
 using System;
 using System.Drawing;
 using System.Drawing.Printing;

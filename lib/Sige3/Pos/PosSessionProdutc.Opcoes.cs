@@ -40,10 +40,7 @@ namespace QuabeLor.Sige3.Pos
 
     public partial class PosSession
     {
-        /// <summary>The class (price group) of the session's customer; null without customer or class.</summary>
-        public UtilizadorClasse UtilizadorClasse
-        {
-            get { return Utilizador == null ? null : Utilizador.UtilizadorClasse; }
-        }
+        /// <summary>The class (price group) of the session's customer, set when the session opens; null without one.</summary>
+        public UtilizadorClasse UtilizadorClasse { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 {
     using QuabeLor.Business.Documentos;
+    using QuabeLor.Strings;
     using QuabeLor.SIGE3.POS.App.Components;
     using QuabeLor.SIGE3.POS.App.Main2;
     using System.Drawing;

@@ -97,7 +97,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             // positive amount. Only a Yes answer allows the transfer; No or closing the box
             // returns false.
             return Forms.MsgBox.GoPOS(Forms.MsgTipo.Alert, QuabeLor.Strings.MioResources.VaiSerTransferidoValor + " " +
-                QuabeLor.MioConv.ToStr(-valor) + " " + QuabeLor.Strings.MioResources.ParaContaNormal + " " +
+                QuabeLor.Strings.MioConv.ToStr(-valor) + " " + QuabeLor.Strings.MioResources.ParaContaNormal + " " +
                 QuabeLor.Strings.MioResources.DesejaContinuar, QuabeLor.Forms.MsgBots.Yes | QuabeLor.Forms.MsgBots.No) == DialogResult.Yes;
         }
 

@@ -1,6 +1,7 @@
 #region Using
 
 using System;
+using QuabeLor.Strings;
 
 
 #endregion
