@@ -7,16 +7,6 @@ namespace QuabeLor.Business
     {
         public partial class SIGE
         {
-            public static partial class Params
-            {
-                /// <summary>Links to outside systems.</summary>
-                public static class Integracoes
-                {
-                    /// <summary>Customers' accounts come from SIGA (their simplified invoices are not refunded here).</summary>
-                    public static bool IntegracaoSIGAActiva { get { return Parametros.Get("IntegracaoSIGAActiva", false); } }
-                }
-            }
-
             public partial class Gestor
             {
                 public static partial class Params
@@ -39,8 +29,6 @@ namespace QuabeLor.Business
             {
                 public static partial class Params
                 {
-                    /// <summary>The terminal serves a canteen (meal options on the till screen).</summary>
-                    public static bool ModoRefeitorio { get { return Parametros.Get("ModoRefeitorio", false); } }
                     /// <summary>The till movements show the customer's process number and NIF.</summary>
                     public static bool MostraDetalhesUtilizador { get { return Parametros.Get("MostraDetalhesUtilizador", false); } }
                     /// <summary>Width in pixels of the total columns of the sale grid.</summary>

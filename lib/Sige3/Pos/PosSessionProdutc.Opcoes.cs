@@ -2,7 +2,6 @@ using QuabeLor.Business.Config.RedeSIGE.Refeitorios;
 using QuabeLor.Business.Menus;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Produtos.Refeicoes;
-using QuabeLor.Business.Utilizadores;
 
 namespace QuabeLor.Sige3.Pos
 {
@@ -36,11 +35,5 @@ namespace QuabeLor.Sige3.Pos
         {
             PrecoUnitario = preco;
         }
-    }
-
-    public partial class PosSession
-    {
-        /// <summary>The class (price group) of the session's customer, set when the session opens; null without one.</summary>
-        public UtilizadorClasse UtilizadorClasse { get; set; }
     }
 }

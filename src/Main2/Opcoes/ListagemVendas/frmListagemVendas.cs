@@ -170,7 +170,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.ListagemVendas
 			grid = new Components.Gridx2();
 			AddCols();
 			grid.Location = new Point(0, 0);
-			FormBases.FormsTranslator.TranslateControls(grid);
+			Forms.FormBases.FormsTranslator.TranslateControls(grid);
 			InitTotals();
 			LoadGrid();
 			panelDesktop.Controls.Add(grid);

@@ -1,19 +1,12 @@
 namespace QuabeLor.Strings
 {
-    /// <summary>The conversions of <see cref="MioConv"/> called on the value itself (valor.ToStr()).</summary>
-    public static class MioConvExtensoes
+    /// <summary>
+    /// More of <see cref="MioConv"/>'s conversions called on the value itself: double amounts, money
+    /// and whole numbers typed as text.
+    /// </summary>
+    public static class MioConvExtensoesOpcoes
     {
-        public static string ToStr(this decimal valor)
-        {
-            return MioConv.ToStr(valor);
-        }
-
         public static string ToStr(this double valor)
-        {
-            return MioConv.ToStr(valor);
-        }
-
-        public static string ToStr(this int valor)
         {
             return MioConv.ToStr(valor);
         }
