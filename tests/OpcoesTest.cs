@@ -5,10 +5,13 @@ using System.Threading;
 using System.Windows.Forms;
 using NewHardwareLayer;
 using QuabeLor.Business.Armazems;
+using QuabeLor.Business.CAES;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Forms.Common;
 using QuabeLor.Hardware;
+using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
+using QuabeLor.Sige3.Caucoes;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Utils;
 using Xunit;
@@ -17,26 +20,48 @@ using Timer = System.Windows.Forms.Timer;
 namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>The till, stock and customer screens of the options, driven as the operator would.</summary>
-    public class OpcoesTest
+    public class OpcoesTest : IDisposable
     {
         public OpcoesTest()
         {
             BaseDados.Ligar();
         }
 
-        /// <summary>Once the next form is shown, does on it what the operator does.</summary>
-        private static void Conduzir(Action<Form> accao)
+        private Exception _erro;
+
+        /// <summary>
+        /// Once the next form is shown, does on it what the operator does (for 5 s at most). A failure
+        /// closes the form and is raised when the test ends.
+        /// </summary>
+        private void Conduzir(Action<Form> accao)
         {
             Timer t = new Timer { Interval = 100 };
+            int n = 0;
             t.Tick += (s, e) =>
             {
                 Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal);
-                if (f == null)
+                if (f == null && ++n < 50)
                     return;
                 t.Stop();
-                accao(f);
+                if (f == null)
+                    return;
+                try
+                {
+                    accao(f);
+                }
+                catch (Exception ex)
+                {
+                    _erro = ex;
+                    f.DialogResult = DialogResult.Abort;
+                }
             };
             t.Start();
+        }
+
+        public void Dispose()
+        {
+            if (_erro != null)
+                throw new Exception("Na janela: " + _erro.Message, _erro);
         }
 
         private static T Controlo<T>(Control c, Func<T, bool> teste) where T : Control
@@ -123,6 +148,60 @@ namespace QuabeLor.SIGE3.POS.Tests
             Correr("frmCarregarTubos");
             Assert.Equal(tubos + 2.5M, NewHardware.TotalTubos);
             Assert.False(NewHardware.IsProcessing());
+        }
+
+        [Fact]
+        public void CaucaoPagaComTalaoEEscolhidaParaDevolver()
+        {
+            Utilizador u = RefeicoesTest.NovoCliente(8);
+            CaucoesForSale caucoes = new CaucoesForSale(u, null);
+            caucoes[0].Selected = true;
+            PosCaucaoOrderSessionResult r = caucoes.Order(false);
+            Assert.True(r.Ok, r.GetErrorMsg());
+            Assert.Equal(5.00m, r.PosDocumentOrderResult.Documento.Totais.TotalComIva);
+
+            Conduzir(f =>
+            {
+                DataGridView g = Controlo<DataGridView>(f, x => true);
+                Assert.Equal(1, g.Rows.Count);
+                g.Rows[0].Selected = true;
+                Controlo<MioBotao>(f, b => b.Text == "Ok").PerformClick();
+            });
+            Caucao c = frmEscolherCaucao.Run(u, "Devolver");
+            Assert.Equal(5.00m, c.ValorEntregue);
+            Assert.Equal(u.ID, c.refUtilizador);
+
+            Conduzir(f => Controlo<MioBotao>(f, b => b.Text == "Cancelar").PerformClick());
+            Assert.Null(frmEscolherCaucao.Run(u, "Devolver"));
+        }
+
+        [Fact]
+        public void ClienteFinalSoConfirmaComNIFValidoEFacturaComOsDadosTodos()
+        {
+            using (frmVDNovoCliente frm = new frmVDNovoCliente())
+            {
+                Conduzir(f =>
+                {
+                    Func<string, Control> c = nome => f.Controls.Find(nome, true)[0];
+                    c("txtBoxNome").Text = "Ana Silva";
+                    c("txtBoxNIF").Text = "123456780";
+                    Assert.False(c("mioBtnOK").Enabled);
+                    c("txtBoxNIF").Text = "501964843";
+                    Assert.True(c("mioBtnOK").Enabled);
+                    Assert.False(c("btnFactura").Enabled);
+                    c("txtBoxMorada").Text = "Rua A, 1";
+                    c("txtbZip").Text = "1000";
+                    c("txtbZip1").Text = "100";
+                    c("txtbLocalidade").Text = "Lisboa";
+                    Assert.True(c("btnFactura").Enabled);
+                    ((Button)c("btnFactura")).PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, frm.ShowDialog());
+                Assert.True(frm.Facturar);
+                Assert.Equal("501964843", frm.nif);
+                Assert.Equal("Ana Silva", frm.nome);
+                Assert.Equal("Lisboa", frm.Localidade);
+            }
         }
 
         [Fact]
