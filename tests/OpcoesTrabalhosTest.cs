@@ -1,0 +1,204 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using QuabeLor.Business;
+using QuabeLor.Business.Config.Operadores;
+using QuabeLor.Business.Documentos;
+using QuabeLor.Business.Pos;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Business.Utilizadores.Contas;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Forms.Common;
+using QuabeLor.SIGE.POS;
+using QuabeLor.SIGE3.POS.App.Main2;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Pos;
+using QuabeLor.Strings;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>
+    /// The till screen's listings with the main form running: the Z listing created and reprinted, and
+    /// the sales listing printed. Out of the tests' build while frmMain and the option screens are not
+    /// in src/POS.csproj's build (see POS.Tests.csproj).
+    /// </summary>
+    public class OpcoesTrabalhosTest : IDisposable
+    {
+        private static Sige3Database Db { get { return Sige3AppBase.Database; } }
+        private Exception _erro;
+        private frmMain _main;
+
+        /// <summary>The program as the screens see it, when no test has started one.</summary>
+        private class Programa : Sige3AppBase
+        {
+            public Programa()
+            {
+                if (Instance == null) Instance = this;
+            }
+
+            public override int Aplicacao
+            {
+                get { return 1; }
+            }
+        }
+
+        public OpcoesTrabalhosTest()
+        {
+            BaseDados.Ligar();
+            new Programa();
+            Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+            Parametros.Set(Db, "ModoInicial", Modos.POS);
+            Produto.LoadFotoList(Db);
+            Utilizador.LoadFotoList(Db);
+            _main = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial);
+            _main.Show();
+            Esperar(300);
+        }
+
+        public void Dispose()
+        {
+            _main.Hide();
+            _main.Dispose();
+            if (_erro != null)
+                throw new Exception("Na janela: " + _erro.Message, _erro);
+        }
+
+        private static void Esperar(int ms)
+        {
+            DateTime fim = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < fim)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Once a new modal form is shown, does on it what the operator does (5 s at most).</summary>
+        private void Conduzir(Action<Form> accao)
+        {
+            Form[] antes = Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray();
+            Timer t = new Timer { Interval = 100 };
+            int n = 0;
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal && !antes.Contains(x));
+                if (f == null && ++n < 50)
+                    return;
+                t.Stop();
+                if (f == null)
+                    return;
+                try
+                {
+                    accao(f);
+                }
+                catch (Exception ex)
+                {
+                    _erro = _erro ?? ex;
+                    f.DialogResult = DialogResult.Abort;
+                }
+            };
+            t.Start();
+        }
+
+        private static void Premir(Control c, string texto)
+        {
+            MioBotao b = Botoes(c).First(x => x.Text == texto);
+            Assert.True(b.Enabled, texto);
+            b.PerformClick();
+        }
+
+        private static System.Collections.Generic.IEnumerable<MioBotao> Botoes(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                if (x is MioBotao)
+                    yield return (MioBotao)x;
+                foreach (MioBotao b in Botoes(x))
+                    yield return b;
+            }
+        }
+
+        private static void Correr(string classe)
+        {
+            typeof(frmMain).Assembly.GetType("QuabeLor.SIGE3.POS.App.Main2.Opcoes." + classe)
+                .GetMethod("Run", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null, Type.EmptyTypes, null).Invoke(null, null);
+        }
+
+        private static string[] Impressoes()
+        {
+            string pasta = QuabeLor.Print.Status.StatusPrinter.Pasta;
+            return Directory.Exists(pasta) ? Directory.GetFiles(pasta) : new string[0];
+        }
+
+        private static void Vender(string produto, decimal preco)
+        {
+            int u = Db.Insert("insert into utilizadores (nome, entidade_id) values ('Cliente', 1) returning id");
+            UtilizadorConta conta = UtilizadorConta.GetByID(Db.Insert("insert into contas (utilizador_id, entidade_id, saldo) values (@p0, 1, 20) returning id", u));
+            PosSession s = new PosSession(PosSession.Modes.Consumo, conta);
+            s.AddProduct(Produto.GetByID(Db, Db.Insert("insert into produtos (nome, preco, iva) values (@p0, @p1, 23) returning id", produto, preco)), null);
+            Assert.Equal(PosSessionResult.Results.Ok, s.Close(PosSession.CloseSessionMode.Ok, true).Result);
+        }
+
+        [Fact]
+        public void ListagemZCriadaEReimpressa()
+        {
+            Vender("Tosta mista", 2.40m);
+            int zs = Convert.ToInt32(Db.Scalar("select count(*) from listagens_z"));
+            string[] antes = Impressoes();
+            Conduzir(z =>
+            {
+                Conduzir(m => Premir(m, Botoes(m).First().Text));
+                Premir(z, MioResources.Nova);
+                Conduzir(p =>
+                {
+                    DataGridView g = Grelha(p);
+                    g.Rows[g.Rows.Count - 1].Selected = true;
+                    Premir(p, MioResources.Imprimir);
+                    Premir(p, MioResources.Fechar);
+                });
+                Premir(z, MioResources.Imprimir);
+                Premir(z, MioResources.Fechar);
+            });
+            Correr("ListagensZ.frmListagemZ");
+            Assert.Equal(zs + 1, Convert.ToInt32(Db.Scalar("select count(*) from listagens_z")));
+            string[] novas = Impressoes().Except(antes).ToArray();
+            Assert.Contains(novas, f => File.ReadAllText(f).Contains("Tosta mista"));
+        }
+
+        [Fact]
+        public void ListagemDeVendasImpressa()
+        {
+            Vender("Pão de queijo", 1.10m);
+            string[] antes = Impressoes();
+            Conduzir(l =>
+            {
+                DataGridView g = Grelha(l);
+                g.Rows[0].Selected = true;
+                Premir(l, CalteviaResources.Imprimir);
+                Premir(l, CalteviaResources.Fechar);
+            });
+            Correr("ListagemVendas.frmListagemVendas");
+            string[] novas = Impressoes().Except(antes).ToArray();
+            Assert.Contains(novas, f => File.ReadAllText(f).Contains("Pão de queijo"));
+        }
+
+        private static DataGridView Grelha(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                if (x is DataGridView)
+                    return (DataGridView)x;
+                DataGridView g = Grelha(x);
+                if (g != null)
+                    return g;
+            }
+            return null;
+        }
+    }
+}
