@@ -24,8 +24,8 @@ using Timer = System.Windows.Forms.Timer;
 namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>
-    /// The till screen's listings with the main form running: the Z listing created and reprinted, and
-    /// the sales listing printed. Out of the tests' build while frmMain and the option screens are not
+    /// The till screen with the main form running: the till opened with a float and its balance shown,
+    /// the Z listing created and reprinted, and the sales listing printed. Out of the tests' build while frmMain and the option screens are not
     /// in src/POS.csproj's build (see POS.Tests.csproj).
     /// </summary>
     public class OpcoesTrabalhosTest : IDisposable
@@ -58,7 +58,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Utilizador.LoadFotoList(Db);
             _main = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial);
             _main.Show();
-            Esperar(300);
+            Esperar(500);
         }
 
         public void Dispose()
@@ -186,6 +186,71 @@ namespace QuabeLor.SIGE3.POS.Tests
             Correr("ListagemVendas.frmListagemVendas");
             string[] novas = Impressoes().Except(antes).ToArray();
             Assert.Contains(novas, f => File.ReadAllText(f).Contains("Pão de queijo"));
+        }
+
+        [Fact]
+        public void CaixaAbertaComFundoEConsultadoOSaldo()
+        {
+            QuabeLor.Business.Planos.Plano caixa = MioApplication.SIGE.Params.Caixa;
+            Assert.False(caixa.IsInCaixaAberta());
+            Conduzir(fc =>
+            {
+                Conduzir(pergunta =>
+                {
+                    Conduzir(fundo =>
+                    {
+                        TextBox valor = Caixas(fundo).First();
+                        valor.Text = "50";
+                        Conduzir(feito => Botoes(feito).First().PerformClick());
+                        Premir(fundo, MioResources.Confirmar);
+                    });
+                    Premir(pergunta, MioResources.Sim);
+                });
+                Premir(fc, MioResources.AbrirCaixa);
+            });
+            CorrerCom("FechosCaixa.frmFechoCaixa", (object)null);
+            Assert.True(MioApplication.SIGE.Params.Caixa.IsInCaixaAberta());
+            Assert.Equal(1, Convert.ToInt32(Db.Scalar("select count(*) from fechos_caixa where plano_id = @p0 and tipo = 0", caixa.ID)));
+
+            Conduzir(fc =>
+            {
+                Conduzir(saldo =>
+                {
+                    Assert.Contains(Etiquetas(saldo), t => t.Contains(caixa.Nome));
+                    Premir(saldo, MioResources.Fechar);
+                });
+                Premir(fc, MioResources.ConsultarSaldo);
+                Premir(fc, MioResources.Fechar);
+            });
+            CorrerCom("FechosCaixa.frmFechoCaixa", (object)null);
+        }
+
+        private static void CorrerCom(string classe, params object[] args)
+        {
+            typeof(frmMain).Assembly.GetType("QuabeLor.SIGE3.POS.App.Main2.Opcoes." + classe)
+                .GetMethod("Run", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(null, args);
+        }
+
+        private static System.Collections.Generic.IEnumerable<TextBox> Caixas(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                if (x is TextBox)
+                    yield return (TextBox)x;
+                foreach (TextBox t in Caixas(x))
+                    yield return t;
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<string> Etiquetas(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                if (x is Label)
+                    yield return x.Text;
+                foreach (string t in Etiquetas(x))
+                    yield return t;
+            }
         }
 
         private static DataGridView Grelha(Control c)
