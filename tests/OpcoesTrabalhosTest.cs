@@ -25,7 +25,7 @@ namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>
     /// The till screen with the main form running: the till opened with a float and its balance shown,
-    /// the Z listing created and reprinted, and the sales listing printed. Out of the tests' build while frmMain and the option screens are not
+    /// the Z listing created and reprinted, the sales listing printed, and an order placed and delivered. Out of the tests' build while frmMain and the option screens are not
     /// in src/POS.csproj's build (see POS.Tests.csproj).
     /// </summary>
     public class OpcoesTrabalhosTest : IDisposable
@@ -223,6 +223,33 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Premir(fc, MioResources.Fechar);
             });
             CorrerCom("FechosCaixa.frmFechoCaixa", (object)null);
+        }
+
+        [Fact]
+        public void EncomendaFeitaEEntregueNosEcrasDeEncomendas()
+        {
+            Utilizador u = RefeicoesTest.NovoCliente(20);
+            Func<decimal> saldo = () => (decimal)Db.Scalar("select sum(saldo) from contas where utilizador_id = @p0", u.ID);
+            string[] antes = Impressoes();
+            Conduzir(f =>
+            {
+                Botoes(f).First(b => b.Text == "Bolo de aniversário").PerformClick();
+                Premir(f, MioResources.Confirmar);
+            });
+            CorrerCom("frmEncomendasOrder", u, null);
+            Assert.Equal(14.00m, saldo());
+            Assert.Equal("Encomendada", Db.Scalar("select estado from encomendas where utilizador_id = @p0", u.ID));
+
+            Conduzir(f =>
+            {
+                Botoes(f).First(b => b.Text == "Bolo de aniversário").PerformClick();
+                Premir(f, MioResources.Confirmar);
+            });
+            CorrerCom("frmEncomendasDeliver", u, null);
+            Assert.Equal(8.00m, saldo());
+            Assert.Equal("Entregue", Db.Scalar("select estado from encomendas where utilizador_id = @p0", u.ID));
+            if (MioApplication.SIGE.POS.Params.PrintTicket)
+                Assert.Contains(Impressoes().Except(antes), f => File.ReadAllText(f).Contains("Bolo de aniversário"));
         }
 
         private static void CorrerCom(string classe, params object[] args)
