@@ -8,6 +8,7 @@ using QuabeLor.Forms.Common;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
 using QuabeLor.Strings;
+using Params = QuabeLor.Business.MioApplication.SIGE.POS.Params;
 using System.Drawing.Imaging;
 using QuabeLor.Business;
 using QuabeLor.Business.Stocks;
@@ -193,7 +194,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
                     if (e.OldValue > e.NewValue)//decrementing line index
                     {
-                        int i2 = c + i;
+                        int i2 = c + i - 1;
                         grid.Rows[i2].Selected = true;
                     }
                     else

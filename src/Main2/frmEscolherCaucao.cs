@@ -1,6 +1,7 @@
 using QuabeLor.Business.CAES;
 using QuabeLor.Forms.Common;
 using QuabeLor.Forms.NewForms;
+using QuabeLor.Strings;
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -76,10 +77,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             this.Grid.Columns.Add(new DataGridViewTextBoxColumn() { HeaderText = QuabeLor.Strings.MioResources.Valor, DataPropertyName = "ValorEntregue", FillWeight = 20 });
 
 
-            // With no logged-in user the grid stays unbound and empty, and Ok can only return
+            // With no user given the grid stays unbound and empty, and Ok can only return
             // null.
-            if (frmMain.Utilizador != null)
-                this.Grid.DataSource = CaucaoList.GetByUser(frmMain.Utilizador);
+            if (Utilizador != null)
+                this.Grid.DataSource = CaucaoList.GetByUser(Utilizador);
         }
 
         public static Caucao Run(QuabeLor.Business.Utilizadores.Utilizador ut, string text)

@@ -25,9 +25,8 @@ namespace QuabeLor.Business.PortalInformacao
         public DateTime DataEstado { get; set; }
 
         public Utilizador Utilizador { get { return Utilizador.GetByID(Database, refUtilizador); } }
-
-        /// <summary>The store's sale document, read now (null when there is none).</summary>
-        public Documento Documento { get { return refDocumento == 0 ? null : Documentos.Documento.GetByID(Database, refDocumento); } }
+        /// <summary>The sale's document (its products), or null when it has none.</summary>
+        public Documento Documento { get { return refDocumento == 0 ? null : Documento.GetByID(Database, refDocumento); } }
 
         /// <summary>Saves the state and when it changed.</summary>
         public void Update()

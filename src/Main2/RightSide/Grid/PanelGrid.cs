@@ -7,6 +7,7 @@ using QuabeLor.Business.Pos;
 using QuabeLor.Forms.Common;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.Strings;
+using Params = QuabeLor.Business.MioApplication.SIGE.POS.Params;
 
 
 namespace QuabeLor.SIGE3.POS.App.Main2.RightSide.Grid
@@ -177,7 +178,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.RightSide.Grid
                     // Otherwise the selection is moved onto a visible row, so a row stays selected
                     // after scrolling.
                     if (e.OldValue > e.NewValue) {//Up
-                        int LastVisibleRowIndex = DisplayedRowCount + FirstDisplayedRowIndex;
+                        int LastVisibleRowIndex = DisplayedRowCount + FirstDisplayedRowIndex - 1;
                         this.grid.Rows[LastVisibleRowIndex].Selected = true;
                     }
                     else
