@@ -1,4 +1,3 @@
-using POSDios = QuabeLor.SIGE3.POS.App.Main2.POSDios;
 using System.Xml.Serialization;
 
 using System.Windows.Forms;

@@ -33,7 +33,6 @@ using System.Data.SqlClient;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 using System.Xml.Linq;
-using global::Sige3.Resources;
 using Newtonsoft.Json;
 using QuabeLor.Strings;
 using System.ComponentModel.Design;

@@ -29,7 +29,6 @@ using System.Drawing.Printing;
 using System.Net.NetworkInformation;
 using System.Threading;
 using System.Windows.Forms;
-using Data = QuabeLor.SIGE3.POS.App.Main.Data;
 
 namespace QuabeLor.SIGE3.POS.App.Main2
 {
@@ -605,7 +604,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
         // -------------------
         private static bool _ForceChangeEntidade = false;
-        internal static QuabeLor.SIGE.POS.Params parameters = new QuabeLor.SIGE.POS.Params();
 
         private static bool _InCorrecaoVenda = false;
         internal void UserNewTeste()

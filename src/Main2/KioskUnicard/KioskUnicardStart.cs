@@ -81,7 +81,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.KioskUnicard
             else _existemodopagamento = false;
         }
 
-        internal void RefreshTpa(QuabeLor.SIGE3.POS.App.Business.TpaStatus status)
+        internal void RefreshTpa(TpaStatus status)
         {
             // With no default payment mode, the terminal icon is shown as not OK whatever status
             // arrives.
@@ -112,7 +112,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.KioskUnicard
             }
         }
 
-        internal void RefreshImpressora(QuabeLor.SIGE3.POS.App.Business.ImpressoraStatus status)
+        internal void RefreshImpressora(ImpressoraStatus status)
         {
             switch (status)
             {
