@@ -465,7 +465,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             fmain.pageSelector.RefreshPages();
             fmain.pageSelector.ShowBotoes();
 
-            if (!fmain.pageSelector.SelectPaginaInicial())
+            if (!fmain.pageSelector.SelectPaginaInicial(_pageselected, false))
                 fmain.desktop.SelectPage(_pageselected);
         }
         internal void HideBotoes(bool todos = false)
@@ -491,7 +491,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         //---------------------------
         internal static void DocumentoPrintOffLine()
         {
-            QuabeLor.SIGE3.Reports.Financeiros.Documentos.PrintOffline.Print(new Print.ReportSettings(null, false, SettingsTipos.Export));
+            QuabeLor.SIGE3.Reports.Financeiros.Documentos.PrintOffline.Print(new Print.ReportSettings(null, false, Print.SettingsTipos.Export));
         }
 
         internal void ActivaPainelKiosk()
@@ -570,7 +570,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                         continue;
                     }
 
-                    var test = prd.CanBuy(edd.QuantidadeDisponivel);
+                    var test = prd.CanBuy((double)edd.QuantidadeDisponivel);
                     if (!test.IsOk())
                         continue;
                     QuabeLor.Sige3.Pos.PosSessionProdutc prdt = _session.AddProduct(prd.Produto, prd.ParentProduct);

@@ -156,9 +156,9 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
 		private MioTableLayoutPanel tlayout;
 
-		private MioPanel pDetalhes;
+		private CalteviaPanel pDetalhes;
 
-		private MioPanel pdesktop;
+		private CalteviaPanel pdesktop;
 
 		private bool _stop = false;
 
@@ -694,7 +694,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 			// In Refeitorio mode no product page is pre-selected.
 			if (Mode != QuabeLor.SIGE.POS.Modos.Refeitorio)
 			{
-				this.ProductPageSelectFirst();
+				frmMain.ProductPageSelectFirst();
 			}
 			this.SetSize();
 			if (Mode == QuabeLor.SIGE.POS.Modos.Contextual || MioApplication.SIGE.Params.AbrirCaixaAutomaticamente)
@@ -709,8 +709,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 				Sige3AppBase.ProcessarCarregamentos();
 			}
 			InitTakeawayPrinter();
-			this.ActualizarStock();
-			this.RefreshPanels();
+			frmMain.ActualizarStock();
+			frmMain.RefreshPanels();
 			this.desktop.ClearSelection();
 			// The entity name label is shown only when more than one entity exists.
 			if (Sige3AppBase.Entidades.Count > 1)
@@ -726,7 +726,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
 		private void InitTakeawayPrinter()
 		{
-			if (!this.IsPosTakeaway())
+			if (!frmMain.IsPosTakeaway())
 			{
 				return;
 			}
@@ -735,7 +735,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
 		private void StopTakeawayPrinter()
 		{
-			if (!this.IsPosTakeaway())
+			if (!frmMain.IsPosTakeaway())
 			{
 				return;
 			}
@@ -791,7 +791,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 						e.Cancel = true;
 						return;
 					}
-					if (!this.UtilizadorIsOperador())
+					if (!frmMain.UtilizadorIsOperador())
 					{
 						e.Cancel = true;
 						return;

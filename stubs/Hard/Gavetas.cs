@@ -19,6 +19,16 @@ namespace QuabeLor.Applications.Hard.CashDrawers
             aviso(this);
         }
 
+        /// <summary>Quantas vezes a gaveta foi aberta desde o arranque.</summary>
+        public int Aberturas { get; private set; }
+
+        /// <summary>Abre a gaveta: fica uma linha com a hora em Gaveta.txt da pasta das impressões.</summary>
+        public void Abrir()
+        {
+            Aberturas++;
+            System.IO.File.AppendAllText(System.IO.Path.Combine(QuabeLor.Print.Status.StatusPrinter.Pasta, "Gaveta.txt"), System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " aberta\n");
+        }
+
         public void Disconnect(EventConnect aviso)
         {
             ligados -= aviso;

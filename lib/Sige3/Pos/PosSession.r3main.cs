@@ -1,0 +1,102 @@
+using QuabeLor.Business;
+using QuabeLor.Business.CAES;
+using QuabeLor.Business.CentroCustos;
+using QuabeLor.Business.EntregaIncrementals;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Produtos.Refeicoes;
+using QuabeLor.Business.Senhas;
+using QuabeLor.Business.Takeaways;
+using QuabeLor.Business.Terceiros;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Business.VendasSuspensas;
+using System;
+
+namespace QuabeLor.Sige3.Pos
+{
+    /// <summary>
+    /// O que o ecrã principal junta à sessão: o contexto da venda (classe, centro de custo,
+    /// senha, entrega, mesa, takeaway, caução, cliente) e as regras de que páginas ainda
+    /// aceitam produtos.
+    /// </summary>
+    public partial class PosSession
+    {
+        /// <summary>Sessão de uma mesa (venda suspensa) do restaurante, na conta de quem a abriu.</summary>
+        public PosSession(Modes mode, VendaSuspensa venda) : this(mode)
+        {
+            VendaSuspensa = venda;
+            if (venda != null && venda.Utilizador != null) Conta = venda.Utilizador.Conta;
+        }
+
+        public UtilizadorClasse UtilizadorClasse { get; set; }
+        public CentroCusto CentroCusto { get; set; }
+        /// <summary>A senha que paga a sessão (modo Senha).</summary>
+        public Senha Senha { get; set; }
+        /// <summary>A entrega incremental de onde saem os produtos (modo EntregaIncremental).</summary>
+        public EntregaIncremental EntregaIncremental { get; set; }
+        public VendaSuspensa VendaSuspensa { get; set; }
+        /// <summary>True quando a sessão é a de uma mesa do restaurante.</summary>
+        public bool Restaurante { get; private set; }
+        public bool IsTakeaway { get; set; }
+        public TakeawayPostos TakeawayPostos { get; set; }
+        public Periodo TakeawayPeriodo { get; set; }
+        /// <summary>Hora a que o cliente levanta a encomenda takeaway.</summary>
+        public DateTime? HoraEncomenda { get; set; }
+        public Caucao Caucao { get; set; }
+        /// <summary>O cliente (terceiro) indicado na venda directa.</summary>
+        public Terceiro t { get; set; }
+
+        /// <summary>Marca a sessão como a da mesa e põe a mesa nas observações.</summary>
+        public void SetSesaoRestaurante()
+        {
+            Restaurante = true;
+            if (VendaSuspensa != null) Obs = "Mesa " + VendaSuspensa.NumeroMesa;
+        }
+
+        private bool Tem(Predicate<PosSessionProdutc> teste)
+        {
+            return Lines.Exists(teste);
+        }
+
+        private static bool IsRefeicao(PosSessionProdutc l)
+        {
+            return l.Tipo == IPosSessionLineTipos.Refeicao || (l.Produto != null && (l.Produto.Tipo == ProdutoTipos.Refeicao || l.Produto.Tipo == ProdutoTipos.Menu));
+        }
+
+        private static bool IsPasse(PosSessionProdutc l)
+        {
+            return l.Produto != null && l.Produto.Tipo == ProdutoTipos.Passe;
+        }
+
+        private static bool IsParque(PosSessionProdutc l)
+        {
+            return l.Produto != null && (l.Produto.Tipo == ProdutoTipos.ParquePrePago || l.Produto.Tipo == ProdutoTipos.ParquePosPago);
+        }
+
+        /// <summary>Com venda de refeições exclusiva, refeições só num carrinho só de refeições.</summary>
+        public bool PodeAdicionarRefeicao()
+        {
+            if (MioApplication.SIGE.POS.Params.POSVendaRefeicoesExclusivo) return !Tem(l => !IsRefeicao(l));
+            return !(MioApplication.SIGE.POS.Params.POSVendaPassesExclusivo && Tem(IsPasse));
+        }
+
+        /// <summary>Com passes exclusivos, passes só num carrinho só de passes.</summary>
+        public bool PodeAdicionarPasses()
+        {
+            if (MioApplication.SIGE.POS.Params.POSVendaPassesExclusivo) return !Tem(l => !IsPasse(l));
+            return !(MioApplication.SIGE.POS.Params.POSVendaRefeicoesExclusivo && Tem(IsRefeicao));
+        }
+
+        /// <summary>Um só pagamento de parque por venda, e nunca com vendas exclusivas a decorrer.</summary>
+        public bool PodeAdicionarParque()
+        {
+            if (Tem(IsParque)) return false;
+            return !(MioApplication.SIGE.POS.Params.POSVendaRefeicoesExclusivo && Tem(IsRefeicao)) && !(MioApplication.SIGE.POS.Params.POSVendaPassesExclusivo && Tem(IsPasse));
+        }
+
+        /// <summary>Produtos normais: não num carrinho de refeições ou passes exclusivos.</summary>
+        public bool PodeAdicionarProduto()
+        {
+            return !(MioApplication.SIGE.POS.Params.POSVendaRefeicoesExclusivo && Tem(IsRefeicao)) && !(MioApplication.SIGE.POS.Params.POSVendaPassesExclusivo && Tem(IsPasse));
+        }
+    }
+}
