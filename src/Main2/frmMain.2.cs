@@ -66,9 +66,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                 else if (resp.Utilizador != null && resp.Utilizador.CartoesActivos.Count == 1)
                     _cartao = resp.Utilizador.Cartao;
 
-            // CardBase is dereferenced here without a null check, so a response with a null
-            // CardBase throws before the try block and is not logged by the catch below.
-            if (!resp.CardBase.Serial.IsNullOrEmpty())
+            if (resp.CardBase != null && !resp.CardBase.Serial.IsNullOrEmpty())
                 LogPos.Add("Entrada por cartão: " + resp.CardBase.Serial + " > utilizador: " + _cartao?.Utilizador?.ProcessoAsStr + " - " + _cartao?.Utilizador?.Nome);
             try
             {
@@ -134,8 +132,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                     return;
                 }
                 localparam++;
-                // Any mode other than these three is an error, which is logged by the catch below
-                // rather than shown to the user.
+                // The other modes (canteen, enquiry, contextual, sale) identify the user as the
+                // POS does.
                 switch (Mode)
                 {
                     case Modos.POS:
@@ -149,7 +147,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                         UserNewRestaurante(resp.Utilizador);
                         break;
                     default:
-                        throw new Exception("Mode unknown");
+                        UserNewPOS(resp.Utilizador, resp.Manual);
+                        break;
                 }
                 localparam++;
             }

@@ -451,7 +451,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             // The per-item balance check applies only to non-occasional accounts when the check is
             // not deferred to the end, the confirmation test fails and the user needs no
             // authorisation.
-            if (_session.Conta != null && _session.Conta.Tipo != ContaTipos.Eventual && !CalteviaApplication.SIGE.POS.Params.VerificaSaldoFimCompra && !ConfirmCompraVDTest() && !Session.Utilizador.RequerAutorizacao)
+            if (_session.Conta != null && _session.Conta.Tipo != ContaTipos.Eventual && !CalteviaApplication.SIGE.POS.Params.VerificaSaldoFimCompra && !ConfirmCompraVDTest() && !Session.Utilizador.RequerAutorizacaoCompra)
             {
                 bool temSaldo;
                 // For a variable-price product the balance is checked before adding. For a fixed

@@ -541,17 +541,16 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         internal void StopCB()
         {
             // StartCB and StopCB must be called in pairs. Each StartCB adds another handler, so
-            // two starts would process every scan twice. Removing a handler that was never added
-            // does nothing.
-            CalteviaApplication.BarCode.OnBarCodeRead -= BarCode_OnBarCodeRead;
+            // two starts would process every scan twice.
+            CalteviaApplication.BarCode.OnBarCodeRead -= BarCode_OnBarCodeReadBuffer;
         }
 
         internal void StartCB()
         {
-            CalteviaApplication.BarCode.OnBarCodeRead += BarCode_OnBarCodeRead;
+            CalteviaApplication.BarCode.OnBarCodeRead += BarCode_OnBarCodeReadBuffer;
         }
         //------------------------
-        internal static void AddToCart(QuabeLor.Business.EntregaIncrementals.EntregaIncremental _EntregaIncremental, List<QuabeLor.Business.EntregaIncrementalDetalhes.EntregaIncrementalDetalhe> list)
+        internal static void AddToCart(QuabeLor.Business.EntregaIncrementals.EntregaIncremental _EntregaIncremental, List<QuabeLor.Business.EntregaIncrementalDetalhes.EntregaIncrementalDetalhe> list = null)
         {
             SessionOpen(PosSession.Modes.EntregaIncremental, _EntregaIncremental);
 

@@ -9,6 +9,7 @@ using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
 using QuabeLor.SIGE.POS;
 using QuabeLor.SIGE3.POS.App.Main2.Consumo;
+using QuabeLor.SIGE3.POS.App.Main2.KioskUnicard;
 using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Sige3.Pos;
@@ -59,6 +60,27 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         }
 
         #endregion
+
+        private TpaStatus? _statusTpa;
+
+        /// <summary>
+        /// Estado do TPA: guardado (o TPA abre-se em OnLoad, antes de Init criar o quiosque) e
+        /// passado ao quiosque quando existe.
+        /// </summary>
+        private TpaStatus StatusTpa
+        {
+            set
+            {
+                _statusTpa = value;
+                if (kiosk != null) kiosk.StatusTpa = value;
+            }
+        }
+
+        /// <summary>Passa ao quiosque acabado de criar o último estado do TPA.</summary>
+        private void AplicarStatusTpa()
+        {
+            if (_statusTpa.HasValue && kiosk != null) kiosk.StatusTpa = _statusTpa.Value;
+        }
 
         #region Documentos, gaveta
 

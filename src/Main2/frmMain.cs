@@ -235,6 +235,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 			{
 				this.kiosk = new Kiosk.Kiosk(this);
 			}
+			this.AplicarStatusTpa();
 			if (MioApplication.SIGE.POS.Params.KIOSKVD && this.ListaAgendaVD.Count > 0)
 			{
 				this.CheckVendaDirecta();
@@ -311,12 +312,12 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 				// even when no close ran.
 				if (Tpa.PeriodIsOpen)
 				{
-					kiosk.StatusTpa = TpaStatus.OK;
+					StatusTpa = TpaStatus.OK;
 				}
 				else
 				{ 
 					MioApplicationBase.Log("PeriodIsOpen");
-					kiosk.StatusTpa = TpaStatus.NOTOK;
+					StatusTpa = TpaStatus.NOTOK;
 				}
 			}
 			catch (Exception ex)
@@ -372,7 +373,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 				// Any other failure is logged, shown, and marks the terminal status as NOTOK.
 				if (result.Ok || result.Message == "HostDeclined")
 				{
-					kiosk.StatusTpa = TpaStatus.OK;
+					StatusTpa = TpaStatus.OK;
 				}
 				else
 				{
@@ -382,7 +383,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 					{
 						MioApplicationBase.Log("Erro ao abrir modulo de TPA:" + result.Message);
 						MsgBox.GoPOSError("Erro ao abrir modulo de TPA:" + result.Message);
-						kiosk.StatusTpa = TpaStatus.NOTOK;
+						StatusTpa = TpaStatus.NOTOK;
 					}));
 				}
 				this.timerTPA.Start();
@@ -400,7 +401,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 				Result result = frmMain.Tpa.Open();
 				if (result.Ok || result.Message == "HostDeclined")
 				{
-					kiosk.StatusTpa = TpaStatus.OK;
+					StatusTpa = TpaStatus.OK;
 				}
 				else
 				{
@@ -408,7 +409,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 					{
 						MioApplicationBase.Log("Erro ao abrir modulo de TPA:" + result.Message);
 						MsgBox.GoPOSError("Erro ao abrir modulo de TPA:" + result.Message);
-						kiosk.StatusTpa = TpaStatus.NOTOK;
+						StatusTpa = TpaStatus.NOTOK;
 					}));
 				}
 				this.timerTPA.Start();
@@ -476,7 +477,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 			{
 				MioApplicationBase.Log("TPA:" + msg);
 				MsgBox.GoPOSError("TPA:" + msg);
-				kiosk.StatusTpa = TpaStatus.NOTOK;
+				StatusTpa = TpaStatus.NOTOK;
 			}));
 		}
 
