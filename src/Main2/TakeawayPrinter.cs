@@ -50,7 +50,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             {
                 // An order is marked as issued only after its ticket prints. Failed prints are
                 // tried again on the next pass.
-                if (TalaoEncomenda.Print(e, null, false))
+                if (SIGE3.Reports.Takeaways.TalaoEncomenda.Print(e, null, false))
                 {
                     e.Emitido = true;
                     e.Update();

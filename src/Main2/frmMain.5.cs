@@ -126,6 +126,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         public static void FechoCaixaClick()
         {
             QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa.frmFechoCaixa.Run(utilizador);
+            MudarEntidadePedida();
         }
         //------------
         public static void Shutdown()

@@ -225,7 +225,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         }
 
         /// <summary>Muda de entidade se um ecrã o pediu e não há sessão.</summary>
-        internal static void MudarEntidadePedida()
+        private static void MudarEntidadePedida()
         {
             if (!_ForceChangeEntidade || _session != null) return;
             _ForceChangeEntidade = false;
@@ -297,16 +297,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
         #endregion
 
-        #region Opções
-
-        /// <summary>Abre o menu de opções para quem está identificado (botão Opções).</summary>
-        internal static void Opcoes()
-        {
-            frmOpcoes.Run(Utilizador);
-            MudarEntidadePedida();
-            RefreshUtilizador();
-            RefreshPanels();
-        }
+        #region Stock, permissões
 
         /// <summary>Os detalhes (fornecedor, encomenda) da entrada de stock em curso.</summary>
         internal static StockDetalhes EntradaStockDetalhes { get; private set; }
