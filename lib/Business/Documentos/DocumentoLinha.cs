@@ -122,7 +122,7 @@ namespace QuabeLor.Business.Documentos
     }
 
     /// <summary>The lines of a document.</summary>
-    public partial class DocumentoLinhaList : List<DocumentoLinha>
+    public class DocumentoLinhaList : List<DocumentoLinha>
     {
         public DocumentoLinhaList(Sige3Database db)
         {

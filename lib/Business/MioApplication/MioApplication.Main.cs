@@ -1,4 +1,3 @@
-using QuabeLor.Business.Menus;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Types.Enums;
 using System;
@@ -10,7 +9,6 @@ namespace QuabeLor.Business
     {
         public static partial class Params
         {
-            public static bool UsaParque { get { return Parametros.Get("UsaParque", false); } }
             public static bool ConsumoSenhasCustom { get { return Parametros.Get("ConsumoSenhasCustom", false); } }
         }
 
@@ -20,7 +18,6 @@ namespace QuabeLor.Business
             {
                 public static bool AbrirCaixaAutomaticamente { get { return Parametros.Get("AbrirCaixaAutomaticamente", false); } }
                 public static bool PrecoPorClasseUtilizador { get { return Parametros.Get("PrecoPorClasseUtilizador", false); } }
-                public static IntegracoesParams Integracoes { get { return new IntegracoesParams(); } }
             }
 
             public partial class Autocarro
@@ -31,12 +28,6 @@ namespace QuabeLor.Business
                     public static bool BUSVerificaPrecedencia { get { return Parametros.Get("BUSVerificaPrecedencia", false); } }
                     public static bool BUSVerificaPeriodoVenda { get { return Parametros.Get("BUSVerificaPeriodoVenda", true); } }
                 }
-            }
-
-            /// <summary>Parâmetros das integrações com outros sistemas.</summary>
-            public class IntegracoesParams
-            {
-                public bool IntegracaoSIGAActiva { get { return Parametros.Get("IntegracaoSIGAActiva", false); } }
             }
 
             public partial class POS
@@ -55,19 +46,14 @@ namespace QuabeLor.Business
                     /// <summary>Tamanho e posição da janela; 0 deixa-a maximizada.</summary>
                     public static int POSFormHeight { get { return Parametros.Get("POSFormHeight", 0); } }
                     public static int POSFormWidth { get { return Parametros.Get("POSFormWidth", 0); } }
-                    public static int POSStartUPPositionX { get { return Parametros.Get("POSStartUPPositionX", 0); } }
-                    public static int POSStartUPPositionY { get { return Parametros.Get("POSStartUPPositionY", 0); } }
                     public static bool Multioperacoes { get { return Parametros.Get("Multioperacoes", false); } }
                     public static bool ModoRefeitorio { get { return Parametros.Get("ModoRefeitorio", false); } }
-                    public static TipoRefeicoes TipoDeRefeicoes { get { return Parametros.Get("TipoDeRefeicoes", TipoRefeicoes.RefeicoesMarcadas); } }
                     public static bool VDUtilizadorPedeDados { get { return Parametros.Get("VDUtilizadorPedeDados", false); } }
                     public static bool VDUsaClienteFinal { get { return Parametros.Get("VDUsaClienteFinal", true); } }
                     public static ImprimePreVendaTipos ImprimePreVenda { get { return Parametros.Get("ImprimePreVenda", ImprimePreVendaTipos.Nenhum); } }
                     public static bool POSVendaRefeicoesExclusivo { get { return Parametros.Get("POSVendaRefeicoesExclusivo", false); } }
                     public static bool POSVendaPassesExclusivo { get { return Parametros.Get("POSVendaPassesExclusivo", false); } }
                     public static bool HideRefeicoes { get { return Parametros.Get("HideRefeicoes", false); } }
-                    public static bool BusShow { get { return Parametros.Get("BusShow", true); } }
-                    public static bool POSParqueShow { get { return Parametros.Get("POSParqueShow", true); } }
                     public static bool PedirObservacoes { get { return Parametros.Get("PedirObservacoes", false); } }
                     public static bool PermiteAnularEncomendasKiosk { get { return Parametros.Get("PermiteAnularEncomendasKiosk", false); } }
                     public static bool PermiteEntregarEncomendasKiosk { get { return Parametros.Get("PermiteEntregarEncomendasKiosk", false); } }

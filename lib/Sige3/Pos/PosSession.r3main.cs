@@ -7,7 +7,6 @@ using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Business.Senhas;
 using QuabeLor.Business.Takeaways;
 using QuabeLor.Business.Terceiros;
-using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.VendasSuspensas;
 using System;
 
@@ -27,7 +26,6 @@ namespace QuabeLor.Sige3.Pos
             if (venda != null && venda.Utilizador != null) Conta = venda.Utilizador.Conta;
         }
 
-        public UtilizadorClasse UtilizadorClasse { get; set; }
         public CentroCusto CentroCusto { get; set; }
         /// <summary>A senha que paga a sessão (modo Senha).</summary>
         public Senha Senha { get; set; }
