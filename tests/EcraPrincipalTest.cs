@@ -3,6 +3,8 @@ using System.Drawing;
 using System.IO;
 using QuabeLor.Applications;
 using QuabeLor.Business.Menus;
+using QuabeLor.Business.Pos;
+using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Business.Takeaways;
 using QuabeLor.Data.Sige3;
@@ -120,6 +122,27 @@ namespace QuabeLor.SIGE3.POS.Tests
             db.Execute("insert into menus_registo_consumo_prato (classe_id) values (@p0)", aluno);
             classes.SelectAll();
             Assert.Equal(aluno, Assert.Single(classes).refUtilizadorClasse);
+        }
+    
+        [Fact]
+        public void EntradaDeStockPoeOsProdutosNoArmazemDoPostoECancelarNaoMexe()
+        {
+            Sige3Database db = Sige3AppBase.Database;
+            int armazem = Sige3AppBase.Info.Computer.refArmazem;
+            tblProduto sand = ProdutosTest.Por("SAND");
+            decimal antes = QuabeLor.Business.Stocks.StockArmazem.Get(db, sand.ID, armazem);
+            PosSession cancelada = new PosSession(PosSession.Modes.IntoPos);
+            cancelada.AddProduct(sand, null);
+            Assert.Equal(PosSessionResult.Results.Ok, cancelada.Close(PosSession.CloseSessionMode.Voltar, false).Result);
+            Assert.Equal(antes, QuabeLor.Business.Stocks.StockArmazem.Get(db, sand.ID, armazem));
+
+            PosSession entrada = new PosSession(PosSession.Modes.IntoPos) { EntradaDocumento = "Fornecedor A / ENC-7" };
+            entrada.AddProduct(sand, null).SetQuant(3);
+            PosSessionResult r = entrada.Close(PosSession.CloseSessionMode.Normal, false);
+            Assert.Equal(PosSessionResult.Results.Ok, r.Result);
+            Assert.Null(r.Doc);
+            Assert.Equal(antes + 3, QuabeLor.Business.Stocks.StockArmazem.Get(db, sand.ID, armazem));
+            Assert.Equal("Fornecedor A / ENC-7", db.Scalar("select documento from stock_movimentos where produto_id = @p0 and tipo = 'Entrada' order by id desc limit 1", sand.ID));
         }
     }
 }

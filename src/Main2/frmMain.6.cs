@@ -84,12 +84,11 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
         #region Documentos, gaveta
 
-        /// <summary>Imprime o talão do documento e guarda-o como último impresso.</summary>
+        /// <summary>Imprime o talão do documento na impressora do posto.</summary>
         internal static void DocumentoPrint(Documento doc)
         {
             if (doc == null) return;
             QuabeLor.SIGE3.Reports.Financeiros.Documentos.PrintTicket2.Print(doc);
-            _lastdocprint = true;
         }
 
         /// <summary>Segunda via de um documento (primeiro/último do dia).</summary>
@@ -304,7 +303,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
         /// <summary>
         /// Entrada de stock: pede fornecedor e número da encomenda e abre uma sessão de entrada,
-        /// onde os produtos escolhidos são as quantidades que entram.
+        /// onde os produtos escolhidos são as quantidades que entram no armazém ao fechar.
         /// </summary>
         internal static void POSEntrada()
         {
@@ -314,6 +313,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             EntradaStockDetalhes = detalhes;
             fmain.panelRightSide.HideBackImage();
             _session = new PosSession(PosSession.Modes.IntoPos);
+            _session.EntradaDocumento = (detalhes.Fornecedor == null ? "" : detalhes.Fornecedor.Nome + " / ") + detalhes.NumeroEncomenda;
             fmain.kiosk.Hide();
             Active = true;
             RefreshUtilizador();

@@ -299,6 +299,7 @@ namespace QuabeLor.Sige3.Pos
         /// </summary>
         public PosSessionResult Close(CloseSessionMode mode, bool terminarCarregamento)
         {
+            if (Mode == Modes.IntoPos) return CloseEntrada(mode);
             if (mode == CloseSessionMode.Cancelar || Lines.Count == 0)
                 return new PosSessionResult(PosSessionResult.Results.Ok);
             bool devolucao = mode == CloseSessionMode.Devolucao || Mode == Modes.Devolucao;

@@ -2,9 +2,13 @@ using QuabeLor.Business;
 using QuabeLor.Business.CAES;
 using QuabeLor.Business.CentroCustos;
 using QuabeLor.Business.EntregaIncrementals;
+using QuabeLor.Business.Pos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Business.Senhas;
+using QuabeLor.Business.Stocks;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Sige3.Business;
 using QuabeLor.Business.Takeaways;
 using QuabeLor.Business.Terceiros;
 using QuabeLor.Business.VendasSuspensas;
@@ -42,6 +46,34 @@ namespace QuabeLor.Sige3.Pos
         public Caucao Caucao { get; set; }
         /// <summary>O cliente (terceiro) indicado na venda directa.</summary>
         public Terceiro t { get; set; }
+
+        /// <summary>Fornecedor e número da encomenda de uma entrada de stock (modo IntoPos).</summary>
+        public string EntradaDocumento { get; set; }
+
+        /// <summary>
+        /// Fecha uma entrada de stock: cada linha entra no armazém do posto, com o movimento
+        /// "Entrada" e o documento do fornecedor; cancelar não mexe no stock.
+        /// </summary>
+        private PosSessionResult CloseEntrada(CloseSessionMode mode)
+        {
+            if (mode == CloseSessionMode.Cancelar || Lines.Count == 0)
+                return new PosSessionResult(PosSessionResult.Results.Ok);
+            Sige3Database db = Sige3AppBase.Database;
+            int armazem = Sige3AppBase.Info.Computer.refArmazem;
+            db.StartTransactionIfStartedByMe(true);
+            try
+            {
+                foreach (PosSessionProdutc l in Lines)
+                    StockArmazem.Movimentar(db, l.Produto.ID, armazem, (decimal)l.Quant, "Entrada", EntradaDocumento);
+                db.CommitIfStartedByMe(true);
+            }
+            catch (Exception ex)
+            {
+                db.RollbackIfStartedByMe(true);
+                return new PosSessionResult(PosSessionResult.Results.ErroGerarDocumento) { ErrorMsg = ex.Message };
+            }
+            return new PosSessionResult(PosSessionResult.Results.Ok);
+        }
 
         /// <summary>Marca a sessão como a da mesa e põe a mesa nas observações.</summary>
         public void SetSesaoRestaurante()
