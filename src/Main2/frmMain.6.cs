@@ -141,33 +141,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             fmain.pageSelector.ShowBotoes();
         }
 
-        internal static bool CanShowRefeicoes()
-        {
-            return !MioApplication.SIGE.POS.Params.HideRefeicoes && (_session == null || _session.PodeAdicionarRefeicao());
-        }
-
-        internal static bool CanShowBus()
-        {
-            return MioApplication.SIGE.POS.Params.BusShow && (_session == null || _session.PodeAdicionarPasses());
-        }
-
-        internal static bool CanShowParque()
-        {
-            return MioApplication.SIGE.POS.Params.POSParqueShow && MioApplication.Params.UsaParque && (_session == null || _session.PodeAdicionarParque());
-        }
-
-        internal static bool CanShowMenuEmentas()
-        {
-            return _session == null || _session.PodeAdicionarProduto();
-        }
-
-        /// <summary>Se o produto pode ser vendido a quem está na sessão (para pintar o botão).</summary>
-        internal static ProdutoVendaResult ProductCanBuy(double quant, QuabeLor.SIGE3.POS.App.ProductPages.Product prod)
-        {
-            if (prod == null) return ProdutoVendaResult.ProdutoNull();
-            return prod.CanBuyCached(quant);
-        }
-
         #endregion
 
         #region Sessão
@@ -237,7 +210,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
         #region Refeitório
 
-        /// <summary>O período de refeição em uso no refeitório (o mesmo que o ecrã calcula ao abrir).</summary>
+        /// <summary>
+        /// O período de refeição em uso: o campo _refeitorioPeriodo que o ecrã calcula ao abrir e
+        /// que as páginas de menus e refeições lêem (um só período para todos).
+        /// </summary>
         public static Periodo PeriodoSelecionado
         {
             get { return _refeitorioPeriodo; }

@@ -50,7 +50,6 @@ namespace QuabeLor.Business
                     public static bool ModoRefeitorio { get { return Parametros.Get("ModoRefeitorio", false); } }
                     public static bool VDUtilizadorPedeDados { get { return Parametros.Get("VDUtilizadorPedeDados", false); } }
                     public static bool VDUsaClienteFinal { get { return Parametros.Get("VDUsaClienteFinal", true); } }
-                    public static ImprimePreVendaTipos ImprimePreVenda { get { return Parametros.Get("ImprimePreVenda", ImprimePreVendaTipos.Nenhum); } }
                     public static bool POSVendaRefeicoesExclusivo { get { return Parametros.Get("POSVendaRefeicoesExclusivo", false); } }
                     public static bool POSVendaPassesExclusivo { get { return Parametros.Get("POSVendaPassesExclusivo", false); } }
                     public static bool HideRefeicoes { get { return Parametros.Get("HideRefeicoes", false); } }
