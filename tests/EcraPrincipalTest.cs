@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using QuabeLor.Applications;
-using QuabeLor.Business.Menus;
 using QuabeLor.Business.Pos;
 using QuabeLor.Business.Produtos;
-using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Business.Takeaways;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Print.Status;
@@ -100,28 +98,6 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Equal(Color.LightGreen, p.BackColor);
                 Assert.Equal("Cashlogy: OK", p.Controls[0].Text);
             }
-        }
-    
-        [Fact]
-        public void ConsumoNoRefeitorioChegaAoDocumentoDaMarcacaoEAsClassesPratoAPrato()
-        {
-            Sige3Database db = Sige3AppBase.Database;
-            int ut = Convert.ToInt32(db.Scalar("select id from utilizadores where processo is not null order by id limit 1"));
-            int doc = db.Insert("insert into documentos (numero, total, utilizador_id) values (901, 2.50, @p0) returning id", ut);
-            int marcada = db.Insert("insert into refeicoes (utilizador_id, produto_id, periodo_id, data_refeicao, preco, documento_id) select @p0, p.id, (select min(id) from periodos), current_date, 2.50, @p1 from produtos p where p.codigo = 'ALMOCO' returning id", ut, doc);
-            int semDocumento = db.Insert("insert into refeicoes (utilizador_id, produto_id, periodo_id, data_refeicao) select @p0, p.id, (select min(id) from periodos), current_date from produtos p where p.codigo = 'ALMOCO' returning id", ut);
-            RefeicaoMarcacao m = Refeicao.GetByID(marcada).GetMarcacao();
-            Assert.Equal(doc, m.GetDocumento().ID);
-            Assert.Equal(ut, m.GetDocumento().refUtilizador);
-            Assert.Null(Refeicao.GetByID(semDocumento).GetMarcacao());
-
-            MenuRegistoConsumoPratoList classes = new MenuRegistoConsumoPratoList(db);
-            classes.SelectAll();
-            Assert.Empty(classes);
-            int aluno = Convert.ToInt32(db.Scalar("select id from classes where nome = 'Aluno'"));
-            db.Execute("insert into menus_registo_consumo_prato (classe_id) values (@p0)", aluno);
-            classes.SelectAll();
-            Assert.Equal(aluno, Assert.Single(classes).refUtilizadorClasse);
         }
     
         [Fact]

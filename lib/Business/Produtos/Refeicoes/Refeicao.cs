@@ -8,7 +8,7 @@ using QuabeLor.Sige3.Business;
 namespace QuabeLor.Business.Produtos.Refeicoes
 {
     /// <summary>A booked meal of a user: product, canteen, period and day; consumed or cancelled.</summary>
-    public partial class Refeicao
+    public class Refeicao
     {
         public long ID { get; set; }
         public int refUtilizador { get; set; }
