@@ -11,7 +11,7 @@ namespace QuabeLor.Business.EntregaIncrementals
     /// A paid order delivered bit by bit: each detail holds a product, the quantity paid and the
     /// quantity already handed out. Nothing is delivered past its balance.
     /// </summary>
-    public partial class EntregaIncremental
+    public class EntregaIncremental
     {
         public int ID { get; set; }
         public int refDocumento { get; set; }
