@@ -29,7 +29,6 @@ using System.Drawing.Printing;
 using System.Net.NetworkInformation;
 using System.Threading;
 using System.Windows.Forms;
-using Data = QuabeLor.SIGE3.POS.App.Main.Data;
 
 namespace QuabeLor.SIGE3.POS.App.Main2
 {
@@ -127,6 +126,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         public static void FechoCaixaClick()
         {
             QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa.frmFechoCaixa.Run(utilizador);
+            MudarEntidadePedida();
         }
         //------------
         public static void Shutdown()
@@ -466,7 +466,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             fmain.pageSelector.RefreshPages();
             fmain.pageSelector.ShowBotoes();
 
-            if (!fmain.pageSelector.SelectPaginaInicial())
+            if (!fmain.pageSelector.SelectPaginaInicial(_pageselected, false))
                 fmain.desktop.SelectPage(_pageselected);
         }
         internal void HideBotoes(bool todos = false)
@@ -492,7 +492,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         //---------------------------
         internal static void DocumentoPrintOffLine()
         {
-            QuabeLor.SIGE3.Reports.Financeiros.Documentos.PrintOffline.Print(new Print.ReportSettings(null, false, SettingsTipos.Export));
+            QuabeLor.SIGE3.Reports.Financeiros.Documentos.PrintOffline.Print(new Print.ReportSettings(null, false, Print.SettingsTipos.Export));
         }
 
         internal void ActivaPainelKiosk()
@@ -542,17 +542,16 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         internal void StopCB()
         {
             // StartCB and StopCB must be called in pairs. Each StartCB adds another handler, so
-            // two starts would process every scan twice. Removing a handler that was never added
-            // does nothing.
-            CalteviaApplication.BarCode.OnBarCodeRead -= BarCode_OnBarCodeRead;
+            // two starts would process every scan twice.
+            CalteviaApplication.BarCode.OnBarCodeRead -= BarCode_OnBarCodeReadBuffer;
         }
 
         internal void StartCB()
         {
-            CalteviaApplication.BarCode.OnBarCodeRead += BarCode_OnBarCodeRead;
+            CalteviaApplication.BarCode.OnBarCodeRead += BarCode_OnBarCodeReadBuffer;
         }
         //------------------------
-        internal static void AddToCart(QuabeLor.Business.EntregaIncrementals.EntregaIncremental _EntregaIncremental, List<QuabeLor.Business.EntregaIncrementalDetalhes.EntregaIncrementalDetalhe> list)
+        internal static void AddToCart(QuabeLor.Business.EntregaIncrementals.EntregaIncremental _EntregaIncremental, List<QuabeLor.Business.EntregaIncrementalDetalhes.EntregaIncrementalDetalhe> list = null)
         {
             SessionOpen(PosSession.Modes.EntregaIncremental, _EntregaIncremental);
 
@@ -571,7 +570,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                         continue;
                     }
 
-                    var test = prd.CanBuy(edd.QuantidadeDisponivel);
+                    var test = prd.CanBuy((double)edd.QuantidadeDisponivel);
                     if (!test.IsOk())
                         continue;
                     QuabeLor.Sige3.Pos.PosSessionProdutc prdt = _session.AddProduct(prd.Produto, prd.ParentProduct);
@@ -605,7 +604,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
         // -------------------
         private static bool _ForceChangeEntidade = false;
-        internal static QuabeLor.SIGE.POS.Params parameters = new QuabeLor.SIGE.POS.Params();
 
         private static bool _InCorrecaoVenda = false;
         internal void UserNewTeste()

@@ -156,9 +156,9 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
 		private MioTableLayoutPanel tlayout;
 
-		private MioPanel pDetalhes;
+		private CalteviaPanel pDetalhes;
 
-		private MioPanel pdesktop;
+		private CalteviaPanel pdesktop;
 
 		private bool _stop = false;
 
@@ -235,6 +235,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 			{
 				this.kiosk = new Kiosk.Kiosk(this);
 			}
+			this.AplicarStatusTpa();
 			if (MioApplication.SIGE.POS.Params.KIOSKVD && this.ListaAgendaVD.Count > 0)
 			{
 				this.CheckVendaDirecta();
@@ -311,12 +312,12 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 				// even when no close ran.
 				if (Tpa.PeriodIsOpen)
 				{
-					kiosk.StatusTpa = TpaStatus.OK;
+					StatusTpa = TpaStatus.OK;
 				}
 				else
 				{ 
 					MioApplicationBase.Log("PeriodIsOpen");
-					kiosk.StatusTpa = TpaStatus.NOTOK;
+					StatusTpa = TpaStatus.NOTOK;
 				}
 			}
 			catch (Exception ex)
@@ -372,7 +373,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 				// Any other failure is logged, shown, and marks the terminal status as NOTOK.
 				if (result.Ok || result.Message == "HostDeclined")
 				{
-					kiosk.StatusTpa = TpaStatus.OK;
+					StatusTpa = TpaStatus.OK;
 				}
 				else
 				{
@@ -382,7 +383,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 					{
 						MioApplicationBase.Log("Erro ao abrir modulo de TPA:" + result.Message);
 						MsgBox.GoPOSError("Erro ao abrir modulo de TPA:" + result.Message);
-						kiosk.StatusTpa = TpaStatus.NOTOK;
+						StatusTpa = TpaStatus.NOTOK;
 					}));
 				}
 				this.timerTPA.Start();
@@ -400,7 +401,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 				Result result = frmMain.Tpa.Open();
 				if (result.Ok || result.Message == "HostDeclined")
 				{
-					kiosk.StatusTpa = TpaStatus.OK;
+					StatusTpa = TpaStatus.OK;
 				}
 				else
 				{
@@ -408,7 +409,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 					{
 						MioApplicationBase.Log("Erro ao abrir modulo de TPA:" + result.Message);
 						MsgBox.GoPOSError("Erro ao abrir modulo de TPA:" + result.Message);
-						kiosk.StatusTpa = TpaStatus.NOTOK;
+						StatusTpa = TpaStatus.NOTOK;
 					}));
 				}
 				this.timerTPA.Start();
@@ -476,7 +477,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 			{
 				MioApplicationBase.Log("TPA:" + msg);
 				MsgBox.GoPOSError("TPA:" + msg);
-				kiosk.StatusTpa = TpaStatus.NOTOK;
+				StatusTpa = TpaStatus.NOTOK;
 			}));
 		}
 
@@ -694,7 +695,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 			// In Refeitorio mode no product page is pre-selected.
 			if (Mode != QuabeLor.SIGE.POS.Modos.Refeitorio)
 			{
-				this.ProductPageSelectFirst();
+				frmMain.ProductPageSelectFirst();
 			}
 			this.SetSize();
 			if (Mode == QuabeLor.SIGE.POS.Modos.Contextual || MioApplication.SIGE.Params.AbrirCaixaAutomaticamente)
@@ -709,8 +710,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 				Sige3AppBase.ProcessarCarregamentos();
 			}
 			InitTakeawayPrinter();
-			this.ActualizarStock();
-			this.RefreshPanels();
+			frmMain.ActualizarStock();
+			frmMain.RefreshPanels();
 			this.desktop.ClearSelection();
 			// The entity name label is shown only when more than one entity exists.
 			if (Sige3AppBase.Entidades.Count > 1)
@@ -726,7 +727,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
 		private void InitTakeawayPrinter()
 		{
-			if (!this.IsPosTakeaway())
+			if (!frmMain.IsPosTakeaway())
 			{
 				return;
 			}
@@ -735,7 +736,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
 		private void StopTakeawayPrinter()
 		{
-			if (!this.IsPosTakeaway())
+			if (!frmMain.IsPosTakeaway())
 			{
 				return;
 			}
@@ -791,7 +792,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 						e.Cancel = true;
 						return;
 					}
-					if (!this.UtilizadorIsOperador())
+					if (!frmMain.UtilizadorIsOperador())
 					{
 						e.Cancel = true;
 						return;
