@@ -20,6 +20,7 @@ using QuabeLor.Business.Hardware;
 using QuabeLor.Hardware;
 using QuabeLor.Utils;
 using POSPanel = QuabeLor.SIGE3.POS.App.Components.POSPanel;
+using QuabeLor.Business.Utilizadores.Refeicoes;
 using QuabeLor.Data.Sige3;
 
 namespace QuabeLor.SIGE3.POS.App.Main2

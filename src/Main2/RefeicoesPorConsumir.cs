@@ -1,3 +1,4 @@
+using QuabeLor.Business.Utilizadores.Refeicoes;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Produtos.Refeicoes;
 

@@ -1,6 +1,7 @@
 using QuabeLor.Business.Takeaways;
 using QuabeLor.Sige3.Business;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop;
+using QuabeLor.SIGE3.Reports.Takeaways;
 using System.Timers;
 
 namespace QuabeLor.SIGE3.POS.App.Main2

@@ -13,6 +13,7 @@ using QuabeLor;
 using QuabeLor.Forms.Containers;
 using QuabeLor.Forms.NewForms;
 using QuabeLor.Forms.NewForms.ToutchInterface;
+using QuabeLor.Business.Logs;
 using QuabeLor.SIGE;
 using QuabeLor.SIGE3.POS.App.Main2.PageSelector;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop;

@@ -6,9 +6,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2
     /// <summary>What the page selector and the product pages ask the main form.</summary>
     public partial class frmMain
     {
-        /// <summary>Canteen period chosen at the till (takeaway agenda, meal consumption).</summary>
-        public static Periodo PeriodoSelecionado { get; set; }
-
         /// <summary>Meals are booked for a known customer: needs a session with a user.</summary>
         internal static bool CanShowRefeicoes()
         {

@@ -18,6 +18,12 @@ namespace QuabeLor.Business.Documentos
             set { _refArmazem = value; }
         }
 
+        /// <summary>The class of the user the document was made for (null when none).</summary>
+        public QuabeLor.Business.Utilizadores.UtilizadorClasse UtilizadorClasse
+        {
+            get { return QuabeLor.Business.Utilizadores.UtilizadorClasse.Select(Database, refUtilizadorClasse); }
+        }
+
         /// <summary>The account the document was paid from (its conta).</summary>
         public int refUtilizadorConta
         {

@@ -3,6 +3,7 @@ using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Forms;
 using QuabeLor.Forms.Common;
+using QuabeLor.Forms.FormBases;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop;

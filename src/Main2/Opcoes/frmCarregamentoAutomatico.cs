@@ -9,6 +9,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
     using QuabeLor.Business.Config.RedeSIGE.Postos;
     using QuabeLor.Business.Documentos;
     using QuabeLor.Business.Hardware.Money;
+    using QuabeLor.Business.Logs;
     using QuabeLor.Business.Planos;
     using QuabeLor.Forms;
     using QuabeLor.Forms.Common;

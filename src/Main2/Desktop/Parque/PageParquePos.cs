@@ -9,6 +9,7 @@ using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Business.Produtos;
 
+using QuabeLor.Business.Interfaces;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop.Parque;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Parque

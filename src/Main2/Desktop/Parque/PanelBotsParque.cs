@@ -7,6 +7,7 @@ using QuabeLor.Strings;
 using QuabeLor.Business;
 using QuabeLor.Business.Pos;
 using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Interfaces;
 using QuabeLor.Sige3.Pos;
 
 

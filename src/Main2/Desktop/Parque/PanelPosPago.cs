@@ -4,6 +4,7 @@ using QuabeLor.Forms.Common;
 using QuabeLor.Strings;
 using QuabeLor.Business;
 using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Interfaces;
 using QuabeLor.Business.ControloAcessos;
 using System.Drawing;
 

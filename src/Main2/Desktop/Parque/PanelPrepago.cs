@@ -8,6 +8,7 @@ using QuabeLor.Business.Produtos;
 using System.Drawing;
 
 
+using QuabeLor.Business.Interfaces;
 using QuabeLor.Business.Utilizadores;
 
 namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Parque

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using QuabeLor.Forms.Common;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop;
+using QuabeLor.Business.Utilizadores.Refeicoes;
 using QuabeLor.Business;
 using QuabeLor.Sige3.Refeicoes;
 using QuabeLor.Sige3.Escaloes;
