@@ -11,7 +11,7 @@ namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>
     /// A database of the tests' own (the App.config database with the suffix _test, or SIGE3_TEST_DB), made anew
-    /// with the schema and the example data, and the program connected to it as terminal POS01.
+    /// with the schema and the example data, and the program made and connected to it as terminal POS01.
     /// </summary>
     public class BaseDados
     {
@@ -39,7 +39,11 @@ namespace QuabeLor.SIGE3.POS.Tests
             foreach (string f in files)
                 Sige3AppBase.Database.Execute(File.ReadAllText(f));
             Sige3AppBase.Connect(ConnectionString, "POS01");
+            Programa = new QuabeLor.SIGE3.POS.App.Program();
         }
+
+        /// <summary>The program, as Main makes it (Sige3AppBase.Instance).</summary>
+        internal static QuabeLor.SIGE3.POS.App.Program Programa { get; private set; }
 
         /// <summary>Makes sure the connection above is made before a test runs.</summary>
         public static void Ligar()

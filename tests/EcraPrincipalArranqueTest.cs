@@ -89,7 +89,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                 MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
                 Esperar(500);
                 Assert.NotNull(frmMain.Session);
-                Assert.Equal(1001, frmMain.Utilizador.Processo);
+                Assert.Equal("Ana", frmMain.Utilizador.Nome);
                 frmMain.SessionCancel();
                 Assert.Null(frmMain.Session);
                 f.Hide();
@@ -104,10 +104,11 @@ namespace QuabeLor.SIGE3.POS.Tests
             Db.Execute("update series set ultimo_numero = ultimo_numero + 3 where codigo = 'FS2026'");
             try
             {
-                Type tipo = typeof(frmMain).Assembly.GetType("QuabeLor.SIGE3.POS.App.Program");
-                Sige3AppBase programa = (Sige3AppBase)Activator.CreateInstance(tipo, true);
-                typeof(Sige3AppBase).GetMethod("RunStartAfter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(programa, null);
-                Assert.True(programa.IsStopped);
+                using (frmMain f = Arrancar(Modos.POS))
+                {
+                    typeof(Sige3AppBase).GetMethod("RunStartAfter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(BaseDados.Programa, null);
+                    Assert.True(BaseDados.Programa.IsStopped);
+                }
             }
             finally
             {

@@ -34,24 +34,10 @@ namespace QuabeLor.SIGE3.POS.Tests
         private Exception _erro;
         private frmMain _main;
 
-        /// <summary>The program as the screens see it, when no test has started one.</summary>
-        private class Programa : Sige3AppBase
-        {
-            public Programa()
-            {
-                if (Instance == null) Instance = this;
-            }
-
-            public override int Aplicacao
-            {
-                get { return 1; }
-            }
-        }
 
         public OpcoesTrabalhosTest()
         {
             BaseDados.Ligar();
-            new Programa();
             Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
             Parametros.Set(Db, "ModoInicial", Modos.POS);
             Produto.LoadFotoList(Db);

@@ -122,19 +122,6 @@ namespace QuabeLor.SIGE3.POS.Tests
             }
         }
 
-        /// <summary>The program as the printouts see it (its name), when no test has started one.</summary>
-        private class Programa : Sige3AppBase
-        {
-            public Programa()
-            {
-                if (Instance == null) Instance = this;
-            }
-
-            public override int Aplicacao
-            {
-                get { return 1; }
-            }
-        }
 
         [Fact]
         public void ExtractoDeCaixaNoQuiosqueNewVisionImprimeDataEDescricaoDeCadaMovimento()
@@ -143,7 +130,6 @@ namespace QuabeLor.SIGE3.POS.Tests
             var db = Sige3AppBase.Database;
             int plano = Convert.ToInt32(db.Scalar("insert into planos (codigo, nome, tipo, entidade_id) values ('NV' || nextval('planos_id_seq'), 'Caixa do quiosque', 'Caixa', 1) returning id"));
             db.Execute("insert into movimentos_plano (plano_id, data, valor, descricao) values (@p0, @p1, 12.50, 'Carregamento NV'), (@p0, @p1, 5, 'Venda NV')", plano, new DateTime(2026, 3, 4, 10, 0, 0));
-            new Programa();
             FechoCaixa fc = new FechoCaixa(db) { refPlano = plano, Data = new DateTime(2026, 3, 4, 18, 0, 0), refPosto = Sige3AppBase.Info.Computer.ID };
 
             QuabeLor.NewVision.PrintNewVision.Print(fc);

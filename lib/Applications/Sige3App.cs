@@ -15,7 +15,6 @@ namespace QuabeLor.Applications
     {
         public static void Run(Sige3App app)
         {
-            Instance = app;
             IMioAppForms forms = (IMioAppForms)app;
             Application.EnableVisualStyles();
             QuabeLor.Forms.Common.MioBotao.VerificaPermissao = accao => SecurityNS.Securities.CheckSecurity(QuabeLor.Types.Enums.ActionType.Execute, accao).Ok;

@@ -22,7 +22,13 @@ namespace QuabeLor.Sige3.Business
     public abstract partial class Sige3AppBase : MioApplicationBase
     {
         public static Sige3Database Database { get; set; }
-        public static Sige3AppBase Instance { get; protected set; }
+        /// <summary>The running program: the one instance made at its start.</summary>
+        public static Sige3AppBase Instance { get; private set; }
+
+        protected Sige3AppBase()
+        {
+            Instance = this;
+        }
         public static Sige3Info Info { get; } = new Sige3Info();
 
         /// <summary>The database's clock, so every terminal dates alike.</summary>
@@ -99,7 +105,9 @@ namespace QuabeLor.Sige3.Business
             Stopped = true;
             ForceClosing = true;
             Log("Aplicação terminada");
-            Application.Exit();
+            // Before the main form runs, Run sees IsStopped and returns; afterwards the loop ends.
+            if (Application.MessageLoop)
+                Application.Exit();
         }
     }
 }

@@ -13,10 +13,13 @@ namespace QuabeLor.Strings
                 CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace);
         }
 
-        /// <summary>By day only (the time is ignored): &gt; 0 when a is a later day than b.</summary>
+        /// <summary>
+        /// By day only (the time is ignored): &gt; 0 when a is an earlier day than b (a validity
+        /// date before today has passed; sorted lists come newest first).
+        /// </summary>
         public static int Dates(DateTime a, DateTime b)
         {
-            return a.Date.CompareTo(b.Date);
+            return b.Date.CompareTo(a.Date);
         }
 
         /// <summary>As Dates; a missing date is before any other.</summary>
@@ -24,7 +27,7 @@ namespace QuabeLor.Strings
         {
             if (!a.HasValue || !b.HasValue)
             {
-                return a.HasValue.CompareTo(b.HasValue);
+                return b.HasValue.CompareTo(a.HasValue);
             }
             return Dates(a.Value, b.Value);
         }

@@ -10,10 +10,10 @@ namespace QuabeLor
             return string.IsNullOrEmpty(texto);
         }
 
-        /// <summary>Compara só os dias (sem horas): negativo antes, 0 no mesmo dia, positivo depois.</summary>
+        /// <summary>Compara só os dias (sem horas), como MioCompare.Dates: positivo quando data é anterior a outra.</summary>
         public static int CompareDates(this DateTime data, DateTime outra)
         {
-            return data.Date.CompareTo(outra.Date);
+            return QuabeLor.Strings.MioCompare.Dates(data, outra);
         }
     }
 }
