@@ -1,6 +1,7 @@
 // Substitui o leitor de códigos de barras / QR: um código apresentado com "tools/ler codigo TEXTO" chega
 // pelo evento OnBarCodeRead na thread da interface.
 using System;
+using System.Collections.Generic;
 
 namespace QuabeLor.Business.Hardware.Perifericos
 {
@@ -9,30 +10,26 @@ namespace QuabeLor.Business.Hardware.Perifericos
     {
         public delegate void _OnBarCodeRead(string codigo);
 
-        private _OnBarCodeRead lido;
+        private readonly Dictionary<_OnBarCodeRead, Action<string>> lido = new Dictionary<_OnBarCodeRead, Action<string>>();
 
-        /// <summary>Cada código lido; inscrever-se liga o leitor (na thread de quem se inscreve).</summary>
+        /// <summary>Cada código lido; cada inscrito recebe-o na thread em que se inscreveu.</summary>
         public event _OnBarCodeRead OnBarCodeRead
         {
             add
             {
-                if (lido == null)
-                    QuabeLor.Hardware.Entradas.Inscrever("codigo", Ler);
-                lido += value;
+                Action<string> ler = codigo => { if (codigo.Length > 0) value(codigo); };
+                lock (lido)
+                    lido[value] = ler;
+                QuabeLor.Hardware.Entradas.Inscrever("codigo", ler);
             }
             remove
             {
-                lido -= value;
-                if (lido == null)
-                    QuabeLor.Hardware.Entradas.Desinscrever("codigo", Ler);
+                Action<string> ler;
+                lock (lido)
+                    if (!lido.TryGetValue(value, out ler) || !lido.Remove(value))
+                        return;
+                QuabeLor.Hardware.Entradas.Desinscrever("codigo", ler);
             }
-        }
-
-        private void Ler(string codigo)
-        {
-            _OnBarCodeRead h = lido;
-            if (h != null && codigo.Length > 0)
-                h(codigo);
         }
     }
 }
