@@ -157,6 +157,17 @@ namespace QuabeLor.Forms.Common
             base.OnMouseUp(e);
         }
 
+        /// <summary>The first opaque background behind the button (a transparent parent shows its own parent's).</summary>
+        private Color CorDoPai()
+        {
+            Control c = Parent;
+            while (c != null && c.BackColor.A < 255)
+            {
+                c = c.Parent;
+            }
+            return c != null ? c.BackColor : SystemColors.Control;
+        }
+
         /// <summary>Face colour of the Tipo (the BackColor for Normal).</summary>
         protected virtual Color CorFundo()
         {
@@ -197,7 +208,7 @@ namespace QuabeLor.Forms.Common
         {
             Graphics g = pe.Graphics;
             g.SmoothingMode = SmoothingMode.AntiAlias;
-            g.Clear(Parent != null ? Parent.BackColor : BackColor);
+            g.Clear(CorDoPai());
             Rectangle r = new Rectangle(0, 0, Width - 1, Height - 1);
             Color fundo = Activo ? CorFundo() : DisableColor;
             if (_pressed)
