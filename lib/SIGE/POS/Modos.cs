@@ -16,7 +16,6 @@ namespace QuabeLor.SIGE.POS
         None,
         Normal,
         POS2,
-        Caixa,
         Encomenda,
         Entregas,
         Gestor,
@@ -29,6 +28,8 @@ namespace QuabeLor.SIGE.POS
         kiosk = Kiosk,
         Published = Kiosk,
         Mesas = Restaurante,
+        /// <summary>The till screen's mode: it is reached from the restaurant layout of the options.</summary>
+        Caixa = Restaurante,
         Vendas = Venda
     }
 }

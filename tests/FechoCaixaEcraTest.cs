@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using QuabeLor.Business;
+using QuabeLor.Business.Config.Operadores;
+using QuabeLor.Business.Documentos.FechosCaixa;
+using QuabeLor.Business.Planos;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Data.Sige3;
+using QuabeLor.SIGE.POS;
+using QuabeLor.SIGE3.POS.App.Main2;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Strings;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>
+    /// The till from the main form (restaurant layout): Options, then Fecho de caixa, then the
+    /// withdrawal above the float, and the close with the coins and notes counted.
+    /// </summary>
+    public class FechoCaixaEcraTest : IDisposable
+    {
+        private static Sige3Database Db { get { return Sige3AppBase.Database; } }
+        private Exception _erro;
+        private frmMain _main;
+        private Plano _caixa;
+
+        public FechoCaixaEcraTest()
+        {
+            BaseDados.Ligar();
+            Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+            Parametros.Set(Db, "ModoInicial", Modos.Restaurante);
+            Produto.LoadFotoList(Db);
+            Utilizador.LoadFotoList(Db);
+            _main = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial);
+            _main.Show();
+            Esperar(500);
+            _caixa = MioApplication.SIGE.Params.Caixa;
+            Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, @p1, 'Fundo')", _caixa.ID, 50m - _caixa.Saldo);
+            Assert.True(FechoCaixa.ExecutaAbertura(true, _caixa, Sige3AppBase.Now, Sige3AppBase.Info.Operator, 0).Ok);
+            Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, 30, 'Vendas')", _caixa.ID);
+        }
+
+        public void Dispose()
+        {
+            frmMain.SessionCancel();
+            _main.Hide();
+            _main.Dispose();
+            if (_erro != null)
+                throw new Exception("Na janela: " + _erro.Message, _erro);
+        }
+
+        private static void Esperar(int ms)
+        {
+            DateTime fim = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < fim)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Once a new modal form is shown, does on it what the operator does (5 s at most).</summary>
+        private void Conduzir(Action<Form> accao)
+        {
+            Form[] antes = Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray();
+            Timer t = new Timer { Interval = 100 };
+            int n = 0;
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal && !antes.Contains(x));
+                if (f == null && ++n < 50)
+                    return;
+                t.Stop();
+                if (f == null)
+                    return;
+                try
+                {
+                    accao(f);
+                }
+                catch (Exception ex)
+                {
+                    _erro = _erro ?? ex;
+                    f.DialogResult = DialogResult.Abort;
+                }
+            };
+            t.Start();
+        }
+
+        private static IEnumerable<T> Todos<T>(Control c) where T : Control
+        {
+            foreach (Control x in c.Controls)
+            {
+                if (x is T)
+                    yield return (T)x;
+                foreach (T y in Todos<T>(x))
+                    yield return y;
+            }
+        }
+
+        private static void Premir(Control c, string texto)
+        {
+            Button b = Todos<Button>(c).First(x => x.Text == texto);
+            Assert.True(b.Enabled, texto);
+            b.PerformClick();
+        }
+
+        /// <summary>Options on the right-side panel, Fecho de caixa, then the till screen driven by accao.</summary>
+        private void NoEcraDaCaixa(Action<Form> accao)
+        {
+            Conduzir(opcoes =>
+            {
+                Conduzir(fc =>
+                {
+                    accao(fc);
+                    if (fc.Visible)
+                        Premir(fc, MioResources.Fechar);
+                });
+                Premir(opcoes, MioResources.Fecho_de_caixa);
+                Premir(opcoes, MioResources.Fechar);
+            });
+            Premir(_main, MioResources.Opcoes);
+        }
+
+        private static string[] Impressoes()
+        {
+            string pasta = QuabeLor.Print.Status.StatusPrinter.Pasta;
+            return Directory.Exists(pasta) ? Directory.GetFiles(pasta) : new string[0];
+        }
+
+        [Fact]
+        public void LevantamentoTiraOQueExcedeOFundoEImprimeOTalao()
+        {
+            Parametros.Set(Db, "FechoCaixaAutomatico", true);
+            string[] antes = Impressoes();
+            NoEcraDaCaixa(fc => Premir(fc, MioResources.Levantamento));
+            Assert.Equal(30m, Convert.ToDecimal(Db.Scalar("select valor from fechos_caixa where plano_id = @p0 and tipo = 1", _caixa.ID)));
+            Assert.Equal(50m, _caixa.Saldo);
+            Assert.NotEmpty(Impressoes().Except(antes));
+        }
+
+        [Fact]
+        public void FechoComNumerarioContadoDeixaOFundoEscolhido()
+        {
+            Parametros.Set(Db, "FechoCaixaIdentificar", true);
+            string[] antes = Impressoes();
+            NoEcraDaCaixa(fc =>
+            {
+                Conduzir(pergunta =>
+                {
+                    Conduzir(contagem =>
+                    {
+                        Conduzir(fundo =>
+                        {
+                            Conduzir(feito =>
+                            {
+                                Conduzir(imprimir => Premir(imprimir, MioResources.Sim));
+                                Todos<Button>(feito).First().PerformClick();
+                            });
+                            Todos<TextBox>(fundo).First().Text = "20";
+                            Premir(fundo, MioResources.Confirmar);
+                        });
+                        Todos<TextBox>(contagem).First(t => (string)t.Tag == "20").Text = "4";
+                        Premir(contagem, MioResources.Confirmar);
+                    });
+                    Premir(pergunta, MioResources.Sim);
+                });
+                Premir(fc, MioResources.FecharCaixa);
+            });
+            Assert.False(_caixa.IsInCaixaAberta());
+            System.Data.DataRow r = Db.QueryRow("select id, contado, valor, saldo_final from fechos_caixa where plano_id = @p0 and tipo = 3", _caixa.ID);
+            Assert.Equal(new[] { 80m, 60m, 20m }, new[] { (decimal)r["contado"], (decimal)r["valor"], (decimal)r["saldo_final"] });
+            Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from fechos_caixa_numerario where fecho_caixa_id = @p0", r["id"])));
+            Assert.Equal(20m, _caixa.Saldo);
+            Assert.NotEmpty(Impressoes().Except(antes));
+        }
+    }
+}
