@@ -137,7 +137,10 @@ namespace QuabeLor.SIGE3.POS.App
                 return;
             
             if (Rows.Count > indexrow)
+            {
+                ClearSelection();
                 Rows[indexrow].Selected = true;
+            }
 
             // Assumes a selected row exists; an index past the last row selects nothing here and
             // throws if nothing was already selected.

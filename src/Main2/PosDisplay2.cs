@@ -41,10 +41,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             Linhas(conta?.Utilizador?.Nome ?? "", conta == null ? "" : "Saldo: " + conta.SaldoAsStr);
         }
 
-        /// <summary>O produto acabado de juntar, com o total da sessão.</summary>
+        /// <summary>O produto acabado de juntar (nenhum, com as linhas apagadas), com o total da sessão.</summary>
         public void AddProduct(PosSessionProdutc linha, PosSession session, UtilizadorConta conta)
         {
-            Linhas(Coluna(linha.Descricao, linha.TotalAsStr), Coluna("Total", session.TotalAsStr));
+            Linhas(linha == null ? "" : Coluna(linha.Descricao, linha.TotalAsStr), Coluna("Total", session.TotalAsStr));
         }
 
         public void SessionCancel()

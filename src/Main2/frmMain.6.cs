@@ -41,6 +41,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         {
             if (fmain == null || fmain.panelRightSide == null) return;
             fmain.panelRightSide.RefreshPanel2();
+            fmain.panelRightSide.RunTester();
         }
 
         /// <summary>Refresca o painel do utilizador (e o ecrã simplificado do quiosque).</summary>

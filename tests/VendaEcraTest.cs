@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using QuabeLor.Applications;
+using QuabeLor.Business;
+using QuabeLor.Business.Config.Operadores;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Forms.Common;
+using QuabeLor.SIGE.POS;
+using QuabeLor.SIGE3.POS.App;
+using QuabeLor.SIGE3.POS.App.Main2;
+using QuabeLor.Sige3.Business;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>Venda no ecrã principal: cartão, página de produtos, linhas na grelha, fecho e pagamento.</summary>
+    public class VendaEcraTest : IDisposable
+    {
+        private static Sige3Database Db { get { return Sige3AppBase.Database; } }
+        private Exception _erro;
+        private frmMain _main;
+
+        public VendaEcraTest()
+        {
+            BaseDados.Ligar();
+            Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+            Parametros.Set(Db, "ModoInicial", Modos.POS);
+            Produto.LoadFotoList(Db);
+            Utilizador.LoadFotoList(Db);
+            _main = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial);
+            _main.Show();
+            Esperar(500);
+        }
+
+        public void Dispose()
+        {
+            if (frmMain.Session != null)
+                frmMain.SessionCancel();
+            _main.Hide();
+            _main.Dispose();
+            if (_erro != null)
+                throw new Exception("Na janela: " + _erro.Message, _erro);
+        }
+
+        private static void Esperar(int ms)
+        {
+            DateTime fim = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < fim)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static IEnumerable<T> Todos<T>(Control c) where T : Control
+        {
+            foreach (Control x in c.Controls)
+            {
+                if (x is T)
+                    yield return (T)x;
+                foreach (T b in Todos<T>(x))
+                    yield return b;
+            }
+        }
+
+        /// <summary>Once a new modal form is shown, does on it what the operator does (5 s at most).</summary>
+        private void Conduzir(Action<Form> accao)
+        {
+            Form[] antes = Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray();
+            Timer t = new Timer { Interval = 100 };
+            int n = 0;
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal && !antes.Contains(x));
+                if (f == null && ++n < 50)
+                    return;
+                t.Stop();
+                if (f == null)
+                    return;
+                try
+                {
+                    accao(f);
+                }
+                catch (Exception ex)
+                {
+                    _erro = _erro ?? ex;
+                    f.DialogResult = DialogResult.Abort;
+                }
+            };
+            t.Start();
+        }
+
+        private static void Premir(Control c, string texto)
+        {
+            Button b = Todos<Button>(c).First(x => x.Text == texto && x.Visible);
+            Assert.True(b.Enabled, texto);
+            b.PerformClick();
+        }
+
+        private DataGridView Grelha()
+        {
+            return Todos<DataGridView>(_main).First(g => g.Parent.Parent is QuabeLor.SIGE3.POS.App.Main2.RightSide.Grid.PanelGrid);
+        }
+
+        private static string[] Impressoes()
+        {
+            string pasta = QuabeLor.Print.Status.StatusPrinter.Pasta;
+            return Directory.Exists(pasta) ? Directory.GetFiles(pasta) : new string[0];
+        }
+
+        private static decimal Saldo(int utilizador)
+        {
+            return (decimal)Db.Scalar("select sum(saldo) from contas where utilizador_id = @p0", utilizador);
+        }
+
+        private static void Cartao(string serial)
+        {
+            MioApplicationBase.Hardware.CardReaders.ReadManual(serial, true);
+            Esperar(800);
+        }
+
+        private static string Visor()
+        {
+            return File.ReadAllText(Path.Combine(QuabeLor.Print.Status.StatusPrinter.Pasta, "Visor.txt"));
+        }
+
+        [Fact]
+        public void ProdutosDaPaginaVaoParaAGrelhaEAsLinhasEditamSe()
+        {
+            Cartao("A1001");
+            Premir(_main, "Café");
+            Premir(_main, "Sumo de laranja");
+            Premir(_main, "Café");
+            gridx g = (gridx)Grelha();
+            Assert.Equal(2, g.Rows.Count);
+            Assert.Equal("Café", g[2, 0].Value);
+            Assert.Equal(2.60m, frmMain.Session.Total.TotalComIVa);
+            Assert.Contains("2.60", Visor().Replace(',', '.'));
+
+            g.SelectedRowIndex = 0;
+            Conduzir(q =>
+            {
+                Premir(q, "3");
+                Premir(q, "Ok");
+            });
+            Premir(_main, "Alterar quant");
+            Assert.Equal(3, frmMain.Session.Lines[0].Quant);
+            Assert.Equal(3.30m, frmMain.Session.Total.TotalComIVa);
+
+            g.SelectedRowIndex = 1;
+            Premir(_main, "Apagar linha");
+            Assert.Equal("Café", g[2, 0].Value);
+            Assert.Equal(1, g.Rows.Count);
+            Assert.False(Todos<Button>(_main).First(b => b.Text == "Alterar preço").Enabled);
+            Premir(_main, "Limpar compras");
+            Assert.Equal(0, g.Rows.Count);
+            Assert.NotNull(frmMain.Session);
+            Assert.False(Todos<Button>(_main).First(b => b.Text == "Confirmar").Enabled);
+        }
+
+        private static int Documentos()
+        {
+            return Convert.ToInt32(Db.Scalar("select count(*) from documentos"));
+        }
+
+        private static string NovaImpressao(string[] antes, string texto)
+        {
+            return Impressoes().Except(antes).Select(File.ReadAllText).FirstOrDefault(t => t.Contains(texto));
+        }
+
+        [Fact]
+        public void ConfirmarPagaPeloSaldoGravaImprimeEMostraNoVisor()
+        {
+            decimal saldo = Saldo(2);
+            int docs = Documentos();
+            string[] antes = Impressoes();
+            Cartao("A1001");
+            Premir(_main, "Café");
+            Premir(_main, "Sumo de laranja");
+            Premir(_main, "Confirmar");
+            Esperar(300);
+            Assert.Null(frmMain.Session);
+            Assert.Equal(saldo - 1.90m, Saldo(2));
+            Assert.Equal(docs + 1, Documentos());
+            Assert.Equal(1.90m, (decimal)Db.Scalar("select sum(total) from documento_linhas where documento_id = (select max(id) from documentos where utilizador_id = 2)"));
+            string talao = NovaImpressao(antes, "Sumo de laranja");
+            Assert.NotNull(talao);
+            Assert.Contains("Pago pela conta", talao);
+            Assert.StartsWith("Obrigado", Visor());
+        }
+
+        [Fact]
+        public void FacturarEmNumerarioDaTrocoEMultibancoFicaNoModoSemTocarNoSaldo()
+        {
+            decimal saldo = Saldo(2);
+            string[] antes = Impressoes();
+            Cartao("A1001");
+            Premir(_main, "Sanduíche mista");
+            Conduzir(m =>
+            {
+                Todos<TextBox>(m).First().Text = "5";
+                Premir(m, "Numerário");
+            });
+            Premir(_main, "Facturar");
+            Esperar(300);
+            Assert.Null(frmMain.Session);
+            Assert.Equal(saldo, Saldo(2));
+            Assert.Equal(new object[] { 5.00m, 3.20m, "NU" }, Db.QueryRow("select valor_entregue, troco, modo from documento_pagamentos order by id desc limit 1").ItemArray);
+            Assert.Contains("Troco                                   3.20 EUR", NovaImpressao(antes, "Sanduíche mista").Replace(',', '.'));
+
+            Cartao("A1001");
+            Premir(_main, "Café");
+            Conduzir(m => Premir(m, "Multibanco"));
+            Premir(_main, "Facturar");
+            Esperar(800);
+            Assert.Null(frmMain.Session);
+            Assert.Equal("MB", Db.Scalar("select modo from documento_pagamentos order by id desc limit 1"));
+            Assert.Equal(saldo, Saldo(2));
+        }
+    }
+}
