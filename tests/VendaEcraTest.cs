@@ -15,6 +15,7 @@ using QuabeLor.SIGE.POS;
 using QuabeLor.SIGE3.POS.App;
 using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.Sige3.Business;
+using QuabeLor.Strings;
 using Xunit;
 using Timer = System.Windows.Forms.Timer;
 
@@ -223,6 +224,76 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Null(frmMain.Session);
             Assert.Equal("MB", Db.Scalar("select modo from documento_pagamentos order by id desc limit 1"));
             Assert.Equal(saldo, Saldo(2));
+        }
+
+        [Fact]
+        public void CancelarNaoGravaNadaEOUltimoDoDiaSaiEmSegundaVia()
+        {
+            decimal saldo = Saldo(2);
+            int docs = Documentos();
+            Cartao("A1001");
+            Premir(_main, "Café");
+            Premir(_main, "Cancel");
+            Assert.Null(frmMain.Session);
+            Assert.Equal(saldo, Saldo(2));
+            Assert.Equal(docs, Documentos());
+            Assert.StartsWith("Bem-vindo", Visor());
+
+            Cartao("A1001");
+            Premir(_main, "Sumo de laranja");
+            Premir(_main, "Confirmar");
+            Esperar(300);
+            string[] antes = Impressoes();
+            Conduzir(fc =>
+            {
+                Premir(fc, MioResources.Ultimo_do_dia);
+                Premir(fc, MioResources.Fechar);
+            });
+            QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa.frmFechoCaixa.Run(null);
+            string via = NovaImpressao(antes, "2ª via");
+            Assert.NotNull(via);
+            Assert.Contains("Sumo de laranja", via);
+        }
+
+        [Fact]
+        public void SairMinimizaDesligaPeloPCETerminaSessao()
+        {
+            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'Sistema.Sair.Desligar'), (1, 'Sistema.Sair.Logout'), (1, 'Sistema.Sair.Windows'), (1, 'Sistema.Sair.Minimizar')");
+            try
+            {
+                // Minimizar: sem gestor de janelas (Xvfb) o estado da janela não muda; só não sai.
+                Conduzir(m => Premir(m, MioResources.Minimizar));
+                _main.CloseApp();
+                Assert.Equal(ShutdownOptions.none, frmMain.ShutdownOptions);
+                _main.WindowState = FormWindowState.Normal;
+
+                Conduzir(m => Premir(m, MioResources.Desligar));
+                _main.CloseApp();
+                Assert.Equal(ShutdownOptions.Shutdown, frmMain.ShutdownOptions);
+                Assert.Contains("Desligar pedido", File.ReadAllText(MioApplicationBase.LogFile));
+
+                Conduzir(m => Premir(m, MioResources.Logout));
+                _main.CloseApp();
+                Assert.Equal(ShutdownOptions.Restart, frmMain.ShutdownOptions);
+
+                frmMain.ShutdownOptions = ShutdownOptions.none;
+                Conduzir(m => Premir(m, MioResources.Cancel));
+                _main.CloseApp();
+                Assert.Equal(ShutdownOptions.none, frmMain.ShutdownOptions);
+
+                Conduzir(m => Premir(m, MioResources.Windows));
+                _main.CloseApp();
+                Assert.Equal(ShutdownOptions.Windows, frmMain.ShutdownOptions);
+                Assert.True(_main.Visible);
+            }
+            finally
+            {
+                frmMain.ShutdownOptions = ShutdownOptions.none;
+                Db.Execute("delete from grupo_permissoes where accao like 'Sistema.Sair.%'");
+            }
+            Conduzir(m => Premir(m, MioResources.Ok));
+            _main.CloseApp();
+            Assert.Equal(ShutdownOptions.none, frmMain.ShutdownOptions);
         }
     }
 }
