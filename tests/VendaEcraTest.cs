@@ -295,5 +295,48 @@ namespace QuabeLor.SIGE3.POS.Tests
             _main.CloseApp();
             Assert.Equal(ShutdownOptions.none, frmMain.ShutdownOptions);
         }
+
+        private static void Linha(Form f, string texto)
+        {
+            DataGridView g = Todos<DataGridView>(f).First();
+            g.ClearSelection();
+            g.Rows.Cast<DataGridViewRow>().Last(r => r.Cells.Cast<DataGridViewCell>().Any(c => ("" + c.FormattedValue).Contains(texto))).Selected = true;
+        }
+
+        [Fact]
+        public void AnularVendaNasOpcoesRepoeOSaldo()
+        {
+            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.Documentos.AnularDocumento'), (1, 'ComprasVendasCarregamentos.Documentos.AnularVD'), (1, 'ComprasVendasCarregamentos.Documentos.AnularExtorno')");
+            decimal saldo = Saldo(2);
+            Cartao("A1001");
+            Premir(_main, "Sumo de laranja");
+            Premir(_main, "Confirmar");
+            Esperar(300);
+            Assert.Equal(saldo - 1.20m, Saldo(2));
+            string numero = "FS2026/" + Db.Scalar("select numero from documentos order by id desc limit 1");
+            int docs = Documentos();
+            Cartao("A1001");
+            Conduzir(o =>
+            {
+                Conduzir(p =>
+                {
+                    Linha(p, numero);
+                    Conduzir(sim =>
+                    {
+                        Conduzir(ok => Premir(ok, CalteviaResources.Ok));
+                        Premir(sim, CalteviaResources.Sim);
+                    });
+                    Premir(p, CalteviaResources.Anular_documento);
+                    if (p.Visible)
+                        Premir(p, CalteviaResources.Fechar);
+                });
+                Premir(o, MioResources.AnularOperacoes);
+                if (o.Visible)
+                    Premir(o, MioResources.Fechar);
+            });
+            Premir(_main, "Opções");
+            Assert.Equal(saldo, Saldo(2));
+            Assert.Equal(docs + 1, Documentos());
+        }
     }
 }
