@@ -338,5 +338,34 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(saldo, Saldo(2));
             Assert.Equal(docs + 1, Documentos());
         }
+
+        [Fact]
+        public void EstornoDeVendaADinheiroAbreAGavetaEImprime()
+        {
+            QuabeLor.Sige3.Pos.PosSession vd = new QuabeLor.Sige3.Pos.PosSession(QuabeLor.Sige3.Pos.PosSession.Modes.Sessao);
+            vd.AddProduct(ProdutosTest.Por("SAND"), null);
+            Assert.Equal(QuabeLor.Business.Pos.PosSessionResult.Results.Ok, vd.Close(QuabeLor.Sige3.Pos.PosSession.CloseSessionMode.Ok, true).Result);
+            string numero = "FS2026/" + Db.Scalar("select numero from documentos order by id desc limit 1");
+            int docs = Documentos();
+            string gaveta = Path.Combine(QuabeLor.Print.Status.StatusPrinter.Pasta, "Gaveta.txt");
+            int aberturas = File.Exists(gaveta) ? File.ReadAllLines(gaveta).Length : 0;
+            string[] antes = Impressoes();
+            Conduzir(p =>
+            {
+                Linha(p, numero);
+                Conduzir(sim =>
+                {
+                    Conduzir(ok => Premir(ok, CalteviaResources.Ok));
+                    Premir(sim, CalteviaResources.Sim);
+                });
+                Premir(p, CalteviaResources.Anular_documento);
+                if (p.Visible)
+                    Premir(p, CalteviaResources.Fechar);
+            });
+            QuabeLor.SIGE3.POS.App.Main2.Opcoes.frmExtornoPesquisa.RunVD();
+            Assert.Equal(docs + 1, Documentos());
+            Assert.Equal(aberturas + 1, File.ReadAllLines(gaveta).Length);
+            Assert.NotNull(NovaImpressao(antes, "Sanduíche mista"));
+        }
     }
 }
