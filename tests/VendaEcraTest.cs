@@ -303,10 +303,17 @@ namespace QuabeLor.SIGE3.POS.Tests
             g.Rows.Cast<DataGridViewRow>().Last(r => r.Cells.Cast<DataGridViewCell>().Any(c => ("" + c.FormattedValue).Contains(texto))).Selected = true;
         }
 
+        /// <summary>Dá ao grupo dos operadores as permissões de documentos indicadas.</summary>
+        private static void Permitir(params string[] accoes)
+        {
+            foreach (string a in accoes)
+                Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0) on conflict do nothing", "ComprasVendasCarregamentos.Documentos." + a);
+        }
+
         [Fact]
         public void AnularVendaNasOpcoesRepoeOSaldo()
         {
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.Documentos.AnularDocumento'), (1, 'ComprasVendasCarregamentos.Documentos.AnularVD'), (1, 'ComprasVendasCarregamentos.Documentos.AnularExtorno')");
+            Permitir("AnularDocumento", "AnularVD", "AnularExtorno");
             decimal saldo = Saldo(2);
             Cartao("A1001");
             Premir(_main, "Sumo de laranja");
@@ -366,6 +373,52 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(docs + 1, Documentos());
             Assert.Equal(aberturas + 1, File.ReadAllLines(gaveta).Length);
             Assert.NotNull(NovaImpressao(antes, "Sanduíche mista"));
+        }
+
+        [Fact]
+        public void CorrecaoParcialDevolveSoAQuantidadeEscolhida()
+        {
+            Permitir("ParcialCorrigirVenda", "AnularDocumento", "AnularExtorno");
+            Parametros.Set(Db, "PermiteCorrecaoParcialVenda", true);
+            decimal saldo = Saldo(2);
+            Cartao("A1001");
+            Premir(_main, "Café");
+            Premir(_main, "Café");
+            Premir(_main, "Sumo de laranja");
+            Premir(_main, "Confirmar");
+            Esperar(300);
+            Assert.Equal(saldo - 2.60m, Saldo(2));
+            string numero = "FS2026/" + Db.Scalar("select numero from documentos order by id desc limit 1");
+            string[] antes = Impressoes();
+            Cartao("A1001");
+            Conduzir(o =>
+            {
+                Conduzir(p =>
+                {
+                    Conduzir(parcial =>
+                    {
+                        Linha(parcial, "Café");
+                        Conduzir(q =>
+                        {
+                            Premir(q, MioResources.Apagar);
+                            Premir(q, "1");
+                            Premir(q, "Ok");
+                        });
+                        Premir(parcial, MioResources._Extornar);
+                        Conduzir(sim => Premir(sim, MioResources.Sim));
+                        Premir(parcial, MioResources.Confirmar);
+                    });
+                    Linha(p, numero);
+                    Premir(p, CalteviaResources.Correcao_parcial_venda);
+                });
+                Premir(o, MioResources.AnularOperacoes);
+                if (o.Visible)
+                    Premir(o, MioResources.Fechar);
+            });
+            Premir(_main, "Opções");
+            Parametros.Set(Db, "PermiteCorrecaoParcialVenda", false);
+            Assert.Equal(saldo - 1.90m, Saldo(2));
+            Assert.NotNull(NovaImpressao(antes, "Café"));
         }
     }
 }
