@@ -420,5 +420,36 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(saldo - 1.90m, Saldo(2));
             Assert.NotNull(NovaImpressao(antes, "Café"));
         }
+
+        [Fact]
+        public void CartaoNoTPAAprovadoGravaERecusadoNaoGrava()
+        {
+            int docs = Documentos();
+            string[] antes = Impressoes();
+            QuabeLor.Hardware.TPA tpa = new QuabeLor.Hardware.TPA(false) { ComPort = "COM1" };
+            frmMain.Tpa = tpa;
+            try
+            {
+                Cartao("A1001");
+                Premir(_main, "Café");
+                Conduzir(m => Premir(m, "Multibanco"));
+                Premir(_main, "Facturar");
+                Assert.Null(frmMain.Session);
+                Assert.Equal(docs, Documentos());
+
+                tpa.Open();
+                Cartao("A1001");
+                Premir(_main, "Café");
+                Conduzir(m => Premir(m, "Multibanco"));
+                Premir(_main, "Facturar");
+                Assert.Null(frmMain.Session);
+                Assert.Equal(docs + 1, Documentos());
+                Assert.NotNull(NovaImpressao(antes, "TALÃO CLIENTE"));
+            }
+            finally
+            {
+                frmMain.Tpa = null;
+            }
+        }
     }
 }

@@ -114,6 +114,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                             // FimVenda reports the outcome of the card sale. A failure only clears
                             // vendaDirectaTPAsuccess, and that flag is read right after Venda
                             // returns.
+                            bool fimVenda = false;
                             Tpa.FimVenda = (bool ok, string msg) =>
                             {
                                 if (!ok)
@@ -123,8 +124,11 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                                     {
                                     }));
                                 }
+                                fimVenda = true;
                             };
                             Tpa.Venda(_session.Total.TotalComIVa);
+                            // The terminal may answer on a thread of its own: the flag is read once it has.
+                            while (!fimVenda) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                         }
 
                         // A failed card sale leaves the loop without calling _session.Close, so no
