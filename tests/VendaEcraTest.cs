@@ -21,7 +21,10 @@ using Timer = System.Windows.Forms.Timer;
 
 namespace QuabeLor.SIGE3.POS.Tests
 {
-    /// <summary>Venda no ecrã principal: cartão, página de produtos, linhas na grelha, fecho e pagamento.</summary>
+    /// <summary>
+    /// Venda no ecrã principal: cartão, página de produtos, linhas na grelha, fecho e pagamento (saldo,
+    /// numerário, TPA), cancelar e reimprimir, anular e corrigir vendas, e as escolhas de sair.
+    /// </summary>
     public class VendaEcraTest : IDisposable
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
@@ -256,7 +259,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
-        public void SairMinimizaDesligaPeloPCETerminaSessao()
+        public void SairMinimizaDesligaPeloPCEReiniciaConformeAEscolha()
         {
             Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'Sistema.Sair.Desligar'), (1, 'Sistema.Sair.Logout'), (1, 'Sistema.Sair.Windows'), (1, 'Sistema.Sair.Minimizar')");
             try
