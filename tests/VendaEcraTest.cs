@@ -1,0 +1,458 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using QuabeLor.Applications;
+using QuabeLor.Business;
+using QuabeLor.Business.Config.Operadores;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Forms.Common;
+using QuabeLor.SIGE.POS;
+using QuabeLor.SIGE3.POS.App;
+using QuabeLor.SIGE3.POS.App.Main2;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Strings;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>
+    /// Venda no ecrã principal: cartão, página de produtos, linhas na grelha, fecho e pagamento (saldo,
+    /// numerário, TPA), cancelar e reimprimir, anular e corrigir vendas, e as escolhas de sair.
+    /// </summary>
+    public class VendaEcraTest : IDisposable
+    {
+        private static Sige3Database Db { get { return Sige3AppBase.Database; } }
+        private Exception _erro;
+        private frmMain _main;
+
+        public VendaEcraTest()
+        {
+            BaseDados.Ligar();
+            Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+            Parametros.Set(Db, "ModoInicial", Modos.POS);
+            Produto.LoadFotoList(Db);
+            Utilizador.LoadFotoList(Db);
+            _main = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial);
+            _main.Show();
+            Esperar(500);
+        }
+
+        public void Dispose()
+        {
+            if (frmMain.Session != null)
+                frmMain.SessionCancel();
+            _main.Hide();
+            _main.Dispose();
+            if (_erro != null)
+                throw new Exception("Na janela: " + _erro.Message, _erro);
+        }
+
+        private static void Esperar(int ms)
+        {
+            DateTime fim = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < fim)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static IEnumerable<T> Todos<T>(Control c) where T : Control
+        {
+            foreach (Control x in c.Controls)
+            {
+                if (x is T)
+                    yield return (T)x;
+                foreach (T b in Todos<T>(x))
+                    yield return b;
+            }
+        }
+
+        /// <summary>Once a new modal form is shown, does on it what the operator does (5 s at most).</summary>
+        private void Conduzir(Action<Form> accao)
+        {
+            Form[] antes = Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray();
+            Timer t = new Timer { Interval = 100 };
+            int n = 0;
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal && !antes.Contains(x));
+                if (f == null && ++n < 50)
+                    return;
+                t.Stop();
+                if (f == null)
+                    return;
+                try
+                {
+                    accao(f);
+                }
+                catch (Exception ex)
+                {
+                    _erro = _erro ?? ex;
+                    f.DialogResult = DialogResult.Abort;
+                }
+            };
+            t.Start();
+        }
+
+        private static void Premir(Control c, string texto)
+        {
+            Button b = Todos<Button>(c).First(x => x.Text == texto && x.Visible);
+            Assert.True(b.Enabled, texto);
+            b.PerformClick();
+        }
+
+        private DataGridView Grelha()
+        {
+            return Todos<DataGridView>(_main).First(g => g.Parent.Parent is QuabeLor.SIGE3.POS.App.Main2.RightSide.Grid.PanelGrid);
+        }
+
+        private static string[] Impressoes()
+        {
+            string pasta = QuabeLor.Print.Status.StatusPrinter.Pasta;
+            return Directory.Exists(pasta) ? Directory.GetFiles(pasta) : new string[0];
+        }
+
+        private static decimal Saldo(int utilizador)
+        {
+            return (decimal)Db.Scalar("select sum(saldo) from contas where utilizador_id = @p0", utilizador);
+        }
+
+        private static void Cartao(string serial)
+        {
+            MioApplicationBase.Hardware.CardReaders.ReadManual(serial, true);
+            Esperar(800);
+        }
+
+        private static string Visor()
+        {
+            return File.ReadAllText(Path.Combine(QuabeLor.Print.Status.StatusPrinter.Pasta, "Visor.txt"));
+        }
+
+        [Fact]
+        public void ProdutosDaPaginaVaoParaAGrelhaEAsLinhasEditamSe()
+        {
+            Cartao("A1001");
+            Premir(_main, "Café");
+            Premir(_main, "Sumo de laranja");
+            Premir(_main, "Café");
+            gridx g = (gridx)Grelha();
+            Assert.Equal(2, g.Rows.Count);
+            Assert.Equal("Café", g[2, 0].Value);
+            Assert.Equal(2.60m, frmMain.Session.Total.TotalComIVa);
+            Assert.Contains("2.60", Visor().Replace(',', '.'));
+
+            g.SelectedRowIndex = 0;
+            Conduzir(q =>
+            {
+                Premir(q, "3");
+                Premir(q, "Ok");
+            });
+            Premir(_main, "Alterar quant");
+            Assert.Equal(3, frmMain.Session.Lines[0].Quant);
+            Assert.Equal(3.30m, frmMain.Session.Total.TotalComIVa);
+
+            g.SelectedRowIndex = 1;
+            Premir(_main, "Apagar linha");
+            Assert.Equal("Café", g[2, 0].Value);
+            Assert.Equal(1, g.Rows.Count);
+            Assert.False(Todos<Button>(_main).First(b => b.Text == "Alterar preço").Enabled);
+            Premir(_main, "Limpar compras");
+            Assert.Equal(0, g.Rows.Count);
+            Assert.NotNull(frmMain.Session);
+            Assert.False(Todos<Button>(_main).First(b => b.Text == "Confirmar").Enabled);
+        }
+
+        private static int Documentos()
+        {
+            return Convert.ToInt32(Db.Scalar("select count(*) from documentos"));
+        }
+
+        private static string NovaImpressao(string[] antes, string texto)
+        {
+            return Impressoes().Except(antes).Select(File.ReadAllText).FirstOrDefault(t => t.Contains(texto));
+        }
+
+        [Fact]
+        public void ConfirmarPagaPeloSaldoGravaImprimeEMostraNoVisor()
+        {
+            decimal saldo = Saldo(2);
+            int docs = Documentos();
+            string[] antes = Impressoes();
+            Cartao("A1001");
+            Premir(_main, "Café");
+            Premir(_main, "Sumo de laranja");
+            Premir(_main, "Confirmar");
+            Esperar(300);
+            Assert.Null(frmMain.Session);
+            Assert.Equal(saldo - 1.90m, Saldo(2));
+            Assert.Equal(docs + 1, Documentos());
+            Assert.Equal(1.90m, (decimal)Db.Scalar("select sum(total) from documento_linhas where documento_id = (select max(id) from documentos where utilizador_id = 2)"));
+            string talao = NovaImpressao(antes, "Sumo de laranja");
+            Assert.NotNull(talao);
+            Assert.Contains("Pago pela conta", talao);
+            Assert.StartsWith("Obrigado", Visor());
+        }
+
+        [Fact]
+        public void FacturarEmNumerarioDaTrocoEMultibancoFicaNoModoSemTocarNoSaldo()
+        {
+            decimal saldo = Saldo(2);
+            string[] antes = Impressoes();
+            Cartao("A1001");
+            Premir(_main, "Sanduíche mista");
+            Conduzir(m =>
+            {
+                Todos<TextBox>(m).First().Text = "5";
+                Premir(m, "Numerário");
+            });
+            Premir(_main, "Facturar");
+            Esperar(300);
+            Assert.Null(frmMain.Session);
+            Assert.Equal(saldo, Saldo(2));
+            Assert.Equal(new object[] { 5.00m, 3.20m, "NU" }, Db.QueryRow("select valor_entregue, troco, modo from documento_pagamentos order by id desc limit 1").ItemArray);
+            Assert.Contains("Troco                                   3.20 EUR", NovaImpressao(antes, "Sanduíche mista").Replace(',', '.'));
+
+            Cartao("A1001");
+            Premir(_main, "Café");
+            Conduzir(m => Premir(m, "Multibanco"));
+            Premir(_main, "Facturar");
+            Esperar(800);
+            Assert.Null(frmMain.Session);
+            Assert.Equal("MB", Db.Scalar("select modo from documento_pagamentos order by id desc limit 1"));
+            Assert.Equal(saldo, Saldo(2));
+        }
+
+        [Fact]
+        public void CancelarNaoGravaNadaEOUltimoDoDiaSaiEmSegundaVia()
+        {
+            decimal saldo = Saldo(2);
+            int docs = Documentos();
+            Cartao("A1001");
+            Premir(_main, "Café");
+            Premir(_main, "Cancel");
+            Assert.Null(frmMain.Session);
+            Assert.Equal(saldo, Saldo(2));
+            Assert.Equal(docs, Documentos());
+            Assert.StartsWith("Bem-vindo", Visor());
+
+            Cartao("A1001");
+            Premir(_main, "Sumo de laranja");
+            Premir(_main, "Confirmar");
+            Esperar(300);
+            string[] antes = Impressoes();
+            Conduzir(fc =>
+            {
+                Premir(fc, MioResources.Ultimo_do_dia);
+                Premir(fc, MioResources.Fechar);
+            });
+            QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa.frmFechoCaixa.Run(null);
+            string via = NovaImpressao(antes, "2ª via");
+            Assert.NotNull(via);
+            Assert.Contains("Sumo de laranja", via);
+        }
+
+        [Fact]
+        public void SairMinimizaDesligaPeloPCEReiniciaConformeAEscolha()
+        {
+            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'Sistema.Sair.Desligar'), (1, 'Sistema.Sair.Logout'), (1, 'Sistema.Sair.Windows'), (1, 'Sistema.Sair.Minimizar')");
+            try
+            {
+                // Minimizar: sem gestor de janelas (Xvfb) o estado da janela não muda; só não sai.
+                Conduzir(m => Premir(m, MioResources.Minimizar));
+                _main.CloseApp();
+                Assert.Equal(ShutdownOptions.none, frmMain.ShutdownOptions);
+                _main.WindowState = FormWindowState.Normal;
+
+                Conduzir(m => Premir(m, MioResources.Desligar));
+                _main.CloseApp();
+                Assert.Equal(ShutdownOptions.Shutdown, frmMain.ShutdownOptions);
+                Assert.Contains("Desligar pedido", File.ReadAllText(MioApplicationBase.LogFile));
+
+                Conduzir(m => Premir(m, MioResources.Logout));
+                _main.CloseApp();
+                Assert.Equal(ShutdownOptions.Restart, frmMain.ShutdownOptions);
+
+                frmMain.ShutdownOptions = ShutdownOptions.none;
+                Conduzir(m => Premir(m, MioResources.Cancel));
+                _main.CloseApp();
+                Assert.Equal(ShutdownOptions.none, frmMain.ShutdownOptions);
+
+                Conduzir(m => Premir(m, MioResources.Windows));
+                _main.CloseApp();
+                Assert.Equal(ShutdownOptions.Windows, frmMain.ShutdownOptions);
+                Assert.True(_main.Visible);
+            }
+            finally
+            {
+                frmMain.ShutdownOptions = ShutdownOptions.none;
+                Db.Execute("delete from grupo_permissoes where accao like 'Sistema.Sair.%'");
+            }
+            Conduzir(m => Premir(m, MioResources.Ok));
+            _main.CloseApp();
+            Assert.Equal(ShutdownOptions.none, frmMain.ShutdownOptions);
+        }
+
+        private static void Linha(Form f, string texto)
+        {
+            DataGridView g = Todos<DataGridView>(f).First();
+            g.ClearSelection();
+            g.Rows.Cast<DataGridViewRow>().Last(r => r.Cells.Cast<DataGridViewCell>().Any(c => ("" + c.FormattedValue).Contains(texto))).Selected = true;
+        }
+
+        /// <summary>Dá ao grupo dos operadores as permissões de documentos indicadas.</summary>
+        private static void Permitir(params string[] accoes)
+        {
+            foreach (string a in accoes)
+                Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0) on conflict do nothing", "ComprasVendasCarregamentos.Documentos." + a);
+        }
+
+        [Fact]
+        public void AnularVendaNasOpcoesRepoeOSaldo()
+        {
+            Permitir("AnularDocumento", "AnularVD", "AnularExtorno");
+            decimal saldo = Saldo(2);
+            Cartao("A1001");
+            Premir(_main, "Sumo de laranja");
+            Premir(_main, "Confirmar");
+            Esperar(300);
+            Assert.Equal(saldo - 1.20m, Saldo(2));
+            string numero = "FS2026/" + Db.Scalar("select numero from documentos order by id desc limit 1");
+            int docs = Documentos();
+            Cartao("A1001");
+            Conduzir(o =>
+            {
+                Conduzir(p =>
+                {
+                    Linha(p, numero);
+                    Conduzir(sim =>
+                    {
+                        Conduzir(ok => Premir(ok, CalteviaResources.Ok));
+                        Premir(sim, CalteviaResources.Sim);
+                    });
+                    Premir(p, CalteviaResources.Anular_documento);
+                    if (p.Visible)
+                        Premir(p, CalteviaResources.Fechar);
+                });
+                Premir(o, MioResources.AnularOperacoes);
+                if (o.Visible)
+                    Premir(o, MioResources.Fechar);
+            });
+            Premir(_main, "Opções");
+            Assert.Equal(saldo, Saldo(2));
+            Assert.Equal(docs + 1, Documentos());
+        }
+
+        [Fact]
+        public void EstornoDeVendaADinheiroAbreAGavetaEImprime()
+        {
+            QuabeLor.Sige3.Pos.PosSession vd = new QuabeLor.Sige3.Pos.PosSession(QuabeLor.Sige3.Pos.PosSession.Modes.Sessao);
+            vd.AddProduct(ProdutosTest.Por("SAND"), null);
+            Assert.Equal(QuabeLor.Business.Pos.PosSessionResult.Results.Ok, vd.Close(QuabeLor.Sige3.Pos.PosSession.CloseSessionMode.Ok, true).Result);
+            string numero = "FS2026/" + Db.Scalar("select numero from documentos order by id desc limit 1");
+            int docs = Documentos();
+            string gaveta = Path.Combine(QuabeLor.Print.Status.StatusPrinter.Pasta, "Gaveta.txt");
+            int aberturas = File.Exists(gaveta) ? File.ReadAllLines(gaveta).Length : 0;
+            string[] antes = Impressoes();
+            Conduzir(p =>
+            {
+                Linha(p, numero);
+                Conduzir(sim =>
+                {
+                    Conduzir(ok => Premir(ok, CalteviaResources.Ok));
+                    Premir(sim, CalteviaResources.Sim);
+                });
+                Premir(p, CalteviaResources.Anular_documento);
+                if (p.Visible)
+                    Premir(p, CalteviaResources.Fechar);
+            });
+            QuabeLor.SIGE3.POS.App.Main2.Opcoes.frmExtornoPesquisa.RunVD();
+            Assert.Equal(docs + 1, Documentos());
+            Assert.Equal(aberturas + 1, File.ReadAllLines(gaveta).Length);
+            Assert.NotNull(NovaImpressao(antes, "Sanduíche mista"));
+        }
+
+        [Fact]
+        public void CorrecaoParcialDevolveSoAQuantidadeEscolhida()
+        {
+            Permitir("ParcialCorrigirVenda", "AnularDocumento", "AnularExtorno");
+            Parametros.Set(Db, "PermiteCorrecaoParcialVenda", true);
+            decimal saldo = Saldo(2);
+            Cartao("A1001");
+            Premir(_main, "Café");
+            Premir(_main, "Café");
+            Premir(_main, "Sumo de laranja");
+            Premir(_main, "Confirmar");
+            Esperar(300);
+            Assert.Equal(saldo - 2.60m, Saldo(2));
+            string numero = "FS2026/" + Db.Scalar("select numero from documentos order by id desc limit 1");
+            string[] antes = Impressoes();
+            Cartao("A1001");
+            Conduzir(o =>
+            {
+                Conduzir(p =>
+                {
+                    Conduzir(parcial =>
+                    {
+                        Linha(parcial, "Café");
+                        Conduzir(q =>
+                        {
+                            Premir(q, MioResources.Apagar);
+                            Premir(q, "1");
+                            Premir(q, "Ok");
+                        });
+                        Premir(parcial, MioResources._Extornar);
+                        Conduzir(sim => Premir(sim, MioResources.Sim));
+                        Premir(parcial, MioResources.Confirmar);
+                    });
+                    Linha(p, numero);
+                    Premir(p, CalteviaResources.Correcao_parcial_venda);
+                });
+                Premir(o, MioResources.AnularOperacoes);
+                if (o.Visible)
+                    Premir(o, MioResources.Fechar);
+            });
+            Premir(_main, "Opções");
+            Parametros.Set(Db, "PermiteCorrecaoParcialVenda", false);
+            Assert.Equal(saldo - 1.90m, Saldo(2));
+            Assert.NotNull(NovaImpressao(antes, "Café"));
+        }
+
+        [Fact]
+        public void CartaoNoTPAAprovadoGravaERecusadoNaoGrava()
+        {
+            int docs = Documentos();
+            string[] antes = Impressoes();
+            QuabeLor.Hardware.TPA tpa = new QuabeLor.Hardware.TPA(false) { ComPort = "COM1" };
+            frmMain.Tpa = tpa;
+            try
+            {
+                Cartao("A1001");
+                Premir(_main, "Café");
+                Conduzir(m => Premir(m, "Multibanco"));
+                Premir(_main, "Facturar");
+                Assert.Null(frmMain.Session);
+                Assert.Equal(docs, Documentos());
+
+                tpa.Open();
+                Cartao("A1001");
+                Premir(_main, "Café");
+                Conduzir(m => Premir(m, "Multibanco"));
+                Premir(_main, "Facturar");
+                Assert.Null(frmMain.Session);
+                Assert.Equal(docs + 1, Documentos());
+                Assert.NotNull(NovaImpressao(antes, "TALÃO CLIENTE"));
+            }
+            finally
+            {
+                frmMain.Tpa = null;
+            }
+        }
+    }
+}
