@@ -145,8 +145,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             gridx g = (gridx)Grelha();
             Assert.Equal(2, g.Rows.Count);
             Assert.Equal("Café", g[2, 0].Value);
-            Assert.Equal(2.60m, frmMain.Session.Total.TotalComIVa);
-            Assert.Contains("2.60", Visor().Replace(',', '.'));
+            Assert.Equal(2.48m, frmMain.Session.Total.TotalComIVa);
+            Assert.Contains("2.48", Visor().Replace(',', '.'));
 
             g.SelectedRowIndex = 0;
             Conduzir(q =>
@@ -156,7 +156,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             });
             Premir(_main, "Alterar quant");
             Assert.Equal(3, frmMain.Session.Lines[0].Quant);
-            Assert.Equal(3.30m, frmMain.Session.Total.TotalComIVa);
+            Assert.Equal(3.18m, frmMain.Session.Total.TotalComIVa);
 
             g.SelectedRowIndex = 1;
             Premir(_main, "Apagar linha");
@@ -191,9 +191,9 @@ namespace QuabeLor.SIGE3.POS.Tests
             Premir(_main, "Confirmar");
             Esperar(300);
             Assert.Null(frmMain.Session);
-            Assert.Equal(saldo - 1.90m, Saldo(2));
+            Assert.Equal(saldo - 1.78m, Saldo(2));
             Assert.Equal(docs + 1, Documentos());
-            Assert.Equal(1.90m, (decimal)Db.Scalar("select sum(total) from documento_linhas where documento_id = (select max(id) from documentos where utilizador_id = 2)"));
+            Assert.Equal(1.78m, (decimal)Db.Scalar("select sum(total) from documento_linhas where documento_id = (select max(id) from documentos where utilizador_id = 2)"));
             string talao = NovaImpressao(antes, "Sumo de laranja");
             Assert.NotNull(talao);
             Assert.Contains("Pago pela conta", talao);
@@ -322,7 +322,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Premir(_main, "Sumo de laranja");
             Premir(_main, "Confirmar");
             Esperar(300);
-            Assert.Equal(saldo - 1.20m, Saldo(2));
+            Assert.Equal(saldo - 1.08m, Saldo(2));
             string numero = "FS2026/" + Db.Scalar("select numero from documentos order by id desc limit 1");
             int docs = Documentos();
             Cartao("A1001");
@@ -390,7 +390,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Premir(_main, "Sumo de laranja");
             Premir(_main, "Confirmar");
             Esperar(300);
-            Assert.Equal(saldo - 2.60m, Saldo(2));
+            Assert.Equal(saldo - 2.48m, Saldo(2));
             string numero = "FS2026/" + Db.Scalar("select numero from documentos order by id desc limit 1");
             string[] antes = Impressoes();
             Cartao("A1001");
@@ -420,7 +420,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             });
             Premir(_main, "Opções");
             Parametros.Set(Db, "PermiteCorrecaoParcialVenda", false);
-            Assert.Equal(saldo - 1.90m, Saldo(2));
+            Assert.Equal(saldo - 1.78m, Saldo(2));
             Assert.NotNull(NovaImpressao(antes, "Café"));
         }
 

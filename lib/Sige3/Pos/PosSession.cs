@@ -157,6 +157,8 @@ namespace QuabeLor.Sige3.Pos
             else
             {
                 l = new PosSessionProdutc(produto, parentProduct);
+                // The customer's price: their class price, then the product's discount.
+                l.PrecoUnitario = produto.GetPrecoProduto(Conta, Conta == null ? null : Conta.Utilizador, UtilizadorClasse == null ? 0 : UtilizadorClasse.ID).Valor;
                 Lines.Add(l);
             }
             return l;
