@@ -594,7 +594,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                 && Session.Mode != Sige3.Pos.PosSession.Modes.EntregaIncremental
                 && Session.Mode != Sige3.Pos.PosSession.Modes.Senha
                 && Session.Mode != Sige3.Pos.PosSession.Modes.Venda
-                && Session.Mode != Sige3.Pos.PosSession.Modes.ConstrucaoVendaSuspensa)
+                && Session.Mode != Sige3.Pos.PosSession.Modes.ConstrucaoVendaSuspensa
+                && Session.Mode != Sige3.Pos.PosSession.Modes.IntoPos)
             {
                 // The current conta is saved so it can be put back if the loop switched accounts
                 // and the balance still fell short.
@@ -734,7 +735,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                 }
             }
 
-            else if (saldook || Session.Mode == PosSession.Modes.Toraca)
+            // A stock entry has no customer to pay: it closes into the warehouse.
+            else if (saldook || Session.Mode == PosSession.Modes.Toraca || Session.Mode == PosSession.Modes.IntoPos)
                 SessionClose(PosSession.CloseSessionMode.Ok);
             else if (Session.Mode == Sige3.Pos.PosSession.Modes.Sessao)
             {

@@ -291,6 +291,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             _session = new PosSession(PosSession.Modes.IntoPos);
             _session.EntradaDocumento = (detalhes.Fornecedor == null ? "" : detalhes.Fornecedor.Nome + " / ") + detalhes.NumeroEncomenda;
             fmain.kiosk.Hide();
+            // In restaurant mode the product pages are hidden until a session shows them.
+            fmain.pageSelector.ShowProdutos();
             Active = true;
             RefreshUtilizador();
             RefreshPanels();
