@@ -1,0 +1,93 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using QuabeLor.Business;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Hardware;
+using QuabeLor.SIGE.POS;
+using QuabeLor.SIGE3.POS.App.Main2;
+using QuabeLor.SIGE3.POS.App.Main2.EntregaIncrementalNS;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Types.Enums;
+using Xunit;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>
+    /// Entregas incrementais pelo ecrã principal: o código lido no leitor (modo Consulta, onde o
+    /// ecrã trata os códigos) abre a entrega total, parcial ou por valor.
+    /// </summary>
+    public class EntregasEcraTest
+    {
+        private static Sige3Database Db { get { return Sige3AppBase.Database; } }
+
+        private static void Esperar(int ms)
+        {
+            DateTime fim = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < fim)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Uma entrega de 3 cafés da Ana.</summary>
+        private static int NovaEntrega()
+        {
+            int entrega = Db.Insert("insert into entregas_incrementais (utilizador_id) values ((select id from utilizadores where nome = 'Ana')) returning id");
+            Db.Execute("insert into entregas_incrementais_detalhes (entrega_id, produto_id, quantidade, preco) values (@p0, (select id from produtos where codigo = 'CAFE'), 3, 0.70)", entrega);
+            return entrega;
+        }
+
+        private static decimal Entregue(int entrega)
+        {
+            return (decimal)Db.Scalar("select sum(entregue) from entregas_incrementais_detalhes where entrega_id = @p0", entrega);
+        }
+
+        /// <summary>O código lido como pelo leitor, com o funcionamento do leitor dado.</summary>
+        private static void Ler(string codigo, FuncionamentoCodigoBarras funcionamento, bool total)
+        {
+            Parametros.Set(Db, "FuncionamentoCodigoBarras", funcionamento);
+            Parametros.Set(Db, "CodigoDeBarrasEntregaTotal", total);
+            Entradas.Entregar("codigo", codigo);
+            Esperar(1200);
+        }
+
+        [Fact]
+        public void CodigoLidoEntregaTotalParcialEPorValor()
+        {
+            BaseDados.Ligar();
+            Parametros.Set(Db, "ModoInicial", Modos.Consulta);
+            Produto.LoadFotoList(Db);
+            Utilizador.LoadFotoList(Db);
+            using (frmMain f = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial))
+            {
+                f.Show();
+                Esperar(500);
+
+                int parcial = NovaEntrega();
+                Ecra.AoAbrir<frmEntregaIncrementalParcial>(d => Ecra.Premir(d, "btnEntregarTudo"));
+                Ler(parcial + "1", FuncionamentoCodigoBarras.ConsumoCB, false);
+                Assert.Equal(3m, Entregue(parcial));
+                Assert.Equal(1L, Db.Scalar("select count(*) from entregas_incrementais_movimentos m join entregas_incrementais_detalhes d on d.id = m.detalhe_id where d.entrega_id = @p0", parcial));
+
+                int total = NovaEntrega();
+                Ler("123", FuncionamentoCodigoBarras.ConsumoCB, true);
+                Ler(total.ToString("D7") + "1", FuncionamentoCodigoBarras.ConsumoCB, true);
+                Assert.Equal(3m, Entregue(total));
+                Application.OpenForms.OfType<frmEntregaIncrementalTotal>().Single().Hide();
+
+                int valor = NovaEntrega();
+                Ecra.AoAbrir<frmEntregaIncrementalValorParcial>(d => Ecra.Premir(d, "btnEntregarTudo"));
+                Ler(valor + "1", FuncionamentoCodigoBarras.ConsumoCBValorParcial, false);
+                Assert.NotNull(frmMain.Session);
+                Assert.Equal(3.0, frmMain.Session.Lines.Single(l => l.Produto.Codigo == "CAFE").Quant);
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
+    }
+}
