@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using QuabeLor.Applications;
@@ -8,8 +9,11 @@ using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
+using QuabeLor.Forms.Common;
 using QuabeLor.SIGE.POS;
+using QuabeLor.SIGE3.POS.App;
 using QuabeLor.SIGE3.POS.App.Main2;
+using QuabeLor.SIGE3.POS.App.Main2.Opcoes.Refeicoes;
 using QuabeLor.Sige3.Business;
 using Xunit;
 
@@ -17,7 +21,8 @@ namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>
     /// O refeitório pelo ecrã principal (ModoInicial Refeitorio): o cartão lido de quem tem a
-    /// refeição marcada pergunta se consome (frmMensagemMenu) e o consumo fica registado.
+    /// refeição marcada pergunta se consome (frmMensagemMenu) e o consumo fica registado; a marcação
+    /// de amanhã é anulada na lista das refeições (frmRefeicoes) e o valor volta à conta.
     /// </summary>
     public class RefeitorioEcraTest
     {
@@ -33,6 +38,56 @@ namespace QuabeLor.SIGE3.POS.Tests
             }
         }
 
+        /// <summary>
+        /// O que o operador faz nas janelas modais que se seguem, cada passo na primeira janela do seu
+        /// tipo que fique por cima (5 s no máximo).
+        /// </summary>
+        private static void Conduzir(params Tuple<Type, Action<Form>>[] passos)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 100 };
+            int i = 0, n = 0;
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal);
+                if (++n > 50 || i >= passos.Length)
+                {
+                    t.Stop();
+                    return;
+                }
+                if (f == null || !passos[i].Item1.IsInstanceOfType(f))
+                    return;
+                Action<Form> accao = passos[i++].Item2;
+                f.BeginInvoke(new Action(() => accao(f)));
+            };
+            t.Start();
+        }
+
+        private static Tuple<Type, Action<Form>> Passo(Type tipo, Action<Form> accao)
+        {
+            return Tuple.Create(tipo, accao);
+        }
+
+        private static MioBotao Botao(Control c, string texto)
+        {
+            foreach (Control x in c.Controls)
+            {
+                if (x is MioBotao && x.Text == texto) return (MioBotao)x;
+                MioBotao b = Botao(x, texto);
+                if (b != null) return b;
+            }
+            return null;
+        }
+
+        private static gridx Grelha(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                gridx g = x as gridx ?? Grelha(x);
+                if (g != null) return g;
+            }
+            return null;
+        }
+
         [Fact]
         public void CartaoLidoConsomeARefeicaoMarcada()
         {
@@ -46,6 +101,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Periodo almoco = ProdPeriodoList.GetAll()[0];
             var almocoProd = ProdutosTest.Por("ALMOCO");
             Assert.True(ana.Refeicoes.Comprar(false, refeitorios, almoco, almocoProd, Sige3AppBase.Now, true, false, null, 1, false).IsOk());
+            Assert.True(ana.Refeicoes.Comprar(false, refeitorios, almoco, almocoProd, Sige3AppBase.Now.AddDays(1), true, false, null, 1, false).IsOk());
             using (frmMain f = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial))
             {
                 f.Show();
@@ -54,6 +110,17 @@ namespace QuabeLor.SIGE3.POS.Tests
                 MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
                 Esperar(1500);
                 Assert.Equal(1L, Db.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and data_refeicao = current_date and consumida is not null", ana.ID));
+
+                decimal saldo = (decimal)Db.Scalar("select saldo from contas where utilizador_id = @p0 and activa order by id limit 1", ana.ID);
+                Type frmMsg = typeof(QuabeLor.Forms.MsgBox).GetNestedType("frmMsg", System.Reflection.BindingFlags.NonPublic);
+                Conduzir(
+                    Passo(typeof(frmRefeicoes), r => { Grelha(r).SelectedRowIndex = 0; Botao(r, QuabeLor.Strings.MioResources.Anular_refeicao).PerformClick(); }),
+                    Passo(typeof(frmMensagem), m => m.DialogResult = DialogResult.Yes),
+                    Passo(frmMsg, m => m.DialogResult = DialogResult.OK),
+                    Passo(typeof(frmRefeicoes), r => Botao(r, QuabeLor.Strings.MioResources.Fechar).PerformClick()));
+                frmMain.AnularRefeicoes();
+                Assert.Equal(1L, Db.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and data_refeicao = current_date + 1 and anulada", ana.ID));
+                Assert.Equal(saldo + 2.50m, (decimal)Db.Scalar("select saldo from contas where utilizador_id = @p0 and activa order by id limit 1", ana.ID));
                 frmMain.SessionCancel();
                 f.Hide();
             }
