@@ -1,0 +1,70 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using QuabeLor.Business;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Hardware;
+using QuabeLor.SIGE.POS;
+using QuabeLor.SIGE3.POS.App.Main2;
+using QuabeLor.SIGE3.POS.App.Main2.EntregaSenhas;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Pos;
+using QuabeLor.Types.Enums;
+using Xunit;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>
+    /// Senhas de refeição lidas no leitor do ecrã principal (modo Consulta, funcionamento
+    /// ConsumoSenha): confirmada em frmEntregaSenhas, fica emitida (sem escolha) ou abre a sessão
+    /// paga pela senha.
+    /// </summary>
+    public class SenhasEcraTest
+    {
+        private static Sige3Database Db { get { return Sige3AppBase.Database; } }
+
+        private static void Esperar(int ms)
+        {
+            DateTime fim = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < fim)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void SenhaLidaEmitidaOuAbreASessaoDaSenha()
+        {
+            BaseDados.Ligar();
+            Parametros.Set(Db, "ModoInicial", Modos.Consulta);
+            Parametros.Set(Db, "FuncionamentoCodigoBarras", FuncionamentoCodigoBarras.ConsumoSenha);
+            Db.Execute("insert into senhas (codigo, serie, numero, produto_id, valor, validade) select 'S0002', 'SR', 2, produto_id, valor, validade from senhas where codigo = 'S0001'");
+            Produto.LoadFotoList(Db);
+            Utilizador.LoadFotoList(Db);
+            using (frmMain f = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial))
+            {
+                f.Show();
+                Esperar(500);
+
+                Parametros.Set(Db, "SenhaRefeicaoSemEscolha", true);
+                Ecra.AoAbrir<frmEntregaSenhas>(d => Ecra.Premir(d, "btnConfirmar"));
+                Entradas.Entregar("codigo", "S0001");
+                Esperar(1200);
+                Assert.Equal("Emitida", Db.Scalar("select estado from senhas where codigo = 'S0001'"));
+                Assert.Null(frmMain.Session);
+
+                Parametros.Set(Db, "SenhaRefeicaoSemEscolha", false);
+                Ecra.AoAbrir<frmEntregaSenhas>(d => Ecra.Premir(d, "btnConfirmar"));
+                Entradas.Entregar("codigo", "S0002");
+                Esperar(1200);
+                Assert.Equal(PosSession.Modes.Senha, frmMain.Session.Mode);
+                Assert.Equal("S0002", frmMain.Session.Senha.Codigo);
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
+    }
+}
