@@ -112,7 +112,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Sige3AppBase.Database.Execute("insert into refeicao_regras (produto_id, escalao_id, preco) select @p0, id, 0.50 from escaloes_refeicao where nome = 'Escalão A'", menu);
             Assert.Equal(0.50m, item.GetRegra(u, Sige3AppBase.Now).Preco);
             Assert.True(item.GetRefeicao(Sige3AppBase.Now).CanSell(1, null, refeitorios, null, false, true).IsOk());
-            Assert.True(u.Refeicoes.Comprar(false, refeitorios, almoco, prod, Sige3AppBase.Now, true, false, null, 1, false).IsOk());
+            Assert.True(u.Refeicoes.Comprar(false, refeitorios, almoco, ProdutosTest.Por("MENU"), Sige3AppBase.Now, true, false, null, 1, false).IsOk());
             Assert.Equal(RefeicaoVendaResult.Results.JaMarcada, item.GetRefeicao(Sige3AppBase.Now).CanSell(1, null, refeitorios, null, false, true).Result);
 
             // Today's meal, once its period began, is only cancelled without the limits (as when swapping).

@@ -31,7 +31,7 @@ namespace QuabeLor.Sige3.Refeicoes
         }
 
         /// <summary>
-        /// Whether quant meals can be booked: agenda active, served in the canteens, not booked yet
+        /// Whether quant meals can be booked: agenda active, served in the canteens, this meal not booked yet
         /// (when verificarMarcada), and, unless semRegras, a day not past and enough balance.
         /// </summary>
         public RefeicaoVendaResult CanSell(int quant, QuabeLor.Business.ItblUtilizadorConta conta, ItblRefeitorioList refeitorios, PosSession session, bool semRegras, bool verificarMarcada)
@@ -39,7 +39,7 @@ namespace QuabeLor.Sige3.Refeicoes
             if (refeitorios == null || refeitorios.Count == 0) return RefeicaoVendaResult.RefeitorioListNull();
             if (!Agenda.Ativo) return RefeicaoVendaResult.AgendaIndisponivel();
             if (!Agenda.CanSellRefeitorios(refeitorios)) return RefeicaoVendaResult.RefeitorioInvalido();
-            if (Utilizador != null && verificarMarcada && Convert.ToInt32(Sige3AppBase.Database.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and periodo_id = @p1 and data_refeicao = @p2 and not anulada", Utilizador.ID, Agenda.refPeriodo, Agenda.Data)) > 0)
+            if (Utilizador != null && verificarMarcada && Convert.ToInt32(Sige3AppBase.Database.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and periodo_id = @p1 and data_refeicao = @p2 and produto_id = @p3 and not anulada", Utilizador.ID, Agenda.refPeriodo, Agenda.Data, Agenda.refProduto)) > 0)
                 return new RefeicaoVendaResult(RefeicaoVendaResult.Results.JaMarcada);
             if (semRegras) return new RefeicaoVendaResult(RefeicaoVendaResult.Results.Ok);
             if (Agenda.Data.Date < Sige3AppBase.Now.Date) return RefeicaoVendaResult.AgendaIndisponivel();
