@@ -329,6 +329,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             CalteviaApplicationBase.Hardware.MoneyReaders.Connect(this.moneyreaded);
             CalteviaApplicationBase.Hardware.MoneyReaders.ConnectReturned(this.moneyreturned);
             CalteviaApplicationBase.Hardware.MoneyReaders.StatusCheckActivate(statusreaded);
+            // The readers take money from the moment the form opens (GravarValor re-arms them after each one).
+            CalteviaApplicationBase.Hardware.MoneyReaders.ActivarMDB();
 
             // Read once here; it decides whether GravarValor re-enables the MDB readers after each
             // insertion.
@@ -366,6 +368,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
                     _satusnoteiro = Wba.GetStatusNoteiro((ResponseJCM)status);
             }
 
+            // The readers can report before AddBots has made the button (while the desktop is built).
+            if (botOk == null) return;
             botOk.Enabled = CheckStatus();
             botOk.Enabled2 = CheckStatus();
         }

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using QuabeLor.Applications;
+using QuabeLor.Hardware;
+using QuabeLor.Business;
+using QuabeLor.Business.Documentos;
+using QuabeLor.Business.Config.Operadores;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Forms.Common;
+using QuabeLor.SIGE.POS;
+using QuabeLor.SIGE3.POS.App.Main2;
+using QuabeLor.Sige3.Business;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>
+    /// Carregamentos e retornos a partir do ecrã principal: carregamento no quiosque com dinheiro,
+    /// retorno do saldo no POS, pagamento de vale.
+    /// </summary>
+    public class CarregamentosEcraTest
+    {
+        private static Sige3Database Db { get { return Sige3AppBase.Database; } }
+
+        private static void Esperar(int ms)
+        {
+            DateTime fim = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < fim)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static frmMain Arrancar(Modos modo, bool ligar = true)
+        {
+            if (ligar) BaseDados.Ligar();
+            Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+            Parametros.Set(Db, "ModoInicial", modo);
+            Produto.LoadFotoList(Db);
+            Utilizador.LoadFotoList(Db);
+            frmMain f = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial);
+            f.Show();
+            Esperar(500);
+            return f;
+        }
+
+        /// <summary>Cada janela nova visível (por tipo) recebe o passo dado; as outras ficam no registo.</summary>
+        private static Timer Operador(Dictionary<string, Action<Form>> passos, List<string> vistas)
+        {
+            HashSet<Form> feitas = new HashSet<Form>();
+            Timer t = new Timer { Interval = 150 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !feitas.Contains(x)).ToArray())
+                {
+                    if (f is frmMain) continue;
+                    feitas.Add(f);
+                    string nome = f.GetType().Name;
+                    vistas.Add(nome + ":" + f.Text + "[" + string.Join("|", Botoes(f).Select(b => b.Text)) + "]");
+                    Action<Form> p;
+                    try
+                    {
+                        if (passos.TryGetValue(nome, out p)) p(f);
+                        else if (f.Modal) f.DialogResult = DialogResult.Cancel;
+                    }
+                    catch (Exception ex)
+                    {
+                        vistas.Add("ERRO " + ex);
+                    }
+                }
+            };
+            t.Start();
+            return t;
+        }
+
+        private static IEnumerable<Button> Botoes(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                if (x is Button) yield return (Button)x;
+                foreach (Button b in Botoes(x)) yield return b;
+            }
+        }
+
+        /// <summary>
+        /// Quiosque: o cartão abre a sessão, o botão Carregamento leva à escolha do modo (moedeiro),
+        /// o dinheiro introduzido (5 + 2) é creditado na conta ao confirmar.
+        /// </summary>
+        [Fact]
+        public void QuiosqueCarregaAContaComODinheiroIntroduzido()
+        {
+            BaseDados.Ligar();
+            Db.Execute("insert into postos_hardware (posto_id, tipo) values (@p0, 'LeitorMoedas'), (@p0, 'LeitorNotas')", Sige3AppBase.Info.Computer.ID);
+            Db.Execute("insert into modos_pagamento (codigo, nome, tipo, ordem) values ('MR', 'Moedeiro', 6, 5)");
+            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0)", "ComprasVendasCarregamentos.POS.KIOSKCarregamentos");
+            Parametros.Set(Db, "CartaoTrocaSessao", true);
+            Parametros.Set(Db, "KioskModoSimplificado", true);
+            decimal saldo = Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2"));
+            using (frmMain f = Arrancar(Modos.Kiosk, false))
+            {
+                List<string> vistas = new List<string>();
+                Timer t = Operador(new Dictionary<string, Action<Form>>
+                {
+                    { "frmEscolheModoCarregamento", e => Botoes(e).First(b => b.Tag is ModoPagamento && ((ModoPagamento)b.Tag).Nome == "Moedeiro").PerformClick() },
+                    {
+                        "frmCarregamentoAutomatico", e =>
+                        {
+                            Entradas.Entregar("dinheiro", "5");
+                            Entradas.Entregar("dinheiro", "2");
+                            Esperar(300);
+                            Botoes(e).First(b => b.Text == "Confirmar").PerformClick();
+                        }
+                    },
+                }, vistas);
+                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
+                Esperar(1500);
+                Assert.NotNull(frmMain.Session);
+                Botoes((Control)f.KioskSimples).First(b => b.Text == "Carregamento").PerformClick();
+                t.Stop();
+                Assert.DoesNotContain(vistas, v => v.StartsWith("ERRO"));
+                Assert.Equal(saldo + 7M, Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2")));
+                Assert.Equal(1, Convert.ToInt32(Db.Scalar("select count(*) from movimentos_conta where valor = 7")));
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
+    }
+}
