@@ -8,6 +8,7 @@ using QuabeLor.Applications;
 using QuabeLor.Hardware;
 using QuabeLor.Business;
 using QuabeLor.Business.Documentos;
+using QuabeLor.Business.Documentos.FechosCaixa;
 using QuabeLor.Business.Config.Operadores;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Utilizadores;
@@ -81,6 +82,12 @@ namespace QuabeLor.SIGE3.POS.Tests
             return t;
         }
 
+        private static int Impressoes()
+        {
+            string pasta = QuabeLor.Print.Status.StatusPrinter.Pasta;
+            return System.IO.Directory.Exists(pasta) ? System.IO.Directory.GetFiles(pasta).Length : 0;
+        }
+
         private static IEnumerable<Button> Botoes(Control c)
         {
             foreach (Control x in c.Controls)
@@ -128,6 +135,39 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.DoesNotContain(vistas, v => v.StartsWith("ERRO"));
                 Assert.Equal(saldo + 7M, Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2")));
                 Assert.Equal(1, Convert.ToInt32(Db.Scalar("select count(*) from movimentos_conta where valor = 7")));
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
+
+        /// <summary>
+        /// POS: com a caixa aberta e a sessão do cliente, Retornar saldo (botão das opções) pede
+        /// confirmação e devolve todo o saldo: a conta fica a zero e o documento é impresso.
+        /// </summary>
+        [Fact]
+        public void RetornarSaldoDevolveTodoOSaldoDaContaEImprime()
+        {
+            BaseDados.Ligar();
+            Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+            decimal saldo = Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2"));
+            Assert.True(FechoCaixa.ExecutaAbertura(true, MioApplication.SIGE.Params.Caixa, Sige3AppBase.Now, Sige3AppBase.Info.Operator, 0).Ok);
+            using (frmMain f = Arrancar(Modos.POS, false))
+            {
+                List<string> vistas = new List<string>();
+                Timer t = Operador(new Dictionary<string, Action<Form>>
+                {
+                    { "frmMensagem", e => Botoes(e).First(b => b.Text == "Sim").PerformClick() },
+                }, vistas);
+                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
+                Esperar(1000);
+                Assert.True(frmMain.RetornarSaldoTest());
+                int impressoes = Impressoes();
+                frmMain.RetornarSaldo();
+                t.Stop();
+                Assert.DoesNotContain(vistas, v => v.StartsWith("ERRO"));
+                Assert.Equal(0M, Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2")));
+                Assert.Equal(saldo, Convert.ToDecimal(Db.Scalar("select max(d.total) from documentos d join series s on s.id = d.serie_id where s.codigo = 'RS2026' and d.utilizador_id = 2")));
+                Assert.True(Impressoes() > impressoes);
                 frmMain.SessionCancel();
                 f.Hide();
             }
