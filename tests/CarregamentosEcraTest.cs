@@ -172,5 +172,20 @@ namespace QuabeLor.SIGE3.POS.Tests
                 f.Hide();
             }
         }
+
+        /// <summary>Ao arrancar em modo Contextual, os carregamentos pendentes são creditados e ligados ao seu documento.</summary>
+        [Fact]
+        public void ArranqueContextualProcessaOsCarregamentosPendentes()
+        {
+            BaseDados.Ligar();
+            decimal saldo = Convert.ToDecimal(Db.Scalar("select saldo from contas where id = 1"));
+            int pendente = Db.Insert("insert into carregamentos_pendentes (conta_id, valor) values (1, 4) returning id");
+            using (frmMain f = Arrancar(Modos.Contextual, false))
+            {
+                Assert.NotNull(Db.Scalar("select documento_id from carregamentos_pendentes where id = @p0", pendente));
+                Assert.Equal(saldo + 4M, Convert.ToDecimal(Db.Scalar("select saldo from contas where id = 1")));
+                f.Hide();
+            }
+        }
     }
 }
