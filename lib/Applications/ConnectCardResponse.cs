@@ -1,7 +1,9 @@
 using QuabeLor.Business.Cartoes;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
+using QuabeLor.Applications.Hard;
 using QuabeLor.Hardware;
+using QuabeLor.Types.Enums2;
 
 namespace QuabeLor.Applications
 {
@@ -33,7 +35,9 @@ namespace QuabeLor.Applications
                 Cartao = Cartao.GetBySerial(db, card.Serial);
                 Utilizador = Cartao == null ? null : Cartao.Utilizador;
             }
-            Tipo = Utilizador == null ? ConnectCardResponseTipo.Other : ConnectCardResponseTipo.Card;
+            // A card reader's read is a card even when unknown (it may be registered); other codes go to the barcode handler.
+            Periferico leitor = periferico as Periferico;
+            Tipo = Utilizador != null || (leitor != null && leitor.Tipo == HardwareTipos.CardReader) ? ConnectCardResponseTipo.Card : ConnectCardResponseTipo.Other;
         }
 
         public Card CardBase { get; private set; }

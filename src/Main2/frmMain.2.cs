@@ -166,13 +166,13 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         /// </summary>
         private void RegistarCartaoLDAP(String serial, Cartao cartao)
         {
-            Keyboard kbNum = new Keyboard(MioResources.IntroduzirNomeUtilizador);
+            Keyboard kbNum = new Keyboard("", false, MioResources.IntroduzirNomeUtilizador);
             DialogResult dr = Dialog.ShowControl(kbNum, this.BackColor);
             if (dr != DialogResult.OK)
                 return;
             String nume = kbNum.ValorStr;
 
-            Keyboard kbPass = new Keyboard(MioResources.IntroduzirPalavraPasse);
+            Keyboard kbPass = new Keyboard("", false, MioResources.IntroduzirPalavraPasse);
             kbPass.TextIsPassword = true;
             dr = Dialog.ShowControl(kbPass, this.BackColor);
             if (dr != DialogResult.OK)

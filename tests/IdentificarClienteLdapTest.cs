@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using QuabeLor.Applications;
+using QuabeLor.Business;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Data.Sige3;
+using QuabeLor.Forms.NewForms;
+using QuabeLor.Forms.NewForms.ToutchInterface;
+using QuabeLor.SIGE.POS;
+using QuabeLor.SIGE3.POS.App.Main2;
+using QuabeLor.Sige3.Business;
+using QuabeLor.Strings;
+using Xunit;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>Cartão desconhecido lido no quiosque, registado pelo LDAP (o processo do diretório dá o utilizador).</summary>
+    public class IdentificarClienteLdapTest
+    {
+        private static Sige3Database Db { get { return Sige3AppBase.Database; } }
+
+        /// <summary>Os textos das mensagens mostradas enquanto espera.</summary>
+        private static readonly List<string> Mensagens = new List<string>();
+
+        private static System.Windows.Forms.Timer _vigia;
+
+        private static void Esperar(int ms)
+        {
+            if (_vigia == null)
+            {
+                // As mensagens são modais: só um temporizador as vê enquanto estão abertas.
+                _vigia = new System.Windows.Forms.Timer { Interval = 50 };
+                _vigia.Tick += (s, e) =>
+                {
+                    foreach (Form m in Application.OpenForms.OfType<Form>().Where(x => x.Visible && x.GetType().Name == "frmMsg").ToList())
+                    {
+                        string t = m.Controls.OfType<Label>().First().Text;
+                        if (!Mensagens.Contains(t)) Mensagens.Add(t);
+                    }
+                };
+                _vigia.Start();
+            }
+            DateTime fim = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < fim)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static frmMain Arrancar(Modos modo)
+        {
+            BaseDados.Ligar();
+            Parametros.Set(Db, "ModoInicial", modo);
+            Produto.LoadFotoList(Db);
+            Utilizador.LoadFotoList(Db);
+            frmMain f = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial);
+            f.Show();
+            Esperar(500);
+            return f;
+        }
+
+        /// <summary>Lê o cartão e devolve a mensagem mostrada (null se nenhuma).</summary>
+        private static string Ler(string serial)
+        {
+            Mensagens.Clear();
+            MioApplicationBase.Hardware.CardReaders.ReadManual(serial, true);
+            Esperar(2500);
+            return Mensagens.FirstOrDefault();
+        }
+
+        [Fact]
+        public void CartaoDesconhecidoNoQuiosqueRegistaSePeloLDAP()
+        {
+            BaseDados.Ligar();
+            // O processo 1001 (do LDAP) fica número do cartão novo: o da Ana passa a outro.
+            Db.Execute("update cartoes set numero = '9001' where serial = 'A1001'");
+            Db.Execute("insert into utilizadores (nome, processo, tipo, entidade_id) values ('Aluno Um', 1001, 0, 1)");
+            Parametros.Set(Db, "LDAPUsa", true);
+            // No quiosque parado o ecrã não está activo: só com troca de sessão por cartão as leituras passam.
+            Parametros.Set(Db, "CartaoTrocaSessao", true);
+            try
+            {
+                using (frmMain f = Arrancar(Modos.Kiosk))
+                {
+                    Queue<string> textos = new Queue<string>(new[] { "aluno1", "ldap123" });
+                    System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 100 };
+                    t.Tick += (s, e) =>
+                    {
+                        Form msg = Application.OpenForms.OfType<Form>().FirstOrDefault(x => x.Visible && x.GetType().Name == "frmMsg");
+                        if (msg != null && msg.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes))
+                        {
+                            msg.Controls.OfType<Button>().First(b => b.DialogResult == DialogResult.Yes).PerformClick();
+                            return;
+                        }
+                        Dialog d = Application.OpenForms.OfType<Dialog>().FirstOrDefault(x => x.Visible);
+                        if (d == null || textos.Count == 0) return;
+                        Keyboard k = d.Controls.OfType<Keyboard>().First();
+                        k.Tecla(textos.Dequeue());
+                        ((Button)k.Controls.OfType<Control>().First(b => b.Text == "OK")).PerformClick();
+                    };
+                    t.Start();
+                    Ler("Z9001");
+                    Esperar(2000);
+                    t.Stop();
+                    Assert.Contains(MioResources.OperacaoEfectuadaComSucesso, Mensagens);
+                    Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from cartoes c join utilizadores u on u.id = c.utilizador_id where c.serial = 'Z9001' and u.processo = 1001 and c.estado = 1")));
+                    f.Hide();
+                }
+            }
+            finally
+            {
+                Parametros.Set(Db, "LDAPUsa", false);
+                Parametros.Set(Db, "CartaoTrocaSessao", false);
+            }
+        }
+    }
+}
