@@ -544,7 +544,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
                 // note, because obs keeps its empty default.
                 if (CalteviaApplication.SIGE.Params.Contabilidade.ObrigaObsCredito == true)
                 {
-                    Keyboard kb = new Keyboard(MsgRes.NotaCredito_observacoes);
+                    Keyboard kb = new Keyboard("", false, MsgRes.NotaCredito_observacoes);
                     if (Dialog.ShowControl(kb, this.BackColor) == DialogResult.OK)
                         obs = kb.ValorStr;
                     docA.ObservacoesExtornoTemp = obs;
@@ -704,7 +704,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 
                 if (CalteviaApplication.SIGE.Params.Contabilidade.ObrigaObsCredito == true)
                 {
-                    Keyboard kb = new Keyboard(MsgRes.NotaCredito_observacoes);
+                    Keyboard kb = new Keyboard("", false, MsgRes.NotaCredito_observacoes);
                     if (Dialog.ShowControl(kb, this.BackColor) == DialogResult.OK)
                         obs = kb.ValorStr;
                     docA.ObservacoesExtornoTemp = obs;
