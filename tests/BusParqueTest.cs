@@ -12,7 +12,7 @@ using Xunit;
 
 namespace QuabeLor.SIGE3.POS.Tests
 {
-    /// <summary>A bus pass and a parking month: price, sale into the session, no second sale.</summary>
+    /// <summary>A bus pass and a parking month: price, sale into the session, recorded when the sale is written, no second sale.</summary>
     public class BusParqueTest : EmTransacao
     {
         [Fact]
@@ -25,6 +25,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             PosSession s = new PosSession(PosSession.Modes.Consumo);
             Assert.True(Pos.Bus.Sell(s, u, mensal).IsOk());
             Assert.Equal(20.00m, s.Lines[0].Total);
+            Assert.Null(Sige3AppBase.Database.Scalar("select data_fim from bus_passes_vendidos where utilizador_id = @p0", u.ID));
+            Assert.Equal(PosSessionResult.Results.Ok, s.Close(PosSession.CloseSessionMode.Ok, false).Result);
             Assert.Equal(Sige3AppBase.Now.Date.AddDays(29), (DateTime)Sige3AppBase.Database.Scalar("select data_fim from bus_passes_vendidos where utilizador_id = @p0", u.ID));
             Assert.Equal(BusVendaResult.Results.JaTemPasse, Pos.Bus.Sell(new PosSession(PosSession.Modes.Consumo), u, mensal).Result);
             BusPasseList lista = Pos.Bus.GetPassesListUtilizador(u, false, true);
@@ -45,7 +47,9 @@ namespace QuabeLor.SIGE3.POS.Tests
             BusPeriodoPasse ano = (BusPeriodoPasse)passe.Periodos.GetValido(Sige3AppBase.Now);
             Assert.Equal(365, ano.diasValidade);
             Assert.True(ano.BusPeriodo.FimActivo);
-            Assert.True(Pos.Bus.Sell(new PosSession(PosSession.Modes.Consumo), u, ano).IsOk());
+            PosSession s = new PosSession(PosSession.Modes.Consumo);
+            Assert.True(Pos.Bus.Sell(s, u, ano).IsOk());
+            Assert.Equal(PosSessionResult.Results.Ok, s.Close(PosSession.CloseSessionMode.Ok, false).Result);
             Assert.Equal((DateTime)db.Scalar("select current_date + 10"), (DateTime)db.Scalar("select data_fim from bus_passes_vendidos where utilizador_id = @p0", u.ID));
         }
 
@@ -75,6 +79,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.True(PosParquePre.Sell(s, u, mes).IsOk());
             Assert.Equal(25.00m, s.Lines[0].Total);
             Assert.Equal(ParqueVendaResult.Results.Carrinho, PosParquePre.Sell(s, u, mes).Result);
+            Assert.Equal(PosSessionResult.Results.Ok, s.Close(PosSession.CloseSessionMode.Ok, false).Result);
             Assert.Equal(ParqueVendaResult.Results.MesPago, PosParquePre.Sell(new PosSession(PosSession.Modes.Consumo), u, mes).Result);
             Assert.Equal(ParqueVendaResult.Results.TipoInvalido, PosParquePre.CanSell(u, ProdutosTest.Por("PARQPOS")).Result);
             Assert.Equal(ParqueVendaResult.Results.UtilizadorNull, PosParquePre.CanSell(null, mes).Result);
@@ -94,6 +99,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             PosSession s = new PosSession(PosSession.Modes.Consumo);
             Assert.True(PosParquePos.Sell(s, u, pos, lista).IsOk());
             Assert.Equal(3.00m, s.Lines[0].Total);
+            Assert.True(u.CanSellPosParque(pos));
+            Assert.Equal(PosSessionResult.Results.Ok, s.Close(PosSession.CloseSessionMode.Ok, false).Result);
             Assert.False(u.CanSellPosParque(pos));
             Assert.False(PosParquePos.Sell(new PosSession(PosSession.Modes.Consumo), u, pos, u.ParquePorPagar).IsOk());
 

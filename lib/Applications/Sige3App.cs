@@ -23,6 +23,7 @@ namespace QuabeLor.Applications
             {
                 Connect(cs, ConfigurationManager.AppSettings["Posto"] ?? Environment.MachineName);
                 IniciarServicosSubstitutos(cs);
+                app.AfterUpdate(Application.ProductName);
             }
             catch (Exception ex)
             {

@@ -75,8 +75,13 @@ namespace QuabeLor.Sige3.Business
                 throw new InvalidOperationException("O posto '" + posto + "' não está registado.");
         }
 
+        /// <summary>
+        /// Runs at each start once the database is connected (the program's texts and language are
+        /// read then); nome is the program's name.
+        /// </summary>
         public virtual void AfterUpdate(string nome)
         {
+            Log("Início de " + nome);
         }
 
         /// <summary>When true, the hardware is started only as a job needs it.</summary>

@@ -59,7 +59,7 @@ namespace QuabeLor.Sige3.Pos
                 return passe.Produto.PodeVender ? BusVendaResult.Ok() : new BusVendaResult(BusVendaResult.Results.PassesBloqueados);
             }
 
-            /// <summary>Adds the pass to the sale and records it for the customer, valid from today for its days.</summary>
+            /// <summary>Adds the pass to the sale; it is recorded for the customer, valid from today for its days, when the sale is written.</summary>
             public static BusVendaResult Sell(PosSession session, Utilizador ut, BusPeriodoPasse periodo)
             {
                 if (session == null) return new BusVendaResult(BusVendaResult.Results.SemSessao);
@@ -69,9 +69,10 @@ namespace QuabeLor.Sige3.Pos
                 DateTime fim = hoje.AddDays(periodo.diasValidade - 1);
                 if (periodo.BusPeriodo != null && periodo.BusPeriodo.FimActivo && periodo.BusPeriodo.Fim.Date < fim)
                     fim = periodo.BusPeriodo.Fim.Date;
-                Sige3AppBase.Database.Execute("insert into bus_passes_vendidos (utilizador_id, periodo_id, data_inicio, data_fim, preco) values (@p0, @p1, @p2, @p3, @p4)",
+                PosSessionProdutc linha = new PosSessionProdutc(periodo.Passe.Produto, null) { PrecoUnitario = periodo.Preco, Descricao = periodo.ProdutoNome };
+                linha.AoVender = () => Sige3AppBase.Database.Execute("insert into bus_passes_vendidos (utilizador_id, periodo_id, data_inicio, data_fim, preco) values (@p0, @p1, @p2, @p3, @p4)",
                     ut.ID, periodo.ID, hoje, fim, periodo.Preco);
-                session.Lines.Add(new PosSessionProdutc(periodo.Passe.Produto, null) { PrecoUnitario = periodo.Preco, Descricao = periodo.ProdutoNome });
+                session.Lines.Add(linha);
                 return r;
             }
 
@@ -103,7 +104,7 @@ namespace QuabeLor.Sige3.Pos
             return new ParqueVendaResult(ParqueVendaResult.Results.Ok);
         }
 
-        /// <summary>Adds the month's fee to the sale and records the month as paid by the customer.</summary>
+        /// <summary>Adds the month's fee to the sale; the month is recorded as paid by the customer when the sale is written.</summary>
         public static ParqueVendaResult Sell(PosSession session, Utilizador ut, Produto p)
         {
             if (session != null && p != null && session.Lines.Exists(l => l.Produto != null && l.Produto.ID == p.ID))
@@ -111,9 +112,11 @@ namespace QuabeLor.Sige3.Pos
             ParqueVendaResult r = CanSell(ut, p);
             if (!r.IsOk()) return r;
             decimal preco = p.GetPrecoProduto(null, ut, 0).Valor;
-            Sige3AppBase.Database.Execute("insert into parque_mensalidades (utilizador_id, produto_id, mes, preco) values (@p0, @p1, @p2, @p3)", ut.ID, p.ID, Mes(), preco);
-            if (session != null)
-                session.Lines.Add(new PosSessionProdutc(p, null) { PrecoUnitario = preco, Descricao = p.Descricao + " " + Mes().ToString("MM-yyyy") });
+            Action registar = () => Sige3AppBase.Database.Execute("insert into parque_mensalidades (utilizador_id, produto_id, mes, preco) values (@p0, @p1, @p2, @p3)", ut.ID, p.ID, Mes(), preco);
+            if (session == null)
+                registar();
+            else
+                session.Lines.Add(new PosSessionProdutc(p, null) { PrecoUnitario = preco, Descricao = p.Descricao + " " + Mes().ToString("MM-yyyy"), AoVender = registar });
             return r;
         }
 
@@ -130,7 +133,7 @@ namespace QuabeLor.Sige3.Pos
     /// <summary>Post-paid parking: the unpaid stays of a product, charged per started hour.</summary>
     public static class PosParquePos
     {
-        /// <summary>Adds the stays to the sale and marks them paid.</summary>
+        /// <summary>Adds the stays to the sale; they are marked paid when the sale is written.</summary>
         public static ParqueVendaResult Sell(PosSession session, Utilizador ut, Produto p, AcessoParqueList lista)
         {
             if (p == null || p.Tipo != ProdutoTipos.IPARQUE__POSPAGO) return new ParqueVendaResult(ParqueVendaResult.Results.ProdutoNotFound);
@@ -138,10 +141,15 @@ namespace QuabeLor.Sige3.Pos
             if (lista == null || lista.Count == 0) return ParqueVendaResult.ErrorMessage("Não há estacionamento por pagar");
             if (session != null && session.Lines.Exists(l => l.Produto != null && l.Produto.ID == p.ID)) return ParqueVendaResult.Carrinho();
             decimal total = p.GetBusiness().GetPrecoParquePorPagar(lista).Valor;
-            foreach (AcessoParque a in lista)
-                Sige3AppBase.Database.Execute("update acessos_parque set pago = true, saida = coalesce(saida, localtimestamp) where id = @p0 and utilizador_id = @p1", a.ID, ut.ID);
-            if (session != null)
-                session.Lines.Add(new PosSessionProdutc(p, null) { PrecoUnitario = total, Descricao = p.Descricao });
+            Action pagar = () =>
+            {
+                foreach (AcessoParque a in lista)
+                    Sige3AppBase.Database.Execute("update acessos_parque set pago = true, saida = coalesce(saida, localtimestamp) where id = @p0 and utilizador_id = @p1", a.ID, ut.ID);
+            };
+            if (session == null)
+                pagar();
+            else
+                session.Lines.Add(new PosSessionProdutc(p, null) { PrecoUnitario = total, Descricao = p.Descricao, AoVender = pagar });
             return new ParqueVendaResult(ParqueVendaResult.Results.Ok);
         }
     }

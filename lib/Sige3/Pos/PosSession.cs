@@ -340,7 +340,7 @@ namespace QuabeLor.Sige3.Pos
                 pag.Troco = pag.ValorEntregue - total;
                 doc.Pagamentos.Add(pag);
             }
-            Sige3AppBase.Database.StartTransaction();
+            Sige3AppBase.Database.StartTransactionIfStartedByMe(true);
             InsertAndIntegrateResult r;
             Documento estorno = null;
             try
@@ -351,28 +351,30 @@ namespace QuabeLor.Sige3.Pos
                     ExtornoResult er = _docCorrigir.Extornar(true, out estorno, agora, true, null, true);
                     if (!er.IsOk())
                     {
-                        Sige3AppBase.Database.Rollback();
+                        Sige3AppBase.Database.RollbackIfStartedByMe(true);
                         return new PosSessionResult(PosSessionResult.Results.ErroGerarDocumento) { ErrorMsg = er.ErrorMsg };
                     }
                 }
                 r = doc.InsertAndIntegrate(true, devolucao ? null : (Func<UtilizadorConta, AnaliseSaldoResult>)AnaliseSaldo);
                 if (!r.IsOk())
                 {
-                    Sige3AppBase.Database.Rollback();
+                    Sige3AppBase.Database.RollbackIfStartedByMe(true);
                     if (r.AnaliseSaldo != null)
                         return new PosSessionResult(PosSessionResult.Results.Insuficiente) { AnaliseSaldoResult = r.AnaliseSaldo, ErrorMsg = r.ErrorMsg };
                     return new PosSessionResult(PosSessionResult.Results.ErroGerarDocumento) { IntegracaoResult = r, ErrorMsg = r.ErrorMsg };
                 }
+                foreach (PosSessionProdutc l in Lines)
+                    if (l.AoVender != null) l.AoVender();
                 foreach (BonificacaoDesconto b in _bonificados)
                     doc.Database.Execute("insert into movimentos_pontos (utilizador_id, data, pontos, bonificacao_id, documento_id) values (@p0, @p1, @p2, @p3, @p4)",
                         doc.refUtilizador, agora, -b.Pontos, b.ID, doc.ID);
                 if (MoneySession != null)
                     doc.Database.Execute("update money_sessions set documento_id = @p0 where id = @p1", doc.ID, MoneySession.ID);
-                Sige3AppBase.Database.Commit();
+                Sige3AppBase.Database.CommitIfStartedByMe(true);
             }
             catch (Exception ex)
             {
-                Sige3AppBase.Database.Rollback();
+                Sige3AppBase.Database.RollbackIfStartedByMe(true);
                 return new PosSessionResult(PosSessionResult.Results.ErroGerarDocumento) { ErrorMsg = ex.Message };
             }
             PosSessionResult res = new PosSessionResult(PosSessionResult.Results.Ok) { IntegracaoResult = r };

@@ -24,6 +24,8 @@ namespace QuabeLor.Sige3.Pos
         }
 
         public Produto Produto { get; private set; }
+        /// <summary>What the line records for the customer once the sale's document is written (a pass, a parking month).</summary>
+        internal Action AoVender { get; set; }
         /// <summary>The product or menu this line was added with (null for a product on its own).</summary>
         public object ParentProduct { get; private set; }
         public double Quant { get; private set; }
