@@ -14,6 +14,7 @@ using QuabeLor.SIGE3.POS.App.Main2.Consumo;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Types.Enums;
 using Xunit;
+using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
 
 namespace QuabeLor.SIGE3.POS.Tests
 {
@@ -25,15 +26,6 @@ namespace QuabeLor.SIGE3.POS.Tests
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
-        private static void Esperar(int ms)
-        {
-            DateTime fim = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < fim)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
 
         [Fact]
         public void TalaoLidoConsomeARefeicao()

@@ -11,6 +11,7 @@ using QuabeLor.SIGE.POS;
 using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.Sige3.Business;
 using Xunit;
+using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
 
 namespace QuabeLor.SIGE3.POS.Tests
 {
@@ -23,15 +24,6 @@ namespace QuabeLor.SIGE3.POS.Tests
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
-        private static void Esperar(int ms)
-        {
-            DateTime fim = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < fim)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
 
         /// <summary>Um painel do ecrã principal pelo método (interno) que o dá.</summary>
         private static Control Painel(frmMain f, string metodo)

@@ -13,6 +13,7 @@ using QuabeLor.SIGE3.POS.App.Main2.EntregaIncrementalNS;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Types.Enums;
 using Xunit;
+using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
 
 namespace QuabeLor.SIGE3.POS.Tests
 {
@@ -24,15 +25,6 @@ namespace QuabeLor.SIGE3.POS.Tests
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
-        private static void Esperar(int ms)
-        {
-            DateTime fim = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < fim)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
 
         /// <summary>Uma entrega de 3 cafés da Ana.</summary>
         private static int NovaEntrega()

@@ -16,6 +16,7 @@ using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Strings;
 using Xunit;
+using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
 using Timer = System.Windows.Forms.Timer;
 
 namespace QuabeLor.SIGE3.POS.Tests
@@ -56,15 +57,6 @@ namespace QuabeLor.SIGE3.POS.Tests
                 throw new Exception("Na janela: " + _erro.Message, _erro);
         }
 
-        private static void Esperar(int ms)
-        {
-            DateTime fim = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < fim)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
 
         /// <summary>Once a new modal form is shown, does on it what the operator does (5 s at most).</summary>
         private void Conduzir(Action<Form> accao)

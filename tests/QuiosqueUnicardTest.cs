@@ -18,6 +18,7 @@ using QuabeLor.Sige3.Business;
 using QuabeLor.Strings;
 using SecurityNS;
 using Xunit;
+using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
 
 namespace QuabeLor.SIGE3.POS.Tests
 {
@@ -26,15 +27,6 @@ namespace QuabeLor.SIGE3.POS.Tests
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
-        private static void Esperar(int ms)
-        {
-            DateTime fim = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < fim)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
 
         private static IEnumerable<MioBotao> Botoes(Control c)
         {

@@ -16,6 +16,7 @@ using QuabeLor.SIGE3.POS.App.ProductPages;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Sige3.Pos;
 using Xunit;
+using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
 
 namespace QuabeLor.SIGE3.POS.Tests
 {
@@ -28,24 +29,7 @@ namespace QuabeLor.SIGE3.POS.Tests
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
-        private static void Esperar(int ms)
-        {
-            DateTime fim = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < fim)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
 
-        private static System.Collections.Generic.IEnumerable<Control> Todos(Control c)
-        {
-            foreach (Control f in c.Controls)
-            {
-                yield return f;
-                foreach (Control n in Todos(f)) yield return n;
-            }
-        }
 
         [Fact]
         public void RefeicaoMarcadaEPagaNaPaginaDasRefeicoes()

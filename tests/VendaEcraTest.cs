@@ -17,6 +17,7 @@ using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Strings;
 using Xunit;
+using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
 using Timer = System.Windows.Forms.Timer;
 
 namespace QuabeLor.SIGE3.POS.Tests
@@ -53,15 +54,6 @@ namespace QuabeLor.SIGE3.POS.Tests
                 throw new Exception("Na janela: " + _erro.Message, _erro);
         }
 
-        private static void Esperar(int ms)
-        {
-            DateTime fim = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < fim)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
 
         private static IEnumerable<T> Todos<T>(Control c) where T : Control
         {
