@@ -130,26 +130,6 @@ create table tpa_recibos (
     recibo text
 );
 
--- MB WAY requests and their state, polled by the MB WAY forms (codes as the payment service
--- gives them: "001"/"Pending" waiting, "000"/"003" paid, others refused or expired).
-create table mbway_documentos (
-    id bigserial primary key,
-    data timestamp,
-    transaction_id text,
-    telemovel text,
-    identificador text,
-    utilizador_id int references utilizadores(id),
-    terceiro_id int,
-    entidade text,
-    referencia text,
-    estado text not null default '',
-    data_estado timestamp,
-    provider int not null default 0,
-    documento_id int references documentos(id),
-    valor int,
-    tipo int not null default 0
-);
-
 -- Discounts a customer can buy with points, and the points spent on sales.
 create table bonificacoes_desconto (
     id serial primary key,

@@ -25,7 +25,7 @@ namespace QuabeLor.Business.Documentos
     }
 
     /// <summary>
-    /// An MB WAY request and its state (table mbway_documentos). The MB WAY forms poll it with
+    /// An MB WAY request and its state (table documentos_api, written by the payment service). The MB WAY forms poll it with
     /// Select until the payment service (or a test) sets its Estado.
     /// </summary>
     public class DocumentoAPI : BusinessBase
@@ -65,21 +65,21 @@ namespace QuabeLor.Business.Documentos
         /// <summary>Reads the request again (its state may have changed); false when it is gone.</summary>
         public bool Select(long id)
         {
-            DataRow r = Database.QueryRow("select * from mbway_documentos where id = @p0", id);
+            DataRow r = Database.QueryRow("select * from documentos_api where id = @p0", id);
             if (r == null) return false;
             ID = (long)r["id"];
             Data = r["data"] is DateTime ? (DateTime)r["data"] : DateTime.MinValue;
             TransactionID = r["transaction_id"] as string;
             Telemovel = r["telemovel"] as string;
             Identificador = r["identificador"] as string;
-            refUtilizador = r["utilizador_id"] is int ? (int)r["utilizador_id"] : 0;
-            refTerceiro = r["terceiro_id"] is int ? (int)r["terceiro_id"] : 0;
+            refUtilizador = r["ref_utilizador"] as long? ?? 0;
+            refTerceiro = r["ref_terceiro"] as long? ?? 0;
             Entidade = r["entidade"] as string;
             Referencia = r["referencia"] as string;
             Estado = (string)r["estado"];
             DataEstado = r["data_estado"] is DateTime ? (DateTime)r["data_estado"] : DateTime.MinValue;
             Provider = (TipoPaymentProvider)(int)r["provider"];
-            refDocumento = r["documento_id"] is int ? (int)r["documento_id"] : 0;
+            refDocumento = r["ref_documento"] as long? ?? 0;
             Valor = r["valor"] is int ? (int)r["valor"] : 0;
             Tipo = (TiposDocumentoMBWay)(int)r["tipo"];
             return true;
@@ -88,8 +88,8 @@ namespace QuabeLor.Business.Documentos
         public void InsertRow()
         {
             ID = Convert.ToInt64(Database.Scalar(
-                "insert into mbway_documentos (data, transaction_id, telemovel, identificador, utilizador_id, terceiro_id, entidade, referencia, estado, data_estado, provider, documento_id, valor, tipo) " +
-                "values (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13) returning id",
+                "insert into documentos_api (data, transaction_id, telemovel, identificador, ref_utilizador, ref_terceiro, entidade, referencia, estado, data_estado, provider, ref_documento, valor, tipo) " +
+                "values (coalesce(@p0, localtimestamp), @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13) returning id",
                 Dt(Data), TransactionID, Telemovel, Identificador, Ref(refUtilizador), Ref(refTerceiro), Entidade, Referencia, Estado ?? "",
                 Dt(DataEstado), (int)Provider, Ref(refDocumento), Valor, (int)Tipo));
         }
@@ -97,7 +97,7 @@ namespace QuabeLor.Business.Documentos
         /// <summary>Saves the state and the document the request ended in.</summary>
         public void Update()
         {
-            Database.Execute("update mbway_documentos set estado = @p0, data_estado = @p1, documento_id = @p2, transaction_id = @p3 where id = @p4",
+            Database.Execute("update documentos_api set estado = @p0, data_estado = @p1, ref_documento = @p2, transaction_id = @p3 where id = @p4",
                 Estado ?? "", Dt(DataEstado), Ref(refDocumento), TransactionID, ID);
         }
 
@@ -110,7 +110,7 @@ namespace QuabeLor.Business.Documentos
         /// <summary>The request recorded for this transaction id, or null.</summary>
         public static DocumentoAPI DocumentoMovimento(string transactionId)
         {
-            object id = Sige3AppBase.Database.Scalar("select id from mbway_documentos where transaction_id = @p0 order by id limit 1", transactionId);
+            object id = Sige3AppBase.Database.Scalar("select id from documentos_api where transaction_id = @p0 order by id limit 1", transactionId);
             return id == null ? null : GetByID(Convert.ToInt64(id));
         }
     }
