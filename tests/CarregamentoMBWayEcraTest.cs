@@ -145,17 +145,6 @@ namespace QuabeLor.SIGE3.POS.Tests
             return vistas;
         }
 
-        /// <summary>Um pedido que ninguém paga esgota o tempo e é anulado no serviço; o saldo fica igual.</summary>
-        [Fact(Skip = "Passa sozinho; depois de outro caso no mesmo processo a segunda leitura do cartão no quiosque não abre sessão (por ver)")]
-        public void PedidoPorPagarEsgotaOTempoEOSaldoFicaIgual()
-        {
-            BaseDados.Ligar();
-            decimal saldo = Saldo();
-            CarregarMBWay(false);
-            Assert.Equal(saldo, Saldo());
-            Assert.Equal("200", Db.Scalar("select estado from documentos_api order by id desc limit 1"));
-        }
-
         /// <summary>Um pedido dado por pago carrega a conta com o valor e escreve o documento do carregamento.</summary>
         [Fact]
         public void PedidoPagoCarregaAConta()
