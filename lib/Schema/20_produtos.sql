@@ -277,6 +277,14 @@ alter table restaurante_salas add column cor int not null default 0;
 alter table vendas_suspensas add column nome text;
 alter table vendas_suspensas add column utilizador_id int references utilizadores(id);
 alter table vendas_suspensas add column estado text not null default 'Suspensa';
+-- The lines left on a restaurant table.
+create table vendas_suspensas_linhas (
+    id serial primary key,
+    venda_suspensa_id int not null references vendas_suspensas(id),
+    produto_id int not null references produtos(id),
+    quantidade numeric(12,3) not null,
+    preco numeric(12,2) not null
+);
 -- Cost centres of a terminal (none listed: every active one).
 create table centros_custo_postos (
     centro_custo_id int not null references centros_custo(id),

@@ -694,6 +694,28 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                 }
                 return;
             }
+            else if (Session.Mode == PosSession.Modes.ConstrucaoVendaSuspensa)
+            {
+                // A table's bill: the lines chosen are invoiced and the rest stays on the table,
+                // or the bill is printed as a consultation and the table kept.
+                switch (Main2.Opcoes.frmFacturarRestaurante.Run())
+                {
+                    case Main2.Opcoes.ModosFactura.Facturar:
+                        List<PosSessionProdutc> linhas = frmFacturaDividida.Run();
+                        if (linhas == null) break;
+                        Session.Suspender();
+                        Session.FacturarParte(linhas);
+                        CheckModoPagamento(PosSession.CloseSessionMode.Ok);
+                        return;
+                    case Main2.Opcoes.ModosFactura.Consulta:
+                        Session.Suspender();
+                        DocumentoPrint(Session.GetConsulta());
+                        SessionClose(PosSession.CloseSessionMode.Voltar);
+                        return;
+                }
+                Active = active;
+                return;
+            }
 
             if (Session.Senha != null)
             {

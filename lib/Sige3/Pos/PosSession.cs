@@ -370,6 +370,8 @@ namespace QuabeLor.Sige3.Pos
                         doc.refUtilizador, agora, -b.Pontos, b.ID, doc.ID);
                 if (MoneySession != null)
                     doc.Database.Execute("update money_sessions set documento_id = @p0 where id = @p1", doc.ID, MoneySession.ID);
+                if (VendaSuspensa != null)
+                    GuardarMesa(_restoMesa);
                 Sige3AppBase.Database.CommitIfStartedByMe(true);
             }
             catch (Exception ex)

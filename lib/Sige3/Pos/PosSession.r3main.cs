@@ -1,6 +1,7 @@
 using QuabeLor.Business;
 using QuabeLor.Business.CAES;
 using QuabeLor.Business.CentroCustos;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.EntregaIncrementals;
 using QuabeLor.Business.Pos;
 using QuabeLor.Business.Produtos;
@@ -13,6 +14,9 @@ using QuabeLor.Business.Takeaways;
 using QuabeLor.Business.Terceiros;
 using QuabeLor.Business.VendasSuspensas;
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 
 namespace QuabeLor.Sige3.Pos
 {
@@ -23,11 +27,76 @@ namespace QuabeLor.Sige3.Pos
     /// </summary>
     public partial class PosSession
     {
-        /// <summary>Sessão de uma mesa (venda suspensa) do restaurante, na conta de quem a abriu.</summary>
+        /// <summary>
+        /// Sessão de uma mesa (venda suspensa) do restaurante, na conta de quem a abriu, com as
+        /// linhas que a mesa já tem.
+        /// </summary>
         public PosSession(Modes mode, VendaSuspensa venda) : this(mode)
         {
             VendaSuspensa = venda;
             if (venda != null && venda.Utilizador != null) Conta = venda.Utilizador.Conta;
+            if (venda == null || venda.ID == 0) return;
+            foreach (DataRow r in venda.Database.Query("select produto_id, quantidade, preco from vendas_suspensas_linhas where venda_suspensa_id = @p0 order by id", venda.ID).Rows)
+            {
+                PosSessionProdutc l = new PosSessionProdutc(Produto.GetByID(venda.Database, (int)r["produto_id"]), null) { PrecoUnitario = (decimal)r["preco"] };
+                l.SetQuant((double)(decimal)r["quantidade"]);
+                Lines.Add(l);
+            }
+        }
+
+        /// <summary>As linhas da mesa que ficam por facturar quando só parte da conta é facturada.</summary>
+        private readonly List<PosSessionProdutc> _restoMesa = new List<PosSessionProdutc>();
+
+        /// <summary>Guarda na mesa as linhas da sessão, para a venda ser retomada depois.</summary>
+        public void Suspender()
+        {
+            GuardarMesa(Lines);
+        }
+
+        /// <summary>
+        /// Factura só as linhas escolhidas (factura dividida): passam a ser as da sessão e o resto
+        /// fica na mesa quando a venda se grava.
+        /// </summary>
+        public void FacturarParte(List<PosSessionProdutc> linhas)
+        {
+            Dictionary<int, double> escolhidas = linhas.GroupBy(l => l.Produto.ID).ToDictionary(g => g.Key, g => g.Sum(l => l.Quant));
+            foreach (PosSessionProdutc l in Lines)
+            {
+                double q;
+                escolhidas.TryGetValue(l.Produto.ID, out q);
+                double sai = Math.Min(q, l.Quant);
+                escolhidas[l.Produto.ID] = q - sai;
+                if (l.Quant - sai <= 0) continue;
+                PosSessionProdutc resto = l.Clone();
+                resto.SetQuant(l.Quant - sai);
+                _restoMesa.Add(resto);
+            }
+            Lines.Clear();
+            Lines.AddRange(linhas);
+        }
+
+        /// <summary>A consulta de mesa: as linhas da mesa num documento que não se grava, para imprimir.</summary>
+        public Documento GetConsulta()
+        {
+            Documento doc = new Documento(Sige3AppBase.Database) { DescricaoAutomatica = false, Descricao = "Consulta de mesa " + VendaSuspensa.NumeroMesa };
+            doc.FillUtilizador(null, Sige3AppBase.Now, VendaSuspensa.Utilizador);
+            foreach (PosSessionProdutc l in Lines)
+                doc.Linhas.AddNormal(l.Produto, l.Quant, l.PrecoUnitario);
+            return doc;
+        }
+
+        /// <summary>Grava a venda da mesa com estas linhas; sem linhas a venda fecha e a mesa fica livre.</summary>
+        private void GuardarMesa(List<PosSessionProdutc> linhas)
+        {
+            Sige3Database db = VendaSuspensa.Database;
+            VendaSuspensa.Estado = linhas.Count == 0 ? VendaSuspensaEstados.Fechada : VendaSuspensaEstados.Suspensa;
+            VendaSuspensa.Total = linhas.Sum(l => l.Total);
+            if (VendaSuspensa.ID == 0 && linhas.Count == 0) return;
+            VendaSuspensa.Gravar();
+            db.Execute("delete from vendas_suspensas_linhas where venda_suspensa_id = @p0", VendaSuspensa.ID);
+            foreach (PosSessionProdutc l in linhas)
+                db.Execute("insert into vendas_suspensas_linhas (venda_suspensa_id, produto_id, quantidade, preco) values (@p0, @p1, @p2, @p3)",
+                    VendaSuspensa.ID, l.Produto.ID, (decimal)l.Quant, l.PrecoUnitario);
         }
 
         public CentroCusto CentroCusto { get; set; }

@@ -79,12 +79,11 @@ namespace QuabeLor.Sige3.Pos
             Quant = quant;
         }
 
-        /// <summary>Takes one unit off; false when the line has one or none left.</summary>
+        /// <summary>Takes one unit off; false when none is left.</summary>
         public bool DecQuant()
         {
-            if (Quant <= 1) return false;
             Quant -= 1;
-            return true;
+            return Quant > 0;
         }
 
         public void IncQuant()
