@@ -39,6 +39,10 @@ namespace QuabeLor.Business.Takeaways
         public DateTime DataEntrega { get; set; }
         public TakeawayEncomendasEstados Estado { get; set; }
         public bool Emitido { get; set; }
+        /// <summary>Who ordered: the user's name, else the name given with the order.</summary>
+        public string UtilizadorNome { get; set; }
+        public string HoraRecolhaAsStr { get { return DataEntrega.ToString("HH:mm"); } }
+        public string EstadoAsStr { get { return Estado.ToString(); } }
 
         public int EstadoAsInt
         {
@@ -80,7 +84,7 @@ namespace QuabeLor.Business.Takeaways
         private void Load(string onde, params object[] args)
         {
             Clear();
-            foreach (DataRow r in _db.Query("select * from takeaway_encomendas where " + onde + " order by data_entrega, id", args).Rows)
+            foreach (DataRow r in _db.Query("select *, coalesce((select u.nome from utilizadores u where u.id = utilizador_id), nome) as utilizador_nome from takeaway_encomendas where " + onde + " order by data_entrega, id", args).Rows)
                 Add(new TakeawayEncomendas(_db)
                 {
                     ID = (int)r["id"],
@@ -90,6 +94,7 @@ namespace QuabeLor.Business.Takeaways
                     DataEntrega = (DateTime)r["data_entrega"],
                     Estado = (TakeawayEncomendasEstados)(int)r["estado"],
                     Emitido = (bool)r["emitido"],
+                    UtilizadorNome = r["utilizador_nome"] as string,
                 });
         }
     }

@@ -149,6 +149,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
                 }
             }
 
+            //Pedidos takeaway
+            if (frmMain.IsPosTakeaway())
+                NewBotao(panelBots, 1, 3, MioResources.Pedidos, Resources.IconDocumento, new BotTag(() => TakeawayPedido.frmTakeawayPedidos.Run(), null));
+
             //VENDA PORTAL
             {
                 NewBotao(panelBots, 0, 3, "Vendas Portal", QuabeLor.Resources.Properties.Resources.pagamento_caucao, new BotTag(() => VendasPortal(), null), SecurityNS.Securities.ComprasVendasCarregamentos.POS.VendaPortalEstado.ActionName);
@@ -295,7 +299,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 
         void VendasPortal()
         {
-            frmVendasPortal.Run(frmMain.Session.Utilizador);
+            frmVendasPortal.Run(ut);
         }
 
         /// <summary>

@@ -9,11 +9,11 @@ namespace QuabeLor.Business.Utilizadores.Contas
         Propria = Normal,
         /// <summary>The account of the user's own money.</summary>
         Dinheiro = Normal,
+        Utilizador = Normal,
         PrePagamento,
         Apoio,
         Passe,
         LivrosEscolares,
-        Utilizador,
         ContratoVerbas,
         AutoConsumo,
         Suplementos,

@@ -14,7 +14,7 @@ namespace QuabeLor.SIGE3.Reports.Takeaways
             Ticket p = TicketBase.Novo("Encomenda takeaway" + (segundaVia ? " (2ª via)" : ""));
             int w = p.Largura;
             p.TextValor("Encomenda", encomenda.ID.ToString());
-            p.TextL(0, w, 3, "Nome: " + encomenda.Nome);
+            p.TextL(0, w, 3, "Nome: " + (encomenda.UtilizadorNome ?? encomenda.Nome));
             p.TextValor("Entrega", encomenda.DataEntrega.ToString("dd-MM-yyyy HH:mm"));
             if (!string.IsNullOrEmpty(encomenda.Observacoes)) p.TextL(0, w, 3, "Obs: " + encomenda.Observacoes);
             p.Line();
