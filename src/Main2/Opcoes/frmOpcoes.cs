@@ -382,6 +382,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
                 NewBotao(panelBots, 3, 2, MioResources.EscolherEntidade, Resources.IconConfig, new BotTag(MudarEntidade, null), SecurityNS.Securities.ComprasVendasCarregamentos.MudarEntidade.ActionName);
             }
 
+            // A meal voucher typed by its number; the main form consumes a scanned one the same way.
+            if (MioApplication.SIGE.POS.Params.FuncionamentoCodigoBarras == QuabeLor.Types.Enums.FuncionamentoCodigoBarras.ConsumoCB)
+                NewBotao(panelBots, 3, 3, MioResources.Consumir + " " + MioResources.Senha, Resources.IconRefeicao, new BotTag(ConsumirSenhaClick, null), SecurityNS.Securities.ComprasVendasCarregamentos.Refeicoes.ConsumirRefeicoes.ActionName);
+
             //Carregamento Equitrac
             if (SectorEquitracList.GetAll().Count > 0)
                 NewBotao(panelBots, 0, 3, MioResources.TransferenciaParaContaEquitrac, Resources.IconDocumento, new BotTag(TransferirParaContaEquitrac, null), SecurityNS.Securities.ComprasVendasCarregamentos.CarregarContas.ActionName);
@@ -394,6 +398,12 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
                 if (MioApplication.SIGE.POS.Params.PermiteEntregarEncomendasKiosk)
                     NewBotao(panelBots, 2, 3, MioResources.Entregar, Resources.LivroEntrega, new BotTag(EncomendasDeliverClick, null), SecurityNS.Securities.ComprasVendasCarregamentos.Entregar.ActionName);
             }
+        }
+
+        void ConsumirSenhaClick()
+        {
+            TimeOutOn();
+            QuabeLor.SIGE3.POS.App.Main2.Consumo.frmSelectSenha.Run();
         }
 
         protected void TransferirParaContaEquitrac()
