@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using QuabeLor.Applications;
+using QuabeLor.Business.Menus;
 using QuabeLor.Business;
 using QuabeLor.Business.Config.Operadores;
 using QuabeLor.Business.Config.RedeSIGE.Refeitorios;
@@ -65,6 +66,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Parametros.Set(Db, "Unicard", true);
             Parametros.Set(Db, "CartaoTrocaSessao", true);
             Parametros.Set(Db, "ModoRefeitorio", true);
+            Parametros.Set(Db, "TipoDeRefeicoes", TipoRefeicoes.RefeicoesMarcadas);
             Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
             if (Db.Scalar("select id from cartoes where serial = 'OP01'") != null)
                 return Mostrar(new frmMain(modo), "OP01");
@@ -134,6 +136,31 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.False(string.IsNullOrEmpty(erro));
                 Assert.NotNull(Consumida(refeicao));
                 Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from documentos d join series s on s.id = d.serie_id where s.codigo = 'RF2026' and d.total = 0 and d.utilizador_id = (select utilizador_id from refeicoes where id = @p0)", refeicao)));
+                Fechar(f);
+            }
+        }
+
+        [Fact]
+        public void PorMenusASenhaAbreASessaoDaRefeicaoOndeEConsumida()
+        {
+            using (frmMain f = Quiosque())
+            {
+                Parametros.Set(Db, "TipoDeRefeicoes", TipoRefeicoes.PorMenus);
+                int refeicao = MarcarRefeicao();
+                Ecra.AoAbrir<frmConsumoPeriodoData>(c =>
+                {
+                    Ecra.AoAbrir<Dialog>(d =>
+                    {
+                        Ecra.AoAbrir<frmMensagemMenu>(m => Ecra.Premir(m, "btnConsumo"));
+                        Digitar(d, refeicao.ToString("D6") + "5");
+                    });
+                    Ecra.Premir(c, "mioBotao1");
+                });
+                Ecra.AoAbrir<QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa.frmFechoCaixa>(fc =>
+                    Clicar(fc, MioResources.Consumir + " " + MioResources.Senhas + " " + MioResources.Refeicoes));
+                Clicar(f, MioResources.Caixa);
+                Assert.NotNull(Consumida(refeicao));
+                Assert.Equal(QuabeLor.Sige3.Pos.PosSession.Modes.Sessao, frmMain.SessionMode);
                 Fechar(f);
             }
         }

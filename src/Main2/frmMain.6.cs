@@ -249,7 +249,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             switch (frmMensagemMenu.Run())
             {
                 case AcaoMenu.ConsumoMenu:
-                    RefeicaoConsumoResult result = Pos.Consumir(Utilizador, refeitorios, PeriodoSelecionado, r.Produto, r);
+                    RefeicaoConsumoResult result = Pos.Consumir(r.Utilizador, refeitorios, PeriodoSelecionado, r.Produto, r);
                     if (!result.IsOk())
                     {
                         frmMensagem.Run(MioResources.Refeicao, result.GetErrorMsg());

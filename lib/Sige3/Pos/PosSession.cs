@@ -35,7 +35,6 @@ namespace QuabeLor.Sige3.Pos
             Consumo,
             Interactivo = Consumo,
             Simple = Consumo,
-            UtilizadorWithPin = Consumo,
             Sell = Consumo,
             Recarregamento,
             Recarga = Recarregamento,
@@ -47,6 +46,8 @@ namespace QuabeLor.Sige3.Pos
             RefeicaoPorSenha = Senha,
             EntregaIncremental,
             Sessao,
+            /// <summary>A meal voucher's session (frmConsumoPeriodoData hands the meal on, as the Sessao case reads it).</summary>
+            UtilizadorWithPin = Sessao,
             Toraca,
             Offline,
             Orcamento,
