@@ -15,6 +15,7 @@ using QuabeLor.SIGE.POS;
 using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.SIGE3.POS.App.Main2.Consumo;
 using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
+using QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Strings;
 using QuabeLor.Types.Enums;
@@ -25,8 +26,9 @@ namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>
     /// Meal vouchers from the main form: one typed by its number (Options, frmSelectSenha,
-    /// frmConsumo), one consumed for a chosen period and date from the till screen
-    /// (frmConsumoPeriodoData), the canteen period chosen there, and the meal statistics.
+    /// frmConsumo); from the till screen of the kiosk's operator, one consumed for a chosen period
+    /// and date (frmConsumoPeriodoData; in menu mode through the meal's session), the canteen
+    /// period, and the meal statistics printed.
     /// </summary>
     public class ConsumoVouchersEcraTest
     {
@@ -129,7 +131,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                     Ecra.Premir(c, "mioBotao1");
                     Ecra.Premir(c, "btnConfirmar");
                 });
-                Ecra.AoAbrir<QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa.frmFechoCaixa>(fc =>
+                Ecra.AoAbrir<frmFechoCaixa>(fc =>
                     Clicar(fc, MioResources.Consumir + " " + MioResources.Senhas + " " + MioResources.Refeicoes));
                 Clicar(f, MioResources.Caixa);
                 Assert.False(antes);
@@ -156,7 +158,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                     });
                     Ecra.Premir(c, "mioBotao1");
                 });
-                Ecra.AoAbrir<QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa.frmFechoCaixa>(fc =>
+                Ecra.AoAbrir<frmFechoCaixa>(fc =>
                     Clicar(fc, MioResources.Consumir + " " + MioResources.Senhas + " " + MioResources.Refeicoes));
                 Clicar(f, MioResources.Caixa);
                 Assert.NotNull(Consumida(refeicao));
@@ -173,7 +175,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                 if (Db.Scalar("select id from periodos where nome = 'Jantar'") == null)
                     Db.Execute("insert into periodos (nome, hora_inicio, hora_fim, ordem) values ('Jantar', '19:00', '22:00', 2)");
                 Assert.Equal("Almoço", frmMain.PeriodoSelecionado.Nome);
-                Ecra.AoAbrir<QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa.frmFechoCaixa>(fc =>
+                Ecra.AoAbrir<frmFechoCaixa>(fc =>
                 {
                     Ecra.AoAbrir<frmRefeitorioPeriodoSelect>(p =>
                     {
@@ -198,11 +200,10 @@ namespace QuabeLor.SIGE3.POS.Tests
                 int refeicao = MarcarRefeicao();
                 MarcarRefeicao();
                 Assert.True(QuabeLor.Sige3.Pos.Pos.Consumir(null, RefeitorioList.GetRefeitorioByPosto(Sige3AppBase.Info.Computer), null, null, Refeicao.GetByID(refeicao)).IsOk());
-                string total = "select count(*) filter (where consumida is null), count(consumida) from refeicoes where data_refeicao = current_date and not anulada";
-                System.Data.DataRow n = Db.QueryRow(total);
+                System.Data.DataRow n = Db.QueryRow("select count(*), count(consumida) from refeicoes where data_refeicao = current_date and not anulada");
                 string pasta = QuabeLor.Print.Status.StatusPrinter.Pasta;
                 string[] antes = System.IO.Directory.Exists(pasta) ? System.IO.Directory.GetFiles(pasta) : new string[0];
-                Ecra.AoAbrir<QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa.frmFechoCaixa>(fc =>
+                Ecra.AoAbrir<frmFechoCaixa>(fc =>
                 {
                     Ecra.AoAbrir<frmListarEstatistica>(e =>
                     {
@@ -213,9 +214,9 @@ namespace QuabeLor.SIGE3.POS.Tests
                     Clicar(fc, MioResources.Fechar);
                 });
                 Clicar(f, MioResources.Caixa);
-                string impresso = System.IO.File.ReadAllText(System.IO.Directory.GetFiles(pasta).Except(antes).Single());
+                string impresso = System.IO.Directory.GetFiles(pasta).Except(antes).Select(System.IO.File.ReadAllText).Single(t => t.Contains(MioResources.Estatistica));
                 Assert.Contains("Menu do dia", impresso);
-                Assert.Matches(MioResources.Total + @"\s+" + ((long)n[0] + (long)n[1]) + @"\s+" + n[1], impresso);
+                Assert.Matches(MioResources.Total + @"\s+" + n[0] + @"\s+" + n[1], impresso);
                 Fechar(f);
             }
         }
