@@ -1,7 +1,9 @@
 -- Example data of the products area that needs the sales area's document types: the series of
--- meal bookings (sold as simplified invoices) and of deposits (invoice, return, refund).
+-- meal bookings (sold as simplified invoices), of menus consumed without extras, and of deposits
+-- (invoice, return, refund).
 insert into series (tipo_documento, codigo, entidade_id, tipo_documento_id, tipo_configuracao) values
     ('FS', 'RF2026', 1, (select id from tipos_documento where codigo = 'FS'), 3),
+    ('FS', 'RM2026', 1, (select id from tipos_documento where codigo = 'FS'), 2),
     ('FS', 'CF2026', 1, (select id from tipos_documento where codigo = 'FS'), 7),
     ('NC', 'CD2026', 1, (select id from tipos_documento where codigo = 'NC'), 8),
     ('NC', 'CN2026', 1, (select id from tipos_documento where codigo = 'NC'), 9);

@@ -325,7 +325,12 @@ namespace QuabeLor.Sige3.Pos
             if (Conta != null) doc.refUtilizador = Conta.refUtilizador;
             doc.Obs = Obs;
             foreach (PosSessionProdutc l in Lines)
-                doc.Linhas.AddNormal(l.Produto, l.Quant, l.PrecoUnitario);
+            {
+                // A menu's line keeps the menu of the agenda it was chosen from (frmMain.ProductSelected).
+                DocumentoLinha dl = doc.Linhas.AddNormal(l.Produto, l.Quant, l.PrecoUnitario);
+                dl.MenuAgenda = l.ParentProduct as QuabeLor.Business.Menus.MenuAgenda;
+                if (dl.MenuAgenda != null) dl.refPeriodo = dl.MenuAgenda.refPeriodo;
+            }
             foreach (BonificacaoDesconto b in _bonificados)
                 doc.Linhas.AddValor(b.Designacao, -b.Desconto);
             decimal total = doc.Totais.TotalComIva;

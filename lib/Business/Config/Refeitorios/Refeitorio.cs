@@ -29,6 +29,18 @@ namespace QuabeLor.Business.Config.RedeSIGE.Refeitorios
         {
             return Nome;
         }
+
+        /// <summary>Two reads of one canteen are the same canteen (lists of them are searched with Contains).</summary>
+        public override bool Equals(object obj)
+        {
+            Refeitorio r = obj as Refeitorio;
+            return r != null && r.ID == ID;
+        }
+
+        public override int GetHashCode()
+        {
+            return ID;
+        }
     }
 
     /// <summary>A list of canteens.</summary>

@@ -256,9 +256,9 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
         }
 
         /// <summary>
-        /// Builds and stores the invoice for the chosen items. Three outcomes: a zero-priced menu
-        /// document, extras handed to the session with Ok(null) returned, or an error. Returns the
-        /// Erro resource when there is no agenda.
+        /// Builds and stores the invoice for the chosen items: a zero-priced menu document, a
+        /// document of the extras, extras handed to the session of a given booking with Ok(null)
+        /// returned, or an error. Returns the Erro resource when there is no agenda.
         /// </summary>
         private Result<Documento> Vende()
         {
@@ -299,10 +299,9 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
 
                     DocumentoLinha linha = null;
 
-                    // Without a booking this branch is always taken, so the menu goes in as one
-                    // line at price 0. The else branch runs only for a booking that also has extra
-                    // items.
-                    if (!ExisteVenda || rm == null)
+                    // Without extras the menu goes in as one line at price 0. With extras, a given
+                    // booking hands them to the session; otherwise they are invoiced here.
+                    if (!ExisteVenda)
                     {
                         linha = doc.Linhas.AddNormal(agenda.Menu.Produto, 1, new QuabeLor.Business.Produtos.PrecoProduto(0, 0));
                         linha.MenuAgenda = this.agenda;
