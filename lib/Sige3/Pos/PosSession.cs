@@ -295,7 +295,8 @@ namespace QuabeLor.Sige3.Pos
 
         /// <summary>
         /// Ends the session. A cancel writes nothing; a sale is written in the POS series and paid
-        /// from the account or by the payment chosen (cash when none); a return writes a refund in
+        /// from the account or by the payment chosen (cash when none), a takeaway sale also as an
+        /// order of its takeaway terminal for the time asked; a return writes a refund in
         /// the refund series. The pending top-up of a kiosk (terminarCarregamento) is left to its
         /// own form.
         /// </summary>
@@ -372,6 +373,9 @@ namespace QuabeLor.Sige3.Pos
                     doc.Database.Execute("update money_sessions set documento_id = @p0 where id = @p1", doc.ID, MoneySession.ID);
                 if (VendaSuspensa != null)
                     GuardarMesa(_restoMesa);
+                if (IsTakeaway && TakeawayPostos != null)
+                    doc.Database.Execute("insert into takeaway_encomendas (takeaway_posto_id, utilizador_id, nome, observacoes, data_entrega) values (@p0, @p1, @p2, @p3, @p4)",
+                        TakeawayPostos.ID, Utilizador == null ? null : (object)Utilizador.ID, Utilizador == null ? null : Utilizador.Nome, Obs, HoraEncomenda ?? agora);
                 Sige3AppBase.Database.CommitIfStartedByMe(true);
             }
             catch (Exception ex)

@@ -1,0 +1,168 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using QuabeLor.Applications;
+using QuabeLor.Business;
+using QuabeLor.Business.Config.Operadores;
+using QuabeLor.Business.Utilizadores;
+using QuabeLor.Data.Sige3;
+using QuabeLor.SIGE.POS;
+using QuabeLor.Forms.Common;
+using QuabeLor.SIGE3.POS.App.Main2;
+using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
+using QuabeLor.Sige3.Business;
+using Xunit;
+using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
+
+namespace QuabeLor.SIGE3.POS.Tests
+{
+    /// <summary>
+    /// O que acompanha uma venda no ecrã principal: autorização da compra, centro de custo, hora e
+    /// observações da encomenda, talão de despesa, produtos adicionais e entrega parcial.
+    /// </summary>
+    public class VendaExtrasEcraTest
+    {
+        private static Sige3Database Db { get { return Sige3AppBase.Database; } }
+
+        private static void Premir(string texto)
+        {
+            Todos(frmMain.fmain).OfType<Button>().First(b => b.Visible && b.Text == texto).PerformClick();
+            Esperar(200);
+        }
+
+        private static void Cartao(string serial)
+        {
+            MioApplicationBase.Hardware.CardReaders.ReadManual(serial, true);
+            Esperar(500);
+        }
+
+        private static int Documentos()
+        {
+            return Convert.ToInt32(Db.Scalar("select count(*) from documentos"));
+        }
+
+        [Fact]
+        public void CompraDeQuemPrecisaDeAutorizacaoSoFechaComCartaoDeQuemAutoriza()
+        {
+            using (frmMain f = Abrir("Loja", "Bar"))
+            {
+                Db.Execute("update utilizadores set requer_autorizacao_compra = true where nome = 'Ana'");
+                Db.Execute("update utilizadores set pode_autorizar_compra = true where nome = 'Bruno'");
+                Db.Execute("insert into cartoes (numero, serial, utilizador_id, bloqueado, estado, validade) values ('1009', 'A1009', (select id from utilizadores where nome = 'Bruno'), false, 1, '2030-12-31')");
+                Cartao("A1001");
+                Utilizador ana = frmMain.Utilizador;
+                decimal saldo = Saldo(ana);
+                int docs = Documentos();
+
+                // Sem autorização (o cartão da própria Ana não serve) a venda não é cobrada.
+                Premir("Café");
+                bool aberto = false;
+                Ecra.AoAbrir<frmUtilizadorQueAutoriza>(a =>
+                {
+                    Cartao("A1001");
+                    aberto = a.Visible;
+                    a.Close();
+                });
+                Premir("Confirmar");
+                Assert.True(aberto);
+                Assert.Null(frmMain.Session);
+                Assert.Equal(docs, Documentos());
+                Assert.Equal(saldo, Saldo(ana));
+
+                Cartao("A1001");
+                Premir("Café");
+                Ecra.AoAbrir<frmUtilizadorQueAutoriza>(a => Cartao("A1009"));
+                Premir("Confirmar");
+                Esperar(300);
+                Assert.Null(frmMain.Session);
+                Assert.Equal(docs + 1, Documentos());
+                Assert.Equal(saldo - 0.70m, Saldo(ana));
+                Db.Execute("update utilizadores set requer_autorizacao_compra = false");
+                f.Hide();
+            }
+        }
+
+        private static string[] Botoes()
+        {
+            return Todos(frmMain.fmain).OfType<Button>().Where(b => b.Visible).Select(b => b.Text).ToArray();
+        }
+
+        /// <summary>
+        /// Ecrã de um posto com dois centros de custo (Direcção: página Gabinete; Loja: página Bar),
+        /// o centro escolhido e a página aberta.
+        /// </summary>
+        private static frmMain Abrir(string centro, string pagina)
+        {
+            Preparar(Modos.POS);
+            if (Db.Scalar("select id from centros_custo where codigo = 'CC02'") == null)
+            {
+            Db.Execute("insert into centros_custo (codigo, nome) values ('CC02', 'Loja')");
+            Db.Execute("update pos_paginas set centro_custo_id = (select id from centros_custo where codigo = 'CC02') where nome = 'Bar'");
+            Db.Execute("insert into pos_paginas (nome, ordem, centro_custo_id) values ('Gabinete', 2, (select id from centros_custo where codigo = 'CC01'))");
+            Db.Execute("insert into pos_pagina_produtos (pagina_id, produto_id, posicao) values ((select id from pos_paginas where nome = 'Gabinete'), (select id from produtos where codigo = 'SUMO'), 1)");
+            }
+            frmMain f = Mostrar(new frmMain(MioApplication.SIGE.POS.Params.ModoInicial), null);
+            Premir(centro);
+            Premir(pagina);
+            return f;
+        }
+
+        [Fact]
+        public void CentroDeCustoEscolhidoDeixaSoAsSuasPaginas()
+        {
+            using (frmMain f = Abrir("Direcção", "Gabinete"))
+            {
+                Assert.Contains("Gabinete", Botoes());
+                Assert.DoesNotContain("Bar", Botoes());
+                Assert.DoesNotContain("Café", Botoes());
+                Cartao("A1001");
+                Premir("Sumo de laranja");
+                Assert.Equal("Direcção", frmMain.Session.CentroCusto.Descricao);
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
+
+        [Fact]
+        public void EncomendaTakeawayFicaComAHoraEAsObservacoesPedidasNoFecho()
+        {
+            Preparar(Modos.POS);
+            Db.Execute("insert into takeaway_postos (posto_id, nome) values (@p0, 'Balcão')", Sige3AppBase.Info.Computer.ID);
+            Db.Execute("insert into takeaway_produtos (produto_id, tipo) select id, 2 from produtos where codigo = 'SUMO'");
+            Parametros.Set(Db, "PedirObservacoes", true);
+            using (frmMain f = Abrir("Loja", "Bebidas"))
+            {
+                Cartao("A1001");
+                Premir("Sumo de laranja");
+                Ecra.AoAbrir<frmMensagem>(m =>
+                {
+                    Ecra.AoAbrir<frmHoraEncomenda>(h =>
+                    {
+                        MioTextBox[] t = Todos(h).OfType<MioTextBox>().ToArray();
+                        t[0].Text = "13";
+                        t[1].Text = "45";
+                        h.Close();
+                    });
+                    Todos(m).OfType<Button>().First(b => b.Text == "Sim").PerformClick();
+                });
+                Ecra.AoAbrir<frmObservacoes>(o =>
+                {
+                    Todos(o).OfType<TextBox>().First().Text = "Sem gelo";
+                    Ecra.Premir(o, "mioBotao2");
+                });
+                Premir("Confirmar");
+                Esperar(300);
+                Assert.Null(frmMain.Session);
+                Assert.Equal("Sem gelo", Db.Scalar("select obs from documentos order by id desc limit 1"));
+                Assert.Equal(new object[] { "Ana", "Sem gelo", DateTime.Today.AddHours(13).AddMinutes(45) },
+                    Db.QueryRow("select nome, observacoes, data_entrega from takeaway_encomendas").ItemArray);
+                Parametros.Set(Db, "PedirObservacoes", false);
+                Db.Execute("delete from takeaway_encomendas; delete from takeaway_postos");
+                typeof(frmMain).GetField("_TakeawayPostos", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                f.Hide();
+            }
+        }
+    }
+}
