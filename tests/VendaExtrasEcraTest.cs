@@ -10,9 +10,11 @@ using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
 using QuabeLor.SIGE.POS;
 using QuabeLor.Forms.Common;
+using QuabeLor.Hardware;
 using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
 using QuabeLor.Sige3.Business;
+using QuabeLor.Types.Enums;
 using Xunit;
 using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
 
@@ -25,6 +27,18 @@ namespace QuabeLor.SIGE3.POS.Tests
     public class VendaExtrasEcraTest
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
+
+        /// <summary>
+        /// O posto tem dois centros de custo: Direcção (página Gabinete, com o sumo) e Loja (página Bar).
+        /// </summary>
+        static VendaExtrasEcraTest()
+        {
+            BaseDados.Ligar();
+            Db.Execute("insert into centros_custo (codigo, nome) values ('CC02', 'Loja')");
+            Db.Execute("update pos_paginas set centro_custo_id = (select id from centros_custo where codigo = 'CC02') where nome = 'Bar'");
+            Db.Execute("insert into pos_paginas (nome, ordem, centro_custo_id) values ('Gabinete', 2, (select id from centros_custo where codigo = 'CC01'))");
+            Db.Execute("insert into pos_pagina_produtos (pagina_id, produto_id, posicao) values ((select id from pos_paginas where nome = 'Gabinete'), (select id from produtos where codigo = 'SUMO'), 1)");
+        }
 
         private static void Premir(string texto)
         {
@@ -89,20 +103,10 @@ namespace QuabeLor.SIGE3.POS.Tests
             return Todos(frmMain.fmain).OfType<Button>().Where(b => b.Visible).Select(b => b.Text).ToArray();
         }
 
-        /// <summary>
-        /// Ecrã de um posto com dois centros de custo (Direcção: página Gabinete; Loja: página Bar),
-        /// o centro escolhido e a página aberta.
-        /// </summary>
+        /// <summary>O ecrã com o centro de custo escolhido e a página aberta.</summary>
         private static frmMain Abrir(string centro, string pagina)
         {
             Preparar(Modos.POS);
-            if (Db.Scalar("select id from centros_custo where codigo = 'CC02'") == null)
-            {
-            Db.Execute("insert into centros_custo (codigo, nome) values ('CC02', 'Loja')");
-            Db.Execute("update pos_paginas set centro_custo_id = (select id from centros_custo where codigo = 'CC02') where nome = 'Bar'");
-            Db.Execute("insert into pos_paginas (nome, ordem, centro_custo_id) values ('Gabinete', 2, (select id from centros_custo where codigo = 'CC01'))");
-            Db.Execute("insert into pos_pagina_produtos (pagina_id, produto_id, posicao) values ((select id from pos_paginas where nome = 'Gabinete'), (select id from produtos where codigo = 'SUMO'), 1)");
-            }
             frmMain f = Mostrar(new frmMain(MioApplication.SIGE.POS.Params.ModoInicial), null);
             Premir(centro);
             Premir(pagina);
@@ -161,6 +165,39 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Parametros.Set(Db, "PedirObservacoes", false);
                 Db.Execute("delete from takeaway_encomendas; delete from takeaway_postos");
                 typeof(frmMain).GetField("_TakeawayPostos", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                f.Hide();
+            }
+        }
+
+        [Fact]
+        public void EntregaParcialPeloCodigoEntregaAsUnidadesMarcadas()
+        {
+            Preparar(Modos.Consulta);
+            int entrega = Db.Insert("insert into entregas_incrementais (utilizador_id) values ((select id from utilizadores where nome = 'Ana')) returning id");
+            Db.Execute("insert into entregas_incrementais_detalhes (entrega_id, produto_id, quantidade, preco) values (@p0, (select id from produtos where codigo = 'CAFE'), 3, 0.70)", entrega);
+            Parametros.Set(Db, "FuncionamentoCodigoBarras", FuncionamentoCodigoBarras.ConsumoCB);
+            using (frmMain f = Mostrar(new frmMain(Modos.Consulta), null))
+            {
+                int linhas = 0;
+                Ecra.AoAbrir<frmEntregaParcial>(d =>
+                {
+                    DataGridView g = Todos(d).OfType<DataGridView>().First();
+                    linhas = g.Rows.Count;
+                    foreach (int i in new[] { 0, 2 })
+                    {
+                        g.ClearSelection();
+                        g.Rows[i].Selected = true;
+                        Todos(d).OfType<Button>().First(b => b.Text == "Entregar").PerformClick();
+                    }
+                    Todos(d).OfType<Button>().First(b => b.Text == "Confirmar").PerformClick();
+                    d.Close();
+                });
+                Entradas.Entregar("codigo", "D" + entrega + "D");
+                Esperar(1200);
+                Assert.Equal(3, linhas);
+                Assert.Equal(2m, Db.Scalar("select entregue from entregas_incrementais_detalhes where entrega_id = @p0", entrega));
+                Assert.Equal("Ana", frmMain.Session.Utilizador.Nome);
+                frmMain.SessionCancel();
                 f.Hide();
             }
         }

@@ -640,6 +640,12 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
         protected override void Dispose(bool disposing)
         {
+            // The reader's events outlive the form: a main form made again (log out) reads alone.
+            if (disposing)
+            {
+                MioApplication.BarCode.OnBarCodeRead -= BarCode_OnBarCodeReadBuffer;
+                _barCodeAcessos.OnQRCodeRead -= BarCode_OnBarCodeRead;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

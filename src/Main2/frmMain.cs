@@ -539,9 +539,12 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 					MioApplicationBase.Log("BarCode_OnBarCodeRead functionamento consumo");
 					int tipo = 0;
 					// The last digit of the code gives its type. A code whose last character is
-					// not a digit is dropped.
+					// not a digit is a delivery number between D letters (the staged delivery).
 					if (!int.TryParse(codigo.Substring(codigo.Length - 1, 1), out tipo))
+					{
+						QuabeLor.SIGE3.POS.App.Main2.Opcoes.frmEntregaParcial.Run(codigo);
 						return;
+					}
 					MioApplicationBase.Log("BarCode_OnBarCodeRead tipo: consumo");
 					// Type 5 goes to the consumption screen, and no delivery or product lookup
 					// follows.

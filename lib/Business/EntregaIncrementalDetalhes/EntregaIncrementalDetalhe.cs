@@ -15,6 +15,8 @@ namespace QuabeLor.Business.EntregaIncrementalDetalhes
         public int refEntrega { get; set; }
         public int refProduto { get; set; }
         public string ProdutoNome { get; set; }
+        /// <summary>The product's name as the delivery grids show it.</summary>
+        public string DisplayName { get { return ProdutoNome; } }
         public decimal Quantidade { get; set; }
         public decimal Entregue { get; set; }
         public decimal Preco { get; set; }
