@@ -1,19 +1,19 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using QuabeLor.Applications;
 using QuabeLor.Business;
-using QuabeLor.Business.Config.Operadores;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
 using QuabeLor.SIGE.POS;
 using QuabeLor.Forms.Common;
 using QuabeLor.Hardware;
 using QuabeLor.SIGE3.POS.App.Main2;
+using QuabeLor.SIGE3.POS.App.Main2.Desktop.EcolherProdutoAdicionais;
 using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
 using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Pos;
 using QuabeLor.Types.Enums;
 using Xunit;
 using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
@@ -29,7 +29,8 @@ namespace QuabeLor.SIGE3.POS.Tests
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
         /// <summary>
-        /// O posto tem dois centros de custo: Direcção (página Gabinete, com o sumo) e Loja (página Bar).
+        /// O posto tem dois centros de custo: Direcção (página Gabinete, com o sumo) e Loja (página Bar,
+        /// com o menu do dia); o café é adicional (página Extras).
         /// </summary>
         static VendaExtrasEcraTest()
         {
@@ -38,6 +39,9 @@ namespace QuabeLor.SIGE3.POS.Tests
             Db.Execute("update pos_paginas set centro_custo_id = (select id from centros_custo where codigo = 'CC02') where nome = 'Bar'");
             Db.Execute("insert into pos_paginas (nome, ordem, centro_custo_id) values ('Gabinete', 2, (select id from centros_custo where codigo = 'CC01'))");
             Db.Execute("insert into pos_pagina_produtos (pagina_id, produto_id, posicao) values ((select id from pos_paginas where nome = 'Gabinete'), (select id from produtos where codigo = 'SUMO'), 1)");
+            Db.Execute("insert into pos_pagina_produtos (pagina_id, produto_id, posicao) values ((select id from pos_paginas where nome = 'Bar'), (select id from produtos where codigo = 'MENU'), 4)");
+            Db.Execute("insert into pos_paginas (nome, ordem) values ('Extras', 3)");
+            Db.Execute("insert into pos_pagina_produtos (pagina_id, produto_id, posicao) values ((select id from pos_paginas where nome = 'Extras'), (select id from produtos where codigo = 'CAFE'), 1)");
         }
 
         private static void Premir(string texto)
@@ -55,6 +59,21 @@ namespace QuabeLor.SIGE3.POS.Tests
         private static int Documentos()
         {
             return Convert.ToInt32(Db.Scalar("select count(*) from documentos"));
+        }
+
+        private static string[] Botoes()
+        {
+            return Todos(frmMain.fmain).OfType<Button>().Where(b => b.Visible).Select(b => b.Text).ToArray();
+        }
+
+        /// <summary>O ecrã com o centro de custo escolhido e a página aberta.</summary>
+        private static frmMain Abrir(string centro, string pagina)
+        {
+            Preparar(Modos.POS);
+            frmMain f = Mostrar(new frmMain(MioApplication.SIGE.POS.Params.ModoInicial), null);
+            Premir(centro);
+            Premir(pagina);
+            return f;
         }
 
         [Fact]
@@ -93,24 +112,10 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Null(frmMain.Session);
                 Assert.Equal(docs + 1, Documentos());
                 Assert.Equal(saldo - 0.70m, Saldo(ana));
+                Assert.Equal("Bruno", Db.Scalar("select u.nome from documentos d join utilizadores u on u.id = d.autorizado_por_id order by d.id desc limit 1"));
                 Db.Execute("update utilizadores set requer_autorizacao_compra = false");
                 f.Hide();
             }
-        }
-
-        private static string[] Botoes()
-        {
-            return Todos(frmMain.fmain).OfType<Button>().Where(b => b.Visible).Select(b => b.Text).ToArray();
-        }
-
-        /// <summary>O ecrã com o centro de custo escolhido e a página aberta.</summary>
-        private static frmMain Abrir(string centro, string pagina)
-        {
-            Preparar(Modos.POS);
-            frmMain f = Mostrar(new frmMain(MioApplication.SIGE.POS.Params.ModoInicial), null);
-            Premir(centro);
-            Premir(pagina);
-            return f;
         }
 
         [Fact]
@@ -132,7 +137,6 @@ namespace QuabeLor.SIGE3.POS.Tests
         [Fact]
         public void EncomendaTakeawayFicaComAHoraEAsObservacoesPedidasNoFecho()
         {
-            Preparar(Modos.POS);
             Db.Execute("insert into takeaway_postos (posto_id, nome) values (@p0, 'Balcão')", Sige3AppBase.Info.Computer.ID);
             Db.Execute("insert into takeaway_produtos (produto_id, tipo) select id, 2 from produtos where codigo = 'SUMO'");
             Parametros.Set(Db, "PedirObservacoes", true);
@@ -198,6 +202,53 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Equal(2m, Db.Scalar("select entregue from entregas_incrementais_detalhes where entrega_id = @p0", entrega));
                 Assert.Equal("Ana", frmMain.Session.Utilizador.Nome);
                 frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
+
+        [Fact]
+        public void MenuVendidoLevaOsProdutosAdicionaisEscolhidos()
+        {
+            using (frmMain f = Abrir("Loja", "Bar"))
+            {
+                Parametros.Set(Db, "PaginaProdutosAdicionais", Convert.ToInt32(Db.Scalar("select id from pos_paginas where nome = 'Extras'")));
+                Cartao("A1001");
+                Ecra.AoAbrir<frmProdutosAdicionais>(a =>
+                {
+                    Todos(a).OfType<Button>().First(b => b.Visible && b.Text == "Café").PerformClick();
+                    a.Close();
+                });
+                Premir("Menu do dia");
+                Assert.Equal(new[] { "Menu do dia", "Café" }, frmMain.Session.Lines.Select(l => l.Produto.Descricao));
+                Assert.NotNull(frmMain.Session.Lines[1].ParentProduct);
+                Parametros.Set(Db, "PaginaProdutosAdicionais", 0);
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
+
+        /// <summary>
+        /// Nada no programa abre uma sessão Sessao nem marca o talão de despesa: o teste abre-a e
+        /// marca-o, e o fecho segue pelo ecrã (dados pedidos no talão, documento com eles).
+        /// </summary>
+        [Fact]
+        public void TalaoDeDespesaFechaComOsDadosPedidos()
+        {
+            using (frmMain f = Abrir("Loja", "Bar"))
+            {
+                frmMain.SessionOpen(PosSession.Modes.Sessao);
+                frmMain.Session.TalaoDespesa = true;
+                Premir("Café");
+                Ecra.AoAbrir<frmTalaoDespesa>(t =>
+                {
+                    Ecra.Achar(t, "tbUtNome").Text = "Rui";
+                    Ecra.Achar(t, "tbEntNome").Text = "Escola";
+                    Ecra.Premir(t, "btOK");
+                });
+                Premir("Confirmar");
+                Esperar(300);
+                Assert.Null(frmMain.Session);
+                Assert.Equal("Nome: Rui\n: \nEntidade Nome: Escola\n", Db.Scalar("select obs from documentos order by id desc limit 1"));
                 f.Hide();
             }
         }

@@ -22,6 +22,7 @@ alter table documentos add column terceiro_nome text;
 alter table documentos add column terceiro_nif text;
 alter table documentos add column terceiro_morada text;
 alter table documentos add column transaction_id text;
+alter table documentos add column autorizado_por_id int references utilizadores(id);   -- who authorised a customer's purchase
 
 alter table documento_linhas add column tipo int not null default 0;   -- DocumentoLinha.Tipos
 alter table documento_linhas add column linha_origem_id int references documento_linhas(id);

@@ -295,9 +295,9 @@ namespace QuabeLor.Sige3.Pos
 
         /// <summary>
         /// Ends the session. A cancel writes nothing; a sale is written in the POS series and paid
-        /// from the account or by the payment chosen (cash when none), a takeaway sale also as an
-        /// order of its takeaway terminal for the time asked; a return writes a refund in
-        /// the refund series. The pending top-up of a kiosk (terminarCarregamento) is left to its
+        /// from the account or by the payment chosen (cash when none), with who authorised it, a
+        /// takeaway sale also as an order of its takeaway terminal for the time asked; a return
+        /// writes a refund in the refund series. The pending top-up of a kiosk (terminarCarregamento) is left to its
         /// own form.
         /// </summary>
         public PosSessionResult Close(CloseSessionMode mode, bool terminarCarregamento)
@@ -373,6 +373,8 @@ namespace QuabeLor.Sige3.Pos
                     doc.Database.Execute("update money_sessions set documento_id = @p0 where id = @p1", doc.ID, MoneySession.ID);
                 if (VendaSuspensa != null)
                     GuardarMesa(_restoMesa);
+                if (UtilizadorAutoriza != null)
+                    doc.Database.Execute("update documentos set autorizado_por_id = @p0 where id = @p1", UtilizadorAutoriza.ID, doc.ID);
                 if (IsTakeaway && TakeawayPostos != null)
                     doc.Database.Execute("insert into takeaway_encomendas (takeaway_posto_id, utilizador_id, nome, observacoes, data_entrega) values (@p0, @p1, @p2, @p3, @p4)",
                         TakeawayPostos.ID, Utilizador == null ? null : (object)Utilizador.ID, Utilizador == null ? null : Utilizador.Nome, Obs, HoraEncomenda ?? agora);

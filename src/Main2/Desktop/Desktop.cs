@@ -1,12 +1,15 @@
 using System.Collections.Generic;
 using QuabeLor.Business;
 using QuabeLor.Business.CentroCustos;
+using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Produtos.Refeicoes;
 using QuabeLor.Business.VendasSuspensas;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.SIGE3.POS.App.Components;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop.Bus;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop.CentrosCustos;
+using QuabeLor.SIGE3.POS.App.Main2.Desktop.EcolherProdutoAdicionais;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop.Parque;
 using QuabeLor.SIGE3.POS.App.Main2.Desktop.Products;
@@ -184,10 +187,17 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop
             frmMain.SetSentroCusto(c);
         }
 
-        /// <summary>Produto escolhido numa página de produtos.</summary>
+        /// <summary>
+        /// Produto escolhido numa página de produtos. Uma refeição ou menu vendido abre a página dos
+        /// produtos adicionais (parâmetro PaginaProdutosAdicionais), cujos produtos vão com ela.
+        /// </summary>
         internal void SelectedProduct(Product product)
         {
             frmMain.ProductSelected(product);
+            if (product.ParentProduct == null && product.Produto != null && frmMain.Session != null
+                && (product.Produto.Tipo == ProdutoTipos.Refeicao || product.Produto.Tipo == ProdutoTipos.Menu)
+                && MioApplication.SIGE.POS.Params.PaginaProdutosAdicionais != null)
+                using (frmProdutosAdicionais f = new frmProdutosAdicionais(new ProdutoInfoRefeicao())) f.ShowDialog();
         }
 
         /// <summary>
