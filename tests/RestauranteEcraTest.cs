@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using QuabeLor.Applications;
 using QuabeLor.Business.Config.Operadores;
 using QuabeLor.Business.Restaurantes;
 using QuabeLor.Business.Utilizadores;
@@ -80,6 +81,8 @@ namespace QuabeLor.SIGE3.POS.Tests
 
                 Mesa(sala, 3);
                 Assert.Equal(PosSession.Modes.ConstrucaoVendaSuspensa, frmMain.Session.Mode);
+                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
+                Esperar(500);
                 Premir("Café");
                 Premir("Café");
                 Premir("Sanduíche mista");
@@ -88,8 +91,10 @@ namespace QuabeLor.SIGE3.POS.Tests
                 frmMain.SessionOk();
                 Esperar(500);
                 Assert.Null(frmMain.Session);
-                Assert.Equal(3.20m, VendaSuspensaList.GetActivaByNumero(sala.ID, 3).Total);
-                Assert.Contains(Directory.GetFiles(pasta).Except(antes).Select(File.ReadAllText), t => t.Contains("Consulta de mesa 3") && t.Contains("Sanduíche mista"));
+                VendaSuspensa mesa = VendaSuspensaList.GetActivaByNumero(sala.ID, 3);
+                Assert.Equal(3.20m, mesa.Total);
+                Assert.Equal(2, mesa.refUtilizador);
+                Assert.Contains(Directory.GetFiles(pasta).Except(antes).Select(File.ReadAllText), t => t.Contains("Consulta de mesa 3") && t.Contains("Sanduíche mista") && t.Contains("Cliente: Ana"));
                 Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from documentos")) - docs);
 
                 // Uma das duas bicas paga à parte; a outra e a sanduíche ficam na mesa.

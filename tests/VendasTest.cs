@@ -21,6 +21,7 @@ using QuabeLor.SIGE3.Reports.Financeiros.Documentos.CashDro;
 using QuabeLor.Hardware;
 using QuabeLor.Hardware.Ethernets.CashDro;
 using QuabeLor.SIGE3.Reports.ListagemZ;
+using QuabeLor.Business.Stocks;
 using Xunit;
 
 namespace QuabeLor.SIGE3.POS.Tests
@@ -163,12 +164,16 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
-        public void EstornoParcialSoRepoeAsSuasLinhas()
+        public void EstornoParcialSoRepoeAsSuasLinhasEOSeuStock()
         {
             UtilizadorConta conta = NovaConta(20);
             Produto sandes = NovoProduto("Sandes", 2.50m);
-            Documento venda = Vender(conta, sandes, sandes, NovoProduto("Agua", 1m));
+            Db.Execute("update produtos set controla_stock = true where id = @p0", sandes.ID);
+            int armazem = Sige3AppBase.Info.Computer.refArmazem;
+            StockArmazem.Movimentar(Db, sandes.ID, armazem, 5, "Entrada");
+            Documento venda = Vender(conta, Produto.GetByID(Db, sandes.ID), sandes, NovoProduto("Agua", 1m));
             Assert.Equal(14m, Saldo(conta));
+            Assert.Equal(3m, StockArmazem.Get(Db, sandes.ID, armazem));
 
             Documento doc = Documento.GetByID(Db, venda.ID);
             DocumentoLinha umaSandes = doc.Linhas.Find(l => l.refProduto == sandes.ID).Clone();
@@ -179,6 +184,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.True(doc.Extornar(true, out estorno, false).IsOk());
 
             Assert.Equal(16.50m, Saldo(conta));
+            Assert.Equal(4m, StockArmazem.Get(Db, sandes.ID, armazem));
             Assert.Single(estorno.Linhas);
             Assert.Equal(3.50m, Documento.GetByID(Db, venda.ID).ValorAEstornar);
 

@@ -250,8 +250,9 @@ namespace QuabeLor.Business.Documentos
 
         /// <summary>
         /// Writes the document in its series with its lines and payments, moves the account (when
-        /// paid from it) and the till (cash payments), all in one transaction. The balance check
-        /// runs inside the transaction with the account row locked.
+        /// paid from it), the till (cash payments) and the stock of the terminal's warehouse (a sale
+        /// takes it, a refund gives it back), all in one transaction. The balance check runs inside
+        /// the transaction with the account row locked.
         /// </summary>
         public InsertAndIntegrateResult InsertAndIntegrate(bool transStart = true, Func<UtilizadorConta, AnaliseSaldoResult> analiseSaldo = null, DocumentoPagamentoList pagamentos = null)
         {
@@ -289,7 +290,11 @@ namespace QuabeLor.Business.Documentos
                     Serie.ID, Numero, Data, Ref(refEntidade), Ref(refPosto), Ref(refOperador), Ref(refUtilizador), total,
                     TipoDocumento == null ? null : (object)TipoDocumento.ID, Ref(refDocumentoOrigem), Ref(refConta), Obs, TerceiroNome, NIF, Morada, TransactionID);
                 for (int i = 0; i < Linhas.Count; i++)
+                {
                     Linhas[i].Insert(ID, i + 1);
+                    if (Linhas[i].Produto != null && Linhas[i].Produto.ControlaStock && Sige3AppBase.Info.Computer != null && Sige3AppBase.Info.Computer.refArmazem != 0)
+                        Stocks.StockArmazem.Movimentar(Database, Linhas[i].refProduto, Sige3AppBase.Info.Computer.refArmazem, -(decimal)Linhas[i].Quant * Sinal, "Venda", Descricao);
+                }
                 InsertRefeicao();
                 if (pagoDaConta)
                     MovimentarConta(refConta, -total * Sinal, Descricao);
