@@ -111,11 +111,14 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Throws<InvalidOperationException>(() => StockArmazem.Transferir(db, sumo, bar, cozinha, 7));
             Assert.Equal(6, StockArmazem.Get(db, sumo, bar));
 
+            // What this terminal moves is kept at once; what another moves, when Stock reads it.
             tblProduto p = Por("SUMO");
             StockArmazem.Movimentar(db, sumo, bar, 12, "Entrada", "Fornecedor 1/E7");
-            Assert.Equal(6, p.CachedStock);
-            Assert.Equal(18, p.Stock);
             Assert.Equal(18, p.CachedStock);
+            db.Execute("update stocks set quantidade = 2 where produto_id = @p0 and armazem_id = @p1", sumo, bar);
+            Assert.Equal(18, Por("SUMO").CachedStock);
+            Assert.Equal(2, p.Stock);
+            Assert.Equal(2, p.CachedStock);
         }
     
         [Fact]

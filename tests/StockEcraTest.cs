@@ -57,6 +57,25 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void StockMexidoNoutroPostoSoApareceAoActualizar()
+        {
+            using (frmMain f = EcraCliente.Mostrar(new frmMain(EcraCliente.Preparar(Modos.POS)), "A1001"))
+            {
+                System.Func<MioBotaoPOS> sandes = () => EcraCliente.Todos(frmMain.PanelDesktop).OfType<MioBotaoPOS>().First(b => b.Visible && b.Text == "Sanduíche mista");
+                Assert.NotEqual(QuabeLor.Strings.MioResources.Esgotado, sandes().Preco);
+                // Another terminal sells the last sandwiches of this warehouse.
+                Db.Execute("update stocks set quantidade = 0 where produto_id = @p0", ProdutosTest.Por("SAND").ID);
+                frmMain.RefreshPanels();
+                Assert.NotEqual(QuabeLor.Strings.MioResources.Esgotado, sandes().Preco);
+                frmMain.ActualizarStock();
+                EcraCliente.Esperar(300);
+                Assert.Equal(QuabeLor.Strings.MioResources.Esgotado, sandes().Preco);
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
+
+        [Fact]
         public void CodigoDeBarrasSemSessaoMostraOProduto()
         {
             // Codes are read in enquiry mode.

@@ -28,12 +28,13 @@ namespace QuabeLor.SIGE3.POS.App.Main2
     {
         #region Painéis
 
-        /// <summary>Refresca o painel da direita todo (botões, totais e linhas).</summary>
+        /// <summary>Refresca o painel da direita todo (botões, totais e linhas) e os botões da página de produtos.</summary>
         internal static void RefreshPanels()
         {
             if (fmain == null || fmain.panelRightSide == null) return;
             fmain.panelRightSide.RefreshPanel();
             fmain.pageSelector.RunTester();
+            fmain.desktop.RefreshPanel();
         }
 
         /// <summary>Refresca só os totais e as linhas da venda.</summary>

@@ -94,8 +94,29 @@ namespace QuabeLor.Business.Produtos
             get { CachedStock = GetStock(Sige3AppBase.Info.Computer); return CachedStock; }
         }
 
-        /// <summary>Stock read when the product was loaded.</summary>
-        public decimal CachedStock { get; set; }
+        /// <summary>The stock of each product as this terminal last read it, kept across reloads.</summary>
+        private static readonly Dictionary<int, decimal> _stocks = new Dictionary<int, decimal>();
+
+        /// <summary>
+        /// The stock as this terminal last read it: read when first asked, again by Stock, and after
+        /// this terminal moves it; what another terminal moves shows at the next Stock.
+        /// </summary>
+        public decimal CachedStock
+        {
+            get
+            {
+                decimal s;
+                lock (_stocks) if (_stocks.TryGetValue(ID, out s)) return s;
+                return Sige3AppBase.Info.Computer == null ? 0 : Stock;
+            }
+            set { lock (_stocks) _stocks[ID] = value; }
+        }
+
+        /// <summary>Forgets the stock kept for the product (it moved here), so the next load reads it.</summary>
+        internal static void EsquecerStock(int produto)
+        {
+            lock (_stocks) _stocks.Remove(produto);
+        }
 
         internal virtual void Fill(DataRow r)
         {
@@ -118,8 +139,6 @@ namespace QuabeLor.Business.Produtos
             VendaFim = r["venda_fim"] as DateTime?;
             Color = Color.FromArgb((int)r["cor"]);
             if (Color.A == 0) Color = Color.Green;
-            if (Sige3AppBase.Info.Computer != null)
-                CachedStock = GetStock(Sige3AppBase.Info.Computer);
         }
 
         public static tblProduto GetByID(Sige3Database db, int id)

@@ -20,6 +20,7 @@ namespace QuabeLor.Business.Stocks
             {
                 db.Execute("insert into stocks (produto_id, armazem_id, quantidade) values (@p0, @p1, @p2) on conflict (produto_id, armazem_id) do update set quantidade = stocks.quantidade + excluded.quantidade", produto, armazem, quantidade);
                 db.Execute("insert into stock_movimentos (produto_id, armazem_id, quantidade, tipo, documento) values (@p0, @p1, @p2, @p3, @p4)", produto, armazem, quantidade, tipo, documento);
+                Produtos.Produto.EsquecerStock(produto);
                 db.CommitIfStartedByMe(true);
             }
             catch

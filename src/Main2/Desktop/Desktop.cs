@@ -164,6 +164,12 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop
             if (!paginas.Contains(pagina)) paginas.Add(pagina);
         }
 
+        /// <summary>Volta a testar os botões da página de produtos (stock, venda), sem a recarregar.</summary>
+        internal void RefreshPanel()
+        {
+            if (pageProductos != null) pageProductos.RefreshPanel();
+        }
+
         /// <summary>
         /// Limpa o desktop. Com centros de custo configurados no posto, mostra a escolha do centro
         /// de custo e esconde os botões das páginas até haver escolha.
