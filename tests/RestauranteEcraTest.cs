@@ -30,9 +30,13 @@ namespace QuabeLor.SIGE3.POS.Tests
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
+        /// <summary>The cost centre when the terminal asks for one, then the room's button and the table.</summary>
         private static void Mesa(RestauranteSala sala, int numero)
         {
-            frmMain.PanelDesktop.SelectPage(new Page(sala));
+            Button centro = Todos(frmMain.PanelDesktop).OfType<Button>().FirstOrDefault(b => b.Visible && b.Text == "Direcção");
+            if (centro != null) centro.PerformClick();
+            Esperar(300);
+            Todos(frmMain.fmain).OfType<MioBotaoPOS>().First(b => b.Text == sala.TextoBotao).PerformClick();
             Esperar(300);
             Todos(frmMain.PanelDesktop).OfType<Button>().First(b => b.Visible && b.Text == sala.Sigla + numero).PerformClick();
             Esperar(300);

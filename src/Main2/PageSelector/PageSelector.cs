@@ -450,8 +450,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.PageSelector
         /// </summary>
         private void RefreshBots()
         {
-            // On a refresh, only the button controls are removed and the same panel is reused. On
-            // the first call, restaurant room buttons are built here, in the first slots.
+            // On a refresh, only the button controls are removed and the same panel is reused. The
+            // restaurant room buttons are built again each time, in the first slots.
             botCount = 0;
             if (bots != null)
             {
@@ -460,24 +460,21 @@ namespace QuabeLor.SIGE3.POS.App.Main2.PageSelector
                         bots.Controls.RemoveAt(b);
             }
             else
-                if (frmMain.Mode == Modos.Restaurante)
-                {
-                    bots = new POSPanel();
+                bots = new POSPanel();
+            if (frmMain.Mode == Modos.Restaurante)
+            {
+                RestauranteSalaList salas = RestauranteSalaList.GetByPosto(Sige3AppBase.Database, Sige3AppBase.Info.Computer);
 
-                    RestauranteSalaList salas = RestauranteSalaList.GetByPosto(Sige3AppBase.Database, Sige3AppBase.Info.Computer);
+                for (int i = 0; i < salas.Count; i++)
+                    NewBot(bots,
+                        salas[i].TextoBotao,
+                        salas[i].ImagemBmp,
+                        new BotTag(new Page(salas[i]), BotTester),
+                     salas[i].Color
+                        );
 
-                    for (int i = 0; i < salas.Count; i++)
-                        NewBot(bots,
-                            salas[i].TextoBotao,
-                            salas[i].ImagemBmp,
-                            new BotTag(new Page(salas[i]), BotTester),
-                         salas[i].Color
-                            );
-
-                    bots.Height = botSize;
-                }
-                else
-                    bots = new POSPanel();
+                bots.Height = botSize;
+            }
 
             pages = POSPaginaList.SelectByPosto(Sige3AppBase.Database, Sige3AppBase.Info.Computer);
 
