@@ -25,7 +25,19 @@ namespace QuabeLor.SIGE3.POS.Tests
             using (NpgsqlConnection c = new NpgsqlConnection(cs.ConnectionString))
             {
                 c.Open();
-                new NpgsqlCommand("drop database if exists " + nome + " with (force)", c).ExecuteNonQuery();
+                // An autovacuum worker still on the old database can't be ended by this role: wait for it.
+                for (int i = 0; ; i++)
+                {
+                    try
+                    {
+                        new NpgsqlCommand("drop database if exists " + nome + " with (force)", c).ExecuteNonQuery();
+                        break;
+                    }
+                    catch (PostgresException) when (i < 20)
+                    {
+                        System.Threading.Thread.Sleep(500);
+                    }
+                }
                 new NpgsqlCommand("create database " + nome, c).ExecuteNonQuery();
             }
             NpgsqlConnection.ClearAllPools();

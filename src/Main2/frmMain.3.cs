@@ -705,6 +705,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                         if (linhas == null) break;
                         Session.Suspender();
                         Session.FacturarParte(linhas);
+                        RefreshPanels2();
                         CheckModoPagamento(PosSession.CloseSessionMode.Ok);
                         return;
                     case Main2.Opcoes.ModosFactura.Consulta:
