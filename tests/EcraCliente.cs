@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using QuabeLor.Applications;
 using QuabeLor.Business;
 using QuabeLor.Business.Produtos;
@@ -59,6 +61,63 @@ namespace QuabeLor.SIGE3.POS.Tests
                 yield return f;
                 foreach (Control n in Todos(f)) yield return n;
             }
+        }
+
+        /// <summary>Os textos das mensagens (frmMsg) mostradas desde o último Ler.</summary>
+        public static readonly List<string> Mensagens = new List<string>();
+
+        private static Timer _vigia;
+
+        /// <summary>Lê o cartão e devolve a primeira mensagem mostrada (null se nenhuma).</summary>
+        public static string Ler(string serial)
+        {
+            if (_vigia == null)
+            {
+                // As mensagens são modais: só um temporizador as vê enquanto estão abertas.
+                _vigia = new Timer { Interval = 50 };
+                _vigia.Tick += (s, e) =>
+                {
+                    foreach (Form m in Application.OpenForms.OfType<Form>().Where(x => x.Visible && x.GetType().Name == "frmMsg").ToList())
+                    {
+                        string t = m.Controls.OfType<Label>().First().Text;
+                        if (!Mensagens.Contains(t)) Mensagens.Add(t);
+                    }
+                };
+                _vigia.Start();
+            }
+            Mensagens.Clear();
+            MioApplicationBase.Hardware.CardReaders.ReadManual(serial, true);
+            Esperar(2500);
+            return Mensagens.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// O que o operador faz nas janelas modais que se seguem, cada passo na primeira janela do seu
+        /// tipo que fique por cima (5 s no máximo).
+        /// </summary>
+        public static void Conduzir(params Tuple<Type, Action<Form>>[] passos)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 100 };
+            int i = 0, n = 0;
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal);
+                if (++n > 50 || i >= passos.Length)
+                {
+                    t.Stop();
+                    return;
+                }
+                if (f == null || !passos[i].Item1.IsInstanceOfType(f))
+                    return;
+                Action<Form> accao = passos[i++].Item2;
+                f.BeginInvoke(new Action(() => accao(f)));
+            };
+            t.Start();
+        }
+
+        public static Tuple<Type, Action<Form>> Passo(Type tipo, Action<Form> accao)
+        {
+            return Tuple.Create(tipo, accao);
         }
 
         public static decimal Saldo(Utilizador u)

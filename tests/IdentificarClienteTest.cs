@@ -13,6 +13,7 @@ using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Strings;
 using Xunit;
+using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
 
 namespace QuabeLor.SIGE3.POS.Tests
 {
@@ -21,60 +22,10 @@ namespace QuabeLor.SIGE3.POS.Tests
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
-        /// <summary>Os textos das mensagens mostradas enquanto espera.</summary>
-        private static readonly List<string> Mensagens = new List<string>();
-
-        private static System.Windows.Forms.Timer _vigia;
-
-        private static void Esperar(int ms)
-        {
-            if (_vigia == null)
-            {
-                // As mensagens são modais: só um temporizador as vê enquanto estão abertas.
-                _vigia = new System.Windows.Forms.Timer { Interval = 50 };
-                _vigia.Tick += (s, e) =>
-                {
-                    foreach (Form m in Application.OpenForms.OfType<Form>().Where(x => x.Visible && x.GetType().Name == "frmMsg").ToList())
-                    {
-                        string t = m.Controls.OfType<Label>().First().Text;
-                        if (!Mensagens.Contains(t)) Mensagens.Add(t);
-                    }
-                };
-                _vigia.Start();
-            }
-            DateTime fim = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < fim)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        private static frmMain Arrancar(Modos modo)
-        {
-            BaseDados.Ligar();
-            Parametros.Set(Db, "ModoInicial", modo);
-            Produto.LoadFotoList(Db);
-            Utilizador.LoadFotoList(Db);
-            frmMain f = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial);
-            f.Show();
-            Esperar(500);
-            return f;
-        }
-
-        /// <summary>Lê o cartão e devolve a mensagem mostrada (null se nenhuma).</summary>
-        private static string Ler(string serial)
-        {
-            Mensagens.Clear();
-            MioApplicationBase.Hardware.CardReaders.ReadManual(serial, true);
-            Esperar(2500);
-            return Mensagens.FirstOrDefault();
-        }
-
         [Fact]
         public void CartaoExpiradoSuspensoInactivoOuSemPermissaoNaoAbreSessao()
         {
-            using (frmMain f = Arrancar(Modos.POS))
+            using (frmMain f = Mostrar(new frmMain(Preparar(Modos.POS)), null))
             {
                 Assert.Equal(MioResources.CartaoValidadeExpirada, Ler("A1003"));
                 Assert.Equal(MioResources.UtilizadorSuspenso, Ler("A1004"));

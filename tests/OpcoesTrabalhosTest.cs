@@ -26,8 +26,7 @@ namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>
     /// The till screen with the main form running: the till opened with a float and its balance shown,
-    /// the Z listing created and reprinted, the sales listing printed, and an order placed and delivered. Out of the tests' build while frmMain and the option screens are not
-    /// in src/POS.csproj's build (see POS.Tests.csproj).
+    /// the Z listing created and reprinted, the sales listing printed, and an order placed and delivered.
     /// </summary>
     public class OpcoesTrabalhosTest : IDisposable
     {

@@ -30,35 +30,6 @@ namespace QuabeLor.SIGE3.POS.Tests
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
 
-        /// <summary>
-        /// O que o operador faz nas janelas modais que se seguem, cada passo na primeira janela do seu
-        /// tipo que fique por cima (5 s no máximo).
-        /// </summary>
-        private static void Conduzir(params Tuple<Type, Action<Form>>[] passos)
-        {
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 100 };
-            int i = 0, n = 0;
-            t.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal);
-                if (++n > 50 || i >= passos.Length)
-                {
-                    t.Stop();
-                    return;
-                }
-                if (f == null || !passos[i].Item1.IsInstanceOfType(f))
-                    return;
-                Action<Form> accao = passos[i++].Item2;
-                f.BeginInvoke(new Action(() => accao(f)));
-            };
-            t.Start();
-        }
-
-        private static Tuple<Type, Action<Form>> Passo(Type tipo, Action<Form> accao)
-        {
-            return Tuple.Create(tipo, accao);
-        }
-
         private static System.Collections.Generic.IEnumerable<MioBotaoPOS> Botoes(Control c)
         {
             foreach (Control x in c.Controls)
