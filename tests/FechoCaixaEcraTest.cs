@@ -25,10 +25,9 @@ namespace QuabeLor.SIGE3.POS.Tests
     /// The till from the main form (restaurant layout): Options, then Fecho de caixa, then the
     /// withdrawal above the float, and the close with the coins and notes counted.
     /// </summary>
-    public class FechoCaixaEcraTest : IDisposable
+    public class FechoCaixaEcraTest : JanelasConduzidas
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
-        private Exception _erro;
         private frmMain _main;
         private Plano _caixa;
 
@@ -48,42 +47,15 @@ namespace QuabeLor.SIGE3.POS.Tests
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, 30, 'Vendas')", _caixa.ID);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             frmMain.SessionCancel();
             _main.Hide();
             _main.Dispose();
-            if (_erro != null)
-                throw new Exception("Na janela: " + _erro.Message, _erro);
+            base.Dispose();
         }
 
 
-        /// <summary>Once a new modal form is shown, does on it what the operator does (5 s at most).</summary>
-        private void Conduzir(Action<Form> accao)
-        {
-            Form[] antes = Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray();
-            Timer t = new Timer { Interval = 100 };
-            int n = 0;
-            t.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal && !antes.Contains(x));
-                if (f == null && ++n < 50)
-                    return;
-                t.Stop();
-                if (f == null)
-                    return;
-                try
-                {
-                    accao(f);
-                }
-                catch (Exception ex)
-                {
-                    _erro = _erro ?? ex;
-                    f.DialogResult = DialogResult.Abort;
-                }
-            };
-            t.Start();
-        }
 
         private static IEnumerable<T> Todos<T>(Control c) where T : Control
         {

@@ -28,10 +28,9 @@ namespace QuabeLor.SIGE3.POS.Tests
     /// The till screen with the main form running: the till opened with a float and its balance shown,
     /// the Z listing created and reprinted, the sales listing printed, and an order placed and delivered.
     /// </summary>
-    public class OpcoesTrabalhosTest : IDisposable
+    public class OpcoesTrabalhosTest : JanelasConduzidas
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
-        private Exception _erro;
         private frmMain _main;
 
 
@@ -47,41 +46,14 @@ namespace QuabeLor.SIGE3.POS.Tests
             Esperar(500);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             _main.Hide();
             _main.Dispose();
-            if (_erro != null)
-                throw new Exception("Na janela: " + _erro.Message, _erro);
+            base.Dispose();
         }
 
 
-        /// <summary>Once a new modal form is shown, does on it what the operator does (5 s at most).</summary>
-        private void Conduzir(Action<Form> accao)
-        {
-            Form[] antes = Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray();
-            Timer t = new Timer { Interval = 100 };
-            int n = 0;
-            t.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal && !antes.Contains(x));
-                if (f == null && ++n < 50)
-                    return;
-                t.Stop();
-                if (f == null)
-                    return;
-                try
-                {
-                    accao(f);
-                }
-                catch (Exception ex)
-                {
-                    _erro = _erro ?? ex;
-                    f.DialogResult = DialogResult.Abort;
-                }
-            };
-            t.Start();
-        }
 
         private static void Premir(Control c, string texto)
         {

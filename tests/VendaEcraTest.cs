@@ -26,10 +26,9 @@ namespace QuabeLor.SIGE3.POS.Tests
     /// Venda no ecrã principal: cartão, página de produtos, linhas na grelha, fecho e pagamento (saldo,
     /// numerário, TPA), cancelar e reimprimir, anular e corrigir vendas, e as escolhas de sair.
     /// </summary>
-    public class VendaEcraTest : IDisposable
+    public class VendaEcraTest : JanelasConduzidas
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
-        private Exception _erro;
         private frmMain _main;
 
         public VendaEcraTest()
@@ -44,14 +43,13 @@ namespace QuabeLor.SIGE3.POS.Tests
             Esperar(500);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             if (frmMain.Session != null)
                 frmMain.SessionCancel();
             _main.Hide();
             _main.Dispose();
-            if (_erro != null)
-                throw new Exception("Na janela: " + _erro.Message, _erro);
+            base.Dispose();
         }
 
 
@@ -66,32 +64,6 @@ namespace QuabeLor.SIGE3.POS.Tests
             }
         }
 
-        /// <summary>Once a new modal form is shown, does on it what the operator does (5 s at most).</summary>
-        private void Conduzir(Action<Form> accao)
-        {
-            Form[] antes = Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray();
-            Timer t = new Timer { Interval = 100 };
-            int n = 0;
-            t.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal && !antes.Contains(x));
-                if (f == null && ++n < 50)
-                    return;
-                t.Stop();
-                if (f == null)
-                    return;
-                try
-                {
-                    accao(f);
-                }
-                catch (Exception ex)
-                {
-                    _erro = _erro ?? ex;
-                    f.DialogResult = DialogResult.Abort;
-                }
-            };
-            t.Start();
-        }
 
         private static void Premir(Control c, string texto)
         {
