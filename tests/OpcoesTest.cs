@@ -20,48 +20,11 @@ using Timer = System.Windows.Forms.Timer;
 namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>The till, stock and customer screens of the options, driven as the operator would.</summary>
-    public class OpcoesTest : IDisposable
+    public class OpcoesTest : JanelasConduzidas
     {
         public OpcoesTest()
         {
             BaseDados.Ligar();
-        }
-
-        private Exception _erro;
-
-        /// <summary>
-        /// Once the next form is shown, does on it what the operator does (for 5 s at most). A failure
-        /// closes the form and is raised when the test ends.
-        /// </summary>
-        private void Conduzir(Action<Form> accao)
-        {
-            Timer t = new Timer { Interval = 100 };
-            int n = 0;
-            t.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal);
-                if (f == null && ++n < 50)
-                    return;
-                t.Stop();
-                if (f == null)
-                    return;
-                try
-                {
-                    accao(f);
-                }
-                catch (Exception ex)
-                {
-                    _erro = ex;
-                    f.DialogResult = DialogResult.Abort;
-                }
-            };
-            t.Start();
-        }
-
-        public void Dispose()
-        {
-            if (_erro != null)
-                throw new Exception("Na janela: " + _erro.Message, _erro);
         }
 
         private static T Controlo<T>(Control c, Func<T, bool> teste) where T : Control
