@@ -22,20 +22,11 @@ namespace QuabeLor.SIGE3.POS.Tests
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
-
         [Fact]
         public void ExtractoMostraOsMovimentosDaContaComOSaldo()
         {
-            BaseDados.Ligar();
-            Parametros.Set(Db, "ModoInicial", Modos.POS);
-            Produto.LoadFotoList(Db);
-            Utilizador.LoadFotoList(Db);
-            using (frmMain f = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial))
+            using (frmMain f = Mostrar(new frmMain(Preparar(Modos.POS)), "A1001"))
             {
-                f.Show();
-                Esperar(500);
-                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
-                Esperar(500);
                 Assert.Equal("Ana", frmMain.Utilizador.Nome);
                 string[] linha = null;
                 Ecra.AoAbrir<frmUserDocuments>(d =>

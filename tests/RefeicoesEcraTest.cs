@@ -22,28 +22,17 @@ namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>
     /// The meals page on the main screen: the customer's card read, the page chosen, a meal pressed
-    /// is booked and paid from the account. Out of the test build while frmMain and Desktop are
-    /// not in the program's build (see POS.Tests.csproj).
+    /// is booked and paid from the account.
     /// </summary>
     public class RefeicoesEcraTest
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
-
-
         [Fact]
         public void RefeicaoMarcadaEPagaNaPaginaDasRefeicoes()
         {
-            BaseDados.Ligar();
-            Parametros.Set(Db, "ModoInicial", Modos.POS);
-            Produto.LoadFotoList(Db);
-            Utilizador.LoadFotoList(Db);
-            using (frmMain f = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial))
+            using (frmMain f = Mostrar(new frmMain(Preparar(Modos.POS)), "A1001"))
             {
-                f.Show();
-                Esperar(500);
-                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
-                Esperar(500);
                 Utilizador u = frmMain.Utilizador;
                 decimal antes = (decimal)Db.Scalar("select saldo from contas where utilizador_id = @p0 and activa order by id limit 1", u.ID);
 
