@@ -404,8 +404,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.True(lv.Ok);
             ListagemVendasLinha paes = lv.ListagemVendas[0].Find(l => l.Descricao == "Pao Z");
             Assert.Equal(2, paes.Quant);
-            Assert.Equal(0.81m, paes.TotalSemIva);
-            Assert.Equal(0.98m, lv.ListagemVendas[1].Find(l => l.Descricao == "Leite Z").TotalSemIva);
+            Assert.Equal(0.81m, Math.Round(paes.TotalSemIva, 2));
+            Assert.Equal(0.98m, Math.Round(lv.ListagemVendas[1].Find(l => l.Descricao == "Leite Z").TotalSemIva, 2));
         }
 
         [Fact]

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Sige3.Business;
 
@@ -15,6 +17,13 @@ namespace QuabeLor.Business.CAES
         public decimal ValorEntregue { get; set; }
         public int refDocumento { get; set; }
         public int refDocumentoExtorno { get; set; }
+        public DateTime Data { get; set; }
+
+        /// <summary>The deposit's document (series and number), as the deposit list shows it.</summary>
+        public string DocumentoName
+        {
+            get { return refDocumento == 0 ? "" : Documento.GetByID(Sige3AppBase.Database, refDocumento).Descricao; }
+        }
 
         /// <summary>Saves the reversal document of the deposit.</summary>
         public void Update()
@@ -40,6 +49,7 @@ namespace QuabeLor.Business.CAES
                     Descricao = (string)r["nome"],
                     ValorEntregue = (decimal)r["valor_entregue"],
                     refDocumento = r["documento_id"] is int ? (int)r["documento_id"] : 0,
+                    Data = (DateTime)r["data"],
                 });
             return l;
         }

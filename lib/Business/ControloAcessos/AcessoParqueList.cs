@@ -45,11 +45,11 @@ namespace QuabeLor.Business.ControloAcessos
             return l;
         }
 
-        /// <summary>The stays charged by that product.</summary>
+        /// <summary>The stays charged by that product (begun in its month, when it carries one).</summary>
         public AcessoParqueList GetByProduto(Produto p)
         {
             AcessoParqueList l = new AcessoParqueList();
-            l.AddRange(FindAll(a => p != null && a.refProduto == p.ID));
+            l.AddRange(FindAll(a => p != null && a.refProduto == p.ID && (!p.TemMesPosPago || new DateTime(a.Entrada.Year, a.Entrada.Month, 1) == p.MesPosPago)));
             return l;
         }
     }

@@ -322,12 +322,17 @@ namespace QuabeLor.Business.Documentos
         /// <summary>
         /// Writes this document (in a refund series) as the reversal of original: each line points
         /// at the original's line of the same product. With validar, a reversal worth more than
-        /// what is left to refund of the original is refused.
+        /// what is left to refund of the original is refused. A reversal written on its own
+        /// (transStart) with no account or payments gives the amount back to the original's
+        /// account; in the caller's transaction, the caller's next document settles it (a cash
+        /// refund, an invoice).
         /// </summary>
         public InsertAndIntegrateResult InsertAndIntegrateExtorno(bool transStart, Documento original, bool validar)
         {
             if (validar && Totais.TotalComIva > original.ValorAEstornar)
                 return InsertAndIntegrateResult.Erro("Valor a estornar superior ao que falta estornar de " + original.Descricao);
+            if (transStart && refConta == 0 && Pagamentos.Count == 0)
+                refConta = original.refConta;
             refDocumentoOrigem = original.ID;
             foreach (DocumentoLinha l in Linhas)
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using QuabeLor.Business.Config.RedeSIGE.Postos;
 using QuabeLor.Business.Planos;
 using QuabeLor.Business.Utilizadores;
@@ -119,11 +120,22 @@ namespace QuabeLor.Business.Documentos
                 "and not exists (select 1 from documentos o where o.documento_origem_id = d.id and not o.anulado)", (int)TiposDocumento.RequisicaoInterna);
         }
 
-        /// <summary>Documents that moved the till since its last closing, up to the date.</summary>
+        /// <summary>
+        /// Documents that moved the till since its last closing, up to the date, and in date order
+        /// with them a row (not a document) for each movement without a document (openings,
+        /// withdrawals), the last closing's own left out.
+        /// </summary>
         public static DocumentoList SelectSemFechoCaixaData(Sige3Database db, Plano caixa, DateTime ate)
         {
-            return Select(db, "exists (select 1 from movimentos_plano m where m.documento_id = d.id and m.plano_id = @p0 and m.data > @p1) and d.data <= @p2",
+            DocumentoList l = Select(db, "exists (select 1 from movimentos_plano m where m.documento_id = d.id and m.plano_id = @p0 and m.data > @p1) and d.data <= @p2",
                 caixa.ID, caixa.DataUltimoFecho, ate);
+            foreach (DataRow r in db.Query("select m.data, m.valor, coalesce(m.descricao, '') descricao from movimentos_plano m where m.plano_id = @p0 and m.documento_id is null " +
+                "and m.data > @p1 and m.data <= @p2 and m.fecho_caixa_id is distinct from @p3 order by m.data, m.id", caixa.ID, caixa.DataUltimoFecho, ate, caixa.UltimoFechoID).Rows)
+                l.Add(new Documento(db) { Data = (DateTime)r["data"], DescricaoAutomatica = false, Descricao = (string)r["descricao"], Total = (decimal)r["valor"] });
+            List<Documento> ordenados = l.OrderBy(d => d.Data).ToList();
+            l.Clear();
+            l.AddRange(ordenados);
+            return l;
         }
     }
 }

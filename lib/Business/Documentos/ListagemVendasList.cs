@@ -7,7 +7,7 @@ using QuabeLor.Sige3.Business;
 
 namespace QuabeLor.Business.Documentos
 {
-    /// <summary>One product of a sales listing: quantity and totals without VAT, and its VAT rate.</summary>
+    /// <summary>One product of a sales listing: quantity and totals without VAT (not rounded, so the VAT added back gives the documents' total), and its VAT rate.</summary>
     public class ListagemVendasLinha
     {
         public string Descricao { get; set; }
@@ -73,7 +73,7 @@ namespace QuabeLor.Business.Documentos
                         "group by l.descricao, l.iva order by l.descricao",
                         dataInicio.Date, dataFim.Date.AddDays(1), db.EntidadeActual == null ? 0 : db.EntidadeActual.ID, cartao, dev ? -1 : 1);
                     foreach (DataRow row in dt.Rows)
-                        l.Add(new ListagemVendasLinha { Descricao = row["descricao"] as string, TaxaIva = (decimal)row["iva"], Quant = (double)(decimal)row["q"], TotalSemIva = Math.Round((decimal)row["t"], 2) });
+                        l.Add(new ListagemVendasLinha { Descricao = row["descricao"] as string, TaxaIva = (decimal)row["iva"], Quant = (double)(decimal)row["q"], TotalSemIva = (decimal)row["t"] });
                     r.Add(l);
                 }
             int n = 0;

@@ -44,6 +44,12 @@ namespace QuabeLor.Business.Planos
             get { return Convert.ToDecimal(Database.Scalar("select coalesce((select saldo_final from fechos_caixa where plano_id = @p0 and tipo = 3 order by data desc, id desc limit 1), 0)", ID)); }
         }
 
+        /// <summary>The id of the last closing (0 when never closed).</summary>
+        public int UltimoFechoID
+        {
+            get { return Convert.ToInt32(Database.Scalar("select coalesce((select id from fechos_caixa where plano_id = @p0 and tipo = 3 order by data desc, id desc limit 1), 0)", ID)); }
+        }
+
         /// <summary>The date of the last closing (or the minimum date when never closed).</summary>
         public DateTime DataUltimoFecho
         {

@@ -50,16 +50,24 @@ namespace QuabeLor.Business.Produtos
         public decimal StockMinimo { get; set; }
         private DateTime? _mesPosPago;
 
-        /// <summary>The month a post-paid parking product charges: the one set, else the month before the current one.</summary>
+        /// <summary>
+        /// The month a post-paid parking product charges: the one set (only that month's stays are
+        /// charged), else the current one (the stays up to now).
+        /// </summary>
         public DateTime MesPosPago
         {
             get
             {
                 if (_mesPosPago.HasValue) return _mesPosPago.Value;
                 DateTime hoje = Sige3AppBase.Now.Date;
-                return new DateTime(hoje.Year, hoje.Month, 1).AddMonths(-1);
+                return new DateTime(hoje.Year, hoje.Month, 1);
             }
             set { _mesPosPago = value; }
+        }
+
+        internal bool TemMesPosPago
+        {
+            get { return _mesPosPago.HasValue; }
         }
 
         /// <summary>Which takeaway page the product was listed on (none outside them).</summary>
