@@ -6,7 +6,9 @@ using System.Threading;
 using System.Windows.Forms;
 using QuabeLor.Business;
 using QuabeLor.Business.Config.Operadores;
+using QuabeLor.Business.Documentos;
 using QuabeLor.Business.Documentos.FechosCaixa;
+using QuabeLor.Business.Pos;
 using QuabeLor.Business.Planos;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Utilizadores;
@@ -14,7 +16,9 @@ using QuabeLor.Data.Sige3;
 using QuabeLor.SIGE.POS;
 using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.Sige3.Business;
+using QuabeLor.Sige3.Pos;
 using QuabeLor.Strings;
+using QuabeLor.Types.Enums;
 using Xunit;
 using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
 using Timer = System.Windows.Forms.Timer;
@@ -42,6 +46,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             _main.Show();
             Esperar(500);
             _caixa = MioApplication.SIGE.Params.Caixa;
+            if (_caixa.IsInCaixaAberta())
+                Assert.True(FechoCaixa.Executa(true, _caixa, 0, _caixa.Saldo, Sige3AppBase.Now, Sige3AppBase.Info.Operator, null, false, "", null).Ok);
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, @p1, 'Fundo')", _caixa.ID, 50m - _caixa.Saldo);
             Assert.True(FechoCaixa.ExecutaAbertura(true, _caixa, Sige3AppBase.Now, Sige3AppBase.Info.Operator, 0).Ok);
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, 30, 'Vendas')", _caixa.ID);
@@ -107,6 +113,48 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(30m, Convert.ToDecimal(Db.Scalar("select valor from fechos_caixa where plano_id = @p0 and tipo = 1", _caixa.ID)));
             Assert.Equal(50m, _caixa.Saldo);
             Assert.NotEmpty(Impressoes().Except(antes));
+        }
+
+        [Fact]
+        public void ExtratoAcabaNoSaldoDaCaixaComAberturaELevantamento()
+        {
+            Parametros.Set(Db, "FechoCaixaAutomatico", true);
+            string fim = null;
+            NoEcraDaCaixa(fc =>
+            {
+                Premir(fc, MioResources.Levantamento);
+                Conduzir(ext =>
+                {
+                    DataGridView g = Todos<DataGridView>(ext).First();
+                    fim = (string)g[g.ColumnCount - 1, g.RowCount - 1].Value;
+                    Premir(ext, MioResources.Fechar);
+                });
+                Premir(fc, MioResources.Ver_extrato);
+            });
+            Assert.Equal(_caixa.Saldo.ToString("N2"), fim);
+        }
+
+        [Fact]
+        public void ListagemDeVendasSomaOsTotaisDosDocumentos()
+        {
+            Parametros.Set(Db, "ModoInicial", Modos.POS);
+            PosSession s = new PosSession(PosSession.Modes.Venda);
+            s.AddProduct(Produto.GetByID(Db, Db.Insert("insert into produtos (nome, preco, iva) values ('Queijada', 1.10, 23) returning id")), null);
+            s.DocumentoPagamento = new DocumentoPagamento(Db) { Modo = ModoPagamento.GetByTipo(Db, ModoPagamentoTipos.Dinheiro), ValorEntregue = 2 };
+            Assert.Equal(PosSessionResult.Results.Ok, s.Close(PosSession.CloseSessionMode.OkVD, true).Result);
+            string[] antes = Impressoes();
+            NoEcraDaCaixa(fc =>
+            {
+                Conduzir(l =>
+                {
+                    Todos<DataGridView>(l).First().Rows[0].Selected = true;
+                    Premir(l, CalteviaResources.Imprimir);
+                    Premir(l, CalteviaResources.Fechar);
+                });
+                Premir(fc, MioResources.Listagem_vendas);
+            });
+            // The listing ends with the total with VAT.
+            Assert.Contains(1.10.ToString("N2"), File.ReadAllLines(Impressoes().Except(antes).Single()).Last(x => x.Trim() != ""));
         }
 
         [Fact]
