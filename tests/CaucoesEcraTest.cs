@@ -1,5 +1,6 @@
 using System.Linq;
 using QuabeLor.Business.Utilizadores;
+using QuabeLor.Sige3.Caucoes;
 using QuabeLor.Data.Sige3;
 using QuabeLor.Forms.Common;
 using QuabeLor.SIGE.POS;
@@ -45,6 +46,36 @@ namespace QuabeLor.SIGE3.POS.Tests
                 EcraCliente.Esperar(300);
                 Assert.Equal(5.00m, Db.Scalar("select valor_entregue from caucoes where utilizador_id = @p0", u.ID));
                 Assert.Equal(antes - 5.00m, EcraCliente.Saldo(u));
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
+
+        [Fact]
+        public void CaucaoDevolvidaParaAContaCreditaOSaldo()
+        {
+            using (frmMain f = EcraCliente.Mostrar(new frmMain(EcraCliente.Preparar(Modos.POS)), "A1001"))
+            {
+                Utilizador u = frmMain.Utilizador;
+                CaucoesForSale caucoes = new CaucoesForSale(u, null);
+                caucoes[0].Selected = true;
+                Assert.True(caucoes.Order(false).Ok);
+                decimal antes = EcraCliente.Saldo(u);
+                object[] linha = null;
+                EcraCliente.Conduzir(
+                    EcraCliente.Passo(typeof(frmOpcoes), o => Premir(o, MioResources.DevolverCaucaoParaAConta)),
+                    EcraCliente.Passo(typeof(frmEscolherCaucao), e =>
+                    {
+                        System.Windows.Forms.DataGridViewRow r = EcraCliente.Todos(e).OfType<System.Windows.Forms.DataGridView>().Single().Rows.Cast<System.Windows.Forms.DataGridViewRow>().Last();
+                        r.Selected = true;
+                        linha = r.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => c.Value).ToArray();
+                        Premir(e, "Ok");
+                    }),
+                    EcraCliente.Passo(typeof(System.Windows.Forms.Form), m => EcraCliente.Todos(m).OfType<MioBotao>().First().PerformClick()),
+                    EcraCliente.Passo(typeof(frmOpcoes), o => o.Close()));
+                Premir(f, MioResources.Opcoes);
+                Assert.Equal(antes + 5.00m, EcraCliente.Saldo(u));
+                Assert.All(linha, v => Assert.False(string.IsNullOrEmpty(System.Convert.ToString(v))));
                 frmMain.SessionCancel();
                 f.Hide();
             }
