@@ -43,6 +43,26 @@ namespace QuabeLor.SIGE3.POS.Tests
             }
         }
 
+        [Fact]
+        public void PontosNaoContamOsForaDaValidade()
+        {
+            using (frmMain f = Mostrar(new frmMain(Preparar(Modos.POS)), "A1001"))
+            {
+                object saldo = null;
+                Ecra.AoAbrir<frmContaCorrentePontos>(p =>
+                {
+                    Gridx2 g = FindGrid(p);
+                    saldo = g[g.ColumnCount - 1, g.RowCount - 1].Value;
+                    p.Close();
+                });
+                frmContaCorrentePontos.Run(frmMain.Utilizador);
+                // Ana: 30 valid, 10 used, 50 expired.
+                Assert.Equal(20, saldo);
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
+
         private static Gridx2 FindGrid(Control c)
         {
             foreach (Control x in c.Controls)
