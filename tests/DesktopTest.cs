@@ -60,6 +60,8 @@ namespace QuabeLor.SIGE3.POS.Tests
                 ProdutoList mensal = ProdutoParqueLista.GetLista(u, ProdutoTipos.IPARQUE__POSPAGO);
                 Assert.Equal(new[] { mesPassado.AddMonths(-1), mesPassado }, mensal.Select(p => p.MesPosPago));
                 Assert.All(mensal, p => Assert.Equal(pos.ID, p.ID));
+                // Each month's entry charges that month's stay only (2 hours at 1.00).
+                Assert.Equal(2.00m, pos.GetBusiness().GetPrecoParquePorPagar(u.ParquePorPagar.GetByProduto(mensal[1])).Valor);
             }
             finally
             {

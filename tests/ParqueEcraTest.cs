@@ -19,17 +19,19 @@ namespace QuabeLor.SIGE3.POS.Tests
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
-        /// <summary>Opens the page, presses the product's button and the confirm button, pays from the balance.</summary>
-        private static void VenderNaPagina(Page.Tipos tipo, string nomePagina, string codigo)
+        /// <summary>Opens the page, presses the product's button and the confirm button, pays from the balance; gives the product button's text.</summary>
+        private static string VenderNaPagina(Page.Tipos tipo, string nomePagina, string codigo)
         {
             frmMain.PanelDesktop.SelectPage(new Page(tipo));
             EcraCliente.Esperar(300);
             Control pagina = frmMain.PanelDesktop.Controls.Cast<Control>().Single(c => c.GetType().Name == nomePagina);
             Assert.True(pagina.Visible);
-            EcraCliente.Todos(pagina).OfType<MioBotaoPOS>().First(b => ((IBotTag)b.Tag).Tag is Produto && ((Produto)((IBotTag)b.Tag).Tag).Codigo == codigo).PerformClick();
+            MioBotaoPOS produto = EcraCliente.Todos(pagina).OfType<MioBotaoPOS>().First(b => ((IBotTag)b.Tag).Tag is Produto && ((Produto)((IBotTag)b.Tag).Tag).Codigo == codigo);
+            produto.PerformClick();
             EcraCliente.Esperar(200);
             EcraCliente.Todos(pagina).OfType<MioBotao>().Single(b => !(b is MioBotaoPOS)).PerformClick();
             EcraCliente.Esperar(300);
+            return produto.Text;
         }
 
         [Fact]
@@ -53,7 +55,8 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Db.Execute("insert into acessos_parque (utilizador_id, produto_id, entrada, saida) values (@p0, @p1, localtimestamp - interval '150 minutes', localtimestamp - interval '10 minutes')", u.ID, pos);
                 MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
                 EcraCliente.Esperar(500);
-                VenderNaPagina(Page.Tipos.parquepos, "PageParquePos", "PARQPOS");
+                // The button names the month of the stay it charges.
+                Assert.EndsWith(" " + QuabeLor.Strings.MioConv.MonthToStr(Sige3AppBase.Now.Month), VenderNaPagina(Page.Tipos.parquepos, "PageParquePos", "PARQPOS"));
                 Assert.Equal(3.00m, frmMain.Session.Lines.Single().Total);
                 frmMain.SessionOk();
                 EcraCliente.Esperar(1000);
