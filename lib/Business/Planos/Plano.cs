@@ -45,7 +45,7 @@ namespace QuabeLor.Business.Planos
         }
 
         /// <summary>The id of the last closing (0 when never closed).</summary>
-        public int UltimoFechoID
+        internal int UltimoFechoID
         {
             get { return Convert.ToInt32(Database.Scalar("select coalesce((select id from fechos_caixa where plano_id = @p0 and tipo = 3 order by data desc, id desc limit 1), 0)", ID)); }
         }
