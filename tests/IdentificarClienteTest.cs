@@ -38,6 +38,16 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Null(Ler("A1001"));
                 Assert.Equal("Ana", frmMain.Utilizador.Nome);
                 frmMain.SessionCancel();
+
+                // O número escrito à mão (como frmUserManual o dá) pede o PIN; sem ele não entra.
+                Parametros.Set(Db, "ActivaValidacaoPinPOS", true);
+                bool pin = false;
+                Ecra.AoAbrir<frmValidacaoPIN>(p => { pin = true; p.Close(); });
+                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", false);
+                Esperar(1000);
+                Parametros.Set(Db, "ActivaValidacaoPinPOS", false);
+                Assert.True(pin);
+                Assert.Null(frmMain.Utilizador);
                 f.Hide();
             }
         }

@@ -12,10 +12,13 @@ namespace QuabeLor.Sige3.Business
         private readonly Dictionary<EventCardReaded, QuabeLor.Applications.Hard.EventCardReaded> _leitores =
             new Dictionary<EventCardReaded, QuabeLor.Applications.Hard.EventCardReaded>();
 
-        /// <summary>Each card the terminal's readers read reaches the handler, as a ConnectCardResponse.</summary>
+        /// <summary>
+        /// Each card the terminal's readers read reaches the handler, as a ConnectCardResponse; a
+        /// number typed or a user picked by hand (not read) is a manual read.
+        /// </summary>
         public void CardReadersConnect(EventCardReaded aviso)
         {
-            QuabeLor.Applications.Hard.EventCardReaded h = (p, c) => aviso(new ConnectCardResponse(Database, c, p, false));
+            QuabeLor.Applications.Hard.EventCardReaded h = (p, c) => aviso(new ConnectCardResponse(Database, c, p, c.Tipo != LeituraInformacaoTipos.Lida));
             _leitores[aviso] = h;
             Hardware.CardReaders.Connect(h);
         }
