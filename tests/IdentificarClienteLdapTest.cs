@@ -59,7 +59,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                     Esperar(2000);
                     t.Stop();
                     Assert.Contains(MioResources.OperacaoEfectuadaComSucesso, Mensagens);
-                    Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from cartoes c join utilizadores u on u.id = c.utilizador_id where c.serial = 'Z9001' and u.processo = 1001 and c.estado = 1")));
+                    Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from cartoes c join utilizadores u on u.id = c.utilizador_id where c.serial = 'Z9001' and u.processo = 1001 and c.estado = 1 and c.validade = current_date + interval '1 year'")));
                     f.Hide();
                 }
             }

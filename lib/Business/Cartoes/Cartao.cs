@@ -25,7 +25,9 @@ namespace QuabeLor.Business.Cartoes
         public int refUtilizador { get; set; }
         public CartaoEstados Estado { get; set; }
         public CartaoTipo Tipo { get; set; }
-        public DateTime DataValidade { get; set; }
+        private DateTime _dataValidade;
+        /// <summary>The day the card expires; setting it makes the validity active.</summary>
+        public DateTime DataValidade { get { return _dataValidade; } set { _dataValidade = value; ValidadeActiva = true; } }
         /// <summary>When false the card never expires.</summary>
         public bool ValidadeActiva { get; set; }
 
@@ -52,8 +54,8 @@ namespace QuabeLor.Business.Cartoes
             // A row switched off only by its activo flag counts as disabled.
             c.Estado = (bool)r["bloqueado"] ? CartaoEstados.Bloqueado : !(bool)r["activo"] && estado == CartaoEstados.Activo ? CartaoEstados.Desativado : estado;
             c.Tipo = CartaoTipoList.GetByTipo((int)r["tipo"]);
+            c.DataValidade = r["validade"] is DateTime ? (DateTime)r["validade"] : DateTime.MaxValue;
             c.ValidadeActiva = r["validade"] != DBNull.Value;
-            c.DataValidade = c.ValidadeActiva ? (DateTime)r["validade"] : DateTime.MaxValue;
             return c;
         }
 
