@@ -72,12 +72,21 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Equal(3m, Entregue(total));
                 Application.OpenForms.OfType<frmEntregaIncrementalTotal>().Single().Hide();
 
+                // Por valor: 1 café marcado vai para a venda; ao confirmar sai da entrega, sem se pagar outra vez.
                 int valor = NovaEntrega();
-                Ecra.AoAbrir<frmEntregaIncrementalValorParcial>(d => Ecra.Premir(d, "btnEntregarTudo"));
+                Ecra.AoAbrir<frmEntregaIncrementalValorParcial>(d =>
+                {
+                    Ecra.Premir(d, "btnEntregar");
+                    Ecra.Premir(d, "btnConfirmar");
+                });
                 Ler(valor + "1", FuncionamentoCodigoBarras.ConsumoCBValorParcial, false);
-                Assert.NotNull(frmMain.Session);
-                Assert.Equal(3.0, frmMain.Session.Lines.Single(l => l.Produto.Codigo == "CAFE").Quant);
-                frmMain.SessionCancel();
+                Assert.Equal(1.0, frmMain.Session.Lines.Single(l => l.Produto.Codigo == "CAFE").Quant);
+                object pagamentos = Db.Scalar("select count(*) from documento_pagamentos");
+                frmMain.SessionOk();
+                Esperar(300);
+                Assert.Null(frmMain.Session);
+                Assert.Equal(1m, Entregue(valor));
+                Assert.Equal(pagamentos, Db.Scalar("select count(*) from documento_pagamentos"));
                 f.Hide();
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using QuabeLor.Business;
@@ -54,7 +55,13 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Esperar(1200);
                 Assert.Equal(PosSession.Modes.Senha, frmMain.Session.Mode);
                 Assert.Equal("S0002", frmMain.Session.Senha.Codigo);
-                frmMain.SessionCancel();
+                // A venda fecha paga pela senha (consumida), sem pagamento em numerário.
+                Todos(f).OfType<Button>().First(b => b.Visible && b.Text == "Sanduíche mista").PerformClick();
+                frmMain.SessionOk();
+                Esperar(300);
+                Assert.Null(frmMain.Session);
+                Assert.Equal("Consumida", Db.Scalar("select estado from senhas where codigo = 'S0002'"));
+                Assert.Equal(new object[] { 1.80m, 0L }, Db.QueryRow("select d.total, (select count(*) from documento_pagamentos where documento_id = d.id) from documentos d order by d.id desc limit 1").ItemArray);
                 f.Hide();
             }
         }

@@ -345,7 +345,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         [Fact]
         public void CorrecaoParcialDevolveSoAQuantidadeEscolhida()
         {
-            Permitir("ParcialCorrigirVenda", "AnularDocumento", "AnularExtorno");
+            Permitir("ParcialCorrigirVenda", "CorrigirVenda", "AnularDocumento", "AnularExtorno");
             Parametros.Set(Db, "PermiteCorrecaoParcialVenda", true);
             decimal saldo = Saldo(2);
             Cartao("A1001");
@@ -386,6 +386,66 @@ namespace QuabeLor.SIGE3.POS.Tests
             Parametros.Set(Db, "PermiteCorrecaoParcialVenda", false);
             Assert.Equal(saldo - 1.78m, Saldo(2));
             Assert.NotNull(NovaImpressao(antes, "Café"));
+
+            // A correcção da venda (de um tipo que se corrige) traz o que ficou por estornar: 1 café e o sumo.
+            Db.Execute("update documentos set tipo_documento_id = (select id from tipos_documento where codigo = 'FR') where id = (select max(id) from documentos where documento_origem_id is null)");
+            Conduzir(o =>
+            {
+                Conduzir(p =>
+                {
+                    Linha(p, numero);
+                    Premir(p, CalteviaResources.Correcao_venda);
+                });
+                Premir(o, MioResources.AnularOperacoes);
+            });
+            Premir(_main, "Opções");
+            Assert.Equal(new[] { 1.0, 1.0 }, frmMain.Session.Lines.Select(l => l.Quant));
+        }
+
+        [Fact]
+        public void FacturaComDadosDoClienteNaSerieDeFacturasSemCashDroNaContaEStockMinimoVendese()
+        {
+            frmMain.cashDroClient = new QuabeLor.Hardware.Ethernets.CashDro.CashDroClient("127.0.0.1", "vendas", "vendas", 1, 1);
+            Parametros.Set(Db, "VDUtilizadorPedeDados", true);
+            // A sanduíche fica no stock mínimo (1) ao vender 1.
+            Db.Execute("update stocks set quantidade = 2 where produto_id = (select id from produtos where codigo = 'SAND')");
+            Assert.Equal(2m, ProdutosTest.Por("SAND").Stock);
+            try
+            {
+                decimal saldo = Saldo(2);
+                bool cashDro = false;
+                Cartao("A1001");
+                Premir(_main, "Café");
+                Ecra.AoAbrir<QuabeLor.SIGE3.POS.App.Main2.Desktop.frmCashDro>(c => { cashDro = true; c.Cancelar(); });
+                Premir(_main, "Confirmar");
+                Esperar(300);
+                Assert.False(cashDro);
+                Assert.Equal(saldo - 0.70m, Saldo(2));
+
+                Cartao("A1001");
+                Premir(_main, "Sanduíche mista");
+                Conduzir(c =>
+                {
+                    Ecra.Achar(c, "txtBoxNome").Text = "Ana Silva";
+                    Ecra.Achar(c, "txtBoxNIF").Text = "501964843";
+                    Ecra.Achar(c, "txtBoxMorada").Text = "Rua A, 1";
+                    Ecra.Achar(c, "txtbZip").Text = "1000";
+                    Ecra.Achar(c, "txtbLocalidade").Text = "Lisboa";
+                    Conduzir(m => Premir(m, "Multibanco"));
+                    Ecra.Premir(c, "btnFactura");
+                });
+                Premir(_main, "Facturar");
+                Esperar(300);
+                Assert.Equal(new object[] { "FR2026", "Ana Silva", "501964843" },
+                    Db.QueryRow("select s.codigo, d.terceiro_nome, d.terceiro_nif from documentos d join series s on s.id = d.serie_id order by d.id desc limit 1").ItemArray);
+            }
+            finally
+            {
+                frmMain.cashDroClient = null;
+                Parametros.Set(Db, "VDUtilizadorPedeDados", false);
+                Db.Execute("update stocks set quantidade = quantidade + 3 where produto_id = (select id from produtos where codigo = 'SAND')");
+                Assert.True(ProdutosTest.Por("SAND").Stock > 2);
+            }
         }
 
         [Fact]

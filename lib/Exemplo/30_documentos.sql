@@ -1,4 +1,5 @@
--- Example data of the sales area: document types, the series of the POS jobs, payment modes,
+-- Example data of the sales area: document types, the series of the POS jobs (invoices asked for
+-- a named customer in FR2026), payment modes,
 -- the bar's till and card terminal account, and a discount bought with points.
 insert into tipos_documento (codigo, nome, tipo, sinal) values
     ('FS', 'Fatura simplificada', 1, 1),
@@ -7,7 +8,8 @@ insert into tipos_documento (codigo, nome, tipo, sinal) values
     ('RC', 'Recibo', 4, 1),
     ('CR', 'Carregamento', 17, 1),
     ('RS', 'Retorno de saldo', 26, -1),
-    ('CE', 'Transferência Equitrac', 29, 1);
+    ('CE', 'Transferência Equitrac', 29, 1),
+    ('FR', 'Fatura-recibo', 3, 1);
 
 -- The account series of the users area: top-ups, returned balances, print quota transfers.
 update series s set tipo_documento_id = t.id from tipos_documento t where t.codigo = s.tipo_documento and s.tipo_documento in ('CR', 'RS', 'CE');
@@ -16,7 +18,8 @@ update series set tipo_documento_id = (select id from tipos_documento where codi
 insert into series (tipo_documento, codigo, entidade_id, tipo_documento_id, tipo_configuracao) values
     ('NC', 'NC2026', 1, (select id from tipos_documento where codigo = 'NC'), 10),
     ('PP', 'PP2026', 1, (select id from tipos_documento where codigo = 'PP'), 5),
-    ('RC', 'RC2026', 1, (select id from tipos_documento where codigo = 'RC'), 6);
+    ('RC', 'RC2026', 1, (select id from tipos_documento where codigo = 'RC'), 6),
+    ('FR', 'FR2026', 1, (select id from tipos_documento where codigo = 'FR'), 11);
 
 insert into modos_pagamento (codigo, nome, tipo, ordem) values
     ('NU', 'Numerário', 1, 1),

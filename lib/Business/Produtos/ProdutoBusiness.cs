@@ -136,9 +136,10 @@ namespace QuabeLor.Business.Produtos
         public Results Result { get; private set; }
         public string Mensagem { get; private set; }
 
+        /// <summary>Sellable: a product at its minimum stock is only marked on its button.</summary>
         public bool IsOk()
         {
-            return Result == Results.Ok || Result == Results.Ok__Mensagem;
+            return Result == Results.Ok || Result == Results.Ok__Mensagem || Result == Results.ProdutoStockMinimo;
         }
 
         public bool IsNOk()

@@ -7,6 +7,7 @@ using QuabeLor.Business.Documentos.Tipos;
 using QuabeLor.Business.Hardware.Money;
 using QuabeLor.Business.Pos;
 using QuabeLor.Business.Produtos;
+using QuabeLor.Business.Senhas;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Business.Utilizadores.Contas;
 using QuabeLor.Sige3.Business;
@@ -65,18 +66,23 @@ namespace QuabeLor.Sige3.Pos
             Terminal
         }
 
-        /// <summary>How a session ends: a sale written, a return written, or nothing (aliases).</summary>
+        /// <summary>
+        /// How a session ends: a sale written, a return written, or nothing (aliases). The sale's
+        /// closes differ on the terminal: a confirmed sale (Ok, paid from the account or the
+        /// payment chosen) closes as one with its lines ordered, a cash sale (OkVD, Facturar) as
+        /// Normal, whose cash the CashDro takes; a direct sale paid by its top-up has its own.
+        /// </summary>
         public enum CloseSessionMode
         {
             Normal,
-            Ok = Normal,
             OkVD = Normal,
-            OkCarregamentoVD = Normal,
             WithLineOrdered,
+            Ok = WithLineOrdered,
             Devolucao,
             Cancelar,
             Voltar = Cancelar,
-            Swaped = Cancelar
+            Swaped = Cancelar,
+            OkCarregamentoVD
         }
 
         /// <summary>How the customer pays a direct sale.</summary>
@@ -178,17 +184,15 @@ namespace QuabeLor.Sige3.Pos
         }
 
         /// <summary>
-        /// Loads the lines of a sale to correct it: closing the session then refunds that sale and
-        /// writes the new one. Without semUtilizador the sale's account pays the new one.
+        /// Loads the lines of a sale to correct it (as the caller left them, without what was
+        /// refunded already): closing the session then refunds that sale and writes the new one.
+        /// Without semUtilizador the sale's account pays the new one.
         /// </summary>
         public void AddLinesDoc(Documento doc, bool semUtilizador)
         {
             _docCorrigir = doc;
             if (!semUtilizador && Conta == null && doc.refConta != 0) Conta = doc.Conta;
-            DocumentoLinhaList resto = new DocumentoLinhaList(doc.Database);
-            resto.AddRange(doc.Linhas);
-            resto.FilterEstornados(doc.LinhasExtornadas);
-            foreach (DocumentoLinha l in resto)
+            foreach (DocumentoLinha l in doc.Linhas)
             {
                 if (l.Tipo != DocumentoLinhaTipos.Normal || l.Produto == null) continue;
                 PosSessionProdutc n = new PosSessionProdutc(l.Produto, null) { PrecoUnitario = l.PrecoUnitario };
@@ -295,10 +299,12 @@ namespace QuabeLor.Sige3.Pos
         }
 
         /// <summary>
-        /// Ends the session. A cancel writes nothing; a sale is written in the POS series and paid
-        /// from the account or by the payment chosen (cash when none), with who authorised it, a
-        /// takeaway sale also as an order of its takeaway terminal for the time asked; a return
-        /// writes a refund in the refund series. The pending top-up of a kiosk (terminarCarregamento) is left to its
+        /// Ends the session. A cancel writes nothing; a sale is written in the POS series (the
+        /// invoice series, with the customer's name and NIF, when an invoice was asked) and paid
+        /// from the account or by the payment chosen (cash when none; a senha's sale by the senha,
+        /// which is consumed), with who authorised it, a takeaway sale also as an order of its
+        /// takeaway terminal for the time asked; a return writes a refund in the refund series; an
+        /// incremental delivery only delivers. The pending top-up of a kiosk (terminarCarregamento) is left to its
         /// own form.
         /// </summary>
         public PosSessionResult Close(CloseSessionMode mode, bool terminarCarregamento)
@@ -306,9 +312,10 @@ namespace QuabeLor.Sige3.Pos
             if (Mode == Modes.IntoPos) return CloseEntrada(mode);
             if (mode == CloseSessionMode.Cancelar || Lines.Count == 0)
                 return new PosSessionResult(PosSessionResult.Results.Ok);
+            if (EntregaIncremental != null) return CloseEntrega();
             bool devolucao = mode == CloseSessionMode.Devolucao || Mode == Modes.Devolucao;
             DateTime agora = Sige3AppBase.Now;
-            TipoDocumentoSerie serie = MioApplication.SIGE.Params.Serie.GetSerie(agora, devolucao ? TipoConfiguracaoSerie.POSExtorno : TipoConfiguracaoSerie.POSAutoFT);
+            TipoDocumentoSerie serie = MioApplication.SIGE.Params.Serie.GetSerie(agora, devolucao ? TipoConfiguracaoSerie.POSExtorno : ForcaFactura ? TipoConfiguracaoSerie.POSFactura : TipoConfiguracaoSerie.POSAutoFT);
             if (serie == null)
                 return new PosSessionResult(PosSessionResult.Results.SerieDocumentoNaoConfigurada);
             if (!devolucao && _docCorrigir == null)
@@ -325,6 +332,7 @@ namespace QuabeLor.Sige3.Pos
             Documento doc = new Documento(Sige3AppBase.Database);
             doc.FillUtilizador(serie, agora, DocumentoPagamento == null ? Conta : null);
             if (Conta != null) doc.refUtilizador = Conta.refUtilizador;
+            if (t != null) doc.FillTerceiro(serie, agora, t);
             doc.Obs = Obs;
             foreach (PosSessionProdutc l in Lines)
             {
@@ -337,7 +345,7 @@ namespace QuabeLor.Sige3.Pos
                 doc.Linhas.AddValor(b.Designacao, -b.Desconto);
             decimal total = doc.Totais.TotalComIva;
             DocumentoPagamento pag = DocumentoPagamento;
-            if (pag == null && Conta == null)
+            if (pag == null && Conta == null && Senha == null)
                 pag = new DocumentoPagamento(doc.Database) { Modo = ModoPagamento.GetByTipo(doc.Database, ModoPagamentoTipos.Numerario), ValorEntregue = total };
             if (pag != null)
             {
@@ -372,6 +380,11 @@ namespace QuabeLor.Sige3.Pos
                 }
                 foreach (PosSessionProdutc l in Lines)
                     if (l.AoVender != null) l.AoVender();
+                if (Senha != null)
+                {
+                    Senha.Estado = SenhaEstados.Consumida;
+                    if (!Senha.Update()) throw new Exception(Senha.ErrorMsg());
+                }
                 foreach (BonificacaoDesconto b in _bonificados)
                     doc.Database.Execute("insert into movimentos_pontos (utilizador_id, data, pontos, bonificacao_id, documento_id) values (@p0, @p1, @p2, @p3, @p4)",
                         doc.refUtilizador, agora, -b.Pontos, b.ID, doc.ID);

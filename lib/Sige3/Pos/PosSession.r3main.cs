@@ -2,6 +2,7 @@ using QuabeLor.Business;
 using QuabeLor.Business.CAES;
 using QuabeLor.Business.CentroCustos;
 using QuabeLor.Business.Documentos;
+using QuabeLor.Business.EntregaIncrementalDetalhes;
 using QuabeLor.Business.EntregaIncrementals;
 using QuabeLor.Business.Pos;
 using QuabeLor.Business.Produtos;
@@ -141,6 +142,33 @@ namespace QuabeLor.Sige3.Pos
                 db.RollbackIfStartedByMe(true);
                 return new PosSessionResult(PosSessionResult.Results.ErroGerarDocumento) { ErrorMsg = ex.Message };
             }
+            return new PosSessionResult(PosSessionResult.Results.Ok);
+        }
+
+        /// <summary>
+        /// Fecha a sessão de uma entrega incremental: o que a entrega já pagou sai dela, linha a
+        /// linha, sem documento nem pagamento; nada sai quando falta saldo a alguma linha.
+        /// </summary>
+        private PosSessionResult CloseEntrega()
+        {
+            Sige3Database db = Sige3AppBase.Database;
+            EntregaIncrementalDetalheList detalhes = EntregaIncremental.GetProdutosComSaldo();
+            db.StartTransactionIfStartedByMe(true);
+            foreach (PosSessionProdutc l in Lines)
+            {
+                decimal falta = (decimal)l.Quant;
+                foreach (EntregaIncrementalDetalhe d in detalhes.FindAll(x => x.refProduto == l.Produto.ID))
+                {
+                    decimal q = Math.Min(falta, d.QuantidadeDisponivel);
+                    if (q > 0 && d.Intregar(q)) falta -= q;
+                }
+                if (falta > 0)
+                {
+                    db.RollbackIfStartedByMe(true);
+                    return new PosSessionResult(PosSessionResult.Results.ErroGerarDocumento) { ErrorMsg = "Quantidade superior à que falta entregar: " + l.Produto.Descricao };
+                }
+            }
+            db.CommitIfStartedByMe(true);
             return new PosSessionResult(PosSessionResult.Results.Ok);
         }
 

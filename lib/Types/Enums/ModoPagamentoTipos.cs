@@ -40,6 +40,8 @@ namespace QuabeLor.Types.Enums
         CaucaoDevolucao = 8,
         CaucaoEstorno = 9,
         /// <summary>Refunds (credit notes) of POS sales.</summary>
-        POSExtorno = 10
+        POSExtorno = 10,
+        /// <summary>Invoices of POS sales asked for a named customer (PosSession.ForcaFactura).</summary>
+        POSFactura = 11
     }
 }

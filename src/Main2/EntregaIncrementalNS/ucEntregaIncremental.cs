@@ -138,7 +138,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.EntregaIncrementalNS
             Preencher();
         }
 
-        /// <summary>The lines with units marked to deliver.</summary>
+        /// <summary>The lines with units marked to deliver, each with what is marked as its quantity left.</summary>
         public List<EntregaIncrementalDetalhe> GetSelected()
         {
             List<EntregaIncrementalDetalhe> l = new List<EntregaIncrementalDetalhe>();
@@ -147,7 +147,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.EntregaIncrementalNS
                 int m;
                 if (_marcados.TryGetValue(d, out m) && m > 0)
                 {
-                    l.Add(d);
+                    l.Add(new EntregaIncrementalDetalhe { ID = d.ID, refEntrega = d.refEntrega, refProduto = d.refProduto, ProdutoNome = d.ProdutoNome,
+                        Quantidade = d.Quantidade, Entregue = d.Quantidade - m, Preco = d.Preco, refArmazem = d.refArmazem });
                 }
             }
             return l;
@@ -156,9 +157,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2.EntregaIncrementalNS
         /// <summary>Delivers the marked units of each line and clears the marks.</summary>
         public void Entregar()
         {
-            foreach (EntregaIncrementalDetalhe d in GetSelected())
+            foreach (EntregaIncrementalDetalhe d in _linhas)
             {
-                d.Intregar(_marcados[d]);
+                int m;
+                if (_marcados.TryGetValue(d, out m) && m > 0) d.Intregar(m);
             }
             _marcados.Clear();
             Preencher();
