@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -66,6 +68,38 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Equal(Modos.Kiosk, frmMain.Mode);
                 Assert.True(((Control)f.kiosk).Visible);
                 Assert.False(frmMain.Active);
+                f.Hide();
+            }
+        }
+
+        [Fact]
+        public void FaixaDasPaginasArranjadaAoMostrarEComAPaginaDoCentroEscolhido()
+        {
+            using (frmMain f = Arrancar(Modos.POS))
+            {
+                Todos(f).OfType<Button>().First(b => b.Visible && b.Text == "Direcção").PerformClick();
+                Esperar(200);
+                Button bar = Todos(f).OfType<Button>().First(b => b.Visible && b.Text == "Bar");
+                // What is seen of the button: cut by each panel that holds it.
+                Rectangle r = bar.RectangleToScreen(bar.ClientRectangle);
+                for (Control c = bar.Parent; c != null; c = c.Parent)
+                    r.Intersect(c.RectangleToScreen(c.ClientRectangle));
+                Assert.Equal(bar.Size, r.Size);
+                f.Hide();
+            }
+        }
+
+        [Fact]
+        public void ErroNoQuiosqueMostraOEcraDeErroDoQuiosque()
+        {
+            using (frmMain f = Arrancar(Modos.Kiosk))
+            {
+                f.BeginInvoke(new Action(() => { throw new InvalidOperationException("Erro de teste"); }));
+                Esperar(500);
+                Form m = Assert.Single(Application.OpenForms.OfType<frmMensagemKiosk>());
+                Assert.Contains(Todos(m), c => c.Text == "Erro de teste");
+                Esperar(5500);
+                Assert.Empty(Application.OpenForms.OfType<frmMensagemKiosk>());
                 f.Hide();
             }
         }

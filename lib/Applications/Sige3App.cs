@@ -13,6 +13,12 @@ namespace QuabeLor.Applications
     /// </summary>
     public abstract class Sige3App : Sige3AppBase
     {
+        /// <summary>An error the program leaves unhandled on the UI thread goes to its own error screen (ShowError).</summary>
+        protected Sige3App()
+        {
+            Application.ThreadException += (s, e) => ((IMioAppForms)this).ShowError(e.Exception.Message, false);
+        }
+
         public static void Run(Sige3App app)
         {
             IMioAppForms forms = (IMioAppForms)app;

@@ -20,12 +20,12 @@ select id, 1, 1.50 from produtos where codigo = 'SAND';
 insert into produto_descontos (produto_id, percentagem)
 select id, 10 from produtos where codigo = 'SUMO';
 
-insert into pos_paginas (nome, ordem) values ('Bar', 1);
+insert into centros_custo (codigo, nome) values ('CC01', 'Direcção');
+insert into pos_paginas (nome, ordem, centro_custo_id) values ('Bar', 1, (select id from centros_custo where codigo = 'CC01'));
 insert into pos_pagina_produtos (pagina_id, produto_id, posicao)
 select (select id from pos_paginas where nome = 'Bar'), id, row_number() over (order by id)
 from produtos where codigo in ('CAFE', 'SAND', 'SUMO');
 
-insert into centros_custo (codigo, nome) values ('CC01', 'Direcção');
 insert into restaurante_salas (nome, mesas) values ('Sala principal', 6);
 
 insert into refeitorios (nome, posto_id) values ('Refeitório', (select id from postos where nome = 'POS01'));

@@ -691,6 +691,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 			// it.
 			TopMost = false;
 			this.Init();
+			// Without a window manager the maximised form is never resized: the first layout is made here.
+			this.frmMain_Resize(this, EventArgs.Empty);
 			StatusPrinter.OnTampaFechada += new StatusPrinter._OnTampaFechada(Impressora_OnTampaFechada);
 			Sige3AppBase.Instance.CardReadersConnect(new Sige3AppBase.EventCardReaded(lercartao));
 			MioApplicationBase.Hardware.CashDrawers.Connect(new QuabeLor.Applications.Hard.CashDrawers.EventConnect(this.Drconected));

@@ -7,8 +7,10 @@ using QuabeLor.Sige3.Business;
 namespace BusinessLayer
 {
     /// <summary>
-    /// Listens to the terminal's barcode/QR reader: a code that is a card's serial or number is taken as
-    /// that card read (it reaches the card handler); any other code goes on to OnQRCodeRead.
+    /// Sees each code of the terminal's barcode/QR reader first, so that a read reaches the program once:
+    /// a code that is a card's serial or number is taken as that card read (it reaches the card handler
+    /// only); any other code stays with the reader's own subscribers, or goes on to OnQRCodeRead when
+    /// the reader has none.
     /// </summary>
     public class BarcodeAcessos
     {
@@ -24,29 +26,32 @@ namespace BusinessLayer
         /// <summary>A code read that is not a card.</summary>
         public event QRCodeRead OnQRCodeRead;
 
-        /// <summary>Starts listening to the reader; each card read reaches cartaoLido.</summary>
+        /// <summary>Starts seeing the reader's codes (in place of an earlier start); each card read reaches cartaoLido.</summary>
         public static BarcodeAcessos Start(Action<ConnectCardResponse> cartaoLido)
         {
             BarcodeAcessos b = new BarcodeAcessos(cartaoLido);
-            MioApplication.BarCode.OnBarCodeRead += b.Lido;
+            MioApplication.BarCode.Tomar(b.Lido);
             return b;
         }
 
-        /// <summary>Hands one code read to the card handler or to OnQRCodeRead.</summary>
-        private void Lido(string codigo)
+        /// <summary>Takes one code read for the card handler or OnQRCodeRead, or leaves it to the reader's subscribers.</summary>
+        private bool Lido(string codigo)
         {
             codigo = (codigo ?? "").Trim();
             if (codigo.Length == 0)
-                return;
+                return false;
             ConnectCardResponse resp = new ConnectCardResponse(Sige3AppBase.Database, new Card(codigo, LeituraInformacaoTipos.Lida), MioApplication.BarCode, false);
             if (resp.Cartao != null)
             {
                 _cartaoLido(resp);
-                return;
+                return true;
             }
+            if (MioApplication.BarCode.Inscritos > 0)
+                return false;
             QRCodeRead h = OnQRCodeRead;
             if (h != null)
                 h(codigo);
+            return true;
         }
     }
 }
