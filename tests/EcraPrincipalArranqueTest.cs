@@ -94,7 +94,11 @@ namespace QuabeLor.SIGE3.POS.Tests
         {
             using (frmMain f = Arrancar(Modos.Kiosk))
             {
-                f.BeginInvoke(new Action(() => { throw new InvalidOperationException("Erro de teste"); }));
+                // An error the program leaves unhandled on the UI thread (here in painting the form).
+                PaintEventHandler falha = null;
+                falha = (s, e) => { f.Paint -= falha; throw new InvalidOperationException("Erro de teste"); };
+                f.Paint += falha;
+                f.Invalidate();
                 Esperar(500);
                 Form m = Assert.Single(Application.OpenForms.OfType<frmMensagemKiosk>());
                 Assert.Contains(Todos(m), c => c.Text == "Erro de teste");

@@ -81,5 +81,23 @@ namespace QuabeLor.SIGE3.POS.Tests
                 f.Hide();
             }
         }
+
+        [Fact]
+        public void CadaCodigoLidoChegaUmaVez()
+        {
+            using (frmMain f = Mostrar(new frmMain(Preparar(Modos.Consulta)), null))
+            {
+                Parametros.Set(Db, "FuncionamentoCodigoBarras", FuncionamentoCodigoBarras.ConsumoSenha);
+                // A card's code opens its session; a product's code sells it once.
+                Entradas.Entregar("codigo", "A1001");
+                Esperar(1000);
+                Assert.Equal("Ana", frmMain.Utilizador.Nome);
+                Entradas.Entregar("codigo", "5600000000028");
+                Esperar(1000);
+                Assert.Equal(1.0, frmMain.Session.Lines.Single().Quant);
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
     }
 }
