@@ -184,7 +184,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             // left alone.
             if (e.OldValue != 0) // 0 =>inserting/removing the items
             {
-                if (grid.Rows.Count > 0)
+                if (grid.Rows.Count > 0 && grid.FirstDisplayedCell != null)
                 {
                     int c = grid.DisplayedRowCount(false);
                     int i = grid.FirstDisplayedCell.RowIndex;

@@ -167,7 +167,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.RightSide.Grid
         void grid_Scroll(object sender, ScrollEventArgs e){
             //Evita o selected index nulo
             if (e.OldValue != 0)
-                if (this.grid.Rows.Count > 0){
+                if (this.grid.Rows.Count > 0 && this.grid.FirstDisplayedCell != null){
                     int DisplayedRowCount = this.grid.DisplayedRowCount(false);
                     int FirstDisplayedRowIndex = this.grid.FirstDisplayedCell.RowIndex;
                     // If the selected row is still strictly inside the visible range, the
