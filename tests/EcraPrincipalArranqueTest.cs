@@ -19,7 +19,8 @@ namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>
     /// Arranque do programa: o ecrã principal no modo de ModoInicial (como DuringSplash o faz), a
-    /// leitura de um cartão e a paragem com séries inconsistentes (pelo Program).
+    /// faixa das páginas, a leitura de um cartão, o ecrã de erro do quiosque e a paragem com séries
+    /// inconsistentes (pelo Program).
     /// Fora da compilação dos testes enquanto frmMain e Program.cs não estão no build (ver POS.Tests.csproj).
     /// </summary>
     public class EcraPrincipalArranqueTest
@@ -80,7 +81,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Todos(f).OfType<Button>().First(b => b.Visible && b.Text == "Direcção").PerformClick();
                 Esperar(200);
                 Button bar = Todos(f).OfType<Button>().First(b => b.Visible && b.Text == "Bar");
-                // What is seen of the button: cut by each panel that holds it.
+                // O que se vê do botão: cortado por cada painel que o contém.
                 Rectangle r = bar.RectangleToScreen(bar.ClientRectangle);
                 for (Control c = bar.Parent; c != null; c = c.Parent)
                     r.Intersect(c.RectangleToScreen(c.ClientRectangle));
@@ -94,7 +95,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         {
             using (frmMain f = Arrancar(Modos.Kiosk))
             {
-                // An error the program leaves unhandled on the UI thread (here in painting the form).
+                // Um erro que o programa não trata na thread da interface (aqui ao pintar a janela).
                 PaintEventHandler falha = null;
                 falha = (s, e) => { f.Paint -= falha; throw new InvalidOperationException("Erro de teste"); };
                 f.Paint += falha;

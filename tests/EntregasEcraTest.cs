@@ -88,7 +88,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             using (frmMain f = Mostrar(new frmMain(Preparar(Modos.Consulta)), null))
             {
                 Parametros.Set(Db, "FuncionamentoCodigoBarras", FuncionamentoCodigoBarras.ConsumoSenha);
-                // A card's code opens its session; a product's code sells it once.
+                // O código de um cartão abre a sua sessão; o de um produto vende-o uma vez.
                 Entradas.Entregar("codigo", "A1001");
                 Esperar(1000);
                 Assert.Equal("Ana", frmMain.Utilizador.Nome);
