@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -17,7 +19,8 @@ namespace QuabeLor.SIGE3.POS.Tests
 {
     /// <summary>
     /// Arranque do programa: o ecrã principal no modo de ModoInicial (como DuringSplash o faz), a
-    /// leitura de um cartão e a paragem com séries inconsistentes (pelo Program).
+    /// faixa das páginas, a leitura de um cartão, o ecrã de erro do quiosque e a paragem com séries
+    /// inconsistentes (pelo Program).
     /// Fora da compilação dos testes enquanto frmMain e Program.cs não estão no build (ver POS.Tests.csproj).
     /// </summary>
     public class EcraPrincipalArranqueTest
@@ -66,6 +69,42 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Equal(Modos.Kiosk, frmMain.Mode);
                 Assert.True(((Control)f.kiosk).Visible);
                 Assert.False(frmMain.Active);
+                f.Hide();
+            }
+        }
+
+        [Fact]
+        public void FaixaDasPaginasArranjadaAoMostrarEComAPaginaDoCentroEscolhido()
+        {
+            using (frmMain f = Arrancar(Modos.POS))
+            {
+                Todos(f).OfType<Button>().First(b => b.Visible && b.Text == "Direcção").PerformClick();
+                Esperar(200);
+                Button bar = Todos(f).OfType<Button>().First(b => b.Visible && b.Text == "Bar");
+                // O que se vê do botão: cortado por cada painel que o contém.
+                Rectangle r = bar.RectangleToScreen(bar.ClientRectangle);
+                for (Control c = bar.Parent; c != null; c = c.Parent)
+                    r.Intersect(c.RectangleToScreen(c.ClientRectangle));
+                Assert.Equal(bar.Size, r.Size);
+                f.Hide();
+            }
+        }
+
+        [Fact]
+        public void ErroNoQuiosqueMostraOEcraDeErroDoQuiosque()
+        {
+            using (frmMain f = Arrancar(Modos.Kiosk))
+            {
+                // Um erro que o programa não trata na thread da interface (aqui ao pintar a janela).
+                PaintEventHandler falha = null;
+                falha = (s, e) => { f.Paint -= falha; throw new InvalidOperationException("Erro de teste"); };
+                f.Paint += falha;
+                f.Invalidate();
+                Esperar(500);
+                Form m = Assert.Single(Application.OpenForms.OfType<frmMensagemKiosk>());
+                Assert.Contains(Todos(m), c => c.Text == "Erro de teste");
+                Esperar(5500);
+                Assert.Empty(Application.OpenForms.OfType<frmMensagemKiosk>());
                 f.Hide();
             }
         }
