@@ -9,6 +9,7 @@ using QuabeLor.Business;
 using QuabeLor.Business.Produtos;
 using QuabeLor.Business.Utilizadores;
 using QuabeLor.Data.Sige3;
+using QuabeLor.Forms.SIGE3;
 using QuabeLor.SIGE.POS;
 using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.Sige3.Business;
@@ -118,6 +119,12 @@ namespace QuabeLor.SIGE3.POS.Tests
         public static Tuple<Type, Action<Form>> Passo(Type tipo, Action<Form> accao)
         {
             return Tuple.Create(tipo, accao);
+        }
+
+        /// <summary>O texto do painel do cliente (nome, grupo, conta, saldo).</summary>
+        public static string Painel(Control f)
+        {
+            return Todos(f).OfType<fotografia>().First(x => x.Name == "foto_actual").texto_detalhes;
         }
 
         public static decimal Saldo(Utilizador u)

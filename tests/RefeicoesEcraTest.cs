@@ -45,7 +45,8 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Esperar(300);
 
                 Assert.Equal(1L, Db.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and data_refeicao = current_date and not anulada and documento_id is not null", u.ID));
-                Assert.True((decimal)Db.Scalar("select saldo from contas where utilizador_id = @p0 and activa order by id limit 1", u.ID) < antes);
+                Assert.True(Saldo(u) < antes);
+                Assert.Contains("Saldo: " + Saldo(u).ToString("0.00") + " €", Painel(f));
                 frmMain.SessionCancel();
                 f.Hide();
             }

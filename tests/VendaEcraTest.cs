@@ -310,6 +310,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             });
             Premir(_main, "Opções");
             Assert.Equal(saldo, Saldo(2));
+            Assert.Contains("Saldo: " + saldo.ToString("0.00") + " €", Painel(_main));
             Assert.Equal(docs + 1, Documentos());
         }
 

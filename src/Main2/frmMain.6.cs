@@ -45,10 +45,14 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             fmain.panelRightSide.RunTester();
         }
 
-        /// <summary>Refresca o painel do utilizador (e o ecrã simplificado do quiosque).</summary>
+        /// <summary>
+        /// Refresca o painel do utilizador (e o ecrã simplificado do quiosque), com o saldo da conta
+        /// lido de novo (uma anulação ou uma refeição marcada movem-na por outro objecto).
+        /// </summary>
         internal static void RefreshUtilizador()
         {
             if (fmain == null || fmain.panelRightSide == null) return;
+            if (Conta != null) Conta.Refresh();
             fmain.panelRightSide.RefreshUtilizador();
         }
 
