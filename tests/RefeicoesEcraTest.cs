@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -47,6 +48,40 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Equal(1L, Db.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and data_refeicao = current_date and not anulada and documento_id is not null", u.ID));
                 Assert.True(Saldo(u) < antes);
                 Assert.Contains("Saldo: " + Saldo(u).ToString("0.00") + " €", Painel(f));
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
+
+        [Fact]
+        public void RefeitorioPerguntadoUmaVezComOsBotoesAVista()
+        {
+            using (frmMain f = Mostrar(new frmMain(Preparar(Modos.POS)), "A1001"))
+            {
+                Db.Execute("insert into refeitorios (nome) values ('Cantina 2')");
+                Parametros.Set(Db, "RefeicoesChooseRefeitorio", true);
+                List<Form> vistos = new List<Form>();
+                bool aVista = true;
+                System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
+                t.Tick += (s, e) =>
+                {
+                    foreach (frmShowRefeitorios r in Application.OpenForms.OfType<frmShowRefeitorios>().Where(x => x.Visible && !vistos.Contains(x)).ToList())
+                    {
+                        vistos.Add(r);
+                        aVista &= Todos(r).OfType<MioBotaoPOS>().All(b => r.ClientRectangle.Contains(r.RectangleToClient(b.RectangleToScreen(b.ClientRectangle))));
+                        r.Close();
+                    }
+                };
+                t.Start();
+                frmMain.PanelDesktop.SelectPage(new Page(Page.Tipos.refeicoes));
+                Esperar(300);
+                // Sem refeitório escolhido, mudar de dia não volta a perguntar.
+                PageRefeicoes pagina = frmMain.PanelDesktop.Controls.OfType<PageRefeicoes>().Single();
+                Todos(pagina).OfType<MioBotaoPOS>().Last(b => b.Visible && ((IBotTag)b.Tag).Tag is DateTime).PerformClick();
+                Esperar(300);
+                t.Stop();
+                Assert.Single(vistos);
+                Assert.True(aVista);
                 frmMain.SessionCancel();
                 f.Hide();
             }

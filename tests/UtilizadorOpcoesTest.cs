@@ -111,9 +111,15 @@ namespace QuabeLor.SIGE3.POS.Tests
             int antes = Sige3AppBase.Info.Computer.refArmazem;
             try
             {
-                QuandoAbrir<frmChooseArmazem>(f => Botoes(f).Single(b => b.Text == "Loja").PerformClick());
+                bool aVista = false;
+                QuandoAbrir<frmChooseArmazem>(f =>
+                {
+                    aVista = Botoes(f).All(b => f.ClientRectangle.Contains(f.RectangleToClient(b.RectangleToScreen(b.ClientRectangle))));
+                    Botoes(f).Single(b => b.Text == "Loja").PerformClick();
+                });
                 frmChooseArmazem.MudarArmazemSeNecessario(Utilizador.GetByID(db, 1));
                 Assert.Equal(loja, Sige3AppBase.Info.Computer.refArmazem);
+                Assert.True(aVista);
 
                 // Closing without a choice keeps the terminal's warehouse.
                 QuandoAbrir<frmChooseArmazem>(f => f.Close());

@@ -47,8 +47,9 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             bot.Tag = p;
             flow2.Controls.Add(bot);
             bot.Click += new EventHandler(bot_Click);
-            // Two buttons give (2 + 2) * 6 + 2 * 120 = 264 pixels.
-            this.Width = (2 + Buttons) * 6 + (Buttons) * 120; // distancia entre botões + padding frame
+            // Two buttons give (2 + 2) * 6 + 2 * 120 + 1 = 265 pixels; the 1 more keeps Mono's flow
+            // from wrapping a row that fills it exactly.
+            this.Width = (2 + Buttons) * 6 + (Buttons) * 120 + 1; // distancia entre botões + padding frame
         }
 
         void bot_Click(object sender, EventArgs e)

@@ -66,7 +66,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes
             return _data;
         }
 
-        /// <summary>The canteen chosen on this page (frmShowRefeitorios), or null when none was chosen.</summary>
+        /// <summary>The canteen chosen on this page (frmShowRefeitorios): empty when none was chosen, null before asking.</summary>
         internal RefeitorioList GetRefeitorios()
         {
             return _refeitoriosEscolhidos;
@@ -74,6 +74,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes
 
         public void Open()
         {
+            // With no canteen chosen the last time, opening the page offers the choice again.
+            if (_refeitoriosEscolhidos != null && _refeitoriosEscolhidos.Count == 0) _refeitoriosEscolhidos = null;
             Visible = true;
             RefreshPage();
         }
@@ -139,15 +141,15 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes
         {
             if (MioApplication.SIGE.POS.Params.RefeicoesChooseRefeitorio && _refeitoriosEscolhidos == null)
             {
+                // Asked once while the page is open (no choice leaves the list empty), so the
+                // refreshes during and after the question don't ask again.
+                _refeitoriosEscolhidos = new RefeitorioList();
                 RefeitorioList todos = RefeitorioList.SelectAll(Sige3AppBase.Database);
                 if (todos.Count > 1)
                 {
                     PosRefeicoesRefeitorios r = frmShowRefeitorios.Run(todos.ConvertAll(x => (object)new PosRefeicoesRefeitorios(x.ID)));
                     if (r != null)
-                    {
-                        _refeitoriosEscolhidos = new RefeitorioList();
                         _refeitoriosEscolhidos.Add(Refeitorio.GetByID(r.ID));
-                    }
                 }
             }
             if (_refeitoriosEscolhidos != null && _refeitoriosEscolhidos.Count > 0) return _refeitoriosEscolhidos;

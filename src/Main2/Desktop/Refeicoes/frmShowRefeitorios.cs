@@ -95,9 +95,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes
             flow2.Controls.Add(bot);
             bot.Click += new EventHandler(bot_Click);
 
-            // The width fits the longest row, using a 6 px gap per button plus two edges. Five
-            // buttons give (2 + 5) * 6 + 5 * 120 = 642.
-            this.Width = (2 + Buttons) * 6 + Buttons * 120;
+            // The width fits the longest row, using a 6 px gap per button plus two edges, and 1 px
+            // more so Mono's flow doesn't wrap a row that fills it exactly. Five buttons give
+            // (2 + 5) * 6 + 5 * 120 + 1 = 643.
+            this.Width = (2 + Buttons) * 6 + Buttons * 120 + 1;
         }
 
         void bot_Click(object sender, EventArgs e)
