@@ -130,6 +130,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                             Todos<TextBox>(fundo).First().Text = "20";
                             Premir(fundo, MioResources.Confirmar);
                         });
+                        Assert.Contains(Todos<Label>(contagem), l => l.Text == "20€");
                         Todos<TextBox>(contagem).First(t => (string)t.Tag == "20").Text = "4";
                         Premir(contagem, MioResources.Confirmar);
                     });

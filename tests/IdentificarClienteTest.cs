@@ -23,10 +23,11 @@ namespace QuabeLor.SIGE3.POS.Tests
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
         [Fact]
-        public void CartaoExpiradoSuspensoInactivoOuSemPermissaoNaoAbreSessao()
+        public void CartaoBloqueadoExpiradoSuspensoInactivoOuSemPermissaoNaoAbreSessao()
         {
             using (frmMain f = Mostrar(new frmMain(Preparar(Modos.POS)), null))
             {
+                Assert.Equal("Cartão bloqueado. Estado: Bloqueado", Ler("A1002"));
                 Assert.Equal(MioResources.CartaoValidadeExpirada, Ler("A1003"));
                 Assert.Equal(MioResources.UtilizadorSuspenso, Ler("A1004"));
                 Db.Execute("update utilizadores set estado = 0 where nome = 'Ana'");
