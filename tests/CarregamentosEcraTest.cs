@@ -165,6 +165,37 @@ namespace QuabeLor.SIGE3.POS.Tests
             }
         }
 
+        /// <summary>
+        /// POS: a transferência para a conta Equitrac (opções) tira o valor da conta e termina a
+        /// sessão; as opções fecham-se com ela, em vez de ficarem com os botões do cliente.
+        /// </summary>
+        [Fact]
+        public void TransferenciaEquitracNasOpcoesFechaAsOpcoesComASessao()
+        {
+            BaseDados.Ligar();
+            Db.Execute("update contas set saldo = saldo + 5 where utilizador_id = 2");
+            decimal saldo = Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2"));
+            using (frmMain f = Arrancar(Modos.POS, false))
+            {
+                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
+                Esperar(1000);
+                bool ficouAberta = false;
+                Conduzir(Passo(typeof(App.Main2.Opcoes.frmOpcoes), o => Botoes(o).First(b => b.Text == Strings.MioResources.TransferenciaParaContaEquitrac).PerformClick()),
+                    Passo(typeof(App.Main2.Opcoes.frmCarregamentoEquitrac), e =>
+                    {
+                        Botoes(e).First(b => b.Text == "5").PerformClick();
+                        Botoes(e).First(b => b.Text == Strings.CalteviaResources.Ok).PerformClick();
+                    }),
+                    Passo(typeof(frmChooseSectorEquitrac), c => Botoes(c).First(b => b.Text == "Reprografia").PerformClick()),
+                    Passo(typeof(App.Main2.Opcoes.frmOpcoes), o => { ficouAberta = true; o.Close(); }));
+                Botoes(f).First(b => b.Text == Strings.MioResources.Opcoes && b.Visible).PerformClick();
+                Assert.Equal(saldo - 5M, Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2")));
+                Assert.Null(frmMain.Utilizador);
+                Assert.False(ficouAberta);
+                f.Hide();
+            }
+        }
+
         /// <summary>Ao arrancar em modo Contextual, os carregamentos pendentes são creditados e ligados ao seu documento.</summary>
         [Fact]
         public void ArranqueContextualProcessaOsCarregamentosPendentes()

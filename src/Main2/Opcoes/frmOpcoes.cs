@@ -414,6 +414,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
         {
             TimeOutOn();
             QuabeLor.SIGE3.POS.App.Main2.Opcoes.frmCarregamentoEquitrac.Run();
+            // The transfer ends the customer's session (SessionOk): the options close with it.
+            if (frmMain.Utilizador == null) Close();
             return;
         }
 
