@@ -52,6 +52,8 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Sige3AppBase.Database.Execute(File.ReadAllText(f));
             Sige3AppBase.Connect(ConnectionString, "POS01");
             Programa = new QuabeLor.SIGE3.POS.App.Program();
+            // As the program's start (Sige3App.Run): its texts and language, and so its culture.
+            Programa.AfterUpdate("POS.Tests");
         }
 
         /// <summary>The program, as Main makes it (Sige3AppBase.Instance).</summary>

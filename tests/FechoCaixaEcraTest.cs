@@ -127,7 +127,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                                 Conduzir(imprimir => Premir(imprimir, MioResources.Sim));
                                 Todos<Button>(feito).First().PerformClick();
                             });
-                            Todos<TextBox>(fundo).First().Text = "20";
+                            Todos<TextBox>(fundo).First().Text = "20,50";
                             Premir(fundo, MioResources.Confirmar);
                         });
                         Assert.Contains(Todos<Label>(contagem), l => l.Text == "20€");
@@ -140,9 +140,9 @@ namespace QuabeLor.SIGE3.POS.Tests
             });
             Assert.False(_caixa.IsInCaixaAberta());
             System.Data.DataRow r = Db.QueryRow("select id, contado, valor, saldo_final from fechos_caixa where plano_id = @p0 and tipo = 3", _caixa.ID);
-            Assert.Equal(new[] { 80m, 60m, 20m }, new[] { (decimal)r["contado"], (decimal)r["valor"], (decimal)r["saldo_final"] });
+            Assert.Equal(new[] { 80m, 59.50m, 20.50m }, new[] { (decimal)r["contado"], (decimal)r["valor"], (decimal)r["saldo_final"] });
             Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from fechos_caixa_numerario where fecho_caixa_id = @p0", r["id"])));
-            Assert.Equal(20m, _caixa.Saldo);
+            Assert.Equal(20.50m, _caixa.Saldo);
             Assert.NotEmpty(Impressoes().Except(antes));
         }
     }

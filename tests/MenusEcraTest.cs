@@ -115,7 +115,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         private static string[] LinhasDoUltimo()
         {
             return Db.Query("select descricao, total, menu_agenda_id from documento_linhas where documento_id = (select max(id) from documentos) order by id")
-                .Rows.Cast<System.Data.DataRow>().Select(r => string.Join(";", r.ItemArray)).ToArray();
+                .Rows.Cast<System.Data.DataRow>().Select(r => string.Join(";", r.ItemArray.Select(x => Convert.ToString(x, System.Globalization.CultureInfo.InvariantCulture)))).ToArray();
         }
 
         [Fact]

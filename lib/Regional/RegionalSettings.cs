@@ -1,5 +1,6 @@
 using System.Data;
 using System.Globalization;
+using System.Threading;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Strings;
 
@@ -14,7 +15,7 @@ namespace QuabeLor.Regional
         public string Cultura { get; set; }
     }
 
-    /// <summary>The language the program shows; choosing one sets the culture of the text table.</summary>
+    /// <summary>The language the program shows; choosing one sets the culture of the text table and of the program.</summary>
     public static class RegionalSettings
     {
         private static Language _selected;
@@ -26,6 +27,10 @@ namespace QuabeLor.Regional
             {
                 _selected = value;
                 MioResources.Culture = value == null || string.IsNullOrEmpty(value.Cultura) ? null : new CultureInfo(value.Cultura);
+                // The program reads and writes numbers, money and dates in the culture of its
+                // language, whatever the machine's.
+                if (MioResources.Culture != null)
+                    CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = MioResources.Culture;
             }
         }
 
