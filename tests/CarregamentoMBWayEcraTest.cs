@@ -52,8 +52,11 @@ namespace QuabeLor.SIGE3.POS.Tests
             return Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2"));
         }
 
-        /// <summary>Carrega 5 por MB WAY no quiosque; pago diz se o teste dá o pedido por pago. Devolve as janelas vistas.</summary>
-        private static List<string> CarregarMBWay(bool pago)
+        /// <summary>
+        /// Carrega 5 por MB WAY no quiosque, um pedido por cartão lido; cada valor de pagos diz se o teste dá
+        /// o seu pedido por pago. Devolve as janelas vistas.
+        /// </summary>
+        private static List<string> CarregarMBWay(params bool[] pagos)
         {
             BaseDados.Ligar();
             MioApplicationBase.IniciarServicosSubstitutos(BaseDados.ConnectionString);
@@ -66,7 +69,8 @@ namespace QuabeLor.SIGE3.POS.Tests
             Produto.LoadFotoList(Db);
             Utilizador.LoadFotoList(Db);
             List<string> vistas = new List<string>();
-            Queue<string> teclas = new Queue<string>(new[] { "912345678", "5" });
+            Queue<string> teclas = new Queue<string>(pagos.SelectMany(p => new[] { "912345678", "5" }));
+            bool pago = false;
             HashSet<Form> feitas = new HashSet<Form>();
             Timer t = new Timer { Interval = 150 };
             t.Tick += (s, e) =>
@@ -133,10 +137,18 @@ namespace QuabeLor.SIGE3.POS.Tests
                 ecra.Show();
                 Esperar(500);
                 t.Start();
-                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
-                Esperar(1500);
-                Assert.NotNull(frmMain.Session);
-                Todos((Control)ecra.KioskSimples).OfType<Button>().First(b => b.Text == "Carregamento").PerformClick();
+                foreach (bool p in pagos)
+                {
+                    pago = p;
+                    DateTime inicio = DateTime.Now;
+                    MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
+                    Esperar(1500);
+                    Assert.NotNull(frmMain.Session);
+                    Todos((Control)ecra.KioskSimples).OfType<Button>().First(b => b.Text == "Carregamento").PerformClick();
+                    // O quiosque volta ao início quando o pedido acaba, não ao fim da inatividade da janela MB WAY.
+                    Assert.Null(frmMain.Session);
+                    Assert.True(DateTime.Now < inicio.AddSeconds(30));
+                }
                 t.Stop();
                 frmMain.SessionCancel();
                 ecra.Hide();
@@ -145,14 +157,19 @@ namespace QuabeLor.SIGE3.POS.Tests
             return vistas;
         }
 
-        /// <summary>Um pedido dado por pago carrega a conta com o valor e escreve o documento do carregamento.</summary>
+        /// <summary>
+        /// Um pedido por pagar é anulado no fim do tempo e o quiosque lê o cartão seguinte; um pedido dado
+        /// por pago carrega a conta uma vez com o valor e escreve o documento do carregamento.
+        /// </summary>
         [Fact]
-        public void PedidoPagoCarregaAConta()
+        public void PedidoPorPagarVoltaAoInicioEOPagoCarregaAConta()
         {
             BaseDados.Ligar();
+            Parametros.Set(Db, "Timeout", 60);
             decimal saldo = Saldo();
-            CarregarMBWay(true);
+            CarregarMBWay(false, true);
             Assert.Equal(saldo + 5M, Saldo());
+            Assert.Equal("200,004", Db.Scalar("select string_agg(estado, ',' order by id) from documentos_api"));
             Assert.NotNull(Db.Scalar("select ref_documento from documentos_api order by id desc limit 1"));
         }
     }

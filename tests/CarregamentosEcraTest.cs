@@ -91,7 +91,7 @@ namespace QuabeLor.SIGE3.POS.Tests
 
         /// <summary>
         /// Quiosque: o cartão abre a sessão, o botão Carregamento leva à escolha do modo (moedeiro),
-        /// o dinheiro introduzido (5 + 2) é creditado na conta ao confirmar.
+        /// o dinheiro introduzido (5 + 2) soma-se no ecrã e é creditado na conta ao confirmar.
         /// </summary>
         [Fact]
         public void QuiosqueCarregaAContaComODinheiroIntroduzido()
@@ -112,9 +112,11 @@ namespace QuabeLor.SIGE3.POS.Tests
                     {
                         "frmCarregamentoAutomatico", e =>
                         {
-                            Entradas.Entregar("dinheiro", "5");
-                            Entradas.Entregar("dinheiro", "2");
+                            // Como a vigia das entradas: na sua thread, não na da interface.
+                            System.Threading.Tasks.Task.Run(() => Entradas.Entregar("dinheiro", "5")).Wait();
+                            System.Threading.Tasks.Task.Run(() => Entradas.Entregar("dinheiro", "2")).Wait();
                             Esperar(300);
+                            vistas.Add(Todos(e).OfType<Label>().First(l => l.Text.StartsWith("Total introduzido")).Text);
                             Botoes(e).First(b => b.Text == "Confirmar").PerformClick();
                         }
                     },
@@ -125,6 +127,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Botoes((Control)f.KioskSimples).First(b => b.Text == "Carregamento").PerformClick();
                 t.Stop();
                 Assert.DoesNotContain(vistas, v => v.StartsWith("ERRO"));
+                Assert.Contains("Total introduzido: 7,00", vistas);
                 Assert.Equal(saldo + 7M, Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2")));
                 Assert.Equal(1, Convert.ToInt32(Db.Scalar("select count(*) from movimentos_conta where valor = 7")));
                 frmMain.SessionCancel();

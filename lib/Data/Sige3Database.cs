@@ -7,7 +7,8 @@ namespace QuabeLor.Data.Sige3
 {
     /// <summary>
     /// The program's connection to its PostgreSQL database. Values always go as parameters:
-    /// @p0, @p1, ... in the SQL are the arguments in order.
+    /// @p0, @p1, ... in the SQL are the arguments in order. A device's own thread (the money
+    /// readers) uses it too: one command runs at a time.
     /// </summary>
     public partial class Sige3Database
     {
@@ -45,6 +46,7 @@ namespace QuabeLor.Data.Sige3
             DataTable dt = new DataTable();
             try
             {
+                lock (_con)
                 using (NpgsqlCommand cmd = Command(sql, args))
                 using (NpgsqlDataReader r = cmd.ExecuteReader())
                     dt.Load(r);
@@ -67,6 +69,7 @@ namespace QuabeLor.Data.Sige3
         {
             try
             {
+                lock (_con)
                 using (NpgsqlCommand cmd = Command(sql, args))
                     return cmd.ExecuteScalar();
             }
@@ -81,6 +84,7 @@ namespace QuabeLor.Data.Sige3
         {
             try
             {
+                lock (_con)
                 using (NpgsqlCommand cmd = Command(sql, args))
                     return cmd.ExecuteNonQuery();
             }

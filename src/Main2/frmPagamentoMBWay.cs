@@ -39,8 +39,13 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
 		private Timer timerTranTimeout = new Timer();
 
+		/// <summary>
+		/// Enabled first: the request dialog closes this form while it is disabled, and Mono's
+		/// Form ignores Close on a disabled form.
+		/// </summary>
 		void IfrmPagamentoMBWay.Close()
 		{
+			this.Enabled = true;
 			this.Close();
 		}
 
@@ -390,6 +395,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                 this.Waittimer.Enabled = true;
                 lMensagem.Text = ex.Message;                
                 frmMensagem.Open(CalteviaResources.Erro, ex.Message, true);
+                this.Enabled = true;
                 this.Close();               
 
             }

@@ -46,8 +46,13 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         /// </summary>
         private static object timerlock = new object();
         private Timer timerTranTimeout = new Timer();
+        /// <summary>
+        /// Enabled first: the request dialog closes this form while it is disabled, and Mono's
+        /// Form ignores Close on a disabled form.
+        /// </summary>
         void IfrmPagamentoMBWay.Close()
         {
+            this.Enabled = true;
             this.Close();
         }
         bool IfrmPagamentoMBWay.Enabled
@@ -488,6 +493,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                 this.pPagamento.Visible = false;
                 Waittimer.Enabled = true;
                 frmMensagem.Open(MioResources.Erro, ex.Message, true);
+                this.Enabled = true;
                 Close();
             }
 

@@ -94,13 +94,13 @@ namespace QuabeLor.Applications.Hard.MoneyReaders
             return TotalTubos > 0;
         }
 
-        /// <summary>Passa a aceitar moedas e notas (na thread de quem ativa).</summary>
+        /// <summary>Passa a aceitar moedas e notas, avisadas na thread do leitor (a da vigia), como as de um leitor série.</summary>
         public void ActivarMDB()
         {
             if (Ativos)
                 return;
             Ativos = true;
-            Entradas.Inscrever("dinheiro", entrada);
+            Entradas.InscreverDireto("dinheiro", entrada);
         }
 
         public void DesactivarMDB()

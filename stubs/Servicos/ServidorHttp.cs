@@ -25,7 +25,10 @@ namespace QuabeLor.Hardware.Servicos
         public string Corpo { get; set; }
     }
 
-    /// <summary>Servidor HTTP/1.1 mínimo: um pedido por ligação, respostas com Content-Length.</summary>
+    /// <summary>
+    /// Servidor HTTP/1.1 mínimo: um pedido por ligação, a resposta acaba quando a ligação fecha (sem
+    /// Content-Length: assim o cliente do Mono liberta a ligação ao ler até ao fim, mesmo sem fechar a resposta).
+    /// </summary>
     public class ServidorHttp
     {
         private readonly TcpListener escuta;
@@ -81,7 +84,7 @@ namespace QuabeLor.Hardware.Servicos
                     }
                     byte[] corpo = Encoding.UTF8.GetBytes(r.Item3 ?? "");
                     string cab = "HTTP/1.1 " + r.Item1 + " " + (r.Item1 == 200 ? "OK" : "Erro") + "\r\nContent-Type: " + r.Item2 +
-                        "; charset=utf-8\r\nContent-Length: " + corpo.Length + "\r\nConnection: close\r\n\r\n";
+                        "; charset=utf-8\r\nConnection: close\r\n\r\n";
                     byte[] b = Encoding.ASCII.GetBytes(cab);
                     s.Write(b, 0, b.Length);
                     s.Write(corpo, 0, corpo.Length);
