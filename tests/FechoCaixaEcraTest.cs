@@ -144,5 +144,29 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(20m, _caixa.Saldo);
             Assert.NotEmpty(Impressoes().Except(antes));
         }
+
+        /// <summary>Options, Pagamento vales: the voucher chosen is paid out from the till and the refund printed.</summary>
+        [Fact]
+        public void ValePagoDaCaixaPelasOpcoes()
+        {
+            int vale = Db.Insert("insert into documentos (numero, posto_id, total) values (1, @p0, 5) returning id", Sige3AppBase.Info.Computer.ID);
+            Db.Execute("insert into documento_linhas (documento_id, ordem, descricao, preco, total, tipo) values (@p0, 1, 'Vale', 5, 5, 3)", vale);
+            string[] antes = Impressoes();
+            Conduzir(opcoes =>
+            {
+                Conduzir(vales =>
+                {
+                    Conduzir(pergunta => Premir(pergunta, MioResources.Sim));
+                    DataGridView g = Todos<DataGridView>(vales).First();
+                    g.CurrentCell = g.Rows[0].Cells[1];
+                    Premir(vales, MioResources.Anular_documento);
+                });
+                Premir(opcoes, MioResources.PagamentoVales);
+                Premir(opcoes, MioResources.Fechar);
+            });
+            Premir(_main, MioResources.Opcoes);
+            Assert.Equal(75m, _caixa.Saldo);
+            Assert.NotEmpty(Impressoes().Except(antes));
+        }
     }
 }

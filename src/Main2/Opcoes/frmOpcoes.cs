@@ -81,6 +81,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             NewBotao(panelBots, 1, 1, MioResources.Stock, Resources.EntradaProdutos, new BotTag(POSEntrada, POSEntradaTest), SecurityNS.Securities.ComprasVendasCarregamentos.POSEntrada.ActionName);
             //Ver Extracto
             NewBotao(panelBots, 2, 0, MioResources.Ver_extrato, Resources.IconListagens, new BotTag(ExtratoPostoClick, () => true), SecurityNS.Securities.ComprasVendasCarregamentos.VerExtracto.ActionName);
+            //Pagamento de vales
+            NewBotao(panelBots, 2, 1, MioResources.PagamentoVales, Resources.IconRetornarSaldo, new BotTag(frmMain.ReturnVale, frmMain.ReturnValeTest), SecurityNS.Securities.ComprasVendasCarregamentos.Documentos.POSReturnVale.ActionName);
         }
 
         private void InitPanelBotsPos()
