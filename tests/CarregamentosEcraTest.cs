@@ -182,5 +182,36 @@ namespace QuabeLor.SIGE3.POS.Tests
                 f.Hide();
             }
         }
+
+        /// <summary>
+        /// PosCartao com VerificaSaldoFimCompra: a venda acima do saldo pergunta se carrega; o carregamento
+        /// manual (4, Ok) credita a conta e a venda fecha.
+        /// </summary>
+        [Fact]
+        public void VendaSemSaldoCarregaAContaAMao()
+        {
+            BaseDados.Ligar();
+            Parametros.Set(Db, "VerificaSaldoFimCompra", true);
+            Db.Execute("update contas set saldo = 0 where utilizador_id = 2");
+            using (frmMain f = Arrancar(Modos.PosCartao, false))
+            {
+                List<string> vistas = new List<string>();
+                Timer t = Operador(new Dictionary<string, Action<Form>>
+                {
+                    { "frmMsg", e => Botoes(e).First(b => b.Text == "Sim").PerformClick() },
+                    { "frmCarregamentoManual", e => { Botoes(e).First(b => b.Text == "4").PerformClick(); Botoes(e).First(b => b.Text == "Ok").PerformClick(); } },
+                }, vistas);
+                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
+                Esperar(1000);
+                Botoes(f).First(b => b.Text == "Sumo de laranja" && b.Visible).PerformClick();
+                frmMain.SessionOk();
+                t.Stop();
+                Assert.DoesNotContain(vistas, v => v.StartsWith("ERRO"));
+                Assert.Contains(vistas, v => v.StartsWith("frmCarregamentoManual"));
+                Assert.Null(frmMain.Session);
+                Assert.Equal(1, Convert.ToInt32(Db.Scalar("select count(*) from movimentos_conta m join contas c on c.id = m.conta_id where c.utilizador_id = 2 and m.valor = 4")));
+                f.Hide();
+            }
+        }
     }
 }

@@ -98,9 +98,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             var fechaform = false;
 
             ModoPagamento modo = null;
-            // Only the Kiosk and KioskBar session modes let the customer pick a method; otherwise
-            // modo stays null and the mode switch below decides the flow.
-            if (frmMain.Session.Mode == PosSession.Modes.Kiosk ||
+            // Only the kiosk (its sessions open as Simple) and the Kiosk and KioskBar session modes
+            // let the customer pick a method; otherwise modo stays null and the mode switch below
+            // decides the flow.
+            if (frmMain.Session.Mode == PosSession.Modes.Kiosk || frmMain.Mode == Modos.Kiosk ||
                 frmMain.Session.Mode == PosSession.Modes.KioskBar) modo = frmEscolheModoCarregamento.Run(v, out fechaform);
 
             // The picker asked to close the form, so the top-up ends with nothing logged on the
