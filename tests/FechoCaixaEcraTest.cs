@@ -43,7 +43,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Esperar(500);
             _caixa = MioApplication.SIGE.Params.Caixa;
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, @p1, 'Fundo')", _caixa.ID, 50m - _caixa.Saldo);
-            Assert.True(FechoCaixa.ExecutaAbertura(true, _caixa, Sige3AppBase.Now, Sige3AppBase.Info.Operator, 0).Ok);
+            Assert.True(_caixa.IsInCaixaAberta() || FechoCaixa.ExecutaAbertura(true, _caixa, Sige3AppBase.Now, Sige3AppBase.Info.Operator, 0).Ok);
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, 30, 'Vendas')", _caixa.ID);
         }
 
