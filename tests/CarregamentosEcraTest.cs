@@ -91,7 +91,7 @@ namespace QuabeLor.SIGE3.POS.Tests
 
         /// <summary>
         /// Quiosque: o cartão abre a sessão, o botão Carregamento leva à escolha do modo (moedeiro),
-        /// o dinheiro introduzido (5 + 2) é creditado na conta ao confirmar.
+        /// o dinheiro introduzido (5 + 2) soma-se no ecrã e é creditado na conta ao confirmar.
         /// </summary>
         [Fact]
         public void QuiosqueCarregaAContaComODinheiroIntroduzido()
@@ -112,9 +112,11 @@ namespace QuabeLor.SIGE3.POS.Tests
                     {
                         "frmCarregamentoAutomatico", e =>
                         {
-                            Entradas.Entregar("dinheiro", "5");
-                            Entradas.Entregar("dinheiro", "2");
+                            // Como a vigia das entradas: na sua thread, não na da interface.
+                            System.Threading.Tasks.Task.Run(() => Entradas.Entregar("dinheiro", "5")).Wait();
+                            System.Threading.Tasks.Task.Run(() => Entradas.Entregar("dinheiro", "2")).Wait();
                             Esperar(300);
+                            vistas.Add(Todos(e).OfType<Label>().First(l => l.Text.StartsWith("Total introduzido")).Text);
                             Botoes(e).First(b => b.Text == "Confirmar").PerformClick();
                         }
                     },
@@ -125,6 +127,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Botoes((Control)f.KioskSimples).First(b => b.Text == "Carregamento").PerformClick();
                 t.Stop();
                 Assert.DoesNotContain(vistas, v => v.StartsWith("ERRO"));
+                Assert.Contains("Total introduzido: 7,00", vistas);
                 Assert.Equal(saldo + 7M, Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2")));
                 Assert.Equal(1, Convert.ToInt32(Db.Scalar("select count(*) from movimentos_conta where valor = 7")));
                 frmMain.SessionCancel();
@@ -207,6 +210,37 @@ namespace QuabeLor.SIGE3.POS.Tests
             {
                 Assert.NotNull(Db.Scalar("select documento_id from carregamentos_pendentes where id = @p0", pendente));
                 Assert.Equal(saldo + 4M, Convert.ToDecimal(Db.Scalar("select saldo from contas where id = 1")));
+                f.Hide();
+            }
+        }
+
+        /// <summary>
+        /// PosCartao com VerificaSaldoFimCompra: a venda acima do saldo pergunta se carrega; o carregamento
+        /// manual (4, Ok) credita a conta e a venda fecha.
+        /// </summary>
+        [Fact]
+        public void VendaSemSaldoCarregaAContaAMao()
+        {
+            BaseDados.Ligar();
+            Parametros.Set(Db, "VerificaSaldoFimCompra", true);
+            Db.Execute("update contas set saldo = 0 where utilizador_id = 2");
+            using (frmMain f = Arrancar(Modos.PosCartao, false))
+            {
+                List<string> vistas = new List<string>();
+                Timer t = Operador(new Dictionary<string, Action<Form>>
+                {
+                    { "frmMsg", e => Botoes(e).First(b => b.Text == "Sim").PerformClick() },
+                    { "frmCarregamentoManual", e => { Botoes(e).First(b => b.Text == "4").PerformClick(); Botoes(e).First(b => b.Text == "Ok").PerformClick(); } },
+                }, vistas);
+                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
+                Esperar(1000);
+                Botoes(f).First(b => b.Text == "Sumo de laranja" && b.Visible).PerformClick();
+                frmMain.SessionOk();
+                t.Stop();
+                Assert.DoesNotContain(vistas, v => v.StartsWith("ERRO"));
+                Assert.Contains(vistas, v => v.StartsWith("frmCarregamentoManual"));
+                Assert.Null(frmMain.Session);
+                Assert.Equal(1, Convert.ToInt32(Db.Scalar("select count(*) from movimentos_conta m join contas c on c.id = m.conta_id where c.utilizador_id = 2 and m.valor = 4")));
                 f.Hide();
             }
         }

@@ -49,7 +49,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             if (_caixa.IsInCaixaAberta())
                 Assert.True(FechoCaixa.Executa(true, _caixa, 0, _caixa.Saldo, Sige3AppBase.Now, Sige3AppBase.Info.Operator, null, false, "", null).Ok);
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, @p1, 'Fundo')", _caixa.ID, 50m - _caixa.Saldo);
-            Assert.True(FechoCaixa.ExecutaAbertura(true, _caixa, Sige3AppBase.Now, Sige3AppBase.Info.Operator, 0).Ok);
+            Assert.True(_caixa.IsInCaixaAberta() || FechoCaixa.ExecutaAbertura(true, _caixa, Sige3AppBase.Now, Sige3AppBase.Info.Operator, 0).Ok);
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, 30, 'Vendas')", _caixa.ID);
         }
 
@@ -191,6 +191,30 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(new[] { 80m, 59.50m, 20.50m }, new[] { (decimal)r["contado"], (decimal)r["valor"], (decimal)r["saldo_final"] });
             Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from fechos_caixa_numerario where fecho_caixa_id = @p0", r["id"])));
             Assert.Equal(20.50m, _caixa.Saldo);
+            Assert.NotEmpty(Impressoes().Except(antes));
+        }
+
+        /// <summary>Options, Pagamento vales: the voucher chosen is paid out from the till and the refund printed.</summary>
+        [Fact]
+        public void ValePagoDaCaixaPelasOpcoes()
+        {
+            int vale = Db.Insert("insert into documentos (numero, posto_id, total) values (1, @p0, 5) returning id", Sige3AppBase.Info.Computer.ID);
+            Db.Execute("insert into documento_linhas (documento_id, ordem, descricao, preco, total, tipo) values (@p0, 1, 'Vale', 5, 5, 3)", vale);
+            string[] antes = Impressoes();
+            Conduzir(opcoes =>
+            {
+                Conduzir(vales =>
+                {
+                    Conduzir(pergunta => Premir(pergunta, MioResources.Sim));
+                    DataGridView g = Todos<DataGridView>(vales).First();
+                    g.CurrentCell = g.Rows[0].Cells[1];
+                    Premir(vales, MioResources.Anular_documento);
+                });
+                Premir(opcoes, MioResources.PagamentoVales);
+                Premir(opcoes, MioResources.Fechar);
+            });
+            Premir(_main, MioResources.Opcoes);
+            Assert.Equal(75m, _caixa.Saldo);
             Assert.NotEmpty(Impressoes().Except(antes));
         }
     }
