@@ -189,8 +189,18 @@ namespace QuabeLor.SIGE3.POS.Tests
                         Botoes(e).First(b => b.Text == "5").PerformClick();
                         Botoes(e).First(b => b.Text == Strings.CalteviaResources.Ok).PerformClick();
                     }),
-                    Passo(typeof(frmChooseSectorEquitrac), c => Botoes(c).First(b => b.Text == "Reprografia").PerformClick()),
-                    Passo(typeof(App.Main2.Opcoes.frmOpcoes), o => { ficouAberta = true; o.Close(); }));
+                    Passo(typeof(frmChooseSectorEquitrac), c =>
+                    {
+                        // Passado o fecho da sessão, as opções que ainda estejam abertas ficaram.
+                        Timer depois = new Timer { Interval = 3000 };
+                        depois.Tick += (s, e) =>
+                        {
+                            depois.Stop();
+                            foreach (Form o in Application.OpenForms.OfType<App.Main2.Opcoes.frmOpcoes>().ToArray()) { ficouAberta = true; o.Close(); }
+                        };
+                        depois.Start();
+                        Botoes(c).First(b => b.Text == "Reprografia").PerformClick();
+                    }));
                 Botoes(f).First(b => b.Text == Strings.MioResources.Opcoes && b.Visible).PerformClick();
                 Assert.Equal(saldo - 5M, Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2")));
                 Assert.Null(frmMain.Utilizador);
