@@ -20,10 +20,7 @@ namespace QuabeLor.Business.CAES
         public DateTime Data { get; set; }
 
         /// <summary>The deposit's document (series and number), as the deposit list shows it.</summary>
-        public string DocumentoName
-        {
-            get { return refDocumento == 0 ? "" : Documento.GetByID(Sige3AppBase.Database, refDocumento).Descricao; }
-        }
+        public string DocumentoName { get; set; }
 
         /// <summary>Saves the reversal document of the deposit.</summary>
         public void Update()
@@ -50,6 +47,7 @@ namespace QuabeLor.Business.CAES
                     ValorEntregue = (decimal)r["valor_entregue"],
                     refDocumento = r["documento_id"] is int ? (int)r["documento_id"] : 0,
                     Data = (DateTime)r["data"],
+                    DocumentoName = r["documento_id"] is int ? Documento.GetByID(Sige3AppBase.Database, (int)r["documento_id"]).Descricao : "",
                 });
             return l;
         }
