@@ -16,6 +16,7 @@ using QuabeLor.SIGE.POS;
 using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.Sige3.Business;
 using Xunit;
+using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
 using Timer = System.Windows.Forms.Timer;
 
 namespace QuabeLor.SIGE3.POS.Tests
@@ -27,25 +28,6 @@ namespace QuabeLor.SIGE3.POS.Tests
     public class CarregamentoMBWayEcraTest
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
-
-        private static void Esperar(int ms)
-        {
-            DateTime fim = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < fim)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        private static IEnumerable<Control> Todos(Control c)
-        {
-            foreach (Control x in c.Controls)
-            {
-                yield return x;
-                foreach (Control y in Todos(x)) yield return y;
-            }
-        }
 
         private static decimal Saldo()
         {

@@ -82,11 +82,7 @@ namespace QuabeLor.SIGE3.POS.Tests
 
         private static IEnumerable<Button> Botoes(Control c)
         {
-            foreach (Control x in c.Controls)
-            {
-                if (x is Button) yield return (Button)x;
-                foreach (Button b in Botoes(x)) yield return b;
-            }
+            return Todos(c).OfType<Button>();
         }
 
         /// <summary>

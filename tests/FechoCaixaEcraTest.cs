@@ -63,20 +63,9 @@ namespace QuabeLor.SIGE3.POS.Tests
 
 
 
-        private static IEnumerable<T> Todos<T>(Control c) where T : Control
-        {
-            foreach (Control x in c.Controls)
-            {
-                if (x is T)
-                    yield return (T)x;
-                foreach (T y in Todos<T>(x))
-                    yield return y;
-            }
-        }
-
         private static void Premir(Control c, string texto)
         {
-            Button b = Todos<Button>(c).First(x => x.Text == texto);
+            Button b = Todos(c).OfType<Button>().First(x => x.Text == texto);
             Assert.True(b.Enabled, texto);
             b.PerformClick();
         }
@@ -125,7 +114,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Premir(fc, MioResources.Levantamento);
                 Conduzir(ext =>
                 {
-                    DataGridView g = Todos<DataGridView>(ext).First();
+                    DataGridView g = Todos(ext).OfType<DataGridView>().First();
                     fim = (string)g[g.ColumnCount - 1, g.RowCount - 1].Value;
                     Premir(ext, MioResources.Fechar);
                 });
@@ -147,7 +136,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             {
                 Conduzir(l =>
                 {
-                    Todos<DataGridView>(l).First().Rows[0].Selected = true;
+                    Todos(l).OfType<DataGridView>().First().Rows[0].Selected = true;
                     Premir(l, CalteviaResources.Imprimir);
                     Premir(l, CalteviaResources.Fechar);
                 });
@@ -173,13 +162,13 @@ namespace QuabeLor.SIGE3.POS.Tests
                             Conduzir(feito =>
                             {
                                 Conduzir(imprimir => Premir(imprimir, MioResources.Sim));
-                                Todos<Button>(feito).First().PerformClick();
+                                Todos(feito).OfType<Button>().First().PerformClick();
                             });
-                            Todos<TextBox>(fundo).First().Text = "20,50";
+                            Todos(fundo).OfType<TextBox>().First().Text = "20,50";
                             Premir(fundo, MioResources.Confirmar);
                         });
-                        Assert.Contains(Todos<Label>(contagem), l => l.Text == "20€");
-                        Todos<TextBox>(contagem).First(t => (string)t.Tag == "20").Text = "4";
+                        Assert.Contains(Todos(contagem).OfType<Label>(), l => l.Text == "20€");
+                        Todos(contagem).OfType<TextBox>().First(t => (string)t.Tag == "20").Text = "4";
                         Premir(contagem, MioResources.Confirmar);
                     });
                     Premir(pergunta, MioResources.Sim);
@@ -206,7 +195,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Conduzir(vales =>
                 {
                     Conduzir(pergunta => Premir(pergunta, MioResources.Sim));
-                    DataGridView g = Todos<DataGridView>(vales).First();
+                    DataGridView g = Todos(vales).OfType<DataGridView>().First();
                     g.CurrentCell = g.Rows[0].Cells[1];
                     Premir(vales, MioResources.Anular_documento);
                 });

@@ -30,11 +30,7 @@ namespace QuabeLor.SIGE3.POS.Tests
 
         private static IEnumerable<MioBotao> Botoes(Control c)
         {
-            foreach (Control x in c.Controls)
-            {
-                if (x is MioBotao) yield return (MioBotao)x;
-                foreach (MioBotao b in Botoes(x)) yield return b;
-            }
+            return Todos(c).OfType<MioBotao>();
         }
 
         private static DataGridView Grelha(Control c)

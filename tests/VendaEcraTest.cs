@@ -53,28 +53,17 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
 
-        private static IEnumerable<T> Todos<T>(Control c) where T : Control
-        {
-            foreach (Control x in c.Controls)
-            {
-                if (x is T)
-                    yield return (T)x;
-                foreach (T b in Todos<T>(x))
-                    yield return b;
-            }
-        }
-
 
         private static void Premir(Control c, string texto)
         {
-            Button b = Todos<Button>(c).First(x => x.Text == texto && x.Visible);
+            Button b = Todos(c).OfType<Button>().First(x => x.Text == texto && x.Visible);
             Assert.True(b.Enabled, texto);
             b.PerformClick();
         }
 
         private DataGridView Grelha()
         {
-            return Todos<DataGridView>(_main).First(g => g.Parent.Parent is QuabeLor.SIGE3.POS.App.Main2.RightSide.Grid.PanelGrid);
+            return Todos(_main).OfType<DataGridView>().First(g => g.Parent.Parent is QuabeLor.SIGE3.POS.App.Main2.RightSide.Grid.PanelGrid);
         }
 
         private static string[] Impressoes()
@@ -126,11 +115,11 @@ namespace QuabeLor.SIGE3.POS.Tests
             Premir(_main, "Apagar linha");
             Assert.Equal("Café", g[2, 0].Value);
             Assert.Equal(1, g.Rows.Count);
-            Assert.False(Todos<Button>(_main).First(b => b.Text == "Alterar preço").Enabled);
+            Assert.False(Todos(_main).OfType<Button>().First(b => b.Text == "Alterar preço").Enabled);
             Premir(_main, "Limpar compras");
             Assert.Equal(0, g.Rows.Count);
             Assert.NotNull(frmMain.Session);
-            Assert.False(Todos<Button>(_main).First(b => b.Text == "Confirmar").Enabled);
+            Assert.False(Todos(_main).OfType<Button>().First(b => b.Text == "Confirmar").Enabled);
         }
 
         private static int Documentos()
@@ -173,7 +162,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Premir(_main, "Sanduíche mista");
             Conduzir(m =>
             {
-                Todos<TextBox>(m).First().Text = "5";
+                Todos(m).OfType<TextBox>().First().Text = "5";
                 Premir(m, "Numerário");
             });
             Premir(_main, "Facturar");
@@ -265,7 +254,7 @@ namespace QuabeLor.SIGE3.POS.Tests
 
         private static void Linha(Form f, string texto)
         {
-            DataGridView g = Todos<DataGridView>(f).First();
+            DataGridView g = Todos(f).OfType<DataGridView>().First();
             g.ClearSelection();
             g.Rows.Cast<DataGridViewRow>().Last(r => r.Cells.Cast<DataGridViewCell>().Any(c => ("" + c.FormattedValue).Contains(texto))).Selected = true;
         }
