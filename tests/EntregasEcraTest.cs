@@ -10,6 +10,7 @@ using QuabeLor.Hardware;
 using QuabeLor.SIGE.POS;
 using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.SIGE3.POS.App.Main2.EntregaIncrementalNS;
+using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Types.Enums;
 using Xunit;
@@ -87,6 +88,15 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Null(frmMain.Session);
                 Assert.Equal(1m, Entregue(valor));
                 Assert.Equal(pagamentos, Db.Scalar("select count(*) from documento_pagamentos"));
+
+                // Facturado e pago em numerário, o resto da entrega é vendido (documento e caixa) e fica por entregar.
+                Ecra.AoAbrir<frmEntregaIncrementalValorParcial>(d => Ecra.Premir(d, "btnEntregarTudo"));
+                Ler(valor + "1", FuncionamentoCodigoBarras.ConsumoCBValorParcial, false);
+                Ecra.AoAbrir<frmModosPagamento>(m => Todos(m).OfType<Button>().First(b => b.Text == "Numerário").PerformClick());
+                Todos(f).OfType<Button>().First(b => b.Visible && b.Text == "Facturar").PerformClick();
+                Esperar(300);
+                Assert.Equal(1m, Entregue(valor));
+                Assert.Equal(new object[] { 1.40m, 1.40m }, Db.QueryRow("select d.total, (select sum(valor) from movimentos_plano where documento_id = d.id) from documentos d order by d.id desc limit 1").ItemArray);
                 f.Hide();
             }
         }

@@ -10,6 +10,7 @@ using QuabeLor.Hardware;
 using QuabeLor.SIGE.POS;
 using QuabeLor.SIGE3.POS.App.Main2;
 using QuabeLor.SIGE3.POS.App.Main2.EntregaSenhas;
+using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Sige3.Pos;
 using QuabeLor.Types.Enums;
@@ -50,13 +51,26 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Null(frmMain.Session);
 
                 Parametros.Set(Db, "SenhaRefeicaoSemEscolha", false);
-                Ecra.AoAbrir<frmEntregaSenhas>(d => Ecra.Premir(d, "btnConfirmar"));
-                Entradas.Entregar("codigo", "S0002");
-                Esperar(1200);
-                Assert.Equal(PosSession.Modes.Senha, frmMain.Session.Mode);
-                Assert.Equal("S0002", frmMain.Session.Senha.Codigo);
+                Action<string> premir = t => Todos(f).OfType<Button>().First(b => b.Visible && b.Text == t).PerformClick();
+                Action ler = () =>
+                {
+                    Ecra.AoAbrir<frmEntregaSenhas>(d => Ecra.Premir(d, "btnConfirmar"));
+                    Entradas.Entregar("codigo", "S0002");
+                    Esperar(1200);
+                    Assert.Equal(PosSession.Modes.Senha, frmMain.Session.Mode);
+                    Assert.Equal("S0002", frmMain.Session.Senha.Codigo);
+                };
+                // Facturada e paga por multibanco, a venda não gasta a senha.
+                ler();
+                premir("Sanduíche mista");
+                premir("Sumo de laranja");
+                Ecra.AoAbrir<frmModosPagamento>(m => Todos(m).OfType<Button>().First(b => b.Text == "Multibanco").PerformClick());
+                premir("Facturar");
+                Esperar(300);
+                Assert.Equal("Valida", Db.Scalar("select estado from senhas where codigo = 'S0002'"));
                 // A venda fecha paga pela senha (consumida), sem pagamento em numerário.
-                Todos(f).OfType<Button>().First(b => b.Visible && b.Text == "Sanduíche mista").PerformClick();
+                ler();
+                premir("Sanduíche mista");
                 frmMain.SessionOk();
                 Esperar(300);
                 Assert.Null(frmMain.Session);

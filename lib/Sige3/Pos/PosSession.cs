@@ -301,18 +301,18 @@ namespace QuabeLor.Sige3.Pos
         /// <summary>
         /// Ends the session. A cancel writes nothing; a sale is written in the POS series (the
         /// invoice series, with the customer's name and NIF, when an invoice was asked) and paid
-        /// from the account or by the payment chosen (cash when none; a senha's sale by the senha,
-        /// which is consumed), with who authorised it, a takeaway sale also as an order of its
-        /// takeaway terminal for the time asked; a return writes a refund in the refund series; an
-        /// incremental delivery only delivers. The pending top-up of a kiosk (terminarCarregamento) is left to its
-        /// own form.
+        /// from the account or by the payment chosen (cash when none; a senha's sale without one by
+        /// the senha, which is consumed), with who authorised it, a takeaway sale also as an order of
+        /// its takeaway terminal for the time asked; a return writes a refund in the refund series;
+        /// an incremental delivery without a payment only delivers. The pending top-up of a kiosk
+        /// (terminarCarregamento) is left to its own form.
         /// </summary>
         public PosSessionResult Close(CloseSessionMode mode, bool terminarCarregamento)
         {
             if (Mode == Modes.IntoPos) return CloseEntrada(mode);
             if (mode == CloseSessionMode.Cancelar || Lines.Count == 0)
                 return new PosSessionResult(PosSessionResult.Results.Ok);
-            if (EntregaIncremental != null) return CloseEntrega();
+            if (EntregaIncremental != null && DocumentoPagamento == null) return CloseEntrega();
             bool devolucao = mode == CloseSessionMode.Devolucao || Mode == Modes.Devolucao;
             DateTime agora = Sige3AppBase.Now;
             TipoDocumentoSerie serie = MioApplication.SIGE.Params.Serie.GetSerie(agora, devolucao ? TipoConfiguracaoSerie.POSExtorno : ForcaFactura ? TipoConfiguracaoSerie.POSFactura : TipoConfiguracaoSerie.POSAutoFT);
@@ -380,7 +380,7 @@ namespace QuabeLor.Sige3.Pos
                 }
                 foreach (PosSessionProdutc l in Lines)
                     if (l.AoVender != null) l.AoVender();
-                if (Senha != null)
+                if (Senha != null && pag == null)
                 {
                     Senha.Estado = SenhaEstados.Consumida;
                     if (!Senha.Update()) throw new Exception(Senha.ErrorMsg());
