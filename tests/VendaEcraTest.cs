@@ -412,6 +412,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.False(cashDro);
                 Assert.Equal(saldo - 0.70m, Saldo(2));
 
+                string[] antes = Impressoes();
                 Cartao("A1001");
                 Premir(_main, "Sanduíche mista");
                 Conduzir(c =>
@@ -428,6 +429,9 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Esperar(300);
                 Assert.Equal(new object[] { "FR2026", "Ana Silva", "501964843" },
                     Db.QueryRow("select s.codigo, d.terceiro_nome, d.terceiro_nif from documentos d join series s on s.id = d.serie_id order by d.id desc limit 1").ItemArray);
+                string talao = NovaImpressao(antes, "Sanduíche mista");
+                Assert.Contains("Cliente: Ana Silva", talao);
+                Assert.Contains("Rua A, 1", talao);
             }
             finally
             {

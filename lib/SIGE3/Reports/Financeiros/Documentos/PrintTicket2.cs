@@ -16,8 +16,9 @@ namespace QuabeLor.SIGE3.Reports.Financeiros.Documentos
             int w = p.Largura;
             p.TextL(0, w, 3, doc.Descricao);
             p.TextValor("Data: " + doc.DataAsStr, "Operador: " + doc.OperadorNome);
-            if (doc.Utilizador != null) p.TextL(0, w, 3, "Cliente: " + doc.Utilizador.Nome);
-            else if (!string.IsNullOrEmpty(doc.TerceiroNome)) p.TextL(0, w, 3, "Cliente: " + doc.TerceiroNome);
+            if (!string.IsNullOrEmpty(doc.TerceiroNome)) p.TextL(0, w, 3, "Cliente: " + doc.TerceiroNome);
+            else if (doc.Utilizador != null) p.TextL(0, w, 3, "Cliente: " + doc.Utilizador.Nome);
+            if (!string.IsNullOrEmpty(doc.Morada)) p.TextL(0, w, 3, doc.Morada);
             if (!string.IsNullOrEmpty(doc.NIF)) p.TextL(0, w, 3, "NIF: " + doc.NIF);
             if (doc.refDocumentoOrigem != 0)
             {
