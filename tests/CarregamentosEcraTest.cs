@@ -221,8 +221,8 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         /// <summary>
-        /// PosCartao com VerificaSaldoFimCompra: a venda acima do saldo pergunta se carrega; o carregamento
-        /// manual (4, Ok) credita a conta e a venda fecha.
+        /// PosCartao com VerificaSaldoFimCompra: a venda acima do saldo pergunta se carrega (Sim; às outras
+        /// perguntas, Não); o carregamento manual (4, Ok) credita a conta e a venda fecha pelo saldo novo.
         /// </summary>
         [Fact]
         public void VendaSemSaldoCarregaAContaAMao()
@@ -235,7 +235,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                 List<string> vistas = new List<string>();
                 Timer t = Operador(new Dictionary<string, Action<Form>>
                 {
-                    { "frmMsg", e => Botoes(e).First(b => b.Text == "Sim").PerformClick() },
+                    { "frmMsg", e => Botoes(e).First(b => (b.Text == "Sim") == e.Controls.OfType<Label>().First().Text.Contains("Deseja carregar")).PerformClick() },
                     { "frmCarregamentoManual", e => { Botoes(e).First(b => b.Text == "4").PerformClick(); Botoes(e).First(b => b.Text == "Ok").PerformClick(); } },
                 }, vistas);
                 MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
@@ -247,6 +247,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Contains(vistas, v => v.StartsWith("frmCarregamentoManual"));
                 Assert.Null(frmMain.Session);
                 Assert.Equal(1, Convert.ToInt32(Db.Scalar("select count(*) from movimentos_conta m join contas c on c.id = m.conta_id where c.utilizador_id = 2 and m.valor = 4")));
+                Assert.Equal(2.92M, Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2")));
                 f.Hide();
             }
         }

@@ -47,12 +47,14 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
         /// <summary>
         /// Refresca o painel do utilizador (e o ecrã simplificado do quiosque), com o saldo da conta
-        /// lido de novo (uma anulação ou uma refeição marcada movem-na por outro objecto).
+        /// e o da conta da sessão lidos de novo (uma anulação, uma refeição marcada ou um carregamento
+        /// a meio da compra movem-nas por outro objecto).
         /// </summary>
         internal static void RefreshUtilizador()
         {
             if (fmain == null || fmain.panelRightSide == null) return;
             if (Conta != null) Conta.Refresh();
+            if (Session != null && Session.Conta != null) Session.Conta.Refresh();
             fmain.panelRightSide.RefreshUtilizador();
         }
 
