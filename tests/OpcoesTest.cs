@@ -106,6 +106,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Entradas.Entregar("dinheiro", "2");
                 Entradas.Entregar("dinheiro", "0.5");
                 Application.DoEvents();
+                Assert.Equal("Carregado: 2,50 €", Controlo<Label>(f, l => l.Text.StartsWith("Carregado")).Text);
                 Controlo<MioBotao>(f, b => b.Text == "Terminar").PerformClick();
             });
             Correr("frmCarregarTubos");

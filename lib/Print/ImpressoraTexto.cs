@@ -6,7 +6,9 @@ namespace QuabeLor.Print
     public enum SettingsTipos
     {
         Impressora = 0,
-        Export = 1
+        Export = 1,
+        /// <summary>Not printed: the laid-out text is given back (for a printer of its own, as the NewVision kiosk's).</summary>
+        Texto = 2
     }
 
     /// <summary>How a report is printed: the printer's settings (null for the default) and where it goes.</summary>
@@ -32,9 +34,10 @@ namespace QuabeLor.Print
     /// </summary>
     public static class ImpressoraTexto
     {
-        /// <summary>Prints the text and gives the file's path; null when the printer is not ready.</summary>
+        /// <summary>Prints the text and gives the file's path; null when the printer is not ready. SettingsTipos.Texto gives the text back unprinted.</summary>
         public static string Imprimir(string nome, string texto, ReportSettings settings = null)
         {
+            if (settings != null && settings.Tipo == SettingsTipos.Texto) return texto;
             string prefixo = settings != null && settings.Tipo == SettingsTipos.Export ? "export-" : "";
             return QuabeLor.Print.Status.StatusPrinter.Imprimir(prefixo + (nome ?? "impressao"), texto);
         }

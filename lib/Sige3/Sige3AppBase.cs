@@ -63,7 +63,8 @@ namespace QuabeLor.Sige3.Business
 
         /// <summary>
         /// Connects to the database, applying the schema to an empty one, loads the parameters and
-        /// finds this terminal by its name.
+        /// finds this terminal by its name. The NewVision kiosk's documents are laid out as the
+        /// other receipts.
         /// </summary>
         public static void Connect(string connectionString, string posto)
         {
@@ -73,6 +74,8 @@ namespace QuabeLor.Sige3.Business
             Info.Computer = Posto.GetByNome(Database, posto);
             if (Info.Computer == null)
                 throw new InvalidOperationException("O posto '" + posto + "' não está registado.");
+            NewHardwareLayer.NewHardware.FormatarDocumento = (escola, doc) => QuabeLor.SIGE3.Reports.Financeiros.Documentos.PrintTicket2.Print(
+                (QuabeLor.Business.Documentos.Documento)doc, new QuabeLor.Print.ReportSettings(null, false, QuabeLor.Print.SettingsTipos.Texto));
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 // Substitui o quiosque NewVision (aceitador de moedas e notas com troco, cofre e impressora de talões):
-// o dinheiro chega com "tools/ler dinheiro VALOR" durante um carregamento; as impressões vão para ficheiros
-// de texto (pasta "PastaImpressoes"), cortados em Cut().
+// o dinheiro chega com "tools/ler dinheiro VALOR" durante um carregamento, avisado na thread do aparelho;
+// as impressões vão para ficheiros de texto (pasta "PastaImpressoes"), cortados em Cut().
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,6 +27,7 @@ namespace NewHardwareLayer
         private static bool processando;
         private static decimal valorPedido;
 
+        /// <summary>Entrou dinheiro: o total introduzido no carregamento até agora e o que falta.</summary>
         public static Action<decimal, decimal> OnValorIntroduzido { get; set; }
 
         public static Action<decimal, decimal> OnCashPaymentEnd { get; set; }
@@ -75,23 +76,25 @@ namespace NewHardwareLayer
             return processando;
         }
 
-        /// <summary>Começa a aceitar dinheiro até ao valor (0: valor livre, até TerminarCarregamento); os avisos chegam na thread de quem chama.</summary>
+        /// <summary>Começa a aceitar dinheiro até ao valor (0: valor livre, até TerminarCarregamento); o dinheiro e o estado são avisados na thread do aparelho (a da vigia), como os de um aparelho série.</summary>
         public static void IniciarCarregamento(decimal valor)
         {
             valorPedido = valor;
             Introduzido = 0;
             if (!aceitar)
-                Entradas.Inscrever("dinheiro", entrada);
+                Entradas.InscreverDireto("dinheiro", entrada);
             aceitar = true;
         }
 
-        /// <summary>Termina o carregamento: deixa de aceitar e avisa OnCashPaymentEnd com o valor recebido e o que falta.</summary>
+        /// <summary>Termina o carregamento: deixa de aceitar, fica com o dinheiro (já não há o que devolver) e avisa OnCashPaymentEnd com o valor recebido e o que falta.</summary>
         public static void TerminarCarregamento()
         {
             if (!aceitar)
                 return;
             Parar();
-            Avisar(OnCashPaymentEnd, Introduzido, Math.Max(0, valorPedido - Introduzido));
+            decimal recebido = Introduzido;
+            Introduzido = 0;
+            Avisar(OnCashPaymentEnd, recebido, Math.Max(0, valorPedido - recebido));
         }
 
         /// <summary>Cancela: devolve o dinheiro introduzido (das moedas dos tubos e do cofre) e limpa a sessão.</summary>
@@ -152,7 +155,7 @@ namespace NewHardwareLayer
                 else
                     Cofre += v;
                 Introduzido += v;
-                Avisar(OnValorIntroduzido, v, Math.Max(0, valorPedido - Introduzido));
+                Avisar(OnValorIntroduzido, Introduzido, Math.Max(0, valorPedido - Introduzido));
                 if (valorPedido > 0 && Introduzido >= valorPedido)
                 {
                     DarTroco(troco);

@@ -329,8 +329,10 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             CalteviaApplicationBase.Hardware.MoneyReaders.Connect(this.moneyreaded);
             CalteviaApplicationBase.Hardware.MoneyReaders.ConnectReturned(this.moneyreturned);
             CalteviaApplicationBase.Hardware.MoneyReaders.StatusCheckActivate(statusreaded);
-            // The readers take money from the moment the form opens (GravarValor re-arms them after each one).
-            CalteviaApplicationBase.Hardware.MoneyReaders.ActivarMDB();
+            // The readers take money from the moment the form opens (GravarValor re-arms them after each one);
+            // on NewVision the kiosk takes it.
+            if (!Program.IsNewVision)
+                CalteviaApplicationBase.Hardware.MoneyReaders.ActivarMDB();
 
             // Read once here; it decides whether GravarValor re-enables the MDB readers after each
             // insertion.

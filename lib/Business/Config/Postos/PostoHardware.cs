@@ -61,11 +61,11 @@ namespace QuabeLor.Business.Config.RedeSIGE.Postos
             return GetTPA(p) != null || GetTPAIngenico(p) != null;
         }
 
-        /// <summary>This terminal has a coin or note reader.</summary>
+        /// <summary>This terminal takes coins and notes: a coin or note reader, or the NewVision kiosk.</summary>
         public static bool TemMoneyReader()
         {
             Posto p = Sige3AppBase.Info.Computer;
-            return p != null && p.Hardware.Exists(h => h.Tipo >= HardwareTipos.LeitorMoedas && h.Tipo <= HardwareTipos.LeitorNotasVtiSmileySerial);
+            return p != null && p.Hardware.Exists(h => h.Tipo >= HardwareTipos.LeitorMoedas && h.Tipo <= HardwareTipos.LeitorNotasVtiSmileySerial || h.Tipo == HardwareTipos.NewVision);
         }
     }
 }

@@ -60,7 +60,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa
             base.OnFormClosed(e);
         }
 
-        /// <summary>A coin reached the tubes (called by the money changer).</summary>
+        /// <summary>A coin reached the tubes (called by the money changer with the running total put in).</summary>
         internal void ValorIntroduzido(decimal valor, decimal falta)
         {
             if (InvokeRequired)
@@ -68,7 +68,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa
                 BeginInvoke(new Action<decimal, decimal>(ValorIntroduzido), valor, falta);
                 return;
             }
-            Carregado += valor;
+            Carregado = valor;
             Mostrar();
         }
 
