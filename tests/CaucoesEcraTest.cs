@@ -18,6 +18,14 @@ namespace QuabeLor.SIGE3.POS.Tests
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
+        /// <summary>The operator holds the grant of the deposit buttons of the options.</summary>
+        public CaucoesEcraTest()
+        {
+            BaseDados.Ligar();
+            Sige3AppBase.Info.Operator = new QuabeLor.Business.Config.Operadores.Operador(Utilizador.GetByID(Db, 1));
+            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.Caucoes') on conflict do nothing");
+        }
+
         private static void Premir(System.Windows.Forms.Control c, string texto)
         {
             EcraCliente.Todos(c).OfType<MioBotao>().First(b => b.Text == texto && b.Enabled).PerformClick();

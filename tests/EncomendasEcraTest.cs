@@ -28,6 +28,15 @@ namespace QuabeLor.SIGE3.POS.Tests
     {
         private static Sige3Database Db { get { return Sige3AppBase.Database; } }
 
+        /// <summary>The operator holds the grants of the buttons the tests press.</summary>
+        public EncomendasEcraTest()
+        {
+            BaseDados.Ligar();
+            Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
+            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.Encomendar'), (1, 'ComprasVendasCarregamentos.AnularEncomenda'), "
+                + "(1, 'ComprasVendasCarregamentos.POS.VendaPortalEstado'), (1, 'ComprasVendasCarregamentos.Takeaway.AlterarEstado') on conflict do nothing");
+        }
+
         private static void Clicar(Control c, string texto)
         {
             Todos(c).OfType<Button>().First(b => b.Visible && b.Enabled && b.Text == texto).PerformClick();

@@ -51,7 +51,11 @@ namespace QuabeLor.SIGE3.POS.Tests
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, @p1, 'Fundo')", _caixa.ID, 50m - _caixa.Saldo);
             Assert.True(_caixa.IsInCaixaAberta() || FechoCaixa.ExecutaAbertura(true, _caixa, Sige3AppBase.Now, Sige3AppBase.Info.Operator, 0).Ok);
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, 30, 'Vendas')", _caixa.ID);
+            // The grants of the till's buttons the tests press (the example operator has FecharCaixa and VerSaldo).
+            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0), (1, 'ComprasVendasCarregamentos.VerExtracto'), (1, 'ComprasVendasCarregamentos.Listagens.ListagemVendas') on conflict do nothing", PagarVales);
         }
+
+        private const string PagarVales = "ComprasVendasCarregamentos.Documentos.POSReturnVale";
 
         public override void Dispose()
         {
@@ -205,6 +209,43 @@ namespace QuabeLor.SIGE3.POS.Tests
             Premir(_main, MioResources.Opcoes);
             Assert.Equal(75m, _caixa.Saldo);
             Assert.NotEmpty(Impressoes().Except(antes));
+        }
+
+        /// <summary>Options without the grant of Pagamento vales: the button is off from the moment it shows.</summary>
+        [Fact]
+        public void PagamentoValesSemPermissaoNaoSePrime()
+        {
+            Db.Execute("delete from grupo_permissoes where accao = @p0", PagarVales);
+            bool activo = true;
+            Conduzir(opcoes =>
+            {
+                activo = Todos(opcoes).OfType<QuabeLor.Forms.Common.MioBotao>().First(x => x.Text == MioResources.PagamentoVales).Activo;
+                Premir(opcoes, MioResources.Fechar);
+            });
+            Premir(_main, MioResources.Opcoes);
+            Assert.False(activo);
+        }
+
+        /// <summary>Pagamento vales with the till below the voucher: Anular documento is off from the moment the list opens.</summary>
+        [Fact]
+        public void ValeAcimaDoSaldoDaCaixaNaoSePagaAoAbrir()
+        {
+            Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, -76.50, 'Vendas')", _caixa.ID);
+            int vale = Db.Insert("insert into documentos (numero, posto_id, total) values (2, @p0, 5) returning id", Sige3AppBase.Info.Computer.ID);
+            Db.Execute("insert into documento_linhas (documento_id, ordem, descricao, preco, total, tipo) values (@p0, 1, 'Vale', 5, 5, 3)", vale);
+            bool activo = true;
+            Conduzir(opcoes =>
+            {
+                Conduzir(vales =>
+                {
+                    activo = Todos(vales).OfType<Button>().First(x => x.Text == MioResources.Anular_documento).Enabled;
+                    Premir(vales, MioResources.Fechar);
+                });
+                Premir(opcoes, MioResources.PagamentoVales);
+                Premir(opcoes, MioResources.Fechar);
+            });
+            Premir(_main, MioResources.Opcoes);
+            Assert.False(activo);
         }
     }
 }

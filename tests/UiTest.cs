@@ -96,6 +96,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             int cliques = 0;
             MioBotao b = new MioBotao { CommandKey = "POS.Anular", CheckPermission = true };
             b.Click += (s, e) => cliques++;
+            System.Func<string, bool> doPrograma = MioBotao.VerificaPermissao;
             MioBotao.VerificaPermissao = k => k != "POS.Anular";
             try
             {
@@ -111,7 +112,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             }
             finally
             {
-                MioBotao.VerificaPermissao = null;
+                MioBotao.VerificaPermissao = doPrograma;
             }
         }
 

@@ -91,6 +91,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         [Fact]
         public void ProdutosDaPaginaVaoParaAGrelhaEAsLinhasEditamSe()
         {
+            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.POSAlterarQTD')");
             Cartao("A1001");
             Premir(_main, "Café");
             Premir(_main, "Sumo de laranja");
@@ -200,6 +201,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             Premir(_main, "Confirmar");
             Esperar(300);
             string[] antes = Impressoes();
+            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.Listagens.ImprimirUltimoDocumento')");
             Conduzir(fc =>
             {
                 Premir(fc, MioResources.Ultimo_do_dia);
@@ -306,6 +308,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         [Fact]
         public void EstornoDeVendaADinheiroAbreAGavetaEImprime()
         {
+            Permitir("AnularDocumento", "AnularExtorno");
             QuabeLor.Sige3.Pos.PosSession vd = new QuabeLor.Sige3.Pos.PosSession(QuabeLor.Sige3.Pos.PosSession.Modes.Sessao);
             vd.AddProduct(ProdutosTest.Por("SAND"), null);
             Assert.Equal(QuabeLor.Business.Pos.PosSessionResult.Results.Ok, vd.Close(QuabeLor.Sige3.Pos.PosSession.CloseSessionMode.Ok, true).Result);

@@ -13,17 +13,17 @@ namespace QuabeLor.Applications
     /// </summary>
     public abstract class Sige3App : Sige3AppBase
     {
-        /// <summary>An error the program leaves unhandled on the UI thread goes to its own error screen (ShowError).</summary>
+        /// <summary>An error the program leaves unhandled on the UI thread goes to its own error screen (ShowError); a button asks for the operator's grant of its CommandKey.</summary>
         protected Sige3App()
         {
             Application.ThreadException += (s, e) => ((IMioAppForms)this).ShowError(e.Exception.Message, false);
+            QuabeLor.Forms.Common.MioBotao.VerificaPermissao = accao => SecurityNS.Securities.CheckSecurity(QuabeLor.Types.Enums.ActionType.Execute, accao).Ok;
         }
 
         public static void Run(Sige3App app)
         {
             IMioAppForms forms = (IMioAppForms)app;
             Application.EnableVisualStyles();
-            QuabeLor.Forms.Common.MioBotao.VerificaPermissao = accao => SecurityNS.Securities.CheckSecurity(QuabeLor.Types.Enums.ActionType.Execute, accao).Ok;
             string cs = ConfigurationManager.ConnectionStrings["SIGE3"].ConnectionString;
             try
             {

@@ -9,8 +9,8 @@ namespace QuabeLor.Forms.Common
 {
     /// <summary>
     /// Touch button drawn by itself: Formato chooses the layout (text, icon, icon beside or above
-    /// the text) and the corners, Tipo the colour. It stays inert while Enabled2 is false or when
-    /// CheckPermission is set and the operator lacks the permission named by CommandKey.
+    /// the text) and the corners, Tipo the colour. It stays inert while Enabled2 is false or while
+    /// the operator lacks the permission named by CommandKey.
     /// </summary>
     public class MioBotao : Button
     {
@@ -104,7 +104,7 @@ namespace QuabeLor.Forms.Common
 
         private bool Permitido
         {
-            get { return !CheckPermission || string.IsNullOrEmpty(CommandKey) || VerificaPermissao == null || VerificaPermissao(CommandKey); }
+            get { return string.IsNullOrEmpty(CommandKey) || VerificaPermissao == null || VerificaPermissao(CommandKey); }
         }
 
         protected override void OnClick(EventArgs e)

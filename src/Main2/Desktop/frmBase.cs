@@ -74,6 +74,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             // on panelBots.Top.
             InitPanelDesktop();
             InitPanelBots();
+            // The testers the desktop ran (a grid's load and selection) found no bar yet.
+            RunTesters();
             
             
             ResizePanel();
