@@ -190,7 +190,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             int docs = Documentos();
             Cartao("A1001");
             Premir(_main, "Café");
-            Premir(_main, "Cancel");
+            Premir(_main, MioResources.Cancel);
             Assert.Null(frmMain.Session);
             Assert.Equal(saldo, Saldo(2));
             Assert.Equal(docs, Documentos());
