@@ -9,8 +9,8 @@ namespace QuabeLor.Forms.Common
 {
     /// <summary>
     /// Touch button drawn by itself: Formato chooses the layout (text, icon, icon beside or above
-    /// the text) and the corners, Tipo the colour. It stays inert while Enabled2 is false or while
-    /// the operator lacks the permission named by CommandKey.
+    /// the text) and the corners, Tipo the colour. It stays inert while Enabled2 is false or, unless
+    /// CheckPermission is turned off, while the operator lacks the permission named by CommandKey.
     /// </summary>
     public class MioBotao : Button
     {
@@ -76,7 +76,8 @@ namespace QuabeLor.Forms.Common
         public bool ShowShortcut { get; set; }
         /// <summary>Drawn with a thick border, and the form's accept button.</summary>
         public bool DefaultButton { get; set; }
-        public bool CheckPermission { get; set; }
+        /// <summary>On unless turned off: a button given a CommandKey asks for its permission.</summary>
+        public bool CheckPermission { get; set; } = true;
         /// <summary>Disabled while its Click handlers run, so a second touch is not taken.</summary>
         public bool AutoDisable { get; set; }
         public bool IsTranslated { get; set; }
@@ -104,7 +105,7 @@ namespace QuabeLor.Forms.Common
 
         private bool Permitido
         {
-            get { return string.IsNullOrEmpty(CommandKey) || VerificaPermissao == null || VerificaPermissao(CommandKey); }
+            get { return !CheckPermission || string.IsNullOrEmpty(CommandKey) || VerificaPermissao == null || VerificaPermissao(CommandKey); }
         }
 
         protected override void OnClick(EventArgs e)
