@@ -42,9 +42,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         {
             BaseDados.Ligar();
             MioApplicationBase.IniciarServicosSubstitutos(BaseDados.ConnectionString);
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0) on conflict do nothing", "ComprasVendasCarregamentos.POS.KIOSKCarregamentos");
-            Parametros.Set(Db, "CartaoTrocaSessao", true);
-            Parametros.Set(Db, "KioskModoSimplificado", true);
+            CarregamentosQuiosque();
             Parametros.Set(Db, "MBWayTimeoutTransacao", 2000);
             Parametros.Set(Db, "ModoInicial", Modos.Kiosk);
             Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));

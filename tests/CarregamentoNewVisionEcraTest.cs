@@ -32,12 +32,10 @@ namespace QuabeLor.SIGE3.POS.Tests
         public void QuiosqueNewVisionCreditaODinheiroIntroduzidoEImprimeOTalao()
         {
             BaseDados.Ligar();
-            // Só o NewVision no posto, sem moedeiro nem noteiro; o modo do dinheiro e a permissão do carregamento.
+            // Só o NewVision no posto, sem moedeiro nem noteiro, e o modo do dinheiro.
             Db.Execute("insert into postos_hardware (posto_id, tipo, porta) values (@p0, 'NewVision', 'COM3');" +
-                "insert into modos_pagamento (codigo, nome, tipo, ordem) values ('MR', 'Moedeiro', 6, 5);" +
-                "insert into grupo_permissoes values (1, 'ComprasVendasCarregamentos.POS.KIOSKCarregamentos')", Sige3AppBase.Info.Computer.ID);
-            Parametros.Set(Db, "CartaoTrocaSessao", true);
-            Parametros.Set(Db, "KioskModoSimplificado", true);
+                "insert into modos_pagamento (codigo, nome, tipo, ordem) values ('MR', 'Moedeiro', 6, 5)", Sige3AppBase.Info.Computer.ID);
+            CarregamentosQuiosque();
             Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
             string[] antes = Directory.GetFiles(StatusPrinter.Pasta, "*-NewVision.txt");
             // Como o arranque do programa (StartAfter) num posto com o NewVision.

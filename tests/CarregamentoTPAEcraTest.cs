@@ -28,9 +28,7 @@ namespace QuabeLor.SIGE3.POS.Tests
         {
             Modos modo = Preparar(Modos.Kiosk);
             Db.Execute("insert into postos_hardware (posto_id, tipo, porta) values (@p0, 'TPA', 'COM1')", Sige3AppBase.Info.Computer.ID);
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0)", "ComprasVendasCarregamentos.POS.KIOSKCarregamentos");
-            Parametros.Set(Db, "CartaoTrocaSessao", true);
-            Parametros.Set(Db, "KioskModoSimplificado", true);
+            CarregamentosQuiosque();
             Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
             using (frmMain f = Mostrar(new frmMain(modo), "A1001"))
             {

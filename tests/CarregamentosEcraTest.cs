@@ -95,9 +95,7 @@ namespace QuabeLor.SIGE3.POS.Tests
             BaseDados.Ligar();
             Db.Execute("insert into postos_hardware (posto_id, tipo) values (@p0, 'LeitorMoedas'), (@p0, 'LeitorNotas')", Sige3AppBase.Info.Computer.ID);
             Db.Execute("insert into modos_pagamento (codigo, nome, tipo, ordem) values ('MR', 'Moedeiro', 6, 5)");
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0)", "ComprasVendasCarregamentos.POS.KIOSKCarregamentos");
-            Parametros.Set(Db, "CartaoTrocaSessao", true);
-            Parametros.Set(Db, "KioskModoSimplificado", true);
+            CarregamentosQuiosque();
             decimal saldo = Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2"));
             using (frmMain f = Arrancar(Modos.Kiosk, false))
             {

@@ -34,6 +34,14 @@ namespace QuabeLor.SIGE3.POS.Tests
             return MioApplication.SIGE.POS.Params.ModoInicial;
         }
 
+        /// <summary>The kiosk's top-up as the README gives it: the grant, CartaoTrocaSessao and KioskModoSimplificado.</summary>
+        public static void CarregamentosQuiosque()
+        {
+            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0) on conflict do nothing", "ComprasVendasCarregamentos.POS.KIOSKCarregamentos");
+            Parametros.Set(Db, "CartaoTrocaSessao", true);
+            Parametros.Set(Db, "KioskModoSimplificado", true);
+        }
+
         /// <summary>Shows the form and reads the card (none when null).</summary>
         public static frmMain Mostrar(frmMain f, string cartao)
         {
