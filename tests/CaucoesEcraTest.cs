@@ -23,7 +23,6 @@ namespace QuabeLor.SIGE3.POS.Tests
         {
             BaseDados.Ligar();
             Sige3AppBase.Info.Operator = new QuabeLor.Business.Config.Operadores.Operador(Utilizador.GetByID(Db, 1));
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.Caucoes') on conflict do nothing");
         }
 
         private static void Premir(System.Windows.Forms.Control c, string texto)

@@ -72,7 +72,6 @@ namespace QuabeLor.SIGE3.POS.Tests
             Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
             if (Db.Scalar("select id from cartoes where serial = 'OP01'") != null)
                 return Mostrar(new frmMain(modo), "OP01");
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.Refeicoes.ConsumirRefeicoes'), (1, 'ComprasVendasCarregamentos.Refeicoes.EscolherPeriodo'), (1, 'ComprasVendasCarregamentos.Documentos.VerDocumentos'), (1, 'ComprasVendasCarregamentos.Documentos.Imprimir')");
             Db.Execute("insert into cartoes (numero, serial, utilizador_id, bloqueado, estado) values ('9001', 'OP01', 1, false, 1)");
             Db.Execute("insert into contas (utilizador_id, entidade_id, tipo, saldo) values (1, 1, 'Normal', 0)");
             return Mostrar(new frmMain(modo), "OP01");

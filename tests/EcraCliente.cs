@@ -34,10 +34,9 @@ namespace QuabeLor.SIGE3.POS.Tests
             return MioApplication.SIGE.POS.Params.ModoInicial;
         }
 
-        /// <summary>The kiosk's top-up as the README gives it: the grant, CartaoTrocaSessao and KioskModoSimplificado.</summary>
+        /// <summary>The kiosk's top-up as the README gives it: CartaoTrocaSessao and KioskModoSimplificado (the example holds the grant).</summary>
         public static void CarregamentosQuiosque()
         {
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0) on conflict do nothing", "ComprasVendasCarregamentos.POS.KIOSKCarregamentos");
             Parametros.Set(Db, "CartaoTrocaSessao", true);
             Parametros.Set(Db, "KioskModoSimplificado", true);
         }

@@ -33,8 +33,6 @@ namespace QuabeLor.SIGE3.POS.Tests
         {
             BaseDados.Ligar();
             Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.Encomendar'), (1, 'ComprasVendasCarregamentos.AnularEncomenda'), "
-                + "(1, 'ComprasVendasCarregamentos.POS.VendaPortalEstado'), (1, 'ComprasVendasCarregamentos.Takeaway.AlterarEstado') on conflict do nothing");
         }
 
         private static void Clicar(Control c, string texto)

@@ -51,8 +51,6 @@ namespace QuabeLor.SIGE3.POS.Tests
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, @p1, 'Fundo')", _caixa.ID, 50m - _caixa.Saldo);
             Assert.True(_caixa.IsInCaixaAberta() || FechoCaixa.ExecutaAbertura(true, _caixa, Sige3AppBase.Now, Sige3AppBase.Info.Operator, 0).Ok);
             Db.Execute("insert into movimentos_plano (plano_id, valor, descricao) values (@p0, 30, 'Vendas')", _caixa.ID);
-            // The grants of the till's buttons the tests press (the example operator has FecharCaixa and VerSaldo).
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0), (1, 'ComprasVendasCarregamentos.VerExtracto'), (1, 'ComprasVendasCarregamentos.Listagens.ListagemVendas') on conflict do nothing", PagarVales);
         }
 
         private const string PagarVales = "ComprasVendasCarregamentos.Documentos.POSReturnVale";
@@ -211,18 +209,38 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.NotEmpty(Impressoes().Except(antes));
         }
 
+        /// <summary>The till screen's title strip is tall enough for its title (a label shorter than its text is left blank).</summary>
+        [Fact]
+        public void TituloDaPaginaCabeNaFaixa()
+        {
+            bool cabe = false;
+            NoEcraDaCaixa(fc =>
+            {
+                Label titulo = Todos(fc).OfType<Label>().First(l => l.Text == MioResources.Opcoes);
+                cabe = titulo.Height >= titulo.PreferredHeight;
+            });
+            Assert.True(cabe);
+        }
+
         /// <summary>Options without the grant of Pagamento vales: the button is off from the moment it shows.</summary>
         [Fact]
         public void PagamentoValesSemPermissaoNaoSePrime()
         {
             Db.Execute("delete from grupo_permissoes where accao = @p0", PagarVales);
             bool activo = true;
-            Conduzir(opcoes =>
+            try
             {
-                activo = Todos(opcoes).OfType<QuabeLor.Forms.Common.MioBotao>().First(x => x.Text == MioResources.PagamentoVales).Activo;
-                Premir(opcoes, MioResources.Fechar);
-            });
-            Premir(_main, MioResources.Opcoes);
+                Conduzir(opcoes =>
+                {
+                    activo = Todos(opcoes).OfType<QuabeLor.Forms.Common.MioBotao>().First(x => x.Text == MioResources.PagamentoVales).Activo;
+                    Premir(opcoes, MioResources.Fechar);
+                });
+                Premir(_main, MioResources.Opcoes);
+            }
+            finally
+            {
+                Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0)", PagarVales);
+            }
             Assert.False(activo);
         }
 

@@ -129,8 +129,6 @@ namespace QuabeLor.SIGE3.POS.Tests
                 string marcar = "insert into refeicoes (utilizador_id, produto_id, periodo_id, data_refeicao) select @p0, m.produto_id, a.periodo_id, a.data from menus_agenda a join menus m on m.id = a.menu_id";
                 object menu = Db.Scalar("select id from menus_agenda");
                 Db.Execute(marcar, ana.ID);
-                // O botão Consumo das opções pede a permissão MudarEntidade.
-                Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.MudarEntidade')");
                 decimal saldo = Saldo(ana);
                 Directory.CreateDirectory(QuabeLor.Print.Status.StatusPrinter.Pasta);
                 string[] antes = Directory.GetFiles(QuabeLor.Print.Status.StatusPrinter.Pasta);

@@ -92,7 +92,6 @@ namespace QuabeLor.SIGE3.POS.Tests
         public void ListagemZCriadaEReimpressa()
         {
             Vender("Tosta mista", 2.40m);
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.Listagens.NovaListagemZ'), (1, 'ComprasVendasCarregamentos.Listagens.PrintListagemZ')");
             int zs = Convert.ToInt32(Db.Scalar("select count(*) from listagens_z"));
             string[] antes = Impressoes();
             Conduzir(z =>

@@ -16,7 +16,6 @@ using QuabeLor.SIGE3.POS.App.Main2.KioskUnicard;
 using QuabeLor.SIGE3.POS.App.Main2.Opcoes;
 using QuabeLor.Sige3.Business;
 using QuabeLor.Strings;
-using SecurityNS;
 using Xunit;
 using static QuabeLor.SIGE3.POS.Tests.EcraCliente;
 
@@ -53,7 +52,6 @@ namespace QuabeLor.SIGE3.POS.Tests
             Parametros.Set(Db, "CartaoTrocaSessao", true);
             // O operador do posto (quem abriu o quiosque) dá as opções que o cliente vê.
             Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0)", Securities.ComprasVendasCarregamentos.POS.KIOSKMovimentos.ActionName);
             Produto.LoadFotoList(Db);
             Utilizador.LoadFotoList(Db);
             using (frmMain f = new frmMain(MioApplication.SIGE.POS.Params.ModoInicial))

@@ -61,7 +61,6 @@ namespace QuabeLor.SIGE3.POS.Tests
             Utilizador.LoadFotoList(Db);
             // O operador anula refeições (o botão da lista pede a sua permissão).
             Sige3AppBase.Info.Operator = new QuabeLor.Business.Config.Operadores.Operador(Utilizador.GetByID(Db, 1));
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.Refeicoes.AnularRefeicoes')");
             Utilizador ana = Utilizador.GetByID(Db, Convert.ToInt32(Db.Scalar("select id from utilizadores where nome = 'Ana'")));
             RefeitorioList refeitorios = RefeitorioList.GetRefeitorioByPosto(Sige3AppBase.Info.Computer);
             Periodo almoco = ProdPeriodoList.GetAll()[0];

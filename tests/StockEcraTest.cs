@@ -34,7 +34,6 @@ namespace QuabeLor.SIGE3.POS.Tests
             {
                 decimal antes = Stock("SAND");
                 Sige3AppBase.Info.Operator = new QuabeLor.Business.Config.Operadores.Operador(QuabeLor.Business.Utilizadores.Utilizador.GetByID(Db, 1));
-                Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.POSEntrada')");
                 Ecra.AoAbrir<frmOpcoes>(o => EcraCliente.Todos(o).OfType<MioBotao>().First(b => b.Text == QuabeLor.Strings.MioResources.Stock).PerformClick());
                 Ecra.AoAbrir<frmEntradaStockDetalhes>(d =>
                 {

@@ -265,7 +265,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Sige3AppBase.Info.Operator = new Operador(Utilizador.GetByID(Db, 1));
                 Assert.True(Securities.CheckSecurity(ActionType.Utilizador, Securities.ComprasVendasCarregamentos.Documentos.RetornarSaldo.ActionName).Ok);
                 Assert.True(Securities.Utilizadores.PIN.Disponivel);
-                Assert.False(Securities.CheckSecurity(ActionType.Utilizador, Securities.ComprasVendasCarregamentos.Documentos.AnularVD.ActionName).Ok);
+                Assert.False(Securities.CheckSecurity(ActionType.Utilizador, Securities.ComprasVendasCarregamentos.Refeicoes.MarcarRefeicoesEDesmarcarSemTerEmContaAsRegras.ActionName).Ok);
                 Securities.AlterarOperador(new Operador(Ler("A1001").Utilizador));
                 Assert.False(Securities.CheckSecurity(Securities.ComprasVendasCarregamentos.Documentos.RetornarSaldo).Ok);
                 Securities.VoltarAOperadorPorDefeito();

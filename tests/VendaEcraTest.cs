@@ -91,7 +91,6 @@ namespace QuabeLor.SIGE3.POS.Tests
         [Fact]
         public void ProdutosDaPaginaVaoParaAGrelhaEAsLinhasEditamSe()
         {
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.POSAlterarQTD')");
             Cartao("A1001");
             Premir(_main, "Café");
             Premir(_main, "Sumo de laranja");
@@ -201,7 +200,6 @@ namespace QuabeLor.SIGE3.POS.Tests
             Premir(_main, "Confirmar");
             Esperar(300);
             string[] antes = Impressoes();
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'ComprasVendasCarregamentos.Listagens.ImprimirUltimoDocumento')");
             Conduzir(fc =>
             {
                 Premir(fc, MioResources.Ultimo_do_dia);
@@ -216,7 +214,6 @@ namespace QuabeLor.SIGE3.POS.Tests
         [Fact]
         public void SairMinimizaDesligaPeloPCEReiniciaConformeAEscolha()
         {
-            Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, 'Sistema.Sair.Desligar'), (1, 'Sistema.Sair.Logout'), (1, 'Sistema.Sair.Windows'), (1, 'Sistema.Sair.Minimizar')");
             try
             {
                 // Minimizar: sem gestor de janelas (Xvfb) o estado da janela não muda; só não sai.
@@ -261,17 +258,9 @@ namespace QuabeLor.SIGE3.POS.Tests
             g.Rows.Cast<DataGridViewRow>().Last(r => r.Cells.Cast<DataGridViewCell>().Any(c => ("" + c.FormattedValue).Contains(texto))).Selected = true;
         }
 
-        /// <summary>Dá ao grupo dos operadores as permissões de documentos indicadas.</summary>
-        private static void Permitir(params string[] accoes)
-        {
-            foreach (string a in accoes)
-                Db.Execute("insert into grupo_permissoes (grupo_id, accao) values (1, @p0) on conflict do nothing", "ComprasVendasCarregamentos.Documentos." + a);
-        }
-
         [Fact]
         public void AnularVendaNasOpcoesRepoeOSaldo()
         {
-            Permitir("AnularDocumento", "AnularVD", "AnularExtorno");
             decimal saldo = Saldo(2);
             Cartao("A1001");
             Premir(_main, "Sumo de laranja");
@@ -308,7 +297,6 @@ namespace QuabeLor.SIGE3.POS.Tests
         [Fact]
         public void EstornoDeVendaADinheiroAbreAGavetaEImprime()
         {
-            Permitir("AnularDocumento", "AnularExtorno");
             QuabeLor.Sige3.Pos.PosSession vd = new QuabeLor.Sige3.Pos.PosSession(QuabeLor.Sige3.Pos.PosSession.Modes.Sessao);
             vd.AddProduct(ProdutosTest.Por("SAND"), null);
             Assert.Equal(QuabeLor.Business.Pos.PosSessionResult.Results.Ok, vd.Close(QuabeLor.Sige3.Pos.PosSession.CloseSessionMode.Ok, true).Result);
@@ -338,7 +326,6 @@ namespace QuabeLor.SIGE3.POS.Tests
         [Fact]
         public void CorrecaoParcialDevolveSoAQuantidadeEscolhida()
         {
-            Permitir("ParcialCorrigirVenda", "CorrigirVenda", "AnularDocumento", "AnularExtorno");
             Parametros.Set(Db, "PermiteCorrecaoParcialVenda", true);
             decimal saldo = Saldo(2);
             Cartao("A1001");

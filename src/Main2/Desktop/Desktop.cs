@@ -41,7 +41,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop
         /// <summary>Altura do título das páginas em janela (frmPageBase).</summary>
         public static int PageTitleHeigth
         {
-            get { return 40; }
+            get { return 60; }
         }
 
         internal Desktop(frmMain main)
