@@ -54,7 +54,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         {
             if (fmain == null || fmain.panelRightSide == null) return;
             if (Conta != null) Conta.Refresh();
-            if (Session != null && Session.Conta != null) Session.Conta.Refresh();
+            if (Session != null && Session.Conta != null && Session.Conta != Conta) Session.Conta.Refresh();
             fmain.panelRightSide.RefreshUtilizador();
         }
 

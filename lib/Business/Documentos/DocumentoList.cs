@@ -127,10 +127,11 @@ namespace QuabeLor.Business.Documentos
         /// </summary>
         public static DocumentoList SelectSemFechoCaixaData(Sige3Database db, Plano caixa, DateTime ate)
         {
+            DateTime desde = caixa.DataUltimoFecho;
             DocumentoList l = Select(db, "exists (select 1 from movimentos_plano m where m.documento_id = d.id and m.plano_id = @p0 and m.data > @p1) and d.data <= @p2",
-                caixa.ID, caixa.DataUltimoFecho, ate);
+                caixa.ID, desde, ate);
             foreach (DataRow r in db.Query("select m.data, m.valor, coalesce(m.descricao, '') descricao from movimentos_plano m where m.plano_id = @p0 and m.documento_id is null " +
-                "and m.data > @p1 and m.data <= @p2 and m.fecho_caixa_id is distinct from @p3 order by m.data, m.id", caixa.ID, caixa.DataUltimoFecho, ate, caixa.UltimoFechoID).Rows)
+                "and m.data > @p1 and m.data <= @p2 and m.fecho_caixa_id is distinct from @p3 order by m.data, m.id", caixa.ID, desde, ate, caixa.UltimoFechoID).Rows)
                 l.Add(new Documento(db) { Data = (DateTime)r["data"], DescricaoAutomatica = false, Descricao = (string)r["descricao"], Total = (decimal)r["valor"] });
             List<Documento> ordenados = l.OrderBy(d => d.Data).ToList();
             l.Clear();
