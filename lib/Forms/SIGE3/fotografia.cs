@@ -76,8 +76,8 @@ namespace QuabeLor.Forms.SIGE3
                     detalhes = new Rectangle(4, foto.Bottom + abaixo + 4, Width - 8, Height - foto.Bottom - abaixo - 8);
                     break;
                 case posicao_detalhes.Detalhes_SE:
-                    foto = new Rectangle(4, 4, t.Width, t.Height);
-                    detalhes = new Rectangle(foto.Right / 2, foto.Bottom / 2, Width - foto.Right / 2 - 4, Height - foto.Bottom / 2 - 4);
+                    foto = new Rectangle(4, 0, t.Width, System.Math.Min(t.Height, Height - 1));
+                    detalhes = new Rectangle(foto.Right + 6, 0, Width - foto.Right - 10, Height);
                     break;
                 default:
                     foto = new Rectangle(4, 4, t.Width, t.Height);
