@@ -105,6 +105,8 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Clicar(f, MioResources.Opcoes);
                 Assert.NotNull(Consumida(refeicao));
                 Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from documentos d join series s on s.id = d.serie_id join documento_linhas l on l.documento_id = d.id where s.codigo = 'NR2026' and d.utilizador_id = (select utilizador_id from refeicoes where id = @p0) and l.preco = 0 and l.periodo_id is not null", refeicao)));
+                using (frmConsumo c = new frmConsumo(new string('9', 20) + "5"))
+                    Assert.Equal(MioResources.Senha + " " + MioResources.Invalida, Ecra.Achar(c, "lSemValidade").Text);
                 Fechar(f);
             }
         }

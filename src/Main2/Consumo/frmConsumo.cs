@@ -83,7 +83,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Consumo
         {
             // The last character is not part of the ID; the rest must parse as a long, so "12345"
             // looks up meal 1234.
-            this.s = Refeicao.GetByID(long.Parse(codigo.Substring(0, codigo.Length - 1)));          
+            long id;
+            this.s = long.TryParse(codigo.Substring(0, codigo.Length - 1), out id) ? Refeicao.GetByID(id) : null;
 
             if (s != null)
             {
