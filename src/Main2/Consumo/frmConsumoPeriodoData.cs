@@ -31,12 +31,12 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Consumo
             this.mioBotao1.Text = MioResources.Digitar_codigo;
             this.mioBotao1.BackgroundImage = QuabeLor.SIGE3.POS.App.Properties.Resources.senhaPNG;
             this.mioBotao1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            // Runs before Periodo gets its data source, so RefeitorioConsumo reads
-            // Periodo.SelectedItem here with no list bound.
-            ProcessarSenha(codigo);
             this.Periodo.DataSource = QuabeLor.Business.Produtos.Refeicoes.ProdPeriodoList.GetAll();
             this.Periodo.DisplayMember = "Nome";
             this.Periodo.ValueMember = "ID";
+            // Runs after Periodo gets its data source, so RefeitorioConsumo reads
+            // Periodo.SelectedItem from the bound list.
+            ProcessarSenha(codigo);
         }
         /// <summary>
         /// Starts with empty info labels so nothing shows until a ticket is read.
