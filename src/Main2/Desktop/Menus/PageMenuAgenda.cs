@@ -110,6 +110,14 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
 
         void RefreshBotoes(FlowLayoutPanel fp, MenuComponenteTipos tipo)
         {
+            for (int c = fp.Controls.Count - 1; c >= 0; c--)
+            {
+                Control old = fp.Controls[c];
+                Font oldFont = old.Tag is MenuAgendaComponente ? old.Font : null;
+                old.Dispose();
+                if (oldFont != null)
+                    oldFont.Dispose();
+            }
             fp.Controls.Clear();
             MenuAgendaComponenteList lista;
 
@@ -313,7 +321,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
                 ListaFlow[(int)tmp - 1].Tag = (int)ListaFlow[(int)tmp - 1].Tag + maxbotoes - 1;
                 RefreshBotoes(ListaFlow[(int)tmp - 1], tmp);
             }
-            b.Refresh();
+            if (!b.IsDisposed)
+                b.Refresh();
         }
 
         void InitFlows()
