@@ -228,7 +228,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
                         ScrolIndex++;
                     else
                         return;
-                    RefreshPanel();
+                    RefreshScroll();
                 }
                 else if (tag.Tipo == IBotTag.Tipos.ScrollUp)
                 {
@@ -236,7 +236,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
                         ScrolIndex--;
                     else
                         return;
-                    RefreshPanel();
+                    RefreshScroll();
                 }
                 else
                 {
@@ -249,6 +249,22 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
             internal void Reset()
             {
                 ScrolIndex = 0;
+            }
+
+            private void RefreshScroll()
+            {
+                if (selected != null)
+                {
+                    IBotTag copia = NewBotTag(0, 0, 0, selected.Tipo);
+                    copia.Tag = selected.Tag;
+                    selected = copia;
+                }
+                for (int pos = 1; pos <= 4; pos++)
+                {
+                    MioBotaoPOS bot = bots[pos];
+                    RefreshBot(bot, pos + ScrolIndex * 4);
+                    bot.Visible = true;
+                }
             }
         }
 
@@ -372,7 +388,17 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
             private void RefreshBotoes(FlowLayoutPanel fp, MenuComponenteTipos tipo)
             {
                 //Limpa o flow
+                List<Control> antigos = new List<Control>();
+                foreach (Control c in fp.Controls)
+                    antigos.Add(c);
                 fp.Controls.Clear();
+                foreach (Control c in antigos)
+                {
+                    Font f = c.Tag is MenuAgendaComponente ? c.Font : null;
+                    c.Dispose();
+                    if (f != null)
+                        f.Dispose();
+                }
 
                 if (_ma == null)
                     return;
@@ -588,7 +614,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
                     ListaFlow[(int)tipo - 1].Tag = (int)ListaFlow[(int)tipo - 1].Tag + maxbotoes - 1;
                     RefreshBotoes(ListaFlow[(int)tipo - 1], tipo);
                 }
-                b.Refresh();
+                if (!b.IsDisposed)
+                    b.Refresh();
             }
 
             private void InitFlows()
