@@ -121,15 +121,17 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes
             // An empty list returns null without showing the form.
             if (lista.Count == 0) return null;
 
-            frmShowRefeitorios frm = new frmShowRefeitorios(lista);
-            frm.TimeOutOn();
-            if (frm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            using (frmShowRefeitorios frm = new frmShowRefeitorios(lista))
             {
-                frm.TimeOutOff();
-                return frm.Selected;
+                frm.TimeOutOn();
+                if (frm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    frm.TimeOutOff();
+                    return frm.Selected;
+                }
+                else
+                    return null;
             }
-            else
-                return null;
         }
 
         #region Timeout
@@ -213,6 +215,15 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                if (_timerTimeout != null)
+                    _timerTimeout.Dispose();
+                if (ListaFlow != null)
+                    foreach (FlowLayoutPanel flow in ListaFlow)
+                        foreach (Control c in flow.Controls)
+                            c.Font.Dispose();
             }
             base.Dispose(disposing);
         }
