@@ -61,6 +61,12 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
         {
             
             QuabeLor.Applications.MioApplicationBase.RemoveForm();
+            if (disposing && _timerTimeout != null)
+            {
+                _timerTimeout.Stop();
+                _timerTimeout.Dispose();
+                _timerTimeout = null;
+            }
             base.Dispose(disposing);
         }
 

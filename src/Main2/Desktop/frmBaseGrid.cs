@@ -172,6 +172,17 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             timeout = 0;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _timerTimeout != null)
+            {
+                _timerTimeout.Stop();
+                _timerTimeout.Dispose();
+                _timerTimeout = null;
+            }
+            base.Dispose(disposing);
+        }
+
 
 
 
