@@ -235,7 +235,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.EntregaIncrementalNS
             this.cLabel1.Text = "Entrega incremental";
             this.cLabel1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // frmEntregaIncrementalParcial
-            this.AcceptButton = this.btnClose;
+            this.AcceptButton = this.btnConfirmar;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnClose;

@@ -238,7 +238,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.EntregaIncrementalNS
             // 
             // frmEntregaIncrementalValorParcial
             // 
-            this.AcceptButton = this.btnClose;
+            this.AcceptButton = this.btnConfirmar;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnClose;
