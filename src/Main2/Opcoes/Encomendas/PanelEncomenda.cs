@@ -429,6 +429,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.Encomendas
         internal void SetTotal(decimal total)
         {
             this.l.Text = MioResources.Total + ": " + MioConv.ToStr(total);
+            ResizePanel();
         }
         internal void SetSaldoInsuficiente(decimal total)
         {
