@@ -187,6 +187,34 @@ namespace QuabeLor.SIGE3.POS.Tests
 
         /// <summary>Options, Pagamento vales: the voucher chosen is paid out from the till and the refund printed.</summary>
         [Fact]
+        public void FechoSemCaixaDefinidaSoAvisa()
+        {
+            Parametros.Set(Db, "FechoCaixaAutomatico", false);
+            Parametros.Set(Db, "CarregamentoSocial", true);
+            Db.Execute("update planos set activo = false where id = @p0", _caixa.ID);
+            bool avisou = false;
+            try
+            {
+                NoEcraDaCaixa(fc =>
+                {
+                    Conduzir(m =>
+                    {
+                        avisou = Todos(m).OfType<Label>().Any(l => l.Text == MioResources.Nao_tem_caixa_definida);
+                        m.DialogResult = DialogResult.Cancel;
+                    });
+                    Premir(fc, MioResources.FecharCaixa);
+                });
+            }
+            finally
+            {
+                Db.Execute("update planos set activo = true where id = @p0", _caixa.ID);
+                Parametros.Set(Db, "CarregamentoSocial", false);
+            }
+            Assert.True(avisou);
+            Assert.True(_caixa.IsInCaixaAberta());
+        }
+
+        [Fact]
         public void ValePagoDaCaixaPelasOpcoes()
         {
             int vale = Db.Insert("insert into documentos (numero, posto_id, total) values (1, @p0, 5) returning id", Sige3AppBase.Info.Computer.ID);

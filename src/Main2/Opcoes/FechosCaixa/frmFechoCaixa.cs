@@ -378,6 +378,16 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.FechosCaixa
             FechoCaixaNumerarioList listanumerario = null;
             bool imprimirresumo = false;
 
+            if (MioApplication.SIGE.Params.Caixa == null)
+            {
+                //Não tem caixa definida
+                frmMensagem.Run(
+                  MioResources.Fecho_de_caixa,
+                  MioResources.Nao_tem_caixa_definida,
+                  frmMensagem.Tipos.Ok);
+                return;
+            }
+
             if (frmMensagem.Run(
               MioResources.Fecho_de_caixa,
               MioResources.Deseja_fechar_a_caixa_,
