@@ -509,8 +509,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.ListagemVendas
             // the planos list fixes which index is a refund.
             double t = TotaisComIva[0] + TotaisComIva[2] - TotaisComIva[1] - TotaisComIva[3];
             p.Text(30, xx, 3, Strings.CalteviaResources.Total_de_IVA + ": ", 8, System.Drawing.FontStyle.Bold);
-            // Unlike t above, the VAT total adds the VAT of all four sections, refunds included,
-            // so it is not netted the same way.
+            // Like t above, the VAT total adds the VAT of sales and takes off the VAT of refunds.
             p.TextR(0, xx, 3, GetTotalIva().ToString("N2") + Strings.CalteviaResources.SimboloMoeda, 8, System.Drawing.FontStyle.Bold);
             p.MoveR(0, 5);
             p.Text(30, xx, 3, Strings.CalteviaResources.Total_com_IVA + ": ", 8, System.Drawing.FontStyle.Bold);
@@ -522,7 +521,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.ListagemVendas
             double i1 = 0;
             for (int i = 0; i < Ivas.Count; i++)
             {
-                i1 += Ivas[i].GetTotal();
+                i1 += (i == 1 || i == 3) ? -Ivas[i].GetTotal() : Ivas[i].GetTotal();
             }
             return i1;
         }
