@@ -34,8 +34,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.TakeawayPedido
         protected override void LoadGrid()
         {
             QuabeLor.Business.Takeaways.TakeawayEncomendasList list = new Business.Takeaways.TakeawayEncomendasList(Sige3.Business.Sige3AppBase.Database);
-            // The first load is filtered to this station's orders, but RefreshGrid after a state
-            // change lists undelivered orders from all stations.
+            // The first load and RefreshGrid after a state change are both filtered to this
+            // station's orders.
             list.SelectNotEntreguesPosto(frmMain.TakeawayPostos.ID, Sige3.Business.Sige3AppBase.Now);
 
             grid.AutoGenerateColumns = false;
@@ -46,7 +46,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.TakeawayPedido
         private void RefreshGrid()
         {
             QuabeLor.Business.Takeaways.TakeawayEncomendasList list = new Business.Takeaways.TakeawayEncomendasList(Sige3.Business.Sige3AppBase.Database);
-            list.SelectNotEntregues(Sige3.Business.Sige3AppBase.Now);
+            list.SelectNotEntreguesPosto(frmMain.TakeawayPostos.ID, Sige3.Business.Sige3AppBase.Now);
 
             grid.AutoGenerateColumns = false;
             grid.DataSource = list;
