@@ -535,9 +535,11 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.UserSearch
                     switch (((TagBot)rb[i].Tag).Result)
                     {
                         case ResultsBot.Processo:
-                            // Int64.Parse throws if num is not numeric, which can only happen
-                            // after a NIF keyboard entry.
-                            Business.Utilizadores.UtilizadorList lstProc = Business.Utilizadores.UtilizadorList.GetListaByProcesso(Int64.Parse(num));
+                            // A num that is not numeric, which can only happen after a NIF
+                            // keyboard entry, resolves to no user.
+                            Int64 processo;
+                            if (!Int64.TryParse(num, out processo)) return null;
+                            Business.Utilizadores.UtilizadorList lstProc = Business.Utilizadores.UtilizadorList.GetListaByProcesso(processo);
                             if (lstProc.Count > 1)
                             {
                                 _ut = frmChooseTipoUtilizador.Run(lstProc); 
@@ -587,7 +589,9 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes.UserSearch
                             // GetUtilizador returns early when a process number matches, so this
                             // is reached only when the lookup found no user and normally ends with
                             // an empty string again.
-                            Business.Utilizadores.UtilizadorList lstProc = Business.Utilizadores.UtilizadorList.GetListaByProcesso(Int64.Parse(num));
+                            Int64 processo;
+                            if (!Int64.TryParse(num, out processo)) return "";
+                            Business.Utilizadores.UtilizadorList lstProc = Business.Utilizadores.UtilizadorList.GetListaByProcesso(processo);
                             if (lstProc.Count > 1)
                             {
                                 ut = frmChooseTipoUtilizador.Run(lstProc); 
