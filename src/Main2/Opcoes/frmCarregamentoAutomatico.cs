@@ -773,6 +773,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
                     Timeout.Enabled = false;
                 return true;
             }
+            if(Timeout.Enabled)
+                Timeout.Enabled = false;
             return true;
         }
 
