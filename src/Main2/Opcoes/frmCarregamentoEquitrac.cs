@@ -108,14 +108,19 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
                     return;
                 }
 
-                // DialogResult is set to OK before the transfer runs, so Run reports the entered
-                // total as done even when CarregaContaEquitrac returns an error.
-                DialogResult = DialogResult.OK;
+                // DialogResult is set to OK only when CarregaContaEquitrac succeeds; on an error
+                // the total is cleared so Run reports nothing as transferred.
                 ActionResult<Documento> res = frmMain.Utilizador.Conta.CarregaContaEquitrac(total,Sige3AppBase.Now,sector);
-                if (res.IsOk) 
+                if (res.IsOk)
+                {
+                    DialogResult = DialogResult.OK;
                     frmMain.DocumentoPrint(res.Value);
+                }
                 else
+                {
+                    total = 0;
                     Forms.MsgBox.GoPOSError("Erro ao carregar a conta externa:" + res.Message);
+                }
             }
             // Runs both after a transfer and after the sector choice returns null; in the null
             // case the form still closes, with DialogResult left as it was.
