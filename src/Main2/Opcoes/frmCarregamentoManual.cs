@@ -52,6 +52,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 
             timerTpa = new System.Windows.Forms.Timer();
             timerTpa.Interval = 30000;
+            timerTpa.Tick += timerTpa_Tick;
         }
 
         /// <summary>
