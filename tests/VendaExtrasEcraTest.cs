@@ -194,6 +194,7 @@ namespace QuabeLor.SIGE3.POS.Tests
                         Todos(d).OfType<Button>().First(b => b.Text == "Entregar").PerformClick();
                     }
                     Todos(d).OfType<Button>().First(b => b.Text == "Confirmar").PerformClick();
+                    Todos(d).OfType<Button>().First(b => b.Text == "Confirmar").PerformClick();
                     d.Close();
                 });
                 Entradas.Entregar("codigo", "D" + entrega + "D");

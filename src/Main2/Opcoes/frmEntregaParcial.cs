@@ -83,6 +83,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
                     entIncDetalhe.Intregar(1);
                 }
             }
+            this.LoadGrid();
         }
 
         //*******************************************************
