@@ -70,7 +70,7 @@ namespace QuabeLor.Forms.SIGE3
 
         private double Horas
         {
-            get { return Math.Max(1, (hora_fim.TimeOfDay - hora_inicio.TimeOfDay).TotalHours); }
+            get { return Math.Max(1, (hora_fim - hora_inicio).TotalHours); }
         }
 
         /// <summary>Rectangle of a class on the control.</summary>

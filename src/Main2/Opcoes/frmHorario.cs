@@ -39,17 +39,16 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 
             int _inicio = QuabeLor.Business.MioApplication.SIGE.Gestor.Params.HorarioInicio;
             int _fim = QuabeLor.Business.MioApplication.SIGE.Gestor.Params.HorarioFim;
-            // A configured hour of 24 means midnight and is mapped to 0, since DateTime accepts
-            // hours 0 to 23 only.
+            // A configured start hour of 24 means midnight and is mapped to 0, since DateTime accepts
+            // hours 0 to 23 only; an end hour of 24 is kept and added to the anchor date below.
             if (_inicio == 24) _inicio = 0;
-            if (_fim == 24) _fim = 0;
             // Forces start not to exceed end: start 18 with end 9 becomes 9 to 9. The next line
             // can then never change anything.
             if (_inicio > _fim) _inicio = _fim;
             if (_fim < _inicio) _fim = _inicio;
             // Only the hour is used; the fixed date is a common anchor for both limits.
             _horario.hora_inicio = new DateTime(2006, 5, 8, _inicio, 0, 0);
-            _horario.hora_fim = new DateTime(2006, 5, 8, _fim, 0, 0);
+            _horario.hora_fim = new DateTime(2006, 5, 8, 0, 0, 0).AddHours(_fim);
 
             _horario.AlteraCorBlocoSeleccionado = true;
             _horario.ItemMouseOver += new horario.BlocoMouseOver(horario_ItemMouseOver);
