@@ -218,6 +218,24 @@ namespace QuabeLor.SIGE3.POS.Tests
                 string impresso = System.IO.Directory.GetFiles(pasta).Except(antes).Select(System.IO.File.ReadAllText).Single(t => t.Contains(MioResources.Estatistica));
                 Assert.Contains("Menu do dia", impresso);
                 Assert.Matches(MioResources.Total + @"\s+" + n[0] + @"\s+" + n[1], impresso);
+
+                // With no canteen linked to this terminal the screen opens with an empty grid.
+                object posto = Db.Scalar("select posto_id from refeitorios where posto_id is not null");
+                Db.Execute("update refeitorios set posto_id = null");
+                int linhas = -1;
+                Ecra.AoAbrir<frmFechoCaixa>(fc =>
+                {
+                    Ecra.AoAbrir<frmListarEstatistica>(e =>
+                    {
+                        linhas = Todos(e).OfType<DataGridView>().First().Rows.Count;
+                        Clicar(e, MioResources.Fechar);
+                    });
+                    Clicar(fc, MioResources.Estatistica);
+                    Clicar(fc, MioResources.Fechar);
+                });
+                Clicar(f, MioResources.Caixa);
+                Db.Execute("update refeitorios set posto_id = @p0 where posto_id is null", posto);
+                Assert.Equal(0, linhas);
                 Fechar(f);
             }
         }

@@ -65,7 +65,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
         protected override void InitDesktop()
         {
             // Uses the first canteen linked to this computer. With none, _r stays null and the
-            // first grid load fails on _r.ID.
+            // grid stays empty.
             var rlist = RefeitorioList.GetRefeitorioByPosto(Sige3AppBase.Info.Computer);
             if (rlist.Count > 0) _r = rlist[0];
 
@@ -168,6 +168,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             // the controls change later.
             _selectedp = cp.GetSelected<Periodo>();
             _selecteddia = dia;
+            if (_r == null)
+                return;
             _Lst= new RefeicaoEstatisticas2List(Sige3AppBase.Database);
             _Lst.SelectByDiaRefeitorio(_selecteddia,_selectedp,_r.ID);
             grid.AutoGenerateColumns = false;
