@@ -394,7 +394,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 
             //Carregamento Equitrac
             if (SectorEquitracList.GetAll().Count > 0)
-                NewBotao(panelBots, 0, 3, MioResources.TransferenciaParaContaEquitrac, Resources.IconDocumento, new BotTag(TransferirParaContaEquitrac, null), SecurityNS.Securities.ComprasVendasCarregamentos.CarregarContas.ActionName);
+                NewBotao(panelBots, 0, 4, MioResources.TransferenciaParaContaEquitrac, Resources.IconDocumento, new BotTag(TransferirParaContaEquitrac, null), SecurityNS.Securities.ComprasVendasCarregamentos.CarregarContas.ActionName);
             //Encomendas
             if (frmMain.Session != null && frmMain.Session.Conta != null && frmMain.Session.Conta.Tipo == ContaTipos.Utilizador)
             {
