@@ -73,11 +73,13 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes {
 
     private void CarregamentoMBClick() {
       _Tipo = TipoCarregamento.MB;
-      // Setting DialogResult is what ends the modal dialog; the timer stays running until Dispose.
+      TimeOutOff();
+      // Setting DialogResult is what ends the modal dialog; the timer is stopped first.
       this.DialogResult = DialogResult.OK;
     }
     private void CarregamentoNotaClick() {
       _Tipo = TipoCarregamento.Notas;
+      TimeOutOff();
       this.DialogResult = DialogResult.OK;
     }
     private void FecharClick() {
