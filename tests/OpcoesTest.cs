@@ -169,6 +169,19 @@ namespace QuabeLor.SIGE3.POS.Tests
         }
 
         [Fact]
+        public void PrecoEscritoNoTecladoLeUmaCasaDecimalComoDecimas()
+        {
+            Conduzir(f =>
+            {
+                foreach (string tecla in new[] { "Apagar", "2", ".", "5", "Ok" })
+                    Controlo<Button>(f, b => b.Text == tecla).PerformClick();
+            });
+            Assert.Equal(2.50m, frmPreco.Run(1.25m));
+            Conduzir(f => Controlo<Button>(f, b => b.Text == "Ok").PerformClick());
+            Assert.Equal(1.25m, frmPreco.Run(1.25m));
+        }
+
+        [Fact]
         public void NIFPortuguesConfereODigitoDeControlo()
         {
             Assert.True(Validacao.IsValidNIF("501964843"));

@@ -28,9 +28,9 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes {
 
     public decimal Valor {
       get {
-        // decimalValue is read as hundredths, so typing "5" after the point shows 0.05, and a
-        // second "0" turns it into 0.50.
-        return total + (decimal)decimalValue / 100;
+        // A single typed decimal digit is read as tenths, so typing "5" after the point shows 0.50,
+        // and a second "0" keeps it at 0.50.
+        return total + (decimal)(decimalCount == 1 ? decimalValue * 10 : decimalValue) / 100;
       }
     }
 
