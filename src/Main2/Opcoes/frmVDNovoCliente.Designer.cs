@@ -135,7 +135,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             this.txtbLocalidade.HasSearchDelay = false;
             this.txtbLocalidade.HourFormat = "HH:MM";
             this.txtbLocalidade.Location = new System.Drawing.Point(210, 114);
-            this.txtbLocalidade.MaxLength = 9;
+            this.txtbLocalidade.MaxLength = 32767;
             this.txtbLocalidade.Name = "txtbLocalidade";
             this.txtbLocalidade.Size = new System.Drawing.Size(180, 30);
             this.txtbLocalidade.TabIndex = 3;
