@@ -158,6 +158,9 @@ namespace QuabeLor.SIGE3.POS.Tests
                     c("txtbZip1").Text = "100";
                     c("txtbLocalidade").Text = "Lisboa";
                     Assert.True(c("btnFactura").Enabled);
+                    c("txtBoxNIF").Text = "123456780";
+                    Assert.False(c("btnFactura").Enabled);
+                    c("txtBoxNIF").Text = "501964843";
                     ((Button)c("btnFactura")).PerformClick();
                 });
                 Assert.Equal(DialogResult.OK, frm.ShowDialog());

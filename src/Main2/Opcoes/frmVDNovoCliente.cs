@@ -169,18 +169,19 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
         }
 
         /// <summary>
-        /// Order matters here: CanOK runs first, then this field check sets btnFactura last. Of
-        /// CanOK's settings, only the OK button and the warning label survive.
+        /// Order matters here: CanOK runs first, then this field check can only disable
+        /// btnFactura, so CanOK's NIF check is kept.
         /// </summary>
         public void CanFacturar()
         {
             //validar NIF
             CanOK();
-            this.btnFactura.Enabled = !string.IsNullOrEmpty(this.txtbLocalidade.Text)
+            if (!(!string.IsNullOrEmpty(this.txtbLocalidade.Text)
                 && !string.IsNullOrEmpty(this.txtBoxMorada.Text)
                 && !string.IsNullOrEmpty(this.txtBoxNIF.Text)
                 && !string.IsNullOrEmpty(this.txtBoxNome.Text)
-                && !string.IsNullOrEmpty(this.txtbZip.Text);          
+                && !string.IsNullOrEmpty(this.txtbZip.Text)))
+                this.btnFactura.Enabled = false;
         }
 
         private void CanOK()
