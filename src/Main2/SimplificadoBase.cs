@@ -169,10 +169,16 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                 _isonWork = false;
                 return;
             }
-            // If OnClick throws, _isonWork stays true and every later click is ignored.
-            t.OnClick();
-            RunTester();
-            _isonWork = false;
+            // _isonWork is cleared even when OnClick throws, so later clicks still run.
+            try
+            {
+                t.OnClick();
+                RunTester();
+            }
+            finally
+            {
+                _isonWork = false;
+            }
         }
 
         internal MioBotao NewBot(FlowLayoutPanel panelBots, string texto, Icon icon, BotaoTag tag, int tamanho, string key = "")
