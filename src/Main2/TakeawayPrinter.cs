@@ -38,9 +38,15 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         private static void _tmrPooling_Elapsed(object sender, ElapsedEventArgs e)
         {
             Pool.Enabled = false;
-            CheckForPrinting();
-            if (!_sair)
-                Pool.Enabled = true;
+            try
+            {
+                CheckForPrinting();
+            }
+            finally
+            {
+                if (!_sair)
+                    Pool.Enabled = true;
+            }
         }
 
         private static void CheckForPrinting()
