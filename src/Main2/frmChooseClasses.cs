@@ -107,6 +107,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         public static UtilizadorClasse Run()
         {
             frmChooseClasses f = new frmChooseClasses();
+            if (f.ListaFlow.Count == 0)
+                return null;
             if (f.ShowDialog() == DialogResult.OK)
             {
                 return f.ClasseSelected;
