@@ -76,9 +76,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
         private void btnIntrozirNIF_Click(object sender, EventArgs e)
         {
-            // The number is written to frmMain.Utilizador. With no one logged in, the click does
-            // nothing and the dialog stays open.
-            var utilizador = frmMain.Utilizador;
+            // The number is written to the user passed to Run.
+            var utilizador = this.Utilizador;
 
             if (utilizador == null)
                 return;
