@@ -376,7 +376,13 @@ namespace QuabeLor.SIGE3.POS.Tests
             int conta = Db.Insert("insert into contas (utilizador_id, entidade_id, saldo) values (@p0, @p1, 7) returning id", ana.ID, outra);
             try
             {
+                UtilizadorConta primeira = ana.Conta;
                 Assert.True(Sige3AppBase.MudarEntidade(Entidade.GetByID(Db, outra)));
+                // With two entities, the account set last for the current one is the one in use.
+                QuabeLor.SIGE3.POS.App.Main2.frmMain.SetConta(primeira, false);
+                QuabeLor.SIGE3.POS.App.Main2.frmMain.SetConta(ana.Conta, false);
+                Assert.Equal(conta, QuabeLor.SIGE3.POS.App.Main2.frmMain.GetConta().ID);
+                QuabeLor.SIGE3.POS.App.Main2.frmMain.RestartConta();
                 Assert.Equal(conta, ana.Conta.ID);
                 Assert.Equal(2, ana.Entidades.Count);
                 Assert.Equal(2, EntidadeList.GetAll().Count);

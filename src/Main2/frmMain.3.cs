@@ -92,9 +92,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
         public static void SetConta(QuabeLor.Business.Utilizadores.Contas.UtilizadorConta conta,bool refresh)
         {
    
-            // Only the first conta set for an entidade is cached; later calls for the same
-            // entidade change _conta but leave the cached entry, so GetConta keeps returning the
-            // first one for that entidade.
+            // The conta set for an entidade is cached; later calls for the same entidade replace
+            // the cached entry, so GetConta returns the latest one for that entidade.
             if (Sige3.Business.Sige3AppBase.Entidades.Count > 1)
             {
                 if (_contasentidades == null)
@@ -104,6 +103,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                 {
                     _contasentidades.Add(new EntidadeConta() { Entidade = Sige3.Business.Sige3AppBase.Database.EntidadeActual, Conta = conta });
                 }
+                else
+                    ec.Conta = conta;
             }
             // _conta is always replaced, even when the cache entry already existed.
             _conta = conta;
