@@ -310,6 +310,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             fmain.TimeOutRestart();
             // This overload returns null, not an error result, when there is no form or session.
             var result = QuabeLor.Sige3.Pos.Pos.Bus.Sell(Session, GetUtilizador(), passe);
+            if (!result.IsOk())
+                return result;
             if (_pageselected != null)
                 _session.CAE = _pageselected.CAE;
             fmain.Display.AddProduct(_session.Lines[_session.Lines.Count - 1], _session, Conta);
@@ -343,6 +345,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                 return null;
             fmain.TimeOutRestart();
             var result = QuabeLor.Sige3.Pos.Pos.Bus.Sell(_session, GetUtilizador(), passe, zona);
+            if (!result.IsOk())
+                return result;
             if (_pageselected != null)
                 _session.CAE = _pageselected.CAE;
             fmain.Display.AddProduct(_session.Lines[_session.Lines.Count - 1], _session, Conta);
