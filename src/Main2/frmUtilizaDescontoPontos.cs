@@ -63,6 +63,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
             this.InitGrid(p1);
             this.InitInfo(p3);
+            this.RefreshGrid();
 
             MioPanel p4 = new MioPanel();
             p4.Top = p3.Top + p3.Height;
