@@ -99,19 +99,34 @@ namespace QuabeLor.SIGE3.POS.App.componentes
 
             if (_headerTitle.Length > 0)
             {
-                ext.FillRoundRectangle(new System.Drawing.SolidBrush(_cor_border), rec.X, rec.Y, rec.Width, rec.Height, 15);
+                using (System.Drawing.SolidBrush fillBrush = new System.Drawing.SolidBrush(_cor_border))
+                {
+                    ext.FillRoundRectangle(fillBrush, rec.X, rec.Y, rec.Width, rec.Height, 15);
+                }
 
                 if (_border2_visible)
                 {
-                    ext.DrawRoundRectangle(new System.Drawing.Pen(new System.Drawing.SolidBrush(_cor_border_2), _borderWidth), (rec.X + _borderWidth) - 1, (rec.Y + _borderWidth) - 1, (rec.Width - 2 * _borderWidth) + 2, (rec.Height - 2 * _borderWidth) + 2, 8);
+                    using (System.Drawing.SolidBrush brush2 = new System.Drawing.SolidBrush(_cor_border_2))
+                    using (System.Drawing.Pen pen2 = new System.Drawing.Pen(brush2, _borderWidth))
+                    {
+                        ext.DrawRoundRectangle(pen2, (rec.X + _borderWidth) - 1, (rec.Y + _borderWidth) - 1, (rec.Width - 2 * _borderWidth) + 2, (rec.Height - 2 * _borderWidth) + 2, 8);
+                    }
                 }
 
-                ext.DrawRoundRectangle(new System.Drawing.Pen(new System.Drawing.SolidBrush(_cor_border), _borderWidth), rec.X, rec.Y, rec.Width, rec.Height, 15);
+                using (System.Drawing.SolidBrush brush1 = new System.Drawing.SolidBrush(_cor_border))
+                using (System.Drawing.Pen pen1 = new System.Drawing.Pen(brush1, _borderWidth))
+                {
+                    ext.DrawRoundRectangle(pen1, rec.X, rec.Y, rec.Width, rec.Height, 15);
+                }
 
-                gr.DrawString(_headerTitle, fontF, 
-                    new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(33,33,33)),
-                    new System.Drawing.PointF(10,10));              
+                using (System.Drawing.SolidBrush textBrush = new System.Drawing.SolidBrush(_cor_border_2))
+                {
+                    gr.DrawString(_headerTitle, fontF, 
+                        textBrush,
+                        new System.Drawing.PointF(10,10));              
+                }
             }
+            fontF.Dispose();
         }
 
         private void pinta_bordo(System.Drawing.Graphics gr)
@@ -122,17 +137,28 @@ namespace QuabeLor.SIGE3.POS.App.componentes
             System.Drawing.Rectangle rec = new System.Drawing.Rectangle(new System.Drawing.Point(3, 3), new System.Drawing.Size(this.Width - 6, this.Height - 6));
             System.Drawing.Extended.ExtendedGraphics ext = new System.Drawing.Extended.ExtendedGraphics(gr);
 
-            ext.FillRoundRectangle(new System.Drawing.SolidBrush(_cor_inside), rec.X, rec.Y, rec.Width, rec.Height, 15);
+            using (System.Drawing.SolidBrush insideBrush = new System.Drawing.SolidBrush(_cor_inside))
+            {
+                ext.FillRoundRectangle(insideBrush, rec.X, rec.Y, rec.Width, rec.Height, 15);
+            }
 
             if (_border2_visible)
             {
                 // Inset by BorderWidth - 1 and drawn before the outer border, so the outer pen
                 // paints over any overlap. With width 6 and a 194-wide rect this gives x 8 and
                 // width 184.
-                ext.DrawRoundRectangle(new System.Drawing.Pen(new System.Drawing.SolidBrush(_cor_border_2), _borderWidth), (rec.X + _borderWidth) - 1, (rec.Y + _borderWidth) - 1, (rec.Width - 2 * _borderWidth) + 2, (rec.Height - 2 * _borderWidth) + 2, 8);
+                using (System.Drawing.SolidBrush brush2 = new System.Drawing.SolidBrush(_cor_border_2))
+                using (System.Drawing.Pen pen2 = new System.Drawing.Pen(brush2, _borderWidth))
+                {
+                    ext.DrawRoundRectangle(pen2, (rec.X + _borderWidth) - 1, (rec.Y + _borderWidth) - 1, (rec.Width - 2 * _borderWidth) + 2, (rec.Height - 2 * _borderWidth) + 2, 8);
+                }
             }
             
-            ext.DrawRoundRectangle(new System.Drawing.Pen(new System.Drawing.SolidBrush(_cor_border), _borderWidth), rec.X, rec.Y, rec.Width, rec.Height, 15);
+            using (System.Drawing.SolidBrush brush1 = new System.Drawing.SolidBrush(_cor_border))
+            using (System.Drawing.Pen pen1 = new System.Drawing.Pen(brush1, _borderWidth))
+            {
+                ext.DrawRoundRectangle(pen1, rec.X, rec.Y, rec.Width, rec.Height, 15);
+            }
         }
 
         protected override void Dispose(bool disposing)
