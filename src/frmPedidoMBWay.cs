@@ -197,7 +197,7 @@ namespace QuabeLor.SIGE3.POS.App
                         // On timeout, non-Ingenico providers get a cancel request built from the
                         // document ID. Ingenico transactions are instead marked locally through
                         // the Estado codes below.
-                        if (Timeout && doc.Provider != Enums.TipoPaymentProvider.Ingenico)
+                        if (Timeout && doc.Provider != Enums.TipoPaymentProvider.Ingenico && doc.Estado != "000" && doc.Estado != "003")
                         {
                             QuabeLor.Applications.CalteviaApplicationBase.Log("MBWAY:13");
                             try
@@ -369,6 +369,8 @@ namespace QuabeLor.SIGE3.POS.App
                     }
                     catch (Exception ex)
                     {
+                        timerTranTimeout.Stop();
+                        Parent.Enabled = true;
                         MessageBox.Show(ex.ToString());
                         QuabeLor.Applications.CalteviaApplicationBase.Log(ex.ToString(), System.Diagnostics.EventLogEntryType.Error);
                     }

@@ -193,7 +193,7 @@ namespace QuabeLor.SIGE3.POS.App
 
 
                 // cancelar
-                if (Timeout)
+                if (Timeout && mbwayID.Estado != "Success")
                 {
                     try
                     {
@@ -343,6 +343,9 @@ namespace QuabeLor.SIGE3.POS.App
             }
             catch (Exception ex)
             {
+                timerTranTimeout.Stop();
+                documentoAPIID = 0;
+                Parent.Enabled = true;
                 MessageBox.Show(ex.ToString());
                 MioApplicationBase.Log(ex.ToString(), EventLogEntryType.Error);
             }
