@@ -436,7 +436,7 @@ namespace QuabeLor.SIGE3.POS.App
         /// </summary>
         private void mostra_inf_setas_scroll(Graphics gr, setas_informacao seta)
         {
-            if (Rows.Count == 0)
+            if (Rows.Count == 0 || SelectedRows.Count == 0)
                 return;
 
             int x = 10;
@@ -449,7 +449,7 @@ namespace QuabeLor.SIGE3.POS.App
             switch (seta)
             {
                 case setas_informacao.up  :
-                    // Assumes a selected row exists whenever rows exist.
+                    // A selected row is guaranteed by the check above.
                     if (SelectedRows[0].Index == 0)
                         return;
 
