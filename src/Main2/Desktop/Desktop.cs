@@ -153,7 +153,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop
         }
 
         /// <summary>
-        /// Página de refeições: criada pela parte das refeições (Desktop.r3meal.cs), que a junta a
+        /// Página de refeições: criada pela parte das refeições (Desktop.Refeicoes.cs), que a junta a
         /// <see cref="paginas"/> com <see cref="AdicionarPagina"/>.
         /// </summary>
         partial void SelectPageRefeicoes(Page page);
