@@ -110,15 +110,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
 
         void RefreshBotoes(FlowLayoutPanel fp, MenuComponenteTipos tipo)
         {
-            for (int c = fp.Controls.Count - 1; c >= 0; c--)
-            {
-                Control old = fp.Controls[c];
-                Font oldFont = old.Tag is MenuAgendaComponente ? old.Font : null;
-                old.Dispose();
-                if (oldFont != null)
-                    oldFont.Dispose();
-            }
-            fp.Controls.Clear();
+            PageMenus.LimparBotoes(fp);
             MenuAgendaComponenteList lista;
 
             //Determina qual lista

@@ -268,6 +268,20 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
             }
         }
 
+        /// <summary>Empties a flow of component buttons, releasing each button and the font it owns.</summary>
+        internal static void LimparBotoes(FlowLayoutPanel fp)
+        {
+            for (int c = fp.Controls.Count - 1; c >= 0; c--)
+            {
+                Control old = fp.Controls[c];
+                Font oldFont = old.Tag is MenuAgendaComponente ? old.Font : null;
+                old.Dispose();
+                if (oldFont != null)
+                    oldFont.Dispose();
+            }
+            fp.Controls.Clear();
+        }
+
         internal class PanelProdutos : POSPanel
         {
             MioBotao bok;
@@ -388,17 +402,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Menus
             private void RefreshBotoes(FlowLayoutPanel fp, MenuComponenteTipos tipo)
             {
                 //Limpa o flow
-                List<Control> antigos = new List<Control>();
-                foreach (Control c in fp.Controls)
-                    antigos.Add(c);
-                fp.Controls.Clear();
-                foreach (Control c in antigos)
-                {
-                    Font f = c.Tag is MenuAgendaComponente ? c.Font : null;
-                    c.Dispose();
-                    if (f != null)
-                        f.Dispose();
-                }
+                LimparBotoes(fp);
 
                 if (_ma == null)
                     return;
