@@ -130,6 +130,7 @@ namespace QuabeLor.SIGE3.POS.App
                                     label2.Text = CalteviaResources.MBWay_sem_telefone_ativo;
                                     // The sleeps block the UI for 5 seconds so the message stays
                                     // on screen before the dialog closes.
+                                    Application.DoEvents();
                                     System.Threading.Thread.Sleep(5000);
                                 }
                                 else if (result.Message.EndsWith("122"))
@@ -137,6 +138,7 @@ namespace QuabeLor.SIGE3.POS.App
                                     label1.Text = CalteviaResources.Erro;
                                     label2.ForeColor = Color.Red;
                                     label2.Text = CalteviaResources.MBWay_excedeu_limite_diario;
+                                    Application.DoEvents();
                                     System.Threading.Thread.Sleep(5000);
                                 }
                                 else

@@ -100,12 +100,20 @@ namespace QuabeLor.SIGE3.POS.Tests
             using (frmMain f = Arrancar(Modos.Kiosk, false))
             {
                 List<string> vistas = new List<string>();
+                bool devolucao = false;
                 Timer t = Operador(new Dictionary<string, Action<Form>>
                 {
                     { "frmEscolheModoCarregamento", e => Botoes(e).First(b => b.Tag is ModoPagamento && ((ModoPagamento)b.Tag).Nome == "Moedeiro").PerformClick() },
                     {
                         "frmCarregamentoAutomatico", e =>
                         {
+                            if (devolucao)
+                            {
+                                // O botão de devolução do leitor depois de uma moeda: a moeda fica paga pelo moedeiro.
+                                System.Threading.Tasks.Task.Run(() => Entradas.Entregar("dinheiro", "2")).Wait();
+                                System.Threading.Tasks.Task.Run(() => Entradas.Entregar("dinheiro", "cancelar")).Wait();
+                                return;
+                            }
                             // Como a vigia das entradas: na sua thread, não na da interface.
                             System.Threading.Tasks.Task.Run(() => Entradas.Entregar("dinheiro", "5")).Wait();
                             System.Threading.Tasks.Task.Run(() => Entradas.Entregar("dinheiro", "2")).Wait();
@@ -124,6 +132,15 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Contains("Total introduzido: 7,00", vistas);
                 Assert.Equal(saldo + 7M, Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2")));
                 Assert.Equal(1, Convert.ToInt32(Db.Scalar("select count(*) from movimentos_conta where valor = 7")));
+
+                devolucao = true;
+                t.Start();
+                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
+                Esperar(1500);
+                Botoes((Control)f.KioskSimples).First(b => b.Text == "Carregamento").PerformClick();
+                t.Stop();
+                Assert.Equal(saldo + 9M, Convert.ToDecimal(Db.Scalar("select saldo from contas where utilizador_id = 2")));
+                Assert.Equal("MR", Db.Scalar("select modo from documento_pagamentos order by id desc limit 1"));
                 frmMain.SessionCancel();
                 f.Hide();
             }

@@ -74,6 +74,11 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Opcoes(f);
                 Assert.Equal("Cancelada", Db.Scalar("select estado from encomendas where utilizador_id = @p0", u.ID));
                 Assert.Equal(antes, Saldo(u));
+                // A entrega das encomendas abre a sua janela.
+                string aberta = null;
+                Conduzir(Passo(typeof(Form), x => { aberta = x.GetType().Name; x.Close(); }));
+                frmMain.EncomendasDeliver();
+                Assert.Equal("frmEncomendasDeliver", aberta);
                 frmMain.SessionCancel();
                 f.Hide();
             }

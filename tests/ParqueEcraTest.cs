@@ -66,5 +66,21 @@ namespace QuabeLor.SIGE3.POS.Tests
                 f.Hide();
             }
         }
+
+        /// <summary>The parking start page while the parking buttons are off (UsaParque): the card still opens the sale.</summary>
+        [Fact]
+        public void PaginaInicialDoParqueSemOsBotoesDoParque()
+        {
+            Modos modo = EcraCliente.Preparar(Modos.POS);
+            Parametros.Set(Db, "POSParqueShow", true);
+            Parametros.Set(Db, "MostrarRefeicoes", false);
+            Parametros.Set(Db, "PaginaInicial", -3);
+            using (frmMain f = EcraCliente.Mostrar(new frmMain(modo), "A1001"))
+            {
+                Assert.NotNull(frmMain.Session);
+                frmMain.SessionCancel();
+                f.Hide();
+            }
+        }
     }
 }

@@ -48,6 +48,17 @@ namespace QuabeLor.SIGE3.POS.Tests
                 Assert.Equal(1L, Db.Scalar("select count(*) from refeicoes where utilizador_id = @p0 and data_refeicao = current_date and not anulada and documento_id is not null", u.ID));
                 Assert.True(Saldo(u) < antes);
                 Assert.Contains("Saldo: " + Saldo(u).ToString("0.00") + " €", Painel(f));
+
+                // Sem dinheiro para a refeição, o operador sem a permissão de ignorar as regras não a pode marcar.
+                Db.Execute("delete from refeicoes where utilizador_id = @p0", u.ID);
+                Db.Execute("update contas set saldo = 0 where utilizador_id = @p0", u.ID);
+                frmMain.SessionCancel();
+                MioApplicationBase.Hardware.CardReaders.ReadManual("A1001", true);
+                Esperar(500);
+                frmMain.PanelDesktop.SelectPage(new Page(Page.Tipos.refeicoes));
+                Esperar(300);
+                refeicao = Todos(pagina).OfType<MioBotaoPOS>().First(b => ((IBotTag)b.Tag).Tag is PosRefeicoesProdutos);
+                Assert.False(refeicao.Enabled);
                 frmMain.SessionCancel();
                 f.Hide();
             }

@@ -328,6 +328,24 @@ namespace QuabeLor.SIGE3.POS.Tests
         {
             Parametros.Set(Db, "PermiteCorrecaoParcialVenda", true);
             decimal saldo = Saldo(2);
+            // Um café vendido em 1,5 estorna-se todo: a quantidade proposta é a da linha.
+            Cartao("A1001");
+            Premir(_main, "Café");
+            ((gridx)Grelha()).SelectedRowIndex = 0;
+            Conduzir(q =>
+            {
+                Premir(q, "1");
+                Premir(q, ",");
+                Premir(q, "5");
+                Premir(q, "Ok");
+            });
+            Premir(_main, "Alterar quant");
+            Premir(_main, "Confirmar");
+            Esperar(300);
+            Assert.Equal(saldo - 1.05m, Saldo(2));
+            CorrigirParcial("FS2026/" + Db.Scalar("select numero from documentos order by id desc limit 1"), q => Premir(q, "Ok"));
+            Assert.Equal(saldo, Saldo(2));
+
             Cartao("A1001");
             Premir(_main, "Café");
             Premir(_main, "Café");
@@ -337,32 +355,12 @@ namespace QuabeLor.SIGE3.POS.Tests
             Assert.Equal(saldo - 2.48m, Saldo(2));
             string numero = "FS2026/" + Db.Scalar("select numero from documentos order by id desc limit 1");
             string[] antes = Impressoes();
-            Cartao("A1001");
-            Conduzir(o =>
+            CorrigirParcial(numero, q =>
             {
-                Conduzir(p =>
-                {
-                    Conduzir(parcial =>
-                    {
-                        Linha(parcial, "Café");
-                        Conduzir(q =>
-                        {
-                            Premir(q, MioResources.Apagar);
-                            Premir(q, "1");
-                            Premir(q, "Ok");
-                        });
-                        Premir(parcial, MioResources._Extornar);
-                        Conduzir(sim => Premir(sim, MioResources.Sim));
-                        Premir(parcial, MioResources.Confirmar);
-                    });
-                    Linha(p, numero);
-                    Premir(p, CalteviaResources.Correcao_parcial_venda);
-                });
-                Premir(o, MioResources.AnularOperacoes);
-                if (o.Visible)
-                    Premir(o, MioResources.Fechar);
+                Premir(q, MioResources.Apagar);
+                Premir(q, "1");
+                Premir(q, "Ok");
             });
-            Premir(_main, "Opções");
             Parametros.Set(Db, "PermiteCorrecaoParcialVenda", false);
             Assert.Equal(saldo - 1.78m, Saldo(2));
             Assert.NotNull(NovaImpressao(antes, "Café"));
@@ -380,6 +378,32 @@ namespace QuabeLor.SIGE3.POS.Tests
             });
             Premir(_main, "Opções");
             Assert.Equal(new[] { 1.0, 1.0 }, frmMain.Session.Lines.Select(l => l.Quant));
+        }
+
+        /// <summary>Nas opções do cliente, a correcção parcial da venda estorna o café na quantidade dada.</summary>
+        private void CorrigirParcial(string numero, Action<Form> quantidade)
+        {
+            Cartao("A1001");
+            Conduzir(o =>
+            {
+                Conduzir(p =>
+                {
+                    Conduzir(parcial =>
+                    {
+                        Linha(parcial, "Café");
+                        Conduzir(quantidade);
+                        Premir(parcial, MioResources._Extornar);
+                        Conduzir(sim => Premir(sim, MioResources.Sim));
+                        Premir(parcial, MioResources.Confirmar);
+                    });
+                    Linha(p, numero);
+                    Premir(p, CalteviaResources.Correcao_parcial_venda);
+                });
+                Premir(o, MioResources.AnularOperacoes);
+                if (o.Visible)
+                    Premir(o, MioResources.Fechar);
+            });
+            Premir(_main, "Opções");
         }
 
         [Fact]

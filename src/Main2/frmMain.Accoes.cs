@@ -187,7 +187,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
 
         internal static void EncomendasDeliver()
         {
-            QuabeLor.SIGE3.POS.App.Main2.Opcoes.frmExtornoPesquisa.RunVD();
+            QuabeLor.SIGE3.POS.App.Main2.Opcoes.frmEncomendasDeliver.Run(Utilizador, Conta);
         }
 
         //------------

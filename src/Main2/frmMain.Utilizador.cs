@@ -188,14 +188,6 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                 if (utilizador != null)
                 {
                     Cartao c = utilizador.Cartao;
-                    if (c != null)
-                    {
-                        // The previous card is disabled and saved before the user is asked whether
-                        // to replace it, so answering No leaves the user with the old card
-                        // disabled and no new card.
-                        c.Estado = CartaoEstados.Desativado;
-                        c.Update();
-                    }
                     Cartao nc = new Cartao(Sige3AppBase.Database);
                     nc.Estado = CartaoEstados.Activo;
                     // Validity runs from now for the configured number of years, e.g. a value of 2
@@ -212,6 +204,12 @@ namespace QuabeLor.SIGE3.POS.App.Main2
                     if (c != null && !String.IsNullOrEmpty(c.Serial) && MsgBox.GoPOS(MsgTipo.Data, MioResources.Ja_tem_cartao_associado + " " + MioResources.Deseja_substituir, MsgBots.Yes | MsgBots.No, 10000) != DialogResult.Yes)
                     {
                         return;
+                    }
+                    // The previous card is disabled only once the user has agreed to replace it.
+                    if (c != null)
+                    {
+                        c.Estado = CartaoEstados.Desativado;
+                        c.Update();
                     }
 
                     utilizador.Update();
@@ -384,6 +382,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2
             }
             catch(Exception ex)
             {
+                UserNewActive = false;
                 MioApplicationBase.Log("Erro UserNewKiosk " + localUserNewActive);
                 MioApplicationBase.Log(ex);
             }

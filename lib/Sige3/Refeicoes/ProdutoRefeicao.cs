@@ -43,7 +43,7 @@ namespace QuabeLor.Sige3.Refeicoes
                 return new RefeicaoVendaResult(RefeicaoVendaResult.Results.JaMarcada);
             if (semRegras) return new RefeicaoVendaResult(RefeicaoVendaResult.Results.Ok);
             if (Agenda.Data.Date < Sige3AppBase.Now.Date) return RefeicaoVendaResult.AgendaIndisponivel();
-            decimal saldo = conta != null ? conta.Saldo : Utilizador != null ? Convert.ToDecimal(Sige3AppBase.Database.Scalar("select coalesce(max(saldo), 0) from contas where utilizador_id = @p0 and activa", Utilizador.ID)) : 0;
+            decimal saldo = conta != null ? -conta.Saldo : Utilizador != null ? Convert.ToDecimal(Sige3AppBase.Database.Scalar("select coalesce(max(saldo), 0) from contas where utilizador_id = @p0 and activa", Utilizador.ID)) : 0;
             if (Utilizador != null && saldo < GetPreco() * quant) return new RefeicaoVendaResult(RefeicaoVendaResult.Results.SaldoInsuficiente);
             return new RefeicaoVendaResult(RefeicaoVendaResult.Results.Ok);
         }

@@ -804,8 +804,9 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
         }
 
         /// <summary>
-        /// Error or timeout close: it always ends with DialogResult.Cancel, but unless Cancel is
-        /// set it still gives change and writes the close event, and the amounts stay recorded.
+        /// Error or timeout close: unless Cancel is set it gives change, writes the close event and
+        /// ends with DialogResult.OK, so the amounts recorded are paid; with Cancel it ends with
+        /// DialogResult.Cancel.
         /// </summary>
         private void FecharComErro()
         {
@@ -852,7 +853,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
                 }
             }
             
-            DialogResult = DialogResult.Cancel;
+            DialogResult = Cancel ? DialogResult.Cancel : DialogResult.OK;
             if (Cancel)
                 total = 0;
             Close();

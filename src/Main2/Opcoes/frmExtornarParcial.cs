@@ -244,9 +244,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 				if (extornoDeLinhas[a].refProduto == linha.refProduto)
 				{
 					// Already reversed value for this product across every earlier credit note of
-					// this sale. Quant is truncated to a whole number before pricing, so 2.5 units
-					// at 4.00 count as 8.00, not 10.00.
-					extornoAtual += (decimal)(int)extornoDeLinhas[a].Quant * extornoDeLinhas[a].PrecoUnitario;
+					// this sale.
+					extornoAtual += (decimal)extornoDeLinhas[a].Quant * extornoDeLinhas[a].PrecoUnitario;
 				}
 			}
 			// acrescenta o valor a 'extornar'
@@ -263,11 +262,9 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
 			{
 				if (docOriginal[a].refProduto == linha.refProduto)
 				{
-					// Same truncation on the sold side: the cap is int(Quant) times unit price
-					// summed over all original lines of this product. The new amount is not
-					// truncated, so a fractional reversal is priced in full against a cap built
-					// from whole units.
-					docPendenteExtorno += (decimal)(int)docOriginal[a].Quant * docOriginal[a].PrecoUnitario;
+					// The cap is Quant times unit price summed over all original lines of this
+					// product.
+					docPendenteExtorno += (decimal)docOriginal[a].Quant * docOriginal[a].PrecoUnitario;
 				}
 			}
 

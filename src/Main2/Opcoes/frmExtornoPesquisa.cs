@@ -457,7 +457,7 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Opcoes
             if (!(doc.TipoDocumento.Tipo != TiposDocumento.NotaDebitoSimplificada && doc.TipoDocumento.Tipo != TiposDocumento.FactAcertoStock &&
                 doc.TipoDocumento.Tipo != TiposDocumento.FacturaNormal && doc.TipoDocumento.Tipo != TiposDocumento.FacturaSimplificada &&
                 doc.TipoDocumento.Tipo != TiposDocumento.FacturaCartaoSimplificada && (int)doc.TipoDocumento.Tipo != -35 && doc.TipoDocumento.Tipo != TiposDocumento.FacturaReciboCartao &&
-                doc.TipoDocumento.Tipo != TiposDocumento.FacturaCarregamentoTelemovelSimplificada))
+                doc.TipoDocumento.Tipo != TiposDocumento.FacturaCarregamentoTelemovelSimplificada && doc.TipoDocumento.Tipo != TiposDocumento.FactAcertoDestinatario))
                 return true;
 
             if (doc.TipoDocumento.Tipo == TiposDocumento.FacturaReciboCarregamentoTelemovel)

@@ -805,12 +805,12 @@ namespace QuabeLor.SIGE3.POS.App.Main2.PageSelector
                     SelectPage((BotaoBus.Tag as BotTag).Page);
                     return true;
                 }
-                else if (MioAppSIGE.POS.Params.PaginaInicial.ID == -3 && MioAppSIGE.POS.Params.POSParqueShow)
+                else if (MioAppSIGE.POS.Params.PaginaInicial.ID == -3 && MioAppSIGE.POS.Params.POSParqueShow && BotaoParquepos != null)
                 {
                     SelectPage((BotaoParquepos.Tag as BotTag).Page);
                     return true;
                 }
-                else if (MioAppSIGE.POS.Params.PaginaInicial.ID == -4 && MioAppSIGE.POS.Params.POSParqueShow)
+                else if (MioAppSIGE.POS.Params.PaginaInicial.ID == -4 && MioAppSIGE.POS.Params.POSParqueShow && BotaoParquepre != null)
                 {
                     SelectPage((BotaoParquepre.Tag as BotTag).Page);
                     return true;

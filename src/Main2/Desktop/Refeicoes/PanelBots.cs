@@ -143,12 +143,11 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes
             // for the past-date rule.
             ProdutoRefeicao refeicao = GetRefeicao(prod);
 
-            bool permitirMesmoSemDinheiroNemTerEmContaSeForFoto = !SecurityNS.Securities.CheckSecurity(Types.Enums.ActionType.Custom,
+            bool permitirMesmoSemDinheiroNemTerEmContaSeForFoto = SecurityNS.Securities.CheckSecurity(Types.Enums.ActionType.Custom,
                 SecurityNS.Securities.ComprasVendasCarregamentos.Refeicoes.MarcarRefeicoesEDesmarcarSemTerEmContaAsRegras.ActionName).Ok;
 
             // A meal dated before today is always allowed past the money and rule checks, as is
-            // any user without the bypass permission being denied; the flag is true when
-            // CheckSecurity is not Ok.
+            // any meal for an operator who holds the bypass permission.
             permitirMesmoSemDinheiroNemTerEmContaSeForFoto = permitirMesmoSemDinheiroNemTerEmContaSeForFoto || data.Date < Sige3.Business.Sige3AppBase.Now.Date;
             //ignora se o utilizador não tem dinheiro (psas refeições ou a conta não possui debito em aberto)
             return refeicao.CanSell(1, GetConta(), refeitorios, frmMain.Session,

@@ -280,9 +280,8 @@ namespace QuabeLor.SIGE3.POS.App.Main2.Desktop.Refeicoes
 				return RefeicaoVendaResult.RefeitorioInvalido();
 
 			var momentoConsumo = GetRefeicao(prod);
-			// True when the user does not hold the permission to book and unbook regardless of the
-			// rules.
-			var podeEscolheTipoRefeicao = !SecurityNS.Securities.CheckSecurity(ActionType.frmRefeicao, SecurityNS.Securities.ComprasVendasCarregamentos.Refeicoes.MarcarRefeicoesEDesmarcarSemTerEmContaAsRegras.ActionName).Ok;
+			// True when the user holds the permission to book and unbook regardless of the rules.
+			var podeEscolheTipoRefeicao = SecurityNS.Securities.CheckSecurity(ActionType.frmRefeicao, SecurityNS.Securities.ComprasVendasCarregamentos.Refeicoes.MarcarRefeicoesEDesmarcarSemTerEmContaAsRegras.ActionName).Ok;
 			var v = momentoConsumo.CanSell(1, frmMain.Conta, refeitorios, frmMain.Session, podeEscolheTipoRefeicao, true);
 			return v;
 		}
